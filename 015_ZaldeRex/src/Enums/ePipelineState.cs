@@ -1,0 +1,22 @@
+using ZaldeRex.Resources;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+namespace ZaldeRex.Enums
+{
+    /// <summary>
+    /// Member order fixes the numeric values, which matters wherever these are stored as integers.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum ePipelineState
+    {
+        [Display(Description = nameof(EnumResources.InService), ResourceType = typeof(EnumResources))]
+        InService,
+        [Display(Description = nameof(EnumResources.Projected), ResourceType = typeof(EnumResources))]
+        Projected,
+        [Display(Description = nameof(EnumResources.Design), ResourceType = typeof(EnumResources))]
+        Design,
+        [Display(Description = nameof(EnumResources.OutOfService), ResourceType = typeof(EnumResources))]
+        OutOfService
+    }
+}

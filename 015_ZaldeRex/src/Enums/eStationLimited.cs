@@ -1,0 +1,22 @@
+using ZaldeRex.Resources;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+namespace ZaldeRex.Enums
+{
+    /// <summary>
+    /// Shows whether a station is running freely or held at its maximum, at its minimum, or closed.
+    /// </summary>
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
+    public enum eStationLimited
+    {
+        [Display(Description = nameof(EnumResources.StationLimitedOpen), ResourceType = typeof(EnumResources))]
+        open,
+        [Display(Description = nameof(EnumResources.StationLimitedLimitedMax), ResourceType = typeof(EnumResources))]
+        limitedMax,
+        [Display(Description = nameof(EnumResources.StationLimitedLimitedMin), ResourceType = typeof(EnumResources))]
+        limitedMin,
+        [Display(Description = nameof(EnumResources.StationLimitedLimitedClosed), ResourceType = typeof(EnumResources))]
+        closed
+    }
+}

@@ -1,0 +1,172 @@
+using System.Runtime.InteropServices;
+
+namespace ZaldeRex
+{
+    /// <summary>
+    /// Fluent builder for FlowProfile; Build copies each list so later With calls do not alter an
+    /// already built profile, though the day and value objects themselves are shared.
+    /// </summary>
+    public sealed class FlowProfileBuilder
+    {
+        private int _idx;
+        private ISubGrid _parent;
+        private bool _useDays;
+        private IList<IProfileDay> _dayDefinitions = new List<IProfileDay>();
+        private IList<IProfileDay> _days = new List<IProfileDay>();
+        private string _name = string.Empty;
+        private IList<IProfileValue> _profileValues = new List<IProfileValue>();
+
+        private FlowProfileBuilder()
+        {
+            // Prevent instantiation of this builder
+        }
+
+        public static FlowProfileBuilder CreateDefault()
+        {
+            // CreateDefault yields the "DEFAULT" profile with one default day and UseDays set,
+            // while CreateEmpty yields empty lists, index 0, no parent and UseDays false.
+            FlowProfileBuilder builder = new FlowProfileBuilder();
+            builder.UseDefaults();
+            return builder;
+        }
+
+        public static FlowProfileBuilder CreateEmpty()
+        {
+            return new FlowProfileBuilder().Reset();
+        }
+
+        public FlowProfile Build()
+        {
+            FlowProfile profile = new FlowProfile();
+            profile.Name = _name;
+            var list = _days; 
+            int count = list.Count;
+            List<IProfileDay> days = new List<IProfileDay>(count);
+            // SetCount sizes the list to count so the span below can be written by index; the loop
+            // must fill every slot or null entries would remain.
+            CollectionsMarshal.SetCount(days, count);
+            Span<IProfileDay> days_span = CollectionsMarshal.AsSpan(days);
+            int idx_days = 0;
+            foreach (IProfileDay day in list)
+            {
+                IProfileDay day1 = day;
+                days_span[idx_days] = day1;
+                idx_days++;
+            }
+            profile.Days = days;
+
+            // The same copy is repeated for day definitions and profile values, each into its own
+            // new list.
+            list = _dayDefinitions;
+            count = list.Count;
+            List < IProfileDay > dayDef = new List<IProfileDay>(count);
+           CollectionsMarshal.SetCount(dayDef, count);
+            Span<IProfileDay> dayDef_span = CollectionsMarshal.AsSpan(dayDef);
+            int idx_dayDef = 0;
+            foreach (IProfileDay Day in list)
+            {
+                IProfileDay day1 = Day;
+                dayDef_span[idx_dayDef] = day1;
+                idx_dayDef++;
+            }
+            profile.DayDefinitions = dayDef;
+
+            list = _profileValues;
+            count = list.Count;
+            List<IProfileValue> profileValues = new List<IProfileValue>(count);
+            CollectionsMarshal.SetCount(profileValues, count);
+            Span<IProfileValue> profileValues_span = CollectionsMarshal.AsSpan(profileValues);
+            int idx_profileValues = 0;
+            foreach (IProfileValue value in list)
+            {
+                profileValues_span[idx_profileValues] = value;
+                idx_profileValues++;
+            }
+            profile.ProfileValues = profileValues;
+            profile.Idx = _idx;
+            profile.Parent = _parent;
+            profile.UseDays = _useDays;
+            return profile;
+        }
+
+        public FlowProfileBuilder Reset()
+        {
+            _name = string.Empty;
+            _days = new List<IProfileDay>();
+            _dayDefinitions = new List<IProfileDay>();
+            _profileValues = new List<IProfileValue >();
+            _idx = 0;
+            _parent = null;
+            _useDays = false;
+            return this;
+        }
+
+        public FlowProfileBuilder UseDefaults()
+        {
+            _name = "DEFAULT";
+            // The one default day object is placed in both the definitions and the days list, so
+            // both refer to the same instance.
+            var defaultDay = ProfileDayBuilder.CreateDefault().Build();
+            _dayDefinitions = new List<IProfileDay>() { defaultDay };
+            _days = new List<IProfileDay>() { defaultDay };
+            _profileValues = new List<IProfileValue>();
+            // UseDays true makes Q use the day and hour scaling factors instead of timed profile
+            // values.
+            _useDays = true;
+            return this;
+        }
+
+        public FlowProfileBuilder WithDayDefinitions(IList<IProfileDay> dayDefinitions)
+        {
+            // Replaces the current contents rather than appending; passing an empty list leaves no
+            // day definitions.
+            _dayDefinitions.Clear();
+            foreach (var item in dayDefinitions) 
+            { 
+                _dayDefinitions.Add(item);
+            }
+            return this;
+        }
+
+        /// <summary>
+        /// With one day in the list, Sf maps every day of the year to that day.
+        /// </summary>
+        public FlowProfileBuilder WithDays(IList<IProfileDay> days)
+        {
+            _days.Clear();
+            foreach (var item in days)
+            {
+                _days.Add(item);
+            }
+            return this;
+        }
+
+        public FlowProfileBuilder WithIdx(int idx)
+        {
+            _idx = idx;
+            return this;
+        }
+
+        public FlowProfileBuilder WithName(string name)
+        {
+            _name = name;
+            return this;
+        }
+
+        public FlowProfileBuilder WithParent(ISubGrid parent)
+        {
+            _parent = parent;
+            return this;
+        }
+
+        public FlowProfileBuilder WithProfileValues(IList<IProfileValue> profileValues)
+        {
+            _profileValues.Clear();
+            foreach (var item in profileValues)
+            {
+                _profileValues.Add(item);
+            }
+            return this;
+        }
+    }
+}

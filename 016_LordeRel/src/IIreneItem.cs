@@ -1,0 +1,12 @@
+using ZaldeRex;
+
+namespace LordeRel
+{
+    /// <summary>
+    /// Links a drawn item to the model object it shows.
+    /// </summary>
+    public interface IIreneItem
+    {
+        IIreneObject IreneItem { get; }
+    }
+}

@@ -1,0 +1,95 @@
+namespace LordeRel;
+using ZaldeRex;
+using System.Windows;
+using System.Windows.Media;
+
+/// <summary>
+/// <para>Visualisation class for drawing on top of tiles and map visuals, etc.</para> 
+/// </summary>
+public abstract class IreneDrawingVisual : IIreneDrawingVisual {
+
+    /// <summary>
+    /// Set by DrawOnBitmap once the item has been plotted; the bounds fields below are only valid
+    /// after that.
+    /// </summary>
+    protected bool _visible;
+
+    protected GeoRectangleD _worldBounds;
+    protected Rect _pixelBounds;
+    /// <summary>
+    /// Device-space points of the last draw, refreshed on each DrawOnBitmap call.
+    /// </summary>
+    protected Point[] _deviceCoordinates;
+    protected double _lineThickness;
+
+    #region Methods
+    public abstract SolidColorBrush GetBrush();
+
+    /// <summary>
+    /// Implementations fill the device coordinates, pixel bounds, world bounds and line thickness
+    /// as a side effect of drawing.
+    /// </summary>
+    public abstract void DrawOnBitmap(DrawingContext dc, GeoPointD bitmapLocation, System.Windows.Media.SolidColorBrush brush, double scale);
+
+    /// <summary>
+    /// Property indicating if item is drawn on screen or bitmaps
+    /// </summary>
+    public virtual bool Visible {
+        get => _visible;
+        set => _visible = value;
+    }
+
+    /// <summary>
+    /// <para>A virtual function, to be called from inside a DrawingVisual </para> 
+    /// <para>Function to work out the scale of drawn items so that they are not plotted too large or too small on the screen.</para> 
+    /// <para>Code to calculate scale factor - determines at what <b>scale</b> item will be drawn.</para> 
+    /// <para> Scale of 1 = same scale as map and will appear too large, a factor of 0.2 means that the radius of drawn elements is 1/5th the actual metres.</para> 
+    /// <para>Equations to work our relationship between zoom and <b>scale</b> factor:<br/>
+    /// https://groups.google.com/forum/#!topic/google-maps-js-api-v3/hDRO4oHVSeM<br/>
+    /// https://groups.google.com/forum/#!topic/google-maps-js-api-v3/hDRO4oHVSeM%5B1-25%5D<br/>
+    /// Metres per Pixel calculation<br/>
+    /// http://en.wikipedia.org/wiki/Zoom_level#Zoom_levels_and_resolution<br/>
+    /// Scale bar stuff <br/>
+    /// http://www.modestmaps.com/tour/#tour-14<br/>
+    /// http://openlayers.org/dev/examples/control.html<br/>
+    /// http://docs.openlayers.org/library/scale.html <br/>
+    /// http://code.google.com/p/openlayers/source/browse/trunk/openlayers/lib/OpenLayers/Control/ScaleLine.js#15<br/>
+    /// http://www.codeproject.com/Articles/176763/Getting-started-with-Windows-Phone-Maps<br/> 
+    /// </para> 
+    /// </summary>
+    /// <param name="scale">Scale factor reduces size of object to account for
+    /// the scale of the display</param>
+    /// <returns></returns>
+    public virtual double GetVisualScale(double scale) {
+        // Scale is capped at 1 and then divided by the metres per pixel, floored at 1. For
+        // example, scale 4 with 2 metres per pixel gives 0.25 / 2 = 0.125. A scale below 1 never
+        // enlarges items.
+        return Math.Min(1, 1 / scale) / Math.Max(1, IreneTransformations.Transformations.MetersPerPixel);
+    }
+
+    public virtual double GetVisualScaleFromTheme(IreneDraw ireneDraw, double scale) {
+        // The base ignores the theme and scale and always returns 1; derived visuals override this
+        // to size from the theme.
+        return 1d;
+    }
+    #endregion
+
+    #region Properties
+    public GeoRectangleD WorldBounds => _worldBounds;
+
+    /// <summary>
+    /// <para>
+    /// Rectangle describing size of 
+    /// item in pixels.</para>
+    /// <para>Height and Width of the
+    /// <see cref="System.Windows.Rect"/> can be used
+    /// to work out the optimal <see cref="LineThickness"/> of a line at any scale</para></summary>
+    public Rect PixelBounds => _pixelBounds;
+
+    public Point[] DeviceCoordinates => _deviceCoordinates;
+
+    public double LineThickness => _lineThickness;
+
+    public knp Node { get; set; }
+    #endregion
+}

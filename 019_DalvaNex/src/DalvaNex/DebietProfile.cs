@@ -1,0 +1,27 @@
+using GS.Excel;
+using GS.Messages;
+using DalvaNex.EQ;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DalvaNex.SL;
+using GS;
+using GS.Mathematics;
+using DalvaNex.SL.Project;
+
+namespace DalvaNex
+{
+    public class DebietProfile : Profile
+    {
+        /// <summary>
+        /// Returns a deep copy made by Profile.CopyTo, typed as DebietProfile.
+        /// </summary>
+        public DebietProfile Clone()
+        {
+            DebietProfile dp = new DebietProfile();
+            this.CopyTo(dp);
+
+            return dp;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GalroNo.Dock;
+public partial class SideDockCalculationCMLUserControl : UserControl
+    {
+    public SideDockCalculationCMLUserControl()
+        {
+        InitializeComponent();
+        }
+    }
