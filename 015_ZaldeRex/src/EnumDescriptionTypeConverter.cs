@@ -47,8 +47,7 @@ namespace ZaldeRex
                     Type valueType = value.GetType();
                     // A DisplayAttribute description takes priority. "unknown" marks a missing
                     // member, attribute or description.
-                    string desc = valueType.GetMember(value.ToString()!)
-                        .FirstOrDefault()?
+                    string desc = ZaldeRex.Enums.EnumTools.DisplayMember(value)?
                         .GetCustomAttribute<DisplayAttribute>()?
                         .GetDescription()
                         ?? "unknown";

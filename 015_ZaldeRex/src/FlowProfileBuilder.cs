@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 
 namespace ZaldeRex
 {
@@ -39,50 +38,10 @@ namespace ZaldeRex
         {
             FlowProfile profile = new FlowProfile();
             profile.Name = _name;
-            var list = _days; 
-            int count = list.Count;
-            List<IProfileDay> days = new List<IProfileDay>(count);
-            // SetCount sizes the list to count so the span below can be written by index; the loop
-            // must fill every slot or null entries would remain.
-            CollectionsMarshal.SetCount(days, count);
-            Span<IProfileDay> days_span = CollectionsMarshal.AsSpan(days);
-            int idx_days = 0;
-            foreach (IProfileDay day in list)
-            {
-                IProfileDay day1 = day;
-                days_span[idx_days] = day1;
-                idx_days++;
-            }
-            profile.Days = days;
-
-            // The same copy is repeated for day definitions and profile values, each into its own
-            // new list.
-            list = _dayDefinitions;
-            count = list.Count;
-            List < IProfileDay > dayDef = new List<IProfileDay>(count);
-           CollectionsMarshal.SetCount(dayDef, count);
-            Span<IProfileDay> dayDef_span = CollectionsMarshal.AsSpan(dayDef);
-            int idx_dayDef = 0;
-            foreach (IProfileDay Day in list)
-            {
-                IProfileDay day1 = Day;
-                dayDef_span[idx_dayDef] = day1;
-                idx_dayDef++;
-            }
-            profile.DayDefinitions = dayDef;
-
-            list = _profileValues;
-            count = list.Count;
-            List<IProfileValue> profileValues = new List<IProfileValue>(count);
-            CollectionsMarshal.SetCount(profileValues, count);
-            Span<IProfileValue> profileValues_span = CollectionsMarshal.AsSpan(profileValues);
-            int idx_profileValues = 0;
-            foreach (IProfileValue value in list)
-            {
-                profileValues_span[idx_profileValues] = value;
-                idx_profileValues++;
-            }
-            profile.ProfileValues = profileValues;
+            // Each list is copied, so the profile shares none with the builder.
+            profile.Days = new List<IProfileDay>(_days);
+            profile.DayDefinitions = new List<IProfileDay>(_dayDefinitions);
+            profile.ProfileValues = new List<IProfileValue>(_profileValues);
             profile.Idx = _idx;
             profile.Parent = _parent;
             profile.UseDays = _useDays;

@@ -201,7 +201,7 @@ namespace ZaldeRex
             get; set;
         } = new Gas();
 
-        public static LargeCustomerDefinition DefaultLCDefinition { get; } = new LargeCustomerDefinitionBuilder().UseDefaultLCDefPerConnectionWithEnergyUseConversion1().Build();
+        public static LargeCustomerDefinition DefaultLCDefinition { get; } = new LargeCustomerDefinitionBuilder().UseDefaults().Build();
 
         private IList<IGas> _gases = new List<IGas>();
         public IList<IGas> Gases

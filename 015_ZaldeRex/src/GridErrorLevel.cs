@@ -28,6 +28,16 @@ namespace ZaldeRex
         /// <summary>
         /// Things of interest only when deep debugging
         /// </summary>
-        Trace = 5
+        Trace = 5,
+
+        // Further values the callers name.
+        _Hidden,
+
+        // The callers' names for the same values.
+        error = Error,
+        Errors = Error,
+        warning = Warning,
+        INFO = Info,
+        Information = Info
     }
 }

@@ -6,15 +6,10 @@ namespace ZaldeRex
 {
     public class Leak : BaseIreneObject
     {
-        [DisplayName(IreneObjectNames.Station)]
         public IStation Station;
-        [DisplayName(IreneObjectNames.Pipeline)]
         public IPipeline Pipe0;
-        [DisplayName(IreneObjectNames.Pipeline)]
         public IPipeline Pipe1;
-        [DisplayName(IreneObjectNames.Pipeline)]
         public IPipeline Pipe2;
-        [DisplayName(IreneObjectNames.Pipeline)]
         public IPipeline Pipe3;
 
         /// <summary>

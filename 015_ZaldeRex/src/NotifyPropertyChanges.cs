@@ -20,7 +20,7 @@ namespace ZaldeRex
         /// </summary>
         protected void RaisePropertyChanged(params string[] propertyNames)
         {
-            ArgumentNullException.ThrowIfNull(propertyNames);
+            if (propertyNames == null) throw new ArgumentNullException(nameof(propertyNames));
 
             foreach (var propertyName in propertyNames)
             {

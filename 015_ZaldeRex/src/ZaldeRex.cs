@@ -662,7 +662,21 @@ namespace ZaldeRex {
 		WGS84,
 		EPSG28991,
 		EPSG28992,
-		EPSG3857
+		EPSG3857,
+
+		// Further values the callers name.
+		cartesian,
+		Display,
+		Unspecified,
+
+		// The callers' names for the same values.
+		RD = EPSG28992,
+		Rd = EPSG28992,
+		RD_New = EPSG28992,
+		NLRD = EPSG28992,
+		Amersfoort = EPSG28992,
+		WGS84_Web_Mercator = EPSG3857,
+		Cartesian = cartesian
 	}
 
 	/// <summary>

@@ -9,9 +9,9 @@ namespace ZaldeRex.CML
     /// </summary>
     public sealed class StationDataTypeBuilder
     {
-        private readonly StationDataType _instance;
+        private readonly CML.StationDataType _instance;
 
-        public StationDataTypeBuilder() => _instance = new StationDataType();
+        public StationDataTypeBuilder() => _instance = new CML.StationDataType();
 
         /// <summary>
         /// Fills a standard two-line station: only Reg1, Sa11 and Sa12 are marked used with failure
@@ -149,7 +149,7 @@ namespace ZaldeRex.CML
         /// <summary>
         /// Returns the live instance, not a copy; later builder calls still change it.
         /// </summary>
-        public StationDataType Build()
+        public CML.StationDataType Build()
         {
             return this._instance;
         }

@@ -12,12 +12,22 @@ namespace ZaldeRex.Enums
         /// Prefers a DisplayAttribute description, then a DescriptionAttribute, then the plain
         /// ToString text; null input gives null.
         /// </summary>
+        /// <summary>
+        /// The enum field of the value; of several names for one value, the one with a Display
+        /// attribute.
+        /// </summary>
+        internal static FieldInfo DisplayMember(object value)
+            => value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+                   .Where(f => Equals(f.GetValue(null), value))
+                   .OrderByDescending(f => f.IsDefined(typeof(DisplayAttribute)))
+                   .FirstOrDefault();
+
         public static string ToResourceString(object value)
         {
             if (value != null)
             {
                 var type = value.GetType();
-                var info = type.GetMember(value.ToString()!).FirstOrDefault();
+                var info = DisplayMember(value);
                 // "unknown" is used as a not-found marker, so an enum whose real description is
                 // "unknown" falls through to the next lookup.
                 var description = info?.GetCustomAttribute<DisplayAttribute>()?.GetDescription()??"unknown";

@@ -16,6 +16,15 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.ConnectionStateByPipeline), ResourceType = typeof(EnumResources))]
         ByPipeline,
         [Display(Description = nameof(EnumResources.ConnectionStateNotConnected), ResourceType = typeof(EnumResources))]
-        NotConnected
+        NotConnected,
+
+        // Further values the callers name.
+        [Display(Description = nameof(EnumResources.ConnectionStateByCoordinates), ResourceType = typeof(EnumResources))]
+        ByCoordinates,
+
+        // The callers' names for the same values.
+        Connected = ByCoordinates,
+        ConnectedLine = ByPipeline,
+        Unconnected = NotConnected
     }
 }

@@ -18,6 +18,12 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.EqualPipe), ResourceType = typeof(EnumResources))]
         same,
         [Display(Description = nameof(EnumResources.LargerPipe), ResourceType = typeof(EnumResources))]
-        larger
+        larger,
+
+        // The callers' names for the same values.
+        Undetermined = notdesigned,
+        Smaller = smaller,
+        Same = same,
+        Larger = larger
     }
 }

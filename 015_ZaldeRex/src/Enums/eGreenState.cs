@@ -18,6 +18,24 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.GreenStateLimitedMaxPressure), ResourceType = typeof(EnumResources))]
         limitedMaxPressure,
         [Display(Description = nameof(EnumResources.GreenStateExceedMOP), ResourceType = typeof(EnumResources))]
-        exceedMOP
+        exceedMOP,
+
+        // Further values the callers name.
+        Station_Unavailable,
+        Assumed,
+        Undersized,
+        Rated,
+        Oversized,
+        NegativePressure,
+
+        // The callers' names for the same values.
+        NoRestriction = active,
+        Normal = active,
+        Okay = active,
+        Ok = active,
+        Out_Of_Service = inactive,
+        Closed = inactive,
+        StateLimit = limitedMaxPressure,
+        MOP_Unavailable = exceedMOP
     }
 }

@@ -17,6 +17,36 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.Design), ResourceType = typeof(EnumResources))]
         Design,
         [Display(Description = nameof(EnumResources.OutOfService), ResourceType = typeof(EnumResources))]
-        OutOfService
+        OutOfService,
+
+        // Further values the callers name.
+        Dummy,
+        Deleted,
+        Filling,
+        Emptying,
+        Invalid,
+        Waypoint,
+        OutsideModel,
+        Other,
+
+        // The callers' names for the same values.
+        Existing = InService,
+        EXISTING = InService,
+        InUse = InService,
+        inUse = InService,
+        In_Service = InService,
+        InOperation = InService,
+        Open = InService,
+        COMPLETE = InService,
+        Projecting = Projected,
+        OPENINGSTART = Projected,
+        Designed = Design,
+        InDesign = Design,
+        OutOfUse = OutOfService,
+        Closed = OutOfService,
+        CLOSED = OutOfService,
+        TERMINATED = OutOfService,
+        Abandoned = OutOfService,
+        Decommissioned = OutOfService
     }
 }

@@ -17,6 +17,40 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.StationLimitedLimitedMin), ResourceType = typeof(EnumResources))]
         limitedMin,
         [Display(Description = nameof(EnumResources.StationLimitedLimitedClosed), ResourceType = typeof(EnumResources))]
-        closed
+        closed,
+
+        // Further values the callers name.
+        ReducedArea,
+        slInvalid,
+        StateRestriction,
+        DemandRestriction,
+        OutOfRange,
+        PRC,
+        Compressor,
+
+        // The callers' names for the same values.
+        Normal = open,
+        NotLimited = open,
+        NoRestriction = open,
+        Unlimited = open,
+        ssOpen = open,
+        Opened = open,
+        Open = open,
+        Operational = open,
+        OnNominal = open,
+        UpperCap = limitedMax,
+        Overcapacity = limitedMax,
+        MAX = limitedMax,
+        ssMaximized = limitedMax,
+        QmaximumReached = limitedMax,
+        LimitedMax = limitedMax,
+        LowerCap = limitedMin,
+        Undercapacity = limitedMin,
+        MIN = limitedMin,
+        ssMinimized = limitedMin,
+        LimitedMin = limitedMin,
+        Closed = closed,
+        ssClosed = closed,
+        NetworkState = closed
     }
 }

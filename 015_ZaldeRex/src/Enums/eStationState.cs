@@ -13,6 +13,22 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.StationStateOpen), ResourceType = typeof(EnumResources))]
         open,
         [Display(Description = nameof(EnumResources.StationStateClosed), ResourceType = typeof(EnumResources))]
-        closed
+        closed,
+
+        // Further values the callers name.
+        OnHold,
+
+        // The callers' names for the same values.
+        Open = open,
+        Opened = open,
+        OK = open,
+        Normal = open,
+        Active = open,
+        In_Service = open,
+        ssOpen = open,
+        Closed = closed,
+        Out_Of_Service = closed,
+        Inactive = closed,
+        ssClosed = closed
     }
 }

@@ -13,6 +13,10 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.ValveStateOpen), ResourceType = typeof(EnumResources))]
         Opened,
         [Display(Description = nameof(EnumResources.ValveStateClosed), ResourceType = typeof(EnumResources))]
-        Closed
+        Closed,
+
+        // The callers' names for the same values.
+        Open = Opened,
+        vsClosed = Closed
     }
 }

@@ -1,3 +1,4 @@
+using static ZaldeRex.Green.Green;
 using System.Collections.Generic;
 
 // Builder für YearTemperatures

@@ -17,5 +17,10 @@ namespace ZaldeRex.Green
 		basic,
 		jump,
 		bounds,
+
+		// Names used by the calculation (TelviLia).
+		Basic = basic,
+		SingleCalcJump = jump,
+		SingleCalcBounds = bounds,
 	}
 }

@@ -19,6 +19,13 @@ namespace ZaldeRex.Model {
             _b = b;
         }
 
+        /// <summary>
+        /// From a packed 0xAARRGGBB value.
+        /// </summary>
+        public IreneColor(uint argb) : this((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb)
+        {
+        }
+
         #endregion
 
         #region "Properties"

@@ -541,5 +541,14 @@ namespace ZaldeRex.Resources {
                 return ResourceManager.GetString("wsProposed", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Temperaturwahrscheinlichkeiten ähnelt.
+        /// </summary>
+        public static string TemperatureChanceDefaultName {
+            get {
+                return ResourceManager.GetString("TemperatureChanceDefaultName", resourceCulture);
+            }
+        }
     }
 }
