@@ -384,16 +384,12 @@ public class Transformations {
 
 		//calculate distance for 1 pixel in world coordinates in meters
 		//!!This assumes the points at the center are still in world coordinates, when WtoD has been manipulated (worldcenter always on screen center)
-		int count = 2;
-		List<GeoPointD> points = new(count);
-		CollectionsMarshal.SetCount(points, count);
-		var span = CollectionsMarshal.AsSpan(points);
-		int idx = 0;
 		// Two device pixels one apart vertically are converted to world points. Their distance in
 		// millimetres divided by 1000 gives metres per pixel for the current zoom.
-		span[idx] = WorldPointToWorldGeoPointD(DeviceToWorldPoint(new Point(100, 100)));
-		idx++;
-		span[idx] = WorldPointToWorldGeoPointD(DeviceToWorldPoint(new Point(100, 101)));
+		List<GeoPointD> points = new(2) {
+			WorldPointToWorldGeoPointD(DeviceToWorldPoint(new Point(100, 100))),
+			WorldPointToWorldGeoPointD(DeviceToWorldPoint(new Point(100, 101)))
+		};
 		MetersPerPixel = Conversion.Distance_mm(points) / 1000;
 	}
 	/// <summary>

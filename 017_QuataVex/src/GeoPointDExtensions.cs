@@ -1,7 +1,7 @@
 using ZaldeRex;
 using System.Windows;
 
-namespace QuataVex
+namespace ZaldeRex
 {
     public static class GeoPointDExtensions
     {
