@@ -30,9 +30,9 @@ namespace EllaDex
             }
             else
             {
-                // InvokeAsync(func) yields a DispatcherOperation<Task>; awaiting it waits only
-                // until func returns its task, not for that inner task to finish.
-                await Application.Current.Dispatcher.InvokeAsync(func);
+                // InvokeAsync(func) yields a DispatcherOperation<Task>: the outer await waits until
+                // func returns its task, the inner one until that task has finished.
+                await await Application.Current.Dispatcher.InvokeAsync(func);
             }
         }
 

@@ -1,6 +1,6 @@
 #define VERBOSE
 
-using DratetorTransformations;
+using IreneTransformations;
 using System.Linq;
 using System.Windows;
 using System;
@@ -53,7 +53,7 @@ namespace EllaDex
                 {
                     // Projects pt0 onto the segment and clamps to its ends; e.g. segment
                     // (0,0)-(10,0) and pt0 (4,3) gives ptx (4,0) at distance 3.
-                    Point ptx = lastp + v * Math.Clamp(((pt0 - lastp) * v) / (v * v), 0, 1);
+                    Point ptx = lastp + v * Math.Max(0, Math.Min(1, ((pt0 - lastp) * v) / (v * v)));
 
                     double dr = (ptx - pt0).Length;
                     if (dr < distance_px)
@@ -91,7 +91,7 @@ namespace EllaDex
             return (ptp - ptm).Length;
         }
 
-        public static double PixelsToPoint(Point[] coordinates, Point pt0)
+        public static double PixelsToPoint(this Point[] coordinates, Point pt0)
         {
             _ = NearestPixelPoint(coordinates, pt0, out _, out double distance_px);
             return distance_px; 
