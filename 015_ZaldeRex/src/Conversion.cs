@@ -125,7 +125,7 @@ namespace ZaldeRex
         /// <summary>
         /// Return the distance in mm of the polyline (serie of points)
         /// </summary>
-        public static double Distance_mm(IList<GeoPointD> aa)
+        public static double Distance_mm(this IList<GeoPointD> aa)
         {
             // An empty list or a single point has zero length.
             if (aa.Count <= 1)

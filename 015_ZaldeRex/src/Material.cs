@@ -27,6 +27,12 @@ namespace ZaldeRex
         private double _diameter_m;
         public double Diameter_m { get => _diameter_m; set => SetProperty(ref _diameter_m, value); }
 
+        /// <summary>
+        /// Outer diameter, by which an import matches a pipe to its material.
+        /// </summary>
+        private double _outsideDiameter_m;
+        public double OutsideDiameter_m { get => _outsideDiameter_m; set => SetProperty(ref _outsideDiameter_m, value); }
+
         private double _roughness_m;
         public double Roughness_m { get => _roughness_m; set => SetProperty(ref _roughness_m, value); }
 

@@ -15,9 +15,6 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.StationStateClosed), ResourceType = typeof(EnumResources))]
         closed,
 
-        // Further values the callers name.
-        OnHold,
-
         // The callers' names for the same values.
         Open = open,
         Opened = open,
@@ -29,6 +26,7 @@ namespace ZaldeRex.Enums
         Closed = closed,
         Out_Of_Service = closed,
         Inactive = closed,
+        OnHold = closed,
         ssClosed = closed
     }
 }
