@@ -88,6 +88,9 @@ namespace ZaldeRex
             // would give, so the clone and the source compare as the same subgrid by Uid.
             cloneOfSubGrid._uid = Uid;
             cloneOfSubGrid._parent = parent;
+            // The cloned assets go through Add, which would otherwise put them into this
+            // sub-grid's result; the clone gets its own result from DeepCloneResults.
+            cloneOfSubGrid._result = null;
 
             DeepCloneColor(cloneOfSubGrid);
             SetCloneGas(cloneOfSubGrid, gasDict);
