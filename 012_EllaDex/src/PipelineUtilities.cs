@@ -28,7 +28,7 @@ namespace EllaDex
             return Conversion.Distance_mm(pl,pp)<tolerance;
         }
         
-        public static GeoPointD NearestPoint(IList <GeoPointD> coordinates, GeoPointD pt0, out double fraction)
+        public static GeoPointD NearestPoint(this IList <GeoPointD> coordinates, GeoPointD pt0, out double fraction)
         {
             return GeoUtils.Nearest(pt0, coordinates.ToArray(),out fraction);
         }
@@ -76,7 +76,7 @@ namespace EllaDex
             return best;
         }
 
-        public static double DistanceToPoint(IList<GeoPointD> coordinates, GeoPointD pt0)
+        public static double DistanceToPoint(this IList<GeoPointD> coordinates, GeoPointD pt0)
         {
             var p = NearestPoint(coordinates, pt0, out var _);
             return Conversion.Distance_mm(pt0, p, p.CS);

@@ -76,7 +76,7 @@ namespace ZaldeRex
         }
 
         #region distance conversions in mm
-        public static double Distance_mm(GeoPointD point1, GeoPointD point2, eCoordinateSystem cs)
+        public static double Distance_mm(this GeoPointD point1, GeoPointD point2, eCoordinateSystem cs)
         {
             // Both points are brought into one system first, so points given in different systems
             // can still be compared.
@@ -111,7 +111,7 @@ namespace ZaldeRex
             }
         }
 
-        public static double Distance_mm(GeoPointD point1, GeoPointD point2)
+        public static double Distance_mm(this GeoPointD point1, GeoPointD point2)
         {
             // Uses the first point's coordinate system. The second point is converted to it.
             return Distance_mm(point1, point2, point1.CS);
@@ -199,7 +199,7 @@ namespace ZaldeRex
         }
         #endregion
         #region tolerance conversions
-        public static SizeD ToleranceSize(GeoPointD p1, double tolerance)
+        public static SizeD ToleranceSize(this GeoPointD p1, double tolerance)
         {
             switch (p1.CS)
             {

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace ZaldeRex
 {
     /// <summary>
@@ -76,6 +78,9 @@ namespace ZaldeRex
         private double _ebase_kW = 0.1;
         public double Ebase_kW { get => _ebase_kW; set => SetProperty(ref _ebase_kW, value); }
 
+        private IProfile _flowProfile;
+        public IProfile FlowProfile { get => _flowProfile; set => SetProperty(ref _flowProfile, value); }
+
         public double Q(double t_Celsius)
         {
             if (t_Celsius < Tmin_Celsius) return Qmax_m3h;
@@ -83,10 +88,15 @@ namespace ZaldeRex
             return Qmax_m3h - (t_Celsius - Tmin_Celsius) / (Tmax_Celsius - Tmin_Celsius) * (Qmax_m3h - Qbase_m3h);
         }
 
+        /// <summary>
+        /// The clone's flow profile is the parent's profile of the same Idx.
+        /// </summary>
         public SmallCustomerDefinition DeepClone(ISubGrid parent)
         {
             var clone = (SmallCustomerDefinition)MemberwiseClone();
             clone._parent = parent;
+            if (_flowProfile != null)
+                clone._flowProfile = parent?.FlowProfiles.FirstOrDefault(p => p.Idx == _flowProfile.Idx);
             return clone;
         }
 

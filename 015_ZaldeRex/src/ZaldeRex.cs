@@ -431,6 +431,11 @@ namespace ZaldeRex {
 		double Emax_kW { get; set; }
 		double Ebase_kW { get; set; }
 
+		/// <summary>
+		/// Hourly demand profile of these customers; null when they have none.
+		/// </summary>
+		IProfile FlowProfile { get; set; }
+
 		double Q(double t_Celsius);
 	}
 

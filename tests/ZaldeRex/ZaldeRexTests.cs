@@ -37,7 +37,9 @@ namespace Tests.ZaldeRexModel
             sg.Parent = grid;
             grid.SubGrids.Add(sg);
             sg.FlowProfiles.Add(FlowProfileBuilder.CreateDefault().WithIdx(1).WithParent(sg).Build());
-            sg.SmallCustomerDefinitions.Add(new SmallCustomerDefinitionBuilder().UseDefaults().WithIdx(1).WithParent(sg).Build());
+            var scd = new SmallCustomerDefinitionBuilder().UseDefaults().WithIdx(1).WithParent(sg).Build();
+            scd.FlowProfile = sg.FlowProfiles[0];
+            sg.SmallCustomerDefinitions.Add(scd);
             var a = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992);
             var b = new GeoPointD(155100, 463000, eCoordinateSystem.EPSG28992);
             var c = new GeoPointD(155100, 463100, eCoordinateSystem.EPSG28992);
@@ -72,6 +74,7 @@ namespace Tests.ZaldeRexModel
             Assert.Equal(sg.FlowProfiles[0].Sf(new System.DateTime(2026, 1, 5, 8, 0, 0), 0), csg.FlowProfiles[0].Sf(new System.DateTime(2026, 1, 5, 8, 0, 0), 0));
             Assert.Same(csg.FlowProfiles[0].DayDefinitions[0], csg.FlowProfiles[0].Days[0]);
             Assert.NotSame(sg.FlowProfiles[0].Days[0], csg.FlowProfiles[0].Days[0]);
+            Assert.Same(csg.FlowProfiles[0], csg.SmallCustomerDefinitions[0].FlowProfile);
 
             // The clone's nodes are its own and join its own pipelines.
             var node = cp1.Calc.Node2;

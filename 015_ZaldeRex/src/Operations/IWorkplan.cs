@@ -160,6 +160,9 @@ namespace ZaldeRex.Operations
 		[Display(Description = "wsProposed", ResourceType = typeof(EnumResources))] wsProposed,
 		[Display(Description = "wsApproved", ResourceType = typeof(EnumResources))] wsApproved,
 		[Display(Description = "wsObsolete", ResourceType = typeof(EnumResources))] wsObsolete,
-		[Display(Description = "wsDismissed", ResourceType = typeof(EnumResources))] wsDismissed
+		[Display(Description = "wsDismissed", ResourceType = typeof(EnumResources))] wsDismissed,
+
+		// The callers' name for the same value.
+		Active = wsApproved
 	}
 }

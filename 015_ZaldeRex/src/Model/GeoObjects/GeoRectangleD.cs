@@ -65,6 +65,8 @@ namespace ZaldeRex
         public readonly double Bottom => Y + H;
         public readonly GeoPointD TopLeft => new GeoPointD(Left, Top, CS);
         public readonly GeoPointD BottomRight => new GeoPointD(Right, Bottom, CS);
+        public readonly GeoPointD BottomLeft => new GeoPointD(Left, Bottom, CS);
+        public readonly GeoPointD TopRight => new GeoPointD(Right, Top, CS);
         public readonly GeoPointD Centre => new GeoPointD(X + W / 2, Y + H / 2, CS);
         public readonly bool IsEmpty => W < 0 || H < 0;
 
