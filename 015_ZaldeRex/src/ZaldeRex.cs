@@ -431,6 +431,11 @@ namespace ZaldeRex {
 		double Emax_kW { get; set; }
 		double Ebase_kW { get; set; }
 
+		/// <summary>
+		/// Hourly demand profile of these customers; null when they have none.
+		/// </summary>
+		IProfile FlowProfile { get; set; }
+
 		double Q(double t_Celsius);
 	}
 
@@ -662,7 +667,21 @@ namespace ZaldeRex {
 		WGS84,
 		EPSG28991,
 		EPSG28992,
-		EPSG3857
+		EPSG3857,
+
+		// Further values the callers name.
+		cartesian,
+		Display,
+		Unspecified,
+
+		// The callers' names for the same values.
+		RD = EPSG28992,
+		Rd = EPSG28992,
+		RD_New = EPSG28992,
+		NLRD = EPSG28992,
+		Amersfoort = EPSG28992,
+		WGS84_Web_Mercator = EPSG3857,
+		Cartesian = cartesian
 	}
 
 	/// <summary>
