@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using UnitsConversionLibrary;
 using ZaldeRex;
 using IreneTransformations;
 using LordeRel.Extensions;

@@ -1,5 +1,6 @@
 using ZaldeRex;
 using IreneTransformations;
+using ZaldeRex.Model.GeoObjects;
 using System;
 using System.Collections.Generic;
 using System.Linq;

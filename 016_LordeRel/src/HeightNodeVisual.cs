@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using ZaldeRex;
 using IreneTransformations;
-using UnitsConversionLibrary;
 using LordeRel.Extensions;
 using LordeRel.Themes;
 using LordeRel.Properties;

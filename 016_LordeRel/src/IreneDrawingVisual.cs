@@ -1,5 +1,6 @@
 namespace LordeRel;
 using ZaldeRex;
+using IreneTransformations;
 using System.Windows;
 using System.Windows.Media;
 
@@ -21,15 +22,73 @@ public abstract class IreneDrawingVisual : IIreneDrawingVisual {
     /// </summary>
     protected Point[] _deviceCoordinates;
     protected double _lineThickness;
+    protected SolidColorBrush _brush = Brushes.Black;
+    /// <summary>
+    /// Route and tour visuals: the two ends and the pointer, in world coordinates, and the shape
+    /// used for hit tests.
+    /// </summary>
+    protected GeoPointD _startLocation, _endLocation, _arrowLocation;
+    protected Geometry _visualInfo;
 
     #region Methods
     public abstract SolidColorBrush GetBrush();
 
     /// <summary>
     /// Implementations fill the device coordinates, pixel bounds, world bounds and line thickness
-    /// as a side effect of drawing.
+    /// as a side effect of drawing. Visuals that draw through DrawOnDrawingContext keep this one:
+    /// the offset moves device points into the bitmap whose corner is bitmapLocation.
     /// </summary>
-    public abstract void DrawOnBitmap(DrawingContext dc, GeoPointD bitmapLocation, System.Windows.Media.SolidColorBrush brush, double scale);
+    public virtual void DrawOnBitmap(DrawingContext dc, GeoPointD bitmapLocation, System.Windows.Media.SolidColorBrush brush, double scale)
+        => DrawOnDrawingContext(dc, -(Vector)Transformations.WorldToDevicePoint(bitmapLocation), brush, scale, 1d);
+
+    /// <summary>
+    /// Draws with a pen of PenSize in the brush's colour at the given opacity.
+    /// </summary>
+    public virtual void DrawOnDrawingContext(DrawingContext dc, Vector offset, SolidColorBrush brush, double scale, double opacity) {
+        var brushWithOpacity = new SolidColorBrush(brush.Color) { Opacity = opacity };
+        brushWithOpacity.Freeze();
+        var pen = new Pen(brushWithOpacity, PenSize);
+        pen.Freeze();
+        DrawOnDrawingContext(dc, offset, pen, scale);
+    }
+
+    /// <summary>
+    /// Draws the visual shifted by offset from its device position; a visual that draws here
+    /// overrides it.
+    /// </summary>
+    public virtual void DrawOnDrawingContext(DrawingContext dc, Vector offset, Pen pen, double scale) { }
+
+    /// <summary>
+    /// Pixel bounds from a device rectangle grown by half the stroke on each side, and the world
+    /// bounds of the same rectangle.
+    /// </summary>
+    public void ComputePixelAndWorldBounds(Rect deviceBounds, double thickness) {
+        _lineThickness = thickness;
+        _pixelBounds = deviceBounds;
+        _pixelBounds.Inflate(0.5 * thickness, 0.5 * thickness);
+        _worldBounds = Transformations.DeviceToWorldGeoRectangleD(_pixelBounds);
+    }
+
+    public void ComputePixelAndWorldBounds(Geometry deviceGeometry, double thickness)
+        => ComputePixelAndWorldBounds(deviceGeometry.Bounds, thickness);
+
+    public void ComputePixelAndWorldBounds(Point[] deviceCoordinates, double thickness) {
+        _deviceCoordinates = deviceCoordinates;
+        var bounds = Rect.Empty;
+        foreach (var p in deviceCoordinates)
+            bounds.Union(p);
+        ComputePixelAndWorldBounds(bounds, thickness);
+    }
+
+    /// <summary>
+    /// Route and tour visuals: both ends, and the pointer halfway between them.
+    /// </summary>
+    protected void InitializeVisual(GeoPointD start, GeoPointD end) {
+        _startLocation = start;
+        _endLocation = end;
+        end = end.ToCS(start.CS);
+        _arrowLocation = new GeoPointD((start.X + end.X) / 2, (start.Y + end.Y) / 2, start.CS);
+    }
 
     /// <summary>
     /// Property indicating if item is drawn on screen or bitmaps
@@ -89,6 +148,11 @@ public abstract class IreneDrawingVisual : IIreneDrawingVisual {
     public Point[] DeviceCoordinates => _deviceCoordinates;
 
     public double LineThickness => _lineThickness;
+
+    /// <summary>
+    /// Pen width in device units that DrawOnDrawingContext draws with.
+    /// </summary>
+    public virtual double PenSize => 1d;
 
     public knp Node { get; set; }
     #endregion

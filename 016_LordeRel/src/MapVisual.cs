@@ -3,15 +3,15 @@ using IreneTransformations;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using TileServer;
+using QuataVex;
 
 namespace LordeRel;
 
 internal class MapVisual : DrawingVisual {
     private const string ERRORMESSAGE01 = "Error when render MapVisual";
-    private readonly WorldFile _worldFile;
+    private readonly TileServer.WorldFile _worldFile;
 
-    public MapVisual(WorldFile worldFile, BitmapSource bitmap) {
+    public MapVisual(TileServer.WorldFile worldFile, BitmapSource bitmap) {
         this._worldFile = worldFile;
         // Rendering errors are logged rather than thrown, so a bad tile leaves an empty visual
         // instead of stopping construction.

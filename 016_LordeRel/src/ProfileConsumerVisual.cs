@@ -1,5 +1,4 @@
 using ZaldeRex;
-using ZaldeRex.Extensions;
 using LordeRel.Extensions;
 using LordeRel.Themes;
 using IreneTransformations;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
-using DratetorTransformations;
+using IreneTransformations;
 
 namespace LordeRel.DrawFunctions
 {

@@ -1,8 +1,7 @@
 using ZaldeRex;
-using ZaldeRex.Utilities;
 using LordeRel.Utilities;
 
-using DratetorTransformations;
+using IreneTransformations;
 
 using System;
 using System.Linq;

@@ -2,7 +2,7 @@ using ZaldeRex;
 using ZaldeRex.Enums;
 using LordeRel.Utilities;
 
-using DratetorTransformations;
+using IreneTransformations;
 
 using System;
 using System.Collections.Generic;

@@ -1,16 +1,12 @@
 using System.Windows;
 using System.Windows.Media;
 
-using ZaldeRex.Layers;
 using ZaldeRex.Operations;
-using ZaldeRex.Utilities;
-using ZaldeRex.VisualRepresentation;
 
 using LordeRel.Utilities;
 
-using DratetorTransformations;
+using IreneTransformations;
 
-using EllaDex.Messages;
 
 namespace LordeRel.DrawFunctions
 {
@@ -215,7 +211,7 @@ namespace LordeRel.DrawFunctions
             var thickness = pen.Thickness;
             // Geometry is built in device pixels, so the world position is converted before
             // placing the marker.
-            var pixelLocation = DratetorTransformations.Transformations.WorldToDevicePoint(workplanVisual.Workplan.Position);
+            var pixelLocation = IreneTransformations.Transformations.WorldToDevicePoint(workplanVisual.Workplan.Position);
             var triangleGeometry = TriangleGeometry(workplanVisual.Workplan, pixelLocation, devicsScale);
             // Bounds are taken before the offset is applied, so they describe the marker at its
             // unshifted pixel location.

@@ -24,7 +24,14 @@ namespace LordeRel.Layers
     /// </summary>
     public abstract class AbstractLayer : FrameworkElement
     {
-        public abstract Task UpdateVisuals(bool isActive, CancellationToken token);
+        /// <summary>
+        /// Takes the new active state and redraws when the layer is shown.
+        /// </summary>
+        public virtual Task UpdateVisuals(bool isActive, CancellationToken token)
+        {
+            IsActive = isActive;
+            return UpdateLayer(ShowLayer, token);
+        }
         /// <summary>
         /// Keyed by domain object; Add uses TryAdd, so adding an object already present keeps its
         /// first visual.
@@ -54,6 +61,95 @@ namespace LordeRel.Layers
             // layerVisual spans the device rectangle of the whole network bounds, centred on its
             // centre, so one visual can hold the bitmap for any view.
             this.layerVisual = new LayerVisual(Transformations.WorldToDeviceRect(IreneDraw.TotalBounds), Transformations.WorldToDevicePoint(IreneDraw.TotalBounds.Centre));
+        }
+
+        /// <summary>
+        /// For layers that keep their drawings in a grid of sub-layers over the network extent.
+        /// </summary>
+        protected AbstractLayer(Transformations transformations, Theme theme, bool isActive) : this(theme, isActive)
+        {
+            _transformations = transformations;
+        }
+
+        protected readonly Transformations? _transformations;
+        protected GeoRectangleD _bounds = GeoRectangleD.CreateEmptyRect(Transformations.CSdisplay);
+        protected GeoRectangleD _totalBounds = IreneDraw.TotalBounds;
+        protected SubLayerMatrix? _subLayerMatrix;
+
+        /// <summary>
+        /// Takes the bounds and sub-layers into the new system and marks them for redraw; false
+        /// when the layer is already in it.
+        /// </summary>
+        public virtual bool ChangeCoordinateSystem(eCoordinateSystem cs)
+        {
+            if (_bounds.CS == cs)
+                return false;
+            _bounds = _bounds.ToCS(cs);
+            _totalBounds = _totalBounds.ToCS(cs);
+            _subLayerMatrix?.ChangeCoordinateSystem(cs);
+            SetAllLayersToReDraw();
+            return true;
+        }
+
+        public virtual void SetAllLayersToReDraw() => _subLayerMatrix?.SetAllSubLayersToNotFinishedDrawing();
+
+        /// <summary>
+        /// A new grid over the extent of the network.
+        /// </summary>
+        protected virtual void CreateSubLayerMatrix()
+        {
+            _subLayerMatrix?.Clear();
+            _totalBounds = IreneDraw.TotalBounds.ToCS(_bounds.CS);
+            _subLayerMatrix = new SubLayerMatrix(_totalBounds);
+        }
+
+        protected virtual SubLayerList GetSubLayersByLocation(GeoPointD location) => _subLayerMatrix!.SubLayerListContaining(location.ToCS(_bounds.CS));
+
+        /// <summary>
+        /// Draws the objects in view with the theme into the sub-layer, replacing what it held.
+        /// </summary>
+        protected Task DrawTheme(SubLayer subLayer, CancellationToken token, double scaling)
+        {
+            var evisuals = _objects.Values.Where(v => v.WorldBounds.IntersectsWith(IreneDraw.ViewBounds)).ToList();
+            var bottomLeft = Transformations.DeviceToWorldGeoRectangleD(new Rect(Transformations.DeviceSize)).BottomLeft;
+            AsyncUtils.DispatcherIfNecessary(() =>
+            {
+                var drawing = new DrawingVisual();
+                using (var dc = drawing.RenderOpen())
+                    _theme.DrawBitmap(dc, bottomLeft, evisuals, token, scaling);
+                subLayer.Clear();
+                subLayer.AddVisual(drawing);
+                subLayer.DrawingNotFinished = token.IsCancellationRequested;
+            });
+            return Task.CompletedTask;
+        }
+
+        protected Task AddSubLayer(SubLayer subLayer)
+        {
+            AsyncUtils.DispatcherIfNecessary(() =>
+            {
+                lock (_lockVisuals)
+                {
+                    if (!_visuals.Contains(subLayer))
+                        _visuals.Add(subLayer);
+                }
+            });
+            return Task.CompletedTask;
+        }
+
+        protected Task Remove(SubLayer subLayer) => Remove([subLayer]);
+
+        protected Task Remove(IEnumerable<SubLayer> subLayers)
+        {
+            AsyncUtils.DispatcherIfNecessary(() =>
+            {
+                lock (_lockVisuals)
+                {
+                    foreach (var subLayer in subLayers)
+                        _visuals.Remove(subLayer);
+                }
+            });
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -201,7 +297,7 @@ namespace LordeRel.Layers
         /// <returns></returns>
         public virtual bool Remove(IIreneObject ireneObject)
         {
-            return this._objects.Remove(ireneObject, out _);
+            return this._objects.TryRemove(ireneObject, out _);
         }
 
         #endregion Add objects

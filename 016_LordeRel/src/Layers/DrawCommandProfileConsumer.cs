@@ -1,4 +1,5 @@
 using System.Windows.Media;
+using System.Windows;
 
 namespace LordeRel.Layers;
 /// <summary>

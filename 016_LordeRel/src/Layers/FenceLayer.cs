@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using ZaldeRex;
-using DratetorTransformations;
+using IreneTransformations;
 using static EllaDex.AsyncUtils;
 
 namespace LordeRel.Layers;
@@ -9,7 +9,7 @@ namespace LordeRel.Layers;
 /// Fence polygon layer. Points are added in world coordinates, and inside/outside tests hit-test
 /// the rendered geometry, so a test only works after Draw has produced a filled polygon.
 /// </summary>
-public class FenceLayer(Transformations transformations) : NotifyPropertyChanges, IDratetorLayer
+public class FenceLayer(Transformations transformations) : NotifyPropertyChanges, IIreneLayer
 {
     private readonly Transformations _transformations = transformations;
 

@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using ZaldeRex;
-using DratetorTransformations;
+using IreneTransformations;
 
 namespace LordeRel.Layers;
 
@@ -25,12 +25,12 @@ public class FlowDirectionLayer : AbstractLayer
         }
     }
 
-    public Task UpdateFlowDirection(IEnumerable<IDratetorDrawingVisual> evisuals, CancellationToken token)
+    public Task UpdateFlowDirection(IEnumerable<IIreneDrawingVisual> evisuals, CancellationToken token)
     {
         return DrawBitmap(evisuals, _showFlowDirection, token);
     }
 
-    protected override void DrawBitmap(GeoPointD bottomLeft, DrawingContext dc, IEnumerable<IDratetorDrawingVisual> evisuals, CancellationToken token)
+    protected override void DrawBitmap(GeoPointD bottomLeft, DrawingContext dc, IEnumerable<IIreneDrawingVisual> evisuals, CancellationToken token)
     {
         // When the layer is active, a cancelled token skips drawing entirely. When it is inactive,
         // drawing goes on despite cancellation until the loop checks the token.

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Media;
 using LordeRel.Visuals;
-using DratetorTransformations;
+using IreneTransformations;
 
 namespace LordeRel.Layers;
 

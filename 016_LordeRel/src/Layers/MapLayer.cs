@@ -3,14 +3,11 @@ using LordeRel.Themes;
 using LordeRel.Visuals;
 using IreneTransformations;
 using EllaDex;
-using EllaDex.ValueTypes;
 using System.Collections.Concurrent;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using TileServer;
-using UnitsConversionLibrary;
-using static UnitsConversionLibrary.UnitConversion;
 
 namespace LordeRel.Layers
 {
@@ -29,7 +26,7 @@ namespace LordeRel.Layers
         /// </summary>
         private static OverlayLayer _overlayLayer;
         private readonly VisualCollection _visuals;
-        private static IList<WorldFile> _worldFiles;
+        private static IList<global::TileServer.WorldFile> _worldFiles;
         private static GeoMapServerBase _tileServer;
         private bool _visible;
 

@@ -1,5 +1,4 @@
 using ZaldeRex;
-using ZaldeRex.Models;
 using LordeRel.Themes;
 using IreneTransformations;
 using System.Collections.Generic;

@@ -107,7 +107,7 @@ public class SubLayerForTextList(GeoRectangleD bounds) : SubLayerList(bounds)
 {
     public List<SubLayerForText> SubLayers = [];
 
-    public override SubLayerForText GetSubLayerByNameAddIfNotExists(string layerName)
+    public override SubLayer GetSubLayerByNameAddIfNotExists(string layerName)
     {
         // Names match without regard to case, so names differing only in case share one sublayer.
         var l = SubLayers.FirstOrDefault(l => l.SubLayerName.Equals(layerName, StringComparison.OrdinalIgnoreCase));

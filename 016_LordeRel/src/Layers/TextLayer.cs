@@ -18,8 +18,8 @@ namespace LordeRel.Layers
 			}
 		}
 
-		private readonly ConcurrentDictionary<IDratetorObject, VisualText> _labels = new();
-		private readonly ConcurrentDictionary<IDratetorObject, VisualText> _secondLabels = new();
+		private readonly ConcurrentDictionary<IIreneObject, VisualText> _labels = new();
+		private readonly ConcurrentDictionary<IIreneObject, VisualText> _secondLabels = new();
 		public double MinimumFontSizeFactor = 2.0;
 
 		public TextLayer(bool isActive, string layerName) : base(null, isActive)
@@ -63,10 +63,10 @@ namespace LordeRel.Layers
 			}
 		}
 
-		public sealed override bool Remove(IDratetorObject item)
+		public sealed override bool Remove(IIreneObject item)
 		{
-			_labels.Remove(item, out _);
-			_secondLabels.Remove(item, out _);
+			_labels.TryRemove(item, out _);
+			_secondLabels.TryRemove(item, out _);
 			return true;
 		}
 
@@ -74,8 +74,8 @@ namespace LordeRel.Layers
 		{
 			// Only labels whose world bounds meet the current view are drawn; first and second
 			// labels are merged into one list with first labels ahead.
-			var ft = (from v in _labels where v.Value.WorldBounds.IntersectsWith(DratetorDraw.ViewBounds) select v.Value).OfType<DratetorDrawingVisual>().ToList();
-			var st = (from v in _secondLabels where v.Value.WorldBounds.IntersectsWith(DratetorDraw.ViewBounds) select v.Value).OfType<DratetorDrawingVisual>().ToList();
+			var ft = (from v in _labels where v.Value.WorldBounds.IntersectsWith(IreneDraw.ViewBounds) select v.Value).OfType<IreneDrawingVisual>().ToList();
+			var st = (from v in _secondLabels where v.Value.WorldBounds.IntersectsWith(IreneDraw.ViewBounds) select v.Value).OfType<IreneDrawingVisual>().ToList();
 			ft.AddRange(st);
 			// A cancelled refresh returns before drawing, so the bitmap keeps its previous
 			// content.

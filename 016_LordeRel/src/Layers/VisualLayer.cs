@@ -1,5 +1,7 @@
 using LordeRel.Extensions;
+using System.Windows;
 
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 using IreneTransformations;

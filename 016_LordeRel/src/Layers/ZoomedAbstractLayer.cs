@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using ZaldeRex;
-using ZaldeRex.Model.ContextData;
 using LordeRel.Interface;
 using LordeRel.Themes;
 using IreneTransformations;

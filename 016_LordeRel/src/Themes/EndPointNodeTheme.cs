@@ -12,7 +12,7 @@ using Ellipse = System.Windows.Shapes.Ellipse;
 using GeoPointD = ZaldeRex.GeoPointD;
 using EndPointVisual = LordeRel.Visuals.EndPointVisual;
 using Color = System.Windows.Media.Color;
-using BitmapRenderer = System.Windows.Media.RenderTargetBitmap;
+using BitmapRenderer = System.Windows.Media.Imaging.RenderTargetBitmap;
 
 namespace LordeRel.Themes
 {

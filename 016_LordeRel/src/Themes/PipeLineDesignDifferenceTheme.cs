@@ -1,7 +1,6 @@
 using ZaldeRex;
 using ZaldeRex.Enums;
 using LordeRel.Extensions;
-using LordeRel.ImportExport;
 using LordeRel.Properties;
 using IreneTransformations;
 using System;

@@ -1,5 +1,4 @@
 using ZaldeRex;
-using LordeRel.ImportExport;
 using LordeRel.Properties;
 using LordeRel.Utilities;
 using IreneTransformations;

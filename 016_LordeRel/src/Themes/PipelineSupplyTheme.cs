@@ -1,7 +1,6 @@
 using ZaldeRex;
 using ZaldeRex.Enums;
 using LordeRel.Properties;
-using LordeRel.Utilities.MapLabel;
 using IreneTransformations;
 using System;
 using System.Collections.Generic;

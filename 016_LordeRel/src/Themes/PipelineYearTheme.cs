@@ -4,7 +4,6 @@ using System.Linq;
 using ZaldeRex;
 using LordeRel.Properties;
 using LordeRel.Utilities;
-using LordeRel.Utilities.MapLabel;
 using IreneTransformations;
 using System.Windows;
 using System.Windows.Media;

@@ -115,9 +115,9 @@ namespace LordeRel.Themes
             }
         }
 
-        public override System.Collections.Generic.IList<ViewerEF.NET.ValueItem> GetValues()
+        public override System.Collections.Generic.IList<ValueItem> GetValues()
         {
-            System.Collections.Generic.List<ViewerEF.NET.ValueItem> vis = new();
+            System.Collections.Generic.List<ValueItem> vis = new();
             if (Items is not null)
             {
                 // Each item's label is built once and items that yield no label are dropped.
@@ -128,7 +128,7 @@ namespace LordeRel.Themes
             return vis;
         }
 
-        public override ViewerEF.NET.ValueItem GetValueItem<T>(T item)
+        public override ValueItem GetValueItem<T>(T item)
         {
             switch (item)
             {
@@ -169,7 +169,7 @@ namespace LordeRel.Themes
             get => SubGrid?.ProfileConsumers.Where(p => p.IsConsumer);
         }
 
-        private ViewerEF.NET.ValueItem GetValueItem(IProfileConsumer profileConsumer)
+        private ValueItem GetValueItem(IProfileConsumer profileConsumer)
         {
             _converter.Density = SubGrid is null ? _converter.Density : SubGrid.Gas.Dens;
             return Themes.ConsumerTheme.ConsumerLabel.GetValueItem(profileConsumer,

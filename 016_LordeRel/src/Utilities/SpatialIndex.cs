@@ -1,3 +1,5 @@
+using ZaldeRex;
+
 namespace LordeRel.Utilities;
 
 /// <summary>

@@ -156,7 +156,7 @@ namespace LordeRel.Visuals
         /// </summary>
         public static Point WorldToDevicePoint(GeoPointD geoPt)
         {
-            GeoPointD geoPtEPSG3857 = geoPt.ToEPSG3857();
+            GeoPointD geoPtEPSG3857 = geoPt.ToCS(eCoordinateSystem.EPSG3857);
             return new Point(geoPtEPSG3857.X, -geoPtEPSG3857.Y);
         }
 

@@ -1,6 +1,6 @@
 using System;
 using ZaldeRex;
-using static LordeRel.Themes.ConsumerTheme.ConsumerVisual;
+using static LordeRel.ConsumerVisual;
 
 namespace LordeRel.Themes.ConsumerTheme
 {

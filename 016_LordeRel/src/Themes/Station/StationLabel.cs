@@ -1,5 +1,5 @@
 using ZaldeRex;
-using static LordeRel.Themes.Station.StationVisual;
+using static LordeRel.StationVisual;
 
 namespace LordeRel.Themes.Station
 {
