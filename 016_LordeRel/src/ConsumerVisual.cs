@@ -226,7 +226,7 @@ public class ConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
 
     public static Geometry ConsumerGeometry(INodeConsumer consumer, Point location, double scale)
     {
-        ArgumentNullException.ThrowIfNull(consumer, nameof(consumer));
+        if (consumer == null) throw new ArgumentNullException(nameof(consumer));
 
         Geometry geometry = _geometry.Clone();
         // Maps the 28-unit design outline to the themed size; e.g. size 20 and scale 1 give a

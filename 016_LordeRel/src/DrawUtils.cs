@@ -96,7 +96,7 @@ namespace LordeRel
         {
             return new RotateTransform(angle, CentrePoint.X, CentrePoint.Y);
         }
-        internal static TransformGroup ScaleAndMoveToLocation(double scale, Point location, Transform orgTrans)
+        internal static TransformGroup ScaleAndMoveToLocation(double scale, Point location, Transform orgTrans = null)
         {
             TransformGroup tg = new TransformGroup();
             if (orgTrans != null)
@@ -105,7 +105,7 @@ namespace LordeRel
             tg.Children.Add(Move(location));
             return tg;
         }
-        internal static TransformGroup RotateScaleMove(double angle, double scale, Point location, Transform orgTrans)
+        internal static TransformGroup RotateScaleMove(double angle, double scale, Point location, Transform orgTrans = null)
         {
             TransformGroup tg = new TransformGroup();
             if (orgTrans != null)
@@ -200,7 +200,7 @@ namespace LordeRel
         {
             Point devCentre = Transformations.DeviceCentre;
             GeoPointD pt0 = Transformations.WorldPointToWorldGeoPointD(Transformations.DeviceToWorldPoint(devCentre));
-            GeoPointD pt1 = Transformations.WorldPointToWorldGeoPointD(Transformations.DeviceToWorldPoint(new(devCentre.X + pixellength, devCentre.Y)));
+            GeoPointD pt1 = Transformations.WorldPointToWorldGeoPointD(Transformations.DeviceToWorldPoint(new Point(devCentre.X + pixellength, devCentre.Y)));
             // Distance_mm returns millimetres, so dividing by 1000 gives metres.
             return Conversion.Distance_mm(pt0, pt1, CSdisplay) / 1000.0;
         }
@@ -219,9 +219,86 @@ namespace LordeRel
         {
             return PixelLengthToMeters(1);
         }
+        /// <summary>
+        /// Like DiagonalCanvasSizeM, reads the shared Transformations state.
+        /// </summary>
+        public static double MetersPerPixel(Transformations transformations) => MetersPerPixel();
+
+        /// <summary>
+        /// Scales about the origin, then moves the origin to position.
+        /// </summary>
+        internal static Matrix ScaleMoveMatrix(double scale, Point position)
+        {
+            Matrix matrix = Matrix.Identity;
+            matrix.Scale(scale, scale);
+            matrix.Translate(position.X, position.Y);
+            return matrix;
+        }
+        /// <summary>
+        /// Same order as RotateScaleMove: scale, turn by degrees about the origin, then move.
+        /// </summary>
+        internal static Matrix RotateScaleMoveMatrix(double degrees, double scale, Point position)
+        {
+            Matrix matrix = Matrix.Identity;
+            matrix.Scale(scale, scale);
+            matrix.Rotate(degrees);
+            matrix.Translate(position.X, position.Y);
+            return matrix;
+        }
+        internal static Transform FrozenTransform(Matrix matrix)
+        {
+            var transform = new MatrixTransform(matrix);
+            transform.Freeze();
+            return transform;
+        }
+        internal static double GetDistance(Point p1, Point p2) => (p2 - p1).Length;
+        /// <summary>
+        /// Box of the given length to the right of start, centred on its horizontal line.
+        /// </summary>
+        internal static Geometry Rectangle(Point start, double length, double width)
+            => new RectangleGeometry(new Rect(start.X, start.Y - width / 2, length, width));
+        /// <summary>
+        /// The same box grown by half the width at both ends, so it covers the round node ends.
+        /// </summary>
+        internal static Geometry RectangleTangentLength(Point start, double length, double width)
+            => new RectangleGeometry(new Rect(start.X - width / 2, start.Y - width / 2, length + width, width));
+        /// <summary>
+        /// Unit vector square to direction, on the side where it turns positively from reference.
+        /// </summary>
+        internal static Vector GetPerpendicularVector(Vector reference, Vector direction)
+        {
+            var perpendicular = new Vector(-direction.Y, direction.X);
+            perpendicular.Normalize();
+            return Vector.CrossProduct(reference, perpendicular) < 0 ? -perpendicular : perpendicular;
+        }
+        internal static double GetCrossProductZ(Vector a, Vector b) => Vector.CrossProduct(a, b);
+        /// <summary>
+        /// The rectangle grown outwards to whole pixels.
+        /// </summary>
+        internal static Rect GetBoundingRectangle(Rect rect)
+            => new(new Point(Math.Floor(rect.Left), Math.Floor(rect.Top)), new Point(Math.Ceiling(rect.Right), Math.Ceiling(rect.Bottom)));
+        /// <summary>
+        /// Bezier points of a smooth closed curve through the points, clockwise, for
+        /// BeginFigure(result[0]) and PolyBezierTo(result): three points a side, the first being
+        /// the start point itself.
+        /// </summary>
+        internal static System.Collections.ObjectModel.Collection<Point> CreateCurvedPolygon(Point[] points, bool isClockWise)
+        {
+            var p = isClockWise ? points : points.Reverse().ToArray();
+            int n = p.Length;
+            var curve = new System.Collections.ObjectModel.Collection<Point>();
+            for (int i = 0; i < n; i++)
+            {
+                Point p0 = p[(i - 1 + n) % n], p1 = p[i], p2 = p[(i + 1) % n], p3 = p[(i + 2) % n];
+                curve.Add(i == 0 ? p1 : p1 + (p2 - p0) / 6);
+                curve.Add(p2 - (p3 - p1) / 6);
+                curve.Add(p2);
+            }
+            return curve;
+        }
         internal static (double, GeoPointD, TextDirection) AngleAndCenterOfPipeline(IPipeline pipe)
         {
-            ArgumentNullException.ThrowIfNull(pipe, nameof(pipe));
+            if (pipe == null) throw new ArgumentNullException(nameof(pipe));
             //see SVG Textpath specs at W3C for algorithm description
 
             double angle = 0.0;

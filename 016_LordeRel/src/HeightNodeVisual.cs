@@ -151,7 +151,7 @@ public class HeightNodeVisual : IreneDrawingVisual, IIreneObjectInfo
     #region public methods
     public static Geometry HeightNodeGeometry(IHeightNode heightNode, Point location)
     {
-        ArgumentNullException.ThrowIfNull(heightNode, nameof(heightNode));
+        if (heightNode == null) throw new ArgumentNullException(nameof(heightNode));
 
         Geometry geometry = _geometry.Clone();
         var transformG = DrawUtils.ScaleAndMoveToLocation(_size / _designSize, location, geometry.Transform);

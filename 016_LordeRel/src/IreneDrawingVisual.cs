@@ -143,7 +143,7 @@ public abstract class IreneDrawingVisual : IIreneDrawingVisual {
     /// <para>Height and Width of the
     /// <see cref="System.Windows.Rect"/> can be used
     /// to work out the optimal <see cref="LineThickness"/> of a line at any scale</para></summary>
-    public Rect PixelBounds => _pixelBounds;
+    public Rect PixelBounds { get => _pixelBounds; set => _pixelBounds = value; }
 
     public Point[] DeviceCoordinates => _deviceCoordinates;
 

@@ -1,4 +1,5 @@
 using ZaldeRex;
+using QuataVex;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -42,6 +43,26 @@ public class LayerVisual : DrawingVisual {
         _bounds = bounds;
         _centre = centre;
         _bitmapImage = null;
+    }
+
+    public LayerVisual(Rect bounds) : this(bounds, bounds.GetCentre()) { }
+
+    /// <summary>
+    /// Drops the image and empties the drawing.
+    /// </summary>
+    public void ClearBitmap() {
+        _bitmapImage = null;
+        this.RenderOpen().Close();
+    }
+
+    /// <summary>
+    /// Shows the bitmap at once; null empties the drawing.
+    /// </summary>
+    public void SetAndRenderBitmapImage(WriteableBitmap? bitmap) {
+        if (bitmap is null)
+            ClearBitmap();
+        else
+            BitmapImage = bitmap;
     }
 
     /// <summary>

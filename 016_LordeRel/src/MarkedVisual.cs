@@ -93,6 +93,12 @@ namespace LordeRel
             this._markColors.Add(clr);
         }
 
+        /// <summary>
+        /// Device rectangle of a square of the given size in meters centred on the position.
+        /// </summary>
+        private static System.Windows.Rect WorldPointToDeviceRect(GeoPointD position, double size)
+            => WorldToDeviceRect(new GeoRectangleD(position - size / 2, new ZaldeRex.Model.GeoObjects.SizeD(size)));
+
         private readonly List<Color> _markColors = [];
 
         public IReadOnlyCollection<Color> MarkColors => this._markColors;

@@ -215,7 +215,7 @@ public class NoteVisual : IreneDrawingVisual, IIreneObjectInfo {
     /// <param name="scale">The scale of the screen that we ve drawing to</param>
     /// <returns>A note ready to render</returns>
     public static Geometry PinGeometry(IPostIt note, Point location, double scale) {
-        ArgumentNullException.ThrowIfNull(note, nameof(note));
+        if (note == null) throw new ArgumentNullException(nameof(note));
         Geometry geometry = _geometry.Clone();
         var transformation = new TransformGroup();
 

@@ -28,6 +28,16 @@ namespace LordeRel
         private static double MaxPenSize => 20;
         private static readonly double penStepSize = 0.5;
         private SolidColorBrush _brush = Brushes.Blue;
+
+        /// <summary>
+        /// Brush of the last draw; the draw functions set it to the colour they drew with.
+        /// </summary>
+        public SolidColorBrush Brush { get => _brush; set => _brush = value; }
+
+        /// <summary>
+        /// Whether the draw functions mark both ends of the pipe.
+        /// </summary>
+        public bool ShowEndPoints { get; set; }
         private static Pen drawingPipeLinePen;
         private static Pen drawingPipeLineProjectedPen;
         private static Pen drawingPipeLineInDesignPen;
@@ -80,7 +90,7 @@ namespace LordeRel
         /// <exception cref="ArgumentNullException"/>  
         public PipelineVisual(IPipeline pipe)
         {
-            ArgumentNullException.ThrowIfNull(pipe, nameof(pipe));
+            if (pipe == null) throw new ArgumentNullException(nameof(pipe));
             Pipeline = pipe;
             _worldBounds = new(Pipeline.Coordinates, Transformations.CSdisplay);
         }
@@ -204,7 +214,7 @@ namespace LordeRel
         /// <param name="scale"></param>
         public void DrawOnBitmapGradient(DrawingContext dc, GeoPointD bitmapLocation, List<LinearGradientBrush> lBrushes, double scale)
         {
-            ArgumentNullException.ThrowIfNull(lBrushes, nameof(lBrushes));
+            if (lBrushes == null) throw new ArgumentNullException(nameof(lBrushes));
             var pens = new List<Pen>();
             var pipeCap = PenLineCap.Round;
             var pipeStyle2 = Pipeline.State switch
@@ -356,7 +366,7 @@ namespace LordeRel
             get { return drawingPipeLinePen; }
             set
             {
-                ArgumentNullException.ThrowIfNull(value, nameof(value));
+                if (value == null) throw new ArgumentNullException(nameof(value));
                 // A new pen with the same thickness and solid colour is ignored; a pen without a
                 // solid brush always counts as different.
                 if (!ComparePen(drawingPipeLinePen, value))
@@ -432,7 +442,7 @@ namespace LordeRel
         /// <param name="pipeline">IPipeline.</param>
         public static Geometry PipelineGeometry(IPipeline pipeline)
         {
-            ArgumentNullException.ThrowIfNull(pipeline, nameof(pipeline));
+            if (pipeline == null) throw new ArgumentNullException(nameof(pipeline));
             return PipelineGeometry(pipeline.Coordinates);
         }
 
@@ -450,7 +460,7 @@ namespace LordeRel
         [return: NotNull, MaybeNull] // arrow is always returned
         public static Geometry GeometryFlowDirection(IPipeline pipeline, GeoPointD bitmapLocation, double scaleFactor)
         {
-            ArgumentNullException.ThrowIfNull(pipeline, nameof(pipeline));
+            if (pipeline == null) throw new ArgumentNullException(nameof(pipeline));
             var (angle, centerPoint, _) = DrawUtils.AngleAndCenterOfPipeline(pipeline);
             // The pipeline angle is mirrored so the rotation matches device coordinates, where Y
             // points down.

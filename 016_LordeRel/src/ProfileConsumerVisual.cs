@@ -271,7 +271,7 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
 
     public static Geometry ProfileConsumerGeometry(IProfileConsumer profileConsumer, Point location, double scale)
     {
-        ArgumentNullException.ThrowIfNull(profileConsumer);
+        if (profileConsumer == null) throw new ArgumentNullException(nameof(profileConsumer));
         // Cloned because the transform is set per call; the static geometries are frozen and
         // cannot take one.
         var result = profileConsumer.IsSupplier ? _geometrySupplier.Clone() : _geometry.Clone();
@@ -286,13 +286,13 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
 
     public static Pen ProfileConsumerPen(IProfileConsumer profileConsumer)
     {
-        ArgumentNullException.ThrowIfNull(profileConsumer);
+        if (profileConsumer == null) throw new ArgumentNullException(nameof(profileConsumer));
         return profileConsumer.IsSupplier ? _activePenProfileSupplier : _activePenProfileConsumer;
     }
 
     public static SolidColorBrush ProfileConsumerBrush(IProfileConsumer profileConsumer)
     {
-        ArgumentNullException.ThrowIfNull(profileConsumer);
+        if (profileConsumer == null) throw new ArgumentNullException(nameof(profileConsumer));
         return profileConsumer.IsSupplier ? _brushActiveProfileSupplier : _brushActiveProfileConsumer;
     }
 

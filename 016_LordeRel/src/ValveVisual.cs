@@ -111,7 +111,7 @@ namespace LordeRel
 			}
 			else
 			{
-				shape = DrawUtils.CreateGeometry(_valveShape, false);
+				shape = DrawUtils.CreateGeometry(_valveShape, false, true, false);
 			}
 			return shape;
 		}

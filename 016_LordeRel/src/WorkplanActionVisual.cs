@@ -166,7 +166,7 @@ namespace LordeRel
         public static Geometry GetGeometry(IWorkplanAction workplanAction, Point location,
             double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplanAction);
+            if (workplanAction == null) throw new ArgumentNullException(nameof(workplanAction));
 
             // Descriptors not listed draw with the default work plan triangle.
             var or = workplanAction.Ad switch

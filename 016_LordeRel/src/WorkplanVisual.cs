@@ -65,6 +65,11 @@ namespace LordeRel
             return _brushTriangle;
         }
         public IWorkplan Workplan { get; }
+
+        /// <summary>
+        /// The active work plan is drawn with the active background and worker colours.
+        /// </summary>
+        public bool IsActive { get; set; }
         public static double PenSize
         {
             get { return _penSize / Transformations.CSToEPSG3857; }
@@ -120,12 +125,12 @@ namespace LordeRel
         /// </summary>
         public static Geometry TriangleGeometry(IWorkplan workplan, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplan, nameof(workplan));
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(_geometryTriangle, location, scale);
         }
         public static Geometry WorkerGeometry(IWorkplan workplan, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplan, nameof(workplan));
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(_geometryWorker, location, scale);
         }
         private static Geometry GetGeometry(Geometry geometryOrg, Point location, double scale)
@@ -143,7 +148,7 @@ namespace LordeRel
         }
         public static Geometry TriangleGeometry(IWorkplan workplan)
         {
-            ArgumentNullException.ThrowIfNull(workplan, nameof(workplan));
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(workplan, _geometryTriangle);
         }
         /// <summary>
@@ -152,7 +157,7 @@ namespace LordeRel
         /// </summary>
         public static Geometry GetGeometry(IWorkplan workplan, Geometry geometryOrg)
         {
-            ArgumentNullException.ThrowIfNull(workplan, nameof(workplan));
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             Geometry g = geometryOrg.Clone();
             GeoPointD position = workplan.Position.ToCS(DrawUtils.CSdisplay);
             double s = 0.5 * (_size + _designSize);

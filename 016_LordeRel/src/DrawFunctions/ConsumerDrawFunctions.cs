@@ -88,7 +88,7 @@ public static class ConsumerDrawFunctions {
   private static readonly Geometry _geometry;
 
   public static Geometry ConsumerGeometry(INodeConsumer consumer, Point location, double scale) {
-    ArgumentNullException.ThrowIfNull(consumer, nameof(consumer));
+    if (consumer == null) throw new ArgumentNullException(nameof(consumer));
 
     // The geometry is cloned so that setting its transform does not change the shared frozen
     // instance.

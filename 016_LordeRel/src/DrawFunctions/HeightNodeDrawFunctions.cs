@@ -105,7 +105,7 @@ namespace LordeRel.DrawFunctions
             }
             else
             {
-                _geometry = DrawUtils.CreateGeometry(_heightNodeShape, closed: true,inverseY: true, flow: false);
+                _geometry = DrawUtils.CreateGeometry(_heightNodeShape.Select(p => new Point(p.X, -p.Y)), filled: true, closed: true, freeze: false);
             }
 
             // Setting this transform, or freezing below, changes the geometry held in the
@@ -115,7 +115,7 @@ namespace LordeRel.DrawFunctions
         }
         public static Geometry HeightNodeGeometry(IHeightNode heightNode, Point location)
         {
-            ArgumentNullException.ThrowIfNull(heightNode);
+            if (heightNode == null) throw new ArgumentNullException(nameof(heightNode));
             var geom = _geometry.Clone();
             // The existing CSToEPSG3857 transform is passed in so it is kept under the scale and
             // move.

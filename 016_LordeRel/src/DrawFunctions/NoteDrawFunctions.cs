@@ -113,14 +113,14 @@ namespace LordeRel.DrawFunctions
             {
                 // The fallback is a closed shape through two points from (0.5, 0.5) to (-0.5,
                 // -0.5).
-                geometry = DrawUtils.CreateGeometry(_pinShape, closed: true, inverseY: true, flow: false);            
+                geometry = DrawUtils.CreateGeometry(_pinShape.Select(p => new Point(p.X, -p.Y)), filled: true, closed: true, freeze: false);            
             }
             return geometry;
         }
 
         public static Geometry PinGeometry(IPostIt note, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(note);
+            if (note == null) throw new ArgumentNullException(nameof(note));
             var geom = _geometry.Clone();
             TransformGroup tGroup = new();
             // The order matters: base transform first, then the shift of (-5, -26) that puts the

@@ -143,14 +143,14 @@ namespace LordeRel.DrawFunctions
         {
             return DrawUtils.CreateGeometry(
                 coordinates,
+                filled: false,
                 closed: false,
-                inverseY: false,
-                flow: false);
+                freeze: false);
         }
 
         public static Geometry GeometryFlowDirection(IPipeline pipeline,  Vector offset,double scaleFactor)
         {
-            ArgumentNullException.ThrowIfNull(pipeline);
+            if (pipeline == null) throw new ArgumentNullException(nameof(pipeline));
 
             (double angle, GeoPointD middleOfLine, TextDirection dir) = DrawUtils.AngleAndCenterOfPipeline(pipeline);
             // The angle is mirrored for the device's downward y axis; positive flow adds 180
@@ -263,7 +263,7 @@ namespace LordeRel.DrawFunctions
             else
             {
                 //we get assymetry if we fill arrow so don't fill
-                geometry = DrawUtils.CreateGeometry(_shape, closed: false, inverseY: true, flow: true);
+                geometry = DrawUtils.CreateGeometry(_shape.Select(p => new Point(p.X, -p.Y)), filled: false, closed: false, freeze: false);
             }
             geometry.Transform = DrawUtils.Scale(Transformations.CSToEPSG3857);
             return geometry;
@@ -331,8 +331,8 @@ namespace LordeRel.DrawFunctions
         }
         public static void DrawOnBitmapGradient(DrawingContext dc, PipelineVisual pipelineVisual, Vector offset, List<LinearGradientBrush> lBrushes, Point[] deviceCoordinates, double scale, double opacity)
         {
-            ArgumentNullException.ThrowIfNull(lBrushes);
-            double penSize = Math.Min(pipelineVisual.PenSize * scale, MAX_PEN_SIZE);//cap pensize heavily above maximum, also apply scale factor
+            if (lBrushes == null) throw new ArgumentNullException(nameof(lBrushes));
+            double penSize = Math.Min(PipelineVisual.PenSize * scale, MAX_PEN_SIZE);//cap pensize heavily above maximum, also apply scale factor
             // The summary colour is the last stop of the brush just before the middle; for
             // example, with 6 brushes it is index 2 and with 1 brush it is index 0.
             SolidColorBrush brush = new SolidColorBrush(lBrushes[(System.Math.Max((lBrushes.Count / 2) - 1, 0))].GradientStops.LastOrDefault().Color) { Opacity = opacity };
@@ -350,7 +350,7 @@ namespace LordeRel.DrawFunctions
             Point p1 = deviceCoordinates[0];
             // One pen is used per segment, so lBrushes needs at least one entry per segment or
             // pens[i++] throws.
-            foreach (Point p2 in deviceCoordinates[1..deviceCoordinates.Length])
+            foreach (Point p2 in deviceCoordinates.Skip(1))
             {
                 Geometry lineGeometry = PipelineGeometry([p1, p2]);
                 lineGeometry.Transform = DrawUtils.Move(offset);                

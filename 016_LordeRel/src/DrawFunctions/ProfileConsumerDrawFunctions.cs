@@ -400,7 +400,7 @@ namespace LordeRel.DrawFunctions
             var cachedPenThickness = pen.Thickness;
             // Converts the world position to device units; both the bounds and the connection line
             // use this point.
-            var pos = profileConsumerVisual.ProfileConsumer.Position.WorldToDevicePoint();
+            var pos = Transformations.WorldToDevicePoint(profileConsumerVisual.ProfileConsumer.Position);
             var scalePosition = profileConsumerVisual.ProfileConsumer.IsSupplier ? _geometrySupplier : _geometry;
 
             // Same factor as ProfileConsumerGeometry, with the visual scale applied on top.
@@ -429,7 +429,7 @@ namespace LordeRel.DrawFunctions
                 // The line is drawn outside the pushed transform, in device coordinates, and
                 // without the offset.
                 System.Windows.Point connectionPoint =
-                   profileConsumerVisual.ProfileConsumer.Calc.Connection.WorldToDevicePoint();
+                   Transformations.WorldToDevicePoint(profileConsumerVisual.ProfileConsumer.Calc.Connection);
                 // Uses the shared dashed pen, or the pen last set by SetColourConnectionPen, not
                 // the pen passed in.
                 dc.DrawLine(_connectionPen, connectionPoint, pos);

@@ -316,7 +316,7 @@ namespace LordeRel.DrawFunctions
         /// <returns></returns>
         public static Geometry StationGeometry(IStation station, System.Windows.Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(station, nameof(station));
+            if (station == null) throw new ArgumentNullException(nameof(station));
 
             // A clone, because the public geometries are frozen and cannot take a transform.
             Geometry gm = GetCloneOfGeometry(station);
@@ -386,7 +386,7 @@ namespace LordeRel.DrawFunctions
 
             // Prepare drawing
             var cachedPenThickness = pen.Thickness;
-            var pos = stationVisual.Station.Position.WorldToDevicePoint();
+            var pos = Transformations.WorldToDevicePoint(stationVisual.Station.Position);
             var geom = stationVisual.Station.IsCompressor ? GeometryCompressor : GeometryStation;
 
             // Unlike the consumer and valve, the pen is not divided by this factor, so the stroke

@@ -111,7 +111,7 @@ namespace LordeRel.DrawFunctions
         /// <param name="scale">Visual scale to use (e.g. directly relates to the <see cref="Visuals.VisualBase.Scale"/> property)</param>
         public static Geometry ValveGeometry(IValve valve, System.Windows.Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(valve, nameof(valve));
+            if (valve == null) throw new ArgumentNullException(nameof(valve));
 
             // No existing transform is passed, so any transform on the geometry is replaced.
             TransformGroup transform = DrawUtils.ScaleAndMoveToLocation(scale * _size / _designSize, location, null);
@@ -268,7 +268,7 @@ namespace LordeRel.DrawFunctions
             double cachedPenThickness = pen.Thickness;
             var visualScale = valveVisual.GetVisualScale(scale);
 
-            var pos = valveVisual.Valve.Position.WorldToDevicePoint();
+            var pos = Transformations.WorldToDevicePoint(valveVisual.Valve.Position);
 
             var scaleFactorPosition = visualScale * _size / _designSize;
             Matrix matrix;

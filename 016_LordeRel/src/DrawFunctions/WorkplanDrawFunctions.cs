@@ -164,19 +164,19 @@ namespace LordeRel.DrawFunctions
 
         public static Geometry BackgroundGeometry(IWorkplan workplan, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplan);
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(_geometryBackground, location, scale);
         }
 
         public static Geometry TriangleGeometry(IWorkplan workplan, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplan);
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(_geometryTriangle, location, scale);
         }
 
         public static Geometry WorkerGeometry(IWorkplan workplan, Point location, double scale)
         {
-            ArgumentNullException.ThrowIfNull(workplan);
+            if (workplan == null) throw new ArgumentNullException(nameof(workplan));
             return GetGeometry(_geometryWorker, location, scale);
         }
 

@@ -22,7 +22,7 @@ namespace LordeRel.Layers
     /// the visible ones into one bitmap held by layerVisual, and shows that bitmap as a child
     /// visual.
     /// </summary>
-    public abstract class AbstractLayer : FrameworkElement
+    public abstract class AbstractLayer : FrameworkElement, IDisposable
     {
         /// <summary>
         /// Takes the new active state and redraws when the layer is shown.
@@ -106,18 +106,20 @@ namespace LordeRel.Layers
         protected virtual SubLayerList GetSubLayersByLocation(GeoPointD location) => _subLayerMatrix!.SubLayerListContaining(location.ToCS(_bounds.CS));
 
         /// <summary>
-        /// Draws the objects in view with the theme into the sub-layer, replacing what it held.
+        /// Draws the sub-layer's map visuals that are in view with the theme, replacing the
+        /// drawing it held.
         /// </summary>
         protected Task DrawTheme(SubLayer subLayer, CancellationToken token, double scaling)
         {
-            var evisuals = _objects.Values.Where(v => v.WorldBounds.IntersectsWith(IreneDraw.ViewBounds)).ToList();
+            var evisuals = subLayer.Items.Where(v => v.WorldBounds.IntersectsWith(IreneDraw.ViewBounds)).ToList();
             var bottomLeft = Transformations.DeviceToWorldGeoRectangleD(new Rect(Transformations.DeviceSize)).BottomLeft;
             AsyncUtils.DispatcherIfNecessary(() =>
             {
                 var drawing = new DrawingVisual();
                 using (var dc = drawing.RenderOpen())
                     _theme.DrawBitmap(dc, bottomLeft, evisuals, token, scaling);
-                subLayer.Clear();
+                foreach (var v in subLayer.GetVisuals<DrawingVisual>().ToList())
+                    subLayer.RemoveVisual(v);
                 subLayer.AddVisual(drawing);
                 subLayer.DrawingNotFinished = token.IsCancellationRequested;
             });
@@ -178,6 +180,26 @@ namespace LordeRel.Layers
         public virtual Theme CurrentTheme { get => _theme; set { if (_theme != value) AsyncUtils.DispatcherIfNecessary(() => _theme = value); } }
 
         public virtual double ZoomScaling => 1.0;
+
+        public bool HasObjects => !_objects.IsEmpty;
+
+        /// <summary>
+        /// Whether the layer's bitmap goes into a merged image of all layers.
+        /// </summary>
+        public bool MergeLayer { get; set; } = true;
+
+        public double OpacityLayer { get => layerVisual.Opacity; set => AsyncUtils.DispatcherIfNecessary(() => layerVisual.Opacity = value); }
+
+        public WriteableBitmap? GetBitmap() => layerVisual.BitmapImage;
+
+        /// <summary>
+        /// Drops the objects, the visuals and the bitmap.
+        /// </summary>
+        public void Dispose()
+        {
+            Clear();
+            AsyncUtils.DispatcherIfNecessary(() => layerVisual.ClearBitmap());
+        }
 
         protected bool IsVisualsInitialized => _visuals != null;
 

@@ -22,11 +22,10 @@ namespace LordeRel.Layers
             int stride = w * bytesPerPixel;
             byte[] managedArray = new byte[stride * h];
             renderTarget.CopyPixels(managedArray, stride, 0);
-            // The new bitmap is cleared to transparent before the copy.
-            var bitmap = BitmapFactory.New(w, h);
+            // A new bitmap starts transparent (all bytes zero) before the copy.
+            var bitmap = new WriteableBitmap(w, h, 96, 96, PixelFormats.Pbgra32, null);
             try
             {
-                bitmap.Clear(Colors.Transparent);
                 bitmap.Lock();
                 bitmap.WritePixels(new Int32Rect(0, 0, w, h), managedArray, stride, 0);
             }

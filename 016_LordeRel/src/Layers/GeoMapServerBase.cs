@@ -1,9 +1,9 @@
 using ZaldeRex;
 using System.Windows;
-using WorldFile = TileServer.WorldFile;
-
 namespace LordeRel.Layers
 {
+    using WorldFile = TileServer.WorldFile;
+
     /// <summary>
     /// Source of map tiles for MapLayer: images with world files in a local folder, in the given
     /// coordinate system. The folder is read once; a request returns the tiles that meet the view.

@@ -127,13 +127,13 @@ namespace LordeRel.Layers
             var activeSubGrid = ActiveSubGrid;
             // The active layer is created and themed first, with the selected themes. Every other
             // sub-network then gets the inactive "none" themes.
-            var layer = new SubGridLayer(activeSubGrid, isActive: true, _mainLayer: this);
+            var layer = new SubGridLayer(activeSubGrid, isActive: true, mainGridLayer: this);
             SetTheme(layer);
             AddSubGridLayer(activeSubGrid, layer);
             // then handle all others
             foreach (var subGrid in _grid.SubGrids.Where(subGrid => !subGrid.Equals(ActiveSubGrid)))
             {
-                layer = new SubGridLayer(subGrid, isActive: false, _mainLayer: this);
+                layer = new SubGridLayer(subGrid, isActive: false, mainGridLayer: this);
                 SetTheme(layer);
                 AddSubGridLayer(subGrid, layer);
             }

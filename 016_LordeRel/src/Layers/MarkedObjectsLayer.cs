@@ -20,7 +20,7 @@ namespace LordeRel.Layers
         {
             _idraw = idraw;
             // Sized to the full drawing extent in device units, not to the current view.
-            layerVisual = new LayerVisual(IreneDraw.TotalBounds.WorldToDeviceRect(), IreneDraw.TotalBounds.Centre.WorldToDevicePoint());
+            layerVisual = new LayerVisual(Transformations.WorldToDeviceRect(IreneDraw.TotalBounds), Transformations.WorldToDevicePoint(IreneDraw.TotalBounds.Centre));
         }
 
         #endregion Public Constructors

@@ -1,6 +1,7 @@
 using ZaldeRex;
 using LordeRel.Themes;
 using EllaDex;
+using QuataVex;
 using System.Windows;
 using System.Windows.Media;
 
@@ -130,7 +131,7 @@ namespace LordeRel.Layers
             // pipe.
             double tol = Conversion.Distance_mm(searchBox.BottomLeft, searchBox.TopLeft) / 2;
 
-            return objects.OfType<IPipeline>().Where(p => p.Coordinates.DistanceToPoint(searchBox.Centre) <= tol);
+            return objects.OfType<IPipeline>().Where(p => PipelineUtilities.DistanceToPoint(p.Coordinates, searchBox.Centre) <= tol);
         }
 
         public override IEnumerable<IIreneObject> GetIntersectingIreneObjectsByPixel(Rect searchBox_px)
@@ -138,7 +139,7 @@ namespace LordeRel.Layers
             IEnumerable<KeyValuePair<IIreneObject, IIreneDrawingVisual>> kvps = _objects.Where(kvp => kvp.Value.Visible && kvp.Key is IPipeline && kvp.Value.PixelBounds.IntersectsWith(searchBox_px));
             double tol = searchBox_px.Width / 2;
             // The line thickness is added so a click on a thick line's edge still hits it.
-            return kvps.Where(p => p.Value.DeviceCoordinates.PixelsToPoint(searchBox_px.GetCentre()) <= tol + p.Value.LineThickness).Select(kvp => kvp.Key).OfType<IPipeline>();
+            return kvps.Where(p => PipelineUtilities.PixelsToPoint(p.Value.DeviceCoordinates, searchBox_px.GetCentre()) <= tol + p.Value.LineThickness).Select(kvp => kvp.Key).OfType<IPipeline>();
         }
     }
 }

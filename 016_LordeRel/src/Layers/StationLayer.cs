@@ -49,7 +49,7 @@ public sealed class StationLayer : AbstractLayer
 
         foreach (var obj in list)
         {
-            _objects.Remove(obj, out _);
+            _objects.TryRemove(obj, out _);
         }
 
         Add(objects);

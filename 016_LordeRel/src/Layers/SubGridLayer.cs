@@ -480,7 +480,7 @@ namespace LordeRel.Layers
             assets.AddRange(_heightNodeLayer.GetIntersectingIreneObjectsForShownLayerByPixel(searchBox_px));
             assets.AddRange(_pipelineLayer.GetIntersectingIreneObjectsForShownLayerByPixel(searchBox_px));
 
-            return new ReadOnlyList<IIreneObject>(assets);
+            return new System.Collections.ObjectModel.ReadOnlyCollection<IIreneObject>(assets);
         }
         /// <summary>
         /// Takes a geographic coordinate. The ByPixel overload below takes a canvas pixel point.
@@ -497,7 +497,7 @@ namespace LordeRel.Layers
             assets.AddRange(_heightNodeLayer.SelectIreneObjectsByPointInBoundingBoxForShownLayer(selectedCoordinate));
             assets.AddRange(_pipelineLayer.SelectIreneObjectsByPointInBoundingBoxForShownLayer(selectedCoordinate));
 
-            return new ReadOnlyList<IIreneObject>(assets);
+            return new System.Collections.ObjectModel.ReadOnlyCollection<IIreneObject>(assets);
         }
         public IEnumerable<IIreneObject> SelectIreneObjectsByPointInBoundingBoxByPixel(Point selectedCoordinate)
         {
@@ -510,7 +510,7 @@ namespace LordeRel.Layers
             assets.AddRange(_heightNodeLayer.SelectIreneObjectsByPointInBoundingBoxForShownLayerByPixel(selectedCoordinate));
             assets.AddRange(_pipelineLayer.SelectIreneObjectsByPointInBoundingBoxForShownLayerByPixel(selectedCoordinate));
 
-            return new ReadOnlyList<IIreneObject>(assets);
+            return new System.Collections.ObjectModel.ReadOnlyCollection<IIreneObject>(assets);
         }
         #endregion
         private void ConstructAllLayers()

@@ -1,4 +1,5 @@
 using ZaldeRex;
+using EllaDex;
 using ZaldeRex.Model.GeoObjects;
 using LordeRel.Interface;
 using LordeRel.Utilities;
@@ -11,6 +12,10 @@ namespace LordeRel.Layers;
 public class SubLayer : FrameworkElement
 {
     protected readonly VisualCollection _visuals;
+    /// <summary>
+    /// The map visuals of this cell; they are no WPF visuals, a theme draws them into _visuals.
+    /// </summary>
+    private readonly List<IIreneDrawingVisual> _items = [];
     public bool DrawingNotFinished = true;
     public double FirstLimit;
     public double SecondLimit;
@@ -31,11 +36,11 @@ public class SubLayer : FrameworkElement
         bool isempty = false;
         // The count is read on the dispatcher thread because the visual collection belongs to the
         // UI thread.
-        AsyncUtils.DispatcherIfNecessaryFast(() => isempty = _visuals.Count == 0);
+        AsyncUtils.DispatcherIfNecessaryFast(() => isempty = _visuals.Count == 0 && _items.Count == 0);
         return isempty;
     }
 
-    public void Clear() => AsyncUtils.DispatcherIfNecessary(() => _visuals.Clear());
+    public void Clear() => AsyncUtils.DispatcherIfNecessary(() => { _visuals.Clear(); _items.Clear(); });
 
     /// <summary>
     /// Unlike the other mutators this does not marshal to the dispatcher, so callers must already
@@ -49,17 +54,30 @@ public class SubLayer : FrameworkElement
 
     public void RemoveVisual(Visual v) => AsyncUtils.DispatcherIfNecessary(() => _visuals.Remove(v));
 
+    public int AddVisual(IIreneDrawingVisual v)
+    {
+        _items.Add(v);
+        return _items.Count;
+    }
+
+    public void RemoveVisual(IIreneDrawingVisual v) => AsyncUtils.DispatcherIfNecessary(() => _items.Remove(v));
+
+    /// <summary>
+    /// The map visuals, which DrawTheme draws.
+    /// </summary>
+    internal IReadOnlyList<IIreneDrawingVisual> Items => _items;
+
     public void SetLimits(double firstLimit, double secondLimit)
     {
         FirstLimit = firstLimit;
         SecondLimit = secondLimit;
     }
 
-    internal IEnumerable<T> GetVisuals<T>() where T : Visual => _visuals.OfType<T>();
+    internal IEnumerable<T> GetVisuals<T>() => _visuals.OfType<T>().Concat(_items.OfType<T>());
 
     internal T GetVisual<T, K>(K item) where T : IIreneVisual => _visuals.OfType<T>().Where(s => s.IreneItem.Equals(item)).FirstOrDefault();
 
-    internal IEnumerable<T> GetVisualsInsideBounds<T>(GeoRectangleD bounds) where T : IIreneVisual => _visuals.OfType<T>().Where(v => bounds.Contains(v.IreneItem.Position));
+    internal IEnumerable<T> GetVisualsInsideBounds<T>(GeoRectangleD bounds) where T : IIreneDrawingVisual => GetVisuals<T>().Where(v => bounds.Contains(v.WorldBounds.Centre));
 
     internal IEnumerable<PipelineVisual> GetPipelineVisualsIntersectsWith(GeoRectangleD bounds) => GetVisuals<PipelineVisual>().Where(l => bounds.IntersectsWith(l.Pipeline.Bounds));
     /// <summary>

@@ -39,6 +39,12 @@ namespace LordeRel.Layers
             Create();
         }
 
+        /// <summary>
+        /// Cells needed to cover the bounds across and down.
+        /// </summary>
+        int NumberOfColumns => (int)Math.Ceiling(_bounds.W / _boundSize.Width);
+        int NumberOfRows => (int)Math.Ceiling(_bounds.H / _boundSize.Height);
+
         public void Clear()
         {
             _subLayerMatrix.Clear();

@@ -700,7 +700,7 @@ public class TextualLayers : AbstractLayer
     /// </summary>
     public static IList<ValueItem> GetPipelineMaterialNames(IEnumerable<IPipeline> pipeLines)
     {
-        ArgumentNullException.ThrowIfNull(pipeLines);
+        if (pipeLines == null) throw new ArgumentNullException(nameof(pipeLines));
         var labels = new List<ValueItem>();
         foreach (var pipeLine in pipeLines)
         {
@@ -713,7 +713,7 @@ public class TextualLayers : AbstractLayer
                 Location = center.ToCS(Transformations.CSdisplay),
                 Direction = direction,
                 LabelPosition = eLabelPosition.above,
-                MaxWidth = pipeLine.Coordinates.Distance_mm() / 1000d
+                MaxWidth = Conversion.Distance_mm(pipeLine.Coordinates) / 1000d
             });
         }
         return labels;
@@ -892,7 +892,7 @@ public class TextualLayers : AbstractLayer
             Location = center.ToCS(Transformations.CSdisplay),
             Direction = direction,
             LabelPosition = eLabelPosition.below,
-            MaxWidth = pipe.Coordinates.Distance_mm() / 1000d,
+            MaxWidth = Conversion.Distance_mm(pipe.Coordinates) / 1000d,
             Centered = true
         };
     }

@@ -161,5 +161,5 @@ public abstract class VisualLayer : FrameworkElement, IDisposable {
   /// Allows to guard against usage of this object after disposing.
   /// </summary>
   /// <exception cref="ObjectDisposedException"></exception>
-  protected void ThrowIfDisposed() => ObjectDisposedException.ThrowIf(_disposedValue, this);
+  protected void ThrowIfDisposed() { if (_disposedValue) throw new ObjectDisposedException(GetType().FullName); }
 }

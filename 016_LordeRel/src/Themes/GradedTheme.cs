@@ -23,7 +23,7 @@ public abstract class GradedTheme : ContiniousTheme
     /// </summary>
     public IList<LinearGradientBrush> GetLinearGradientBrush(double v1, double v2, IList<GeoPointD> coordinates)
     {
-        ArgumentNullException.ThrowIfNull(coordinates, nameof(coordinates));
+        if (coordinates == null) throw new ArgumentNullException(nameof(coordinates));
         // Total route length is the divisor for every segment; a route of zero length makes each
         // step divide by zero.
         double totalDistance = Conversion.Distance_mm(coordinates);
@@ -60,7 +60,7 @@ public abstract class GradedTheme : ContiniousTheme
     /// </summary>
     public IList<LinearGradientBrush> GetLinearGradientBrush(double v1, double v2, IList<Point> coordinates)
     {
-        ArgumentNullException.ThrowIfNull(coordinates, nameof(coordinates));
+        if (coordinates == null) throw new ArgumentNullException(nameof(coordinates));
         double totalDistance = GetLength(coordinates);
         double scale = v2 - v1;
         double previousValue = v1;

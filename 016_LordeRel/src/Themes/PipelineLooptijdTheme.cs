@@ -186,7 +186,7 @@ namespace LordeRel.Themes
                             pipe.Coordinates[0],
                             pipe.Coordinates[1]),
                         Centered = false,
-                        MaxWidth = pipe.Coordinates.Distance_mm() / 1000d
+                        MaxWidth = Conversion.Distance_mm(pipe.Coordinates) / 1000d
                     };
                 }
 
@@ -203,7 +203,7 @@ namespace LordeRel.Themes
                         pipe.Coordinates[^1],
                         pipe.Coordinates[^2]),
                     Centered = false,
-                    MaxWidth = pipe.Coordinates.Distance_mm() / 1000d
+                    MaxWidth = Conversion.Distance_mm(pipe.Coordinates) / 1000d
                 };
             }
 
@@ -218,7 +218,7 @@ namespace LordeRel.Themes
                 Location = centerLoc.ToCS(Transformations.CSdisplay),
                 Direction = dir,
                 Above = true,
-                MaxWidth = pipe.Coordinates.Distance_mm() / 1000d,
+                MaxWidth = Conversion.Distance_mm(pipe.Coordinates) / 1000d,
                 Centered = true
             };
         }

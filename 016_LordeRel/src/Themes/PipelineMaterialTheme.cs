@@ -151,7 +151,7 @@ namespace LordeRel.Themes
                 Location = centerLoc.ToCS(Transformations.CSdisplay),
                 Direction = dir,
                 Above = true,
-                MaxWidth = pipe.Coordinates.Distance_mm() / 1000d,
+                MaxWidth = Conversion.Distance_mm(pipe.Coordinates) / 1000d,
                 Centered = true
             };
         }

@@ -6,6 +6,17 @@ namespace LordeRel.Utilities
     static class DrawingUtils
     {
         /// <summary>
+        /// A copy of the geometry of the application resource of that name (a DrawingImage
+        /// holding a GeometryDrawing); without the resource, the closed outline through shape.
+        /// </summary>
+        internal static System.Windows.Media.Geometry GetGeometryFromResource(IEnumerable<System.Windows.Point> shape, string resourceName)
+        {
+            if (System.Windows.Application.Current?.TryFindResource(resourceName) is System.Windows.Media.DrawingImage { Drawing: System.Windows.Media.GeometryDrawing drawing })
+                return drawing.Geometry.Clone();
+            return DrawUtils.CreateGeometry(shape, false, true, false);
+        }
+
+        /// <summary>
         /// System.Drawing.Color to System,Windows,Media.Color
         /// </summary>
         /// <param name="color"></param>

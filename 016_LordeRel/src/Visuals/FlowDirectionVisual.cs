@@ -78,7 +78,7 @@ public class FlowDirectionVisual : DrawingVisual
 
     public static Geometry Geometry(IPipeline pipeline, double scaleFactor)
     {
-        ArgumentNullException.ThrowIfNull(pipeline, nameof(pipeline));
+        if (pipeline == null) throw new ArgumentNullException(nameof(pipeline));
 
         (double angle, GeoPointD center, TextDirection direction) = DrawUtils.AngleAndCenterOfPipeline(pipeline);
         // A positive flow turns the arrow half a turn, so it points against the pipe's own

@@ -162,8 +162,8 @@ namespace LordeRel.Visuals
 
         private static void StreamGeometryContextForPolygon(StreamGeometryContext stream, Point[] deviceCoordinates)
         {
-            ArgumentNullException.ThrowIfNull(stream, nameof(stream));
-            ArgumentNullException.ThrowIfNull(deviceCoordinates, nameof(deviceCoordinates));
+            if (stream == null) throw new ArgumentNullException(nameof(stream));
+            if (deviceCoordinates == null) throw new ArgumentNullException(nameof(deviceCoordinates));
             // The sign of the cross product of the two neighbours' vectors decides the orientation
             // that is passed to the curve builder.
             GetPreviousDistinctPointIndex(deviceCoordinates, 0, out Point p0);
