@@ -13,6 +13,20 @@ namespace ZaldeRex.Enums
         [Display(Description = nameof(EnumResources.StationStateOpen), ResourceType = typeof(EnumResources))]
         open,
         [Display(Description = nameof(EnumResources.StationStateClosed), ResourceType = typeof(EnumResources))]
-        closed
+        closed,
+
+        // The callers' names for the same values.
+        Open = open,
+        Opened = open,
+        OK = open,
+        Normal = open,
+        Active = open,
+        In_Service = open,
+        ssOpen = open,
+        Closed = closed,
+        Out_Of_Service = closed,
+        Inactive = closed,
+        OnHold = closed,
+        ssClosed = closed
     }
 }
