@@ -44,7 +44,7 @@ namespace LordeRel
             tg.Children.Add(Move(location));
             return tg;
         }
-        internal static TransformGroup RotateScaleMove(double angle, double scale, GeoPointD location, Transform orgTrans)
+        internal static TransformGroup RotateScaleMove(double angle, double scale, GeoPointD location, Transform orgTrans = null)
         {
             TransformGroup tg = new TransformGroup();
             if (orgTrans != null)
@@ -284,7 +284,7 @@ namespace LordeRel
         /// </summary>
         internal static System.Collections.ObjectModel.Collection<Point> CreateCurvedPolygon(Point[] points, bool isClockWise)
         {
-            var p = isClockWise ? points : points.Reverse().ToArray();
+            var p = isClockWise ? points : Enumerable.Reverse(points).ToArray();
             int n = p.Length;
             var curve = new System.Collections.ObjectModel.Collection<Point>();
             for (int i = 0; i < n; i++)

@@ -1,5 +1,4 @@
 using ZaldeRex;
-using QuataVex;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;

@@ -3,7 +3,6 @@ using IreneTransformations;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using QuataVex;
 
 namespace LordeRel;
 

@@ -1,7 +1,6 @@
 using ZaldeRex;
 using LordeRel.Themes;
 using EllaDex;
-using QuataVex;
 using System.Windows;
 using System.Windows.Media;
 

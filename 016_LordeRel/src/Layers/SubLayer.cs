@@ -379,7 +379,7 @@ public class SubLayerList
             // Every end point is copied whatever the bounds.
             foreach (EndPointVisual v in fromSubLayer.GetVisuals<EndPointVisual>())
             {
-                toSubLayer.AddVisual(new EndPointVisual(v));
+                toSubLayer.AddVisual(new EndPointVisual(v.Brush, v.Location, v.Scale));
             }
         });
     }

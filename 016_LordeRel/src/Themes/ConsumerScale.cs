@@ -35,7 +35,7 @@ namespace LordeRel.Themes
 
                 // What this extension does with an empty list depends on its own code; the
                 // standard deriving is ignored.
-                var average = list.Average(out double stDeviation, out double minV, out double maxV);
+                var average = StatisticsUtils.Average(list, out double stDeviation, out double minV, out double maxV);
                 min = Math.Max(minV, 0);
                 max = maxV;
              
@@ -68,7 +68,7 @@ namespace LordeRel.Themes
                 var list = data1.ToList();
                 list.AddRange(data2);
 
-                var average = list.Average(out double stDeviation, out double minV, out double maxV);
+                var average = StatisticsUtils.Average(list, out double stDeviation, out double minV, out double maxV);
                 min = Math.Max(minV, 0);
                 max = maxV;
 

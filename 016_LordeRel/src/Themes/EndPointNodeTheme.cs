@@ -35,7 +35,7 @@ namespace LordeRel.Themes
         /// <param name="subGrid">The sub grid.</param>
         /// <param name="currentPipelineTheme">The current pipeline theme.</param>
         public EndPointNodeTheme(ISubGrid subGrid, Theme currentPipelineTheme)
-            : base(subGrid, Resources.TH_NameEndPointNode, true, ThemeType.Continous, NodeCalculationRadius: 17)
+            : base(subGrid, Resources.TH_NameEndPointNode, true, ThemeType.Continous, numberOfColors: 17)
         {
             // ResetColorScaling is skipped when there is no sub grid, so the scaling pens and
             // ranges keep their base defaults until it is called again.

@@ -18,7 +18,7 @@ namespace LordeRel.Themes
         /// </summary>
         /// <param name="subGrid">The sub grid.</param>
         public EndPointNoneTheme(ISubGrid subGrid)
-          : base(subGrid, Resources.TH_NameNone, false, ThemeType.Continous, NodeCalculationRadius: 17)
+          : base(subGrid, Resources.TH_NameNone, false, ThemeType.Continous, numberOfColors: 17)
         {
         }
 

@@ -141,9 +141,16 @@ namespace LordeRel.Themes
             return result;
         }
 
+        /// <summary>
+        /// A node is no model object, so its label belongs to the first pipe (else profile
+        /// consumer) joined there; a pipe holds a first and a second label, one per end.
+        /// </summary>
         private static ValueItem GetValueItem(knp k)
         {
-            ValueItem vi = new ValueItem(k)
+            IIreneObject instance = (IIreneObject)k.lp.FirstOrDefault() ?? k.lc.FirstOrDefault();
+            if (instance == null)
+                return null;
+            ValueItem vi = new ValueItem(instance)
             {
                 Text = k.nc.ToString(),
                 Angle = 0,

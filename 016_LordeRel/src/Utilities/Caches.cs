@@ -65,4 +65,19 @@ public partial class PenCacheManager<TKey> where TKey : IEquatable<TKey> {
   }
 
   public void Clear() => _cache.Clear();
+
+  /// <summary>
+  /// A frozen pen in the key's colour, opacity and thickness; a styled key also gives the line
+  /// caps and the dash style.
+  /// </summary>
+  private static Pen CreatePen(TKey key) {
+    Pen pen = key switch {
+      StyledPenKey s => new Pen(new SolidColorBrush(s.Color) { Opacity = s.Opacity }, s.Thickness) {
+        StartLineCap = s.Cap, EndLineCap = s.Cap, DashStyle = s.Style ?? DashStyles.Solid },
+      PenKey p => new Pen(new SolidColorBrush(p.Color) { Opacity = p.Opacity }, p.Thickness),
+      _ => throw new NotSupportedException($"No pen for a key of type {typeof(TKey).Name}.")
+    };
+    pen.Freeze();
+    return pen;
+  }
 }

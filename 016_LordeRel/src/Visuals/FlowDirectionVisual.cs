@@ -35,7 +35,7 @@ public class FlowDirectionVisual : DrawingVisual
         }
         // Every arrow is built from this one geometry, converted from shape units into drawing
         // units once for all instances.
-        _geometry.Transform = DrawUtils.Scale(Transformations.CSToDrawUnit);
+        _geometry.Transform = DrawUtils.Scale(Transformations.CSToEPSG3857);
     }
 
     public FlowDirectionVisual(IList<IPipeline> pipelines)
