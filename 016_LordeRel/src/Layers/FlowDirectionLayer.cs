@@ -68,7 +68,7 @@ public class FlowDirectionLayer : AbstractLayer
             {
                 pvisual.DrawOnBitmapFlowDirection(dc, bottomLeft, pvisual.GetBrush(), 1);
                 
-                hasFlow.TryAdd(pipeline.Idx, pipeline);
+                hasFlow[pipeline.Idx] = pipeline;
             }
         }
 
@@ -99,7 +99,7 @@ public class FlowDirectionLayer : AbstractLayer
                 {
                     pvisual.DrawOnBitmapFlowDirection(dc, bottomLeft, pvisual.GetBrush(), 1);
                 
-                    hasFlow.TryAdd(pipeline.Idx, pipeline);
+                    hasFlow[pipeline.Idx] = pipeline;
 
                     pipesWithNoFlowAround = 0;
 
@@ -111,7 +111,7 @@ public class FlowDirectionLayer : AbstractLayer
                 if (pipeline.Calc.Node1?.lp.Where(p => hasFlow.ContainsKey(p.Idx)).Any() == true
                     || pipeline.Calc.Node2?.lp.Where(p => hasFlow.ContainsKey(p.Idx)).Any() == true)
                 {
-                    hasFlow.TryAdd(pipeline.Idx, pipeline);
+                    hasFlow[pipeline.Idx] = pipeline;
                 }
                 else
                 {
