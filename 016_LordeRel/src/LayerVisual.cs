@@ -44,6 +44,26 @@ public class LayerVisual : DrawingVisual {
         _bitmapImage = null;
     }
 
+    public LayerVisual(Rect bounds) : this(bounds, bounds.GetCentre()) { }
+
+    /// <summary>
+    /// Drops the image and empties the drawing.
+    /// </summary>
+    public void ClearBitmap() {
+        _bitmapImage = null;
+        this.RenderOpen().Close();
+    }
+
+    /// <summary>
+    /// Shows the bitmap at once; null empties the drawing.
+    /// </summary>
+    public void SetAndRenderBitmapImage(WriteableBitmap? bitmap) {
+        if (bitmap is null)
+            ClearBitmap();
+        else
+            BitmapImage = bitmap;
+    }
+
     /// <summary>
     /// RenderOpen replaces any earlier content, so this also discards a transform applied by
     /// RenderTransform.

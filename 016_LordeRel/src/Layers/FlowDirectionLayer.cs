@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using ZaldeRex;
-using DratetorTransformations;
+using IreneTransformations;
 
 namespace LordeRel.Layers;
 
@@ -25,12 +25,12 @@ public class FlowDirectionLayer : AbstractLayer
         }
     }
 
-    public Task UpdateFlowDirection(IEnumerable<IDratetorDrawingVisual> evisuals, CancellationToken token)
+    public Task UpdateFlowDirection(IEnumerable<IIreneDrawingVisual> evisuals, CancellationToken token)
     {
         return DrawBitmap(evisuals, _showFlowDirection, token);
     }
 
-    protected override void DrawBitmap(GeoPointD bottomLeft, DrawingContext dc, IEnumerable<IDratetorDrawingVisual> evisuals, CancellationToken token)
+    protected override void DrawBitmap(GeoPointD bottomLeft, DrawingContext dc, IEnumerable<IIreneDrawingVisual> evisuals, CancellationToken token)
     {
         // When the layer is active, a cancelled token skips drawing entirely. When it is inactive,
         // drawing goes on despite cancellation until the loop checks the token.
@@ -68,7 +68,7 @@ public class FlowDirectionLayer : AbstractLayer
             {
                 pvisual.DrawOnBitmapFlowDirection(dc, bottomLeft, pvisual.GetBrush(), 1);
                 
-                hasFlow.TryAdd(pipeline.Idx, pipeline);
+                hasFlow[pipeline.Idx] = pipeline;
             }
         }
 
@@ -99,7 +99,7 @@ public class FlowDirectionLayer : AbstractLayer
                 {
                     pvisual.DrawOnBitmapFlowDirection(dc, bottomLeft, pvisual.GetBrush(), 1);
                 
-                    hasFlow.TryAdd(pipeline.Idx, pipeline);
+                    hasFlow[pipeline.Idx] = pipeline;
 
                     pipesWithNoFlowAround = 0;
 
@@ -111,7 +111,7 @@ public class FlowDirectionLayer : AbstractLayer
                 if (pipeline.Calc.Node1?.lp.Where(p => hasFlow.ContainsKey(p.Idx)).Any() == true
                     || pipeline.Calc.Node2?.lp.Where(p => hasFlow.ContainsKey(p.Idx)).Any() == true)
                 {
-                    hasFlow.TryAdd(pipeline.Idx, pipeline);
+                    hasFlow[pipeline.Idx] = pipeline;
                 }
                 else
                 {

@@ -1,5 +1,7 @@
 using LordeRel.Extensions;
+using System.Windows;
 
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 using IreneTransformations;
@@ -159,5 +161,5 @@ public abstract class VisualLayer : FrameworkElement, IDisposable {
   /// Allows to guard against usage of this object after disposing.
   /// </summary>
   /// <exception cref="ObjectDisposedException"></exception>
-  protected void ThrowIfDisposed() => ObjectDisposedException.ThrowIf(_disposedValue, this);
+  protected void ThrowIfDisposed() { if (_disposedValue) throw new ObjectDisposedException(GetType().FullName); }
 }

@@ -156,14 +156,14 @@ namespace LordeRel.Visuals
         /// </summary>
         public static Point WorldToDevicePoint(GeoPointD geoPt)
         {
-            GeoPointD geoPtEPSG3857 = geoPt.ToEPSG3857();
+            GeoPointD geoPtEPSG3857 = geoPt.ToCS(eCoordinateSystem.EPSG3857);
             return new Point(geoPtEPSG3857.X, -geoPtEPSG3857.Y);
         }
 
         private static void StreamGeometryContextForPolygon(StreamGeometryContext stream, Point[] deviceCoordinates)
         {
-            ArgumentNullException.ThrowIfNull(stream, nameof(stream));
-            ArgumentNullException.ThrowIfNull(deviceCoordinates, nameof(deviceCoordinates));
+            if (stream == null) throw new ArgumentNullException(nameof(stream));
+            if (deviceCoordinates == null) throw new ArgumentNullException(nameof(deviceCoordinates));
             // The sign of the cross product of the two neighbours' vectors decides the orientation
             // that is passed to the curve builder.
             GetPreviousDistinctPointIndex(deviceCoordinates, 0, out Point p0);
