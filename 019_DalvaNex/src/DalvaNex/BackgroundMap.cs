@@ -12,7 +12,8 @@ namespace DalvaNex
    {
       public void CreateIndexFile(string dir)
       {
-         Type objShellType = Type.GetTypeFromProgID("Shell.Application");
+         // The shell is Shell32's own class, which reads the file details itself; no COM here.
+         Type objShellType = typeof(Shell);
          object objShell = Activator.CreateInstance(objShellType);
 
          // folder: specify full path

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Xml.Xsl;
@@ -100,31 +100,31 @@ namespace DalvaNex
                     switch (q.T.Name)
                     {
                         case "Pipeline":
-                            foreach (IreneObject obj in subGrid.Pipelines.Where(q.Q))
+                            foreach (IreneObject obj in subGrid.Pipelines.AsQueryable().Where(q.Q))
                             {
                                 ViewInterface.AddMarkedObject(obj, q.C);
                             }
                             continue;
                         case "Station":
-                            foreach (IreneObject obj in subGrid.Stations.Where(q.Q))
+                            foreach (IreneObject obj in subGrid.Stations.AsQueryable().Where(q.Q))
                             {
                                 ViewInterface.AddMarkedObject(obj, q.C);
                             }
                             continue;
                         case "Valve":
-                            foreach (IreneObject obj in subGrid.Valves.Where(q.Q))
+                            foreach (IreneObject obj in subGrid.Valves.AsQueryable().Where(q.Q))
                             {
                                 ViewInterface.AddMarkedObject(obj, q.C);
                             }
                             continue;
                         case "Consumer":
-                            foreach (IreneObject obj in subGrid.Consumers.Where(q.Q))
+                            foreach (IreneObject obj in subGrid.Consumers.AsQueryable().Where(q.Q))
                             {
                                 ViewInterface.AddMarkedObject(obj, q.C);
                             }
                             continue;
                         case "ProfileConsumer":
-                            foreach (IreneObject obj in subGrid.ProfileConsumers.Where(q.Q))
+                            foreach (IreneObject obj in subGrid.ProfileConsumers.AsQueryable().Where(q.Q))
                             {
                                 ViewInterface.AddMarkedObject(obj, q.C);
                             }

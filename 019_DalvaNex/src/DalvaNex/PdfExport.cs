@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Diagnostics;
 
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 
 
@@ -20,6 +22,24 @@ namespace DalvaNex
     String pdfFileName = String.Empty;
 
     static System.Text.StringBuilder debugMsg = new System.Text.StringBuilder();
+
+    // PDFsharp's .NET Standard build reads no system fonts by itself.
+    static PdfExport()
+    {
+      if (GlobalFontSettings.FontResolver == null)
+        GlobalFontSettings.FontResolver = new PdfFontResolver();
+    }
+
+    /// <summary>
+    /// PDFsharp's .NET Standard build takes no GDI+ image, so the bitmap goes in as a PNG stream.
+    /// </summary>
+    static XImage ToXImage(Bitmap bmp)
+    {
+      MemoryStream png = new MemoryStream();
+      bmp.Save(png, ImageFormat.Png);
+      png.Position = 0;
+      return XImage.FromStream(png);
+    }
 
     /// <summary>
     /// Shows the export dialog straight away and builds the PDF only when the user confirms with
@@ -74,7 +94,7 @@ namespace DalvaNex
         // This changes only the DPI stored with the bitmap, not its pixels, so the aspect ratio
         // below, taken from pixel counts, does not depend on it.
         tempBmp.SetResolution(screenDpi, screenDpi);
-        XImage pdfImage = XImage.FromGdiPlusImage(tempBmp);
+        XImage pdfImage = ToXImage(tempBmp);
         double aspectRatio = (double)pdfImage.PixelHeight / (double)pdfImage.PixelWidth;
 
         // Create a rectangle for the image
@@ -165,7 +185,7 @@ namespace DalvaNex
 
           Bitmap bmp = Legenda(th);
           x += bmp.Width + (2 * marginX);
-          grfx.DrawImage(bmp, pageWidth - x, positionY + marginY);
+          grfx.DrawImage(ToXImage(bmp), pageWidth - x, positionY + marginY);
         }
       }
       catch (Exception)

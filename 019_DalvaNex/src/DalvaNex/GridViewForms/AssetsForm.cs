@@ -408,7 +408,7 @@ namespace DalvaNex.GridViewForms {
       cv.MinimumCapacity = chkCompressorMinCapacity.Checked ? System.Convert.ToDouble(CompressorMinCapacityField.Text) : 0;
       // Only inlet pressure and the two capacities pass through the validator; name, outlet
       // pressure, profile and state are taken from their controls as they are.
-      ValidationResults vr = Validation.Validate<CompressorValidator>(cv, "Group1");
+      ValidationResults vr = Microsoft.Practices.EnterpriseLibrary.Validation.Validation.Validate<CompressorValidator>(cv, "Group1");
       
       if (vr.IsValid) {
         BulkCompressor bulk = new BulkCompressor();

@@ -9,6 +9,9 @@ using DalvaNex.IreneObjects;
 
 namespace DalvaNex.ImportExport
 {
+    // The shapefile writer takes its own point type, not DalvaNex.PointD.
+    using PointD = EGIS.ShapeFileLib.PointD;
+
     /// <summary>
     /// Writes one set of shapefiles (.shp plus .prj) per object kind and sub-grid into a single
     /// folder. Files are named "&lt;Municipality&gt;_&lt;NomPresId&gt;_&lt;kind&gt;". Two sub-grids
