@@ -79,7 +79,7 @@ namespace IUFImport
 
                 grid.InitializeSubGridResult(subGrid);
                 grid.SubGrids.Add(subGrid);
-                subGrid.UpdateEnergyValues();
+                EnergyTools.UpdateEnergyValues(subGrid);
             }
             catch (FileNotFoundException)
             {
