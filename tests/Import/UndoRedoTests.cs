@@ -44,6 +44,16 @@ namespace Tests.Import
             Redo(add);
             Assert.Contains(pipe, sub.Pipelines);
 
+            var station = new Station { Parent = sub, Position = Rd(0, 0) };
+            service.Add(station);
+            var move = new MoveCommand(station, service, Rd(5, 5));
+            move.Execute();
+            Assert.Equal(Rd(5, 5), station.Position);
+            move.Undo();
+            Assert.Equal(Rd(0, 0), station.Position);
+            Redo(move);
+            Assert.Equal(Rd(5, 5), station.Position);
+
             pipe.Year = 2000;
             var modify = new ModifyCommand<Pipeline>(pipe, nameof(Pipeline.Year), 1990);
             modify.Execute();
