@@ -1,7 +1,4 @@
-using ZaldeRex.BaseClasses;
-using ZaldeRex.UtilityClasses;
-using DratetorMVVMExtensions.Observables;
-using DratetorMVVMExtensions.Utilities;
+using ZaldeRex;
 
 namespace SolreNix
 {
