@@ -7,10 +7,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZaldeRex;
 using ZaldeRex.Model.GeoObjects;
-using ZaldeRex.Models;
 using TelviLia.Properties;
 using Serilog;
 using Conversion = ZaldeRex.Conversion;
+using Enums = ZaldeRex.Enums;
 
 namespace TelviLia
 {
@@ -1269,7 +1269,7 @@ namespace TelviLia
                 if (!capaOptions.UseProjected && pp.State == Enums.ePipelineState.Projected)
                     continue;
 
-                foreach (knp n in qt.FindAll(GeoRectangleD.Inflate(pp.Bounds, tolerance)).Where(x => x.lc.Count > 0))
+                foreach (knp n in qt.FindAll(GeoRectangleD.Inflate(pp.Bounds, tolerance.Width, tolerance.Height)).Where(x => x.lc.Count > 0))
                 {
                     foreach (IProfileConsumer ns in n.lc)
                     {

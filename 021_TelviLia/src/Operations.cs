@@ -125,7 +125,7 @@ namespace TelviLia
 				                                cancellationToken,
 				                                itertotalMax: itertotalMax,
 				                                iterInnerMax: iterInnerMax,
-				                                iterStationStateMax: iterStationStateMax,
+				                                iterStationLimitMax: iterStationStateMax,
 				                                maxPressureLoops: maxPressureLoops );
 
 				//reset settings for capacitycalc
@@ -532,7 +532,7 @@ namespace TelviLia
 		/// Overwrites Asset on every action of each regular workplan, including with null where
 		/// nothing was found.
 		/// </summary>
-		internal static void SetAssets( IGrid grid )
+		internal static void SetAssets( this IGrid grid )
 			{
 			//search the wpa w/o assets
 			var wpsCleaned = grid.Workplans.Where( wp => !wp.Code.Equals( "****" ) && !wp.Name.Equals( "Operator" ) );

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using UnitsConversionLibrary;
 
 namespace TelviLia
 {

@@ -2,14 +2,12 @@ using ZaldeRex;
 using ZaldeRex.Enums;
 using ZaldeRex.Green;
 using ZaldeRex.Operations;
-using ZaldeRex.WorkingClasses;
 using EllaDex;
 using TelviLia.Properties;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Tools;
 
 namespace TelviLia
 {

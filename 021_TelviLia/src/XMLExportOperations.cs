@@ -3,7 +3,8 @@ using System.Text;
 using System.Xml;
 using ZaldeRex;
 using ZaldeRex.Operations;
-using ZaldeRex.WorkplanAction;
+using static ZaldeRex.WorkplanAction;
+using Enums = ZaldeRex.Enums;
 
 namespace TelviLia
 {

@@ -205,13 +205,13 @@ namespace TelviLia
             {
                 _errors?.Enqueue(new GridError(GridErrorLevel.warning, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate4, e.Exception.LineNumber, e.Exception.LinePosition, e.Exception.Message)));
                 // Do not allow the errorNr to decrease if a new error is found!
-                _errorNr = (XMLValidationStatus)Math.Max((int)_errorNr, (int)XMLValidationStatus.XmlSchemaWarning);
+                _errorNr = (XMLValidationStatus)Math.Max((int)_errorNr, (int)XMLValidationStatus.XmlSchemaValidationWarning);
             }
             else if (e.Severity == XmlSeverityType.Error)
             {
                 _errors?.Enqueue(new GridError(GridErrorLevel.error, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate5, e.Exception.LineNumber, e.Exception.LinePosition, e.Exception.Message)));
                 // Do not allow the errorNr to decrease if a new error is found!
-                _errorNr = (XMLValidationStatus)Math.Max((int)_errorNr, (int)XMLValidationStatus.XmlSchemaError);
+                _errorNr = (XMLValidationStatus)Math.Max((int)_errorNr, (int)XMLValidationStatus.XmlSchemaValidationError);
             }
         }
     }

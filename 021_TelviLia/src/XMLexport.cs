@@ -429,7 +429,7 @@ namespace TelviLia
 
             // Unlike the capacity branch above, the CML branch calls First() with no fallback, so
             // a grid with CML settings but no gases throws here.
-            if (grid.CMLSettings != null && license.CML)
+            if (grid.CMLSettings != null && TelviLia.license.CML)
             {
                 writer.WriteStartElement("CML");
                 WriteCMLOptions(writer, xsdVersion, grid.Gases.First(), grid.CMLSettings);
