@@ -431,7 +431,6 @@ namespace TelviLia
 		private static void CalculateBasic(ZaldeRex.IGrid grd, ZaldeRex.ISubGrid activesubgrid, ConcurrentQueue<ZaldeRex.IGridError> errors, IProgress<string> calculationInfo, CancellationToken token)
 		{
 			UnitsConversion.Units units = UnitsConversion.Units.Instance;
-			var tconv = new TelviLia.Converters.HourlyTimeStampToStringConverter();
 			Stopwatch swProgress = new Stopwatch();
 			swProgress.Start();
 
@@ -446,7 +445,7 @@ namespace TelviLia
 				string sMessage = string.Format(Properties.Messages.Green_Info06,
 					UnitsConversion.Units.Convert(units.DegreesCelsius, units.TemperatureUserUnit, grd.CapacityOptions.DayTemperature_Celsius),
 					units.TemperatureUserUnit.Abbreviation,
-					tconv.ConvertToString(dt));
+					IreneGreenPlus.Converters.HourlyTimeStampToStringConverter.ConvertToString(dt));
 				UpdateProgressLimited(calculationInfo, sMessage, swProgress);
 
 				errors.Enqueue(new ZaldeRex.GridError(ZaldeRex.GridErrorLevel.Debug, ZaldeRex.GeoPointD.Invalid, sMessage));
@@ -1882,7 +1881,7 @@ namespace TelviLia
 				if (sg.Result.Buffers.Count == 0)
 				{
 					if (sg.Result.Qtree is not null)
-						CapacityCalc.NodesFromValves(sg.Result.Qtree, sg, sg.Result.Parent.Gasbags);
+						CapacityCalc.NodesFromValves(sg.Result.Qtree, sg, sg.Result.Parent.Gasbags, null, CancellationToken.None);
 					InitBuffers(sg, null, CancellationToken.None);
 				}
 

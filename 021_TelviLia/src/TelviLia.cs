@@ -575,12 +575,20 @@ namespace TelviLia
 
 		/// <summary>
 		/// Limits come from the total pipe and station counts across all subgrids and the number of
-		/// subgrids. Workplan calculations also need the Operations licence flag.
+		/// subgrids. Workplan calculations also need the Operations licence flag. A refusal, also
+		/// one the licence throws as LicenseException, gives false.
 		/// </summary>
 		public static bool CheckLicense(IGrid grid, bool workplans)
 		{
-			if (!license.CanStartCapacityCalculation(grid.SubGrids.Select(x => x.Pipelines.Count).Sum(), grid.SubGrids.Select(x => x.Stations.Count).Sum(), grid.SubGrids.Count))
+			try
+			{
+				if (!license.CanStartCapacityCalculation(grid.SubGrids.Select(x => x.Pipelines.Count).Sum(), grid.SubGrids.Select(x => x.Stations.Count).Sum(), grid.SubGrids.Count))
+					return false;
+			}
+			catch (LicenseException)
+			{
 				return false;
+			}
 
 			if (workplans && !license.Operations)
 				return false;
