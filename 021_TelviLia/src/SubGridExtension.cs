@@ -17,6 +17,29 @@ public static class SubGridExtension
         => subGrid.Stations.Where(s => !s.IsCompressor);
 
     /// <summary>
+    /// A copy of the sub grid's current capacity result, with copies of each object's result, so
+    /// later calculations leave it unchanged.
+    /// </summary>
+    public static ISubGridResult GetCapacityResult(this ISubGrid subGrid)
+        => SubGridResult.CreateCopyFromSubGrid(subGrid);
+
+    /// <summary>
+    /// Makes result the sub grid's result again: each object gets its result back.
+    /// </summary>
+    public static void UpdateResults(this ISubGrid subGrid, ISubGridResult result)
+    {
+        foreach (var r in result.MainResults)
+            r.Key.Calc = r.Value;
+        foreach (var r in result.StationResults)
+            r.Key.Calc = r.Value;
+        foreach (var r in result.NodeConsumerResults)
+            r.Key.Calc = r.Value;
+        foreach (var r in result.ProfileConsumerResults)
+            r.Key.Calc = r.Value;
+        subGrid.Result = result;
+    }
+
+    /// <summary>
     /// Whether the asset belongs to one of the sub grid's object lists; false for no sub grid.
     /// </summary>
     public static bool ContainsAsset(this ISubGrid subGrid, IIreneObject asset)
