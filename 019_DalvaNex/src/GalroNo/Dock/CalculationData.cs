@@ -1,5 +1,4 @@
 using ZaldeRex;
-using Irene.CSharpCalculation;
 using IreneUndoRedo;
 using IreneServices;
 using System.Text.Json;

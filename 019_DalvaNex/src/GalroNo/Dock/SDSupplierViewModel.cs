@@ -1,6 +1,4 @@
 using ZaldeRex;
-using GalroNo.Colors;
-using GalroNo.Shapes;
 using GalroNo.Wrapper;
 using IreneMVVMExtensions.Commands;
 using IreneServices;

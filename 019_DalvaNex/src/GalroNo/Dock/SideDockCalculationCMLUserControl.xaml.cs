@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 namespace GalroNo.Dock;
 public partial class SideDockCalculationCMLUserControl : UserControl
     {

@@ -16,6 +16,8 @@ using TelviLia;
 using Serilog;
 
 using System.Collections.Concurrent;
+using System.Windows;
+using System.Windows.Input;
 
 
 namespace GalroNo.Dock;
@@ -391,7 +393,7 @@ public class SideDockCalculationCapacityViewModel : SideDockCalculationsViewMode
         vm?.Progress.Report(value);
         });
 
-        errors.Clear();
+        while (errors.TryDequeue(out _)) { }
 
         string msg = string.Format(Resources.SDC_LogCalculationStarted, DateTime.Now.ToString("hh:mm:ss"));
         progress?.Report(msg);

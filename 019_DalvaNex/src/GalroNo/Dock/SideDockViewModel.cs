@@ -6,6 +6,7 @@ using GalroNo.ViewModel;
 using IreneServices;
 using IreneUndoRedo;
 using EllaDex;
+using irenewpf.Dock;
 
 namespace GalroNo.Dock;
 

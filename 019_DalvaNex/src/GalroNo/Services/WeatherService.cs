@@ -1,6 +1,7 @@
 using System.Net.Http;
 using System.Text.Json;
 using ZaldeRex;
+using irenewpf.Services;
 
 namespace GalroNo.Services;
 

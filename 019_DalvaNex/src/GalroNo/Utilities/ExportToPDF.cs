@@ -90,7 +90,7 @@ namespace GalroNo.Utilities {
         });
       }
 
-      XImage image = XImage.FromBitmapSource(bmp);
+      XImage image = ToXImage(bmp);
       var prop = (double)image.PixelHeight / image.PixelWidth;
       _positionX = marginX;
       _positionY = marginY;
@@ -139,7 +139,7 @@ namespace GalroNo.Utilities {
       if (_ireneVisual.ActivePipelineTheme is not PipelineNoneTheme) {
         RenderTargetBitmap pLegenda = Legenda(_ireneVisual.ActivePipelineTheme);
         legendaWidth += pLegenda.Width + 20;
-        XImage imagePLegenda = XImage.FromBitmapSource(pLegenda);
+        XImage imagePLegenda = ToXImage(pLegenda);
         // Legends are stacked right to left from the page's right edge. Each one is placed left of
         // the previous one, with a 20-unit gap.
         _grfx.DrawImage(imagePLegenda, pageWidth - legendaWidth, _positionY + 10);
@@ -148,14 +148,14 @@ namespace GalroNo.Utilities {
       if (_ireneVisual.ActiveStationTheme is not StationNoneTheme) {
         RenderTargetBitmap sLegenda = Legenda(_ireneVisual.ActiveStationTheme);
         legendaWidth += sLegenda.Width + 20;
-        XImage imageSLegenda = XImage.FromBitmapSource(sLegenda);
+        XImage imageSLegenda = ToXImage(sLegenda);
         _grfx.DrawImage(imageSLegenda, pageWidth - legendaWidth, _positionY + 10);
       }
 
       if (_ireneVisual.ActiveConsumerTheme is not ConsumerNoneTheme) {
         RenderTargetBitmap cLegenda = Legenda(_ireneVisual.ActiveConsumerTheme);
         legendaWidth += cLegenda.Width + 20;
-        XImage imageCLegenda = XImage.FromBitmapSource(cLegenda);
+        XImage imageCLegenda = ToXImage(cLegenda);
         _grfx.DrawImage(imageCLegenda, pageWidth - legendaWidth, _positionY + 10);
       }
     }
@@ -300,9 +300,22 @@ namespace GalroNo.Utilities {
       return bmp;
     }
 
+    /// <summary>
+    /// PDFsharp's own build reads images from streams, so the WPF bitmap goes in as a PNG. The
+    /// stream stays open, as the document reads it when it is saved.
+    /// </summary>
+    private static XImage ToXImage(BitmapSource bitmap) {
+      var encoder = new PngBitmapEncoder();
+      encoder.Frames.Add(BitmapFrame.Create(bitmap));
+      var stream = new MemoryStream();
+      encoder.Save(stream);
+      stream.Position = 0;
+      return XImage.FromStream(stream);
+    }
+
     private static string LegendaTitle(Theme th) {
       string title = th.Name;
-      List<string> labels = th.LegendaLabels;
+      IList<string> labels = th.LegendaLabels;
 
       // Only the theme name is used as the title.
       return title;

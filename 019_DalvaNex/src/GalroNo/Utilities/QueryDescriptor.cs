@@ -1,4 +1,3 @@
-using ZaldeRex.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +6,7 @@ using UnitsConversion;
 namespace GalroNo.Utilities
 {
     public class QueryDescriptor
-        : IreneMVVMExtensions.Observables.NotifyPropertyChanges, IQueryDescriptor
+        : ZaldeRex.NotifyPropertyChanges, IQueryDescriptor
     {
         /// <summary>
         /// Standard atmosphere in pascals. The query strings below write 101325.0 literally rather

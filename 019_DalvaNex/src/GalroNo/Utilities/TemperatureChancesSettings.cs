@@ -102,6 +102,6 @@ internal static class TemperatureChancesSettings
                        $"{chance.Sigma_Celsius.ToString(CultureInfo.InvariantCulture)}";
             });
 
-        return string.Join(HourSeparator, hourlyValues);
+        return string.Join(HourSeparator.ToString(), hourlyValues);
     }
 }

@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using ZaldeRex;
 using ZaldeRex.Green;
-using GalroNo.Extensions;
 using GalroNo.View.Detail;
-using GalroNo.ViewModel.Base;
-using GalroNo.ViewModel.Detail;
 using IreneMVVMExtensions.Commands;
 using Res = GalroNo.Properties.Resources;
 
@@ -28,7 +25,7 @@ public class AnnualTemperaturesVM : ViewModelBase
     #region Constructors
     public AnnualTemperaturesVM(IGrid grid)
     {
-        ArgumentNullException.ThrowIfNull(grid);
+        if (grid == null) throw new ArgumentNullException(nameof(grid));
 
         SubGrids = grid.SubGrids;
         // Assigning through the property loads the list for the active section.

@@ -1,5 +1,4 @@
 using ZaldeRex;
-using ZaldeRex.Models;
 using GalroNo.Properties;
 using IreneServices;
 using System;
@@ -56,7 +55,7 @@ namespace GalroNo.ViewModel
 		/// Builds a consumer in the active sub-grid from one row; parse helpers from the base class
 		/// receive the resource message to use when a value cannot be read.
 		/// </summary>
-		protected override ProfileConsumer CreateFromClipboardData(string[] columns)
+		protected override IProfileConsumer CreateFromClipboardData(string[] columns)
 		{
 			// Connection state is always reset to Unconnected, so a pasted consumer must be
 			// connected again whatever the connection column says.

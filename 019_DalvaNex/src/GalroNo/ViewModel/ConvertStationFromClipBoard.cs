@@ -1,5 +1,4 @@
 using ZaldeRex;
-using ZaldeRex.Models;
 using GalroNo.Properties;
 using IreneServices;
 using System;

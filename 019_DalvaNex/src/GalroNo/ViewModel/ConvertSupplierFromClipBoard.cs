@@ -1,6 +1,5 @@
 using ZaldeRex;
 using ZaldeRex.Enums;
-using ZaldeRex.Models;
 using GalroNo.Properties;
 using IreneServices;
 using System;

@@ -50,7 +50,7 @@ public class MyPipeline : NotifyPropertyChanges
         }
     }
     public double SpeedmsAbsolute => Math.Abs(_pipeline.Calc.Speed_ms);
-    public string StateString => _pipeline.State.ToResourceString();
+    public string StateString => EnumTools.ToResourceString(_pipeline.State);
 
     /// <summary>
     /// Any property change on the source raises every derived column, since this handler does not
@@ -86,8 +86,8 @@ public class MyProfileConsumer : NotifyPropertyChanges
     }
 
     public IProfileConsumer ProfileConsumer => _profileConsumer;
-    public string StateString => _profileConsumer.State.ToResourceString();
-    public string ConnectionStateString => _profileConsumer.ConnectionState.ToResourceString();
+    public string StateString => EnumTools.ToResourceString(_profileConsumer.State);
+    public string ConnectionStateString => EnumTools.ToResourceString(_profileConsumer.ConnectionState);
 
     public void ProfileConsumerChanged(object? sender, PropertyChangedEventArgs e)
     {
@@ -117,8 +117,8 @@ public class MyStation : NotifyPropertyChanges
     }
 
     public IStation Station => _station;
-    public string StateString => _station.State.ToResourceString();
-    public string CalcStateString => _station.Calc.State.ToResourceString();
+    public string StateString => EnumTools.ToResourceString(_station.State);
+    public string CalcStateString => EnumTools.ToResourceString(_station.Calc.State);
     /// <summary>
     /// A station without a regulator shows an empty cell instead of null.
     /// </summary>
@@ -163,7 +163,7 @@ public class MyValve : NotifyPropertyChanges
     }
 
     public IValve Valve => _valve;
-    public string StateString => _valve.State.ToResourceString();
+    public string StateString => EnumTools.ToResourceString(_valve.State);
 
     public void ValveChanged(object? sender, PropertyChangedEventArgs e)
     {
@@ -203,7 +203,7 @@ public class BulkCompressor
     {
         // A null list throws at once, before any item is touched, so nothing half-applied can
         // reach the undo stack.
-        ArgumentNullException.ThrowIfNull(selectedCompressors, nameof(selectedCompressors));
+        if (selectedCompressors == null) throw new ArgumentNullException(nameof(selectedCompressors));
         // Counts the property assignments that were actually made. Each one is assumed to push its
         // own undo step through the wrapper, so BulkCommand can fold exactly that many steps into
         // one undoable change.
@@ -280,7 +280,7 @@ public class BulkHeightNode
 
     public void Apply(IList<IHeightNode> heightNodes, Action updateAfterwards)
     {
-        ArgumentNullException.ThrowIfNull(heightNodes, nameof(heightNodes));
+        if (heightNodes == null) throw new ArgumentNullException(nameof(heightNodes));
         int commandCount = 0;
         foreach (IHeightNode item in heightNodes)
         {
@@ -330,7 +330,7 @@ public class BulkNodeConsumer : NotifyPropertyChanges
 
     public void Apply(IList<INodeConsumer> nodeConsumers, Action updateAfterwards)
     {
-        ArgumentNullException.ThrowIfNull(nodeConsumers, nameof(nodeConsumers));
+        if (nodeConsumers == null) throw new ArgumentNullException(nameof(nodeConsumers));
         int commandCount = 0;
         foreach (INodeConsumer item in nodeConsumers)
         {

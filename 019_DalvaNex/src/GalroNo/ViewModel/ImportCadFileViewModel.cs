@@ -101,7 +101,7 @@ namespace GalroNo.ViewModel
                 }
                 // The layer is added only after its gas is registered in the grid.
                 _grid.SubGrids.Add(layer.Layer);
-                layer.Layer.UpdateEnergyValues();
+                EnergyTools.UpdateEnergyValues(layer.Layer);
             }
             DialogResultValue = true;
         }

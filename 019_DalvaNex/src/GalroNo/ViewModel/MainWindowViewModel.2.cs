@@ -1,14 +1,8 @@
 using ZaldeRex;
-using GalroNo.Commands;
-using GalroNo.Model;
 using GalroNo.Properties;
-using GalroNo.Service;
 using GalroNo.View;
-using GalroNo.ViewModel.Dialogs;
-using GalroNo.ViewModel.Wrappers;
 using IreneLicensing;
 using TelviLia;
-using TelviLia.Personalizations;
 using System.Windows;
 
 namespace GalroNo.ViewModel;

@@ -10,6 +10,9 @@ using LordeRel.Themes;
 using GalroNo.Services;
 
 using IreneMVVMExtensions.Commands;
+using IreneServices;
+
+using irenewpf.ViewModel;
 
 namespace GalroNo.ViewModel;
 public partial class MainWindowViewModel

@@ -16,6 +16,8 @@ using GalroNo.Utilities;
 
 using IreneMVVMExtensions.Commands;
 
+using irenewpf.ViewModel;
+
 namespace GalroNo.ViewModel;
 public partial class MainWindowViewModel
 {

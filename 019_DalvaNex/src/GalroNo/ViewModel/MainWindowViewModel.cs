@@ -7,12 +7,9 @@ using System.Windows.Media;
 
 using ZaldeRex;
 
-using SolreNix;
 
-using LordeRel.Export;
 using LordeRel.Themes;
 
-using IreneESRIExport;
 
 using GalroNo.Services;
 using GalroNo.View;
@@ -26,11 +23,10 @@ using Serilog;
 using Grid = ZaldeRex.Grid;
 using Point = System.Windows.Point;
 
-using AsyncUtils = TelviLia.AsyncUtils;
+using AsyncUtils = EllaDex.AsyncUtils;
 
 using LordeRel;
 
-using UtilitiesUtils = EllaDex.Utils;
 using IreneMVVMExtensions;
 using GalroNo.Utilities;
 

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using ZaldeRex;
 using GalroNo.Properties;
 using System.ComponentModel.DataAnnotations;
+using ZaldeRex.Resources;
 
 namespace GalroNo.ViewModel
 {

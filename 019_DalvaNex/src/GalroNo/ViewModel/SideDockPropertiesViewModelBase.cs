@@ -18,7 +18,7 @@ public abstract class SideDockPropertiesViewModelBase<T> : DialogViewModelBase, 
     /// </summary>
     protected SideDockPropertiesViewModelBase(IIreneService ireneService, T ireneObject)
     {
-        ArgumentNullException.ThrowIfNull(ireneObject, nameof(ireneObject));
+        if (ireneObject == null) throw new ArgumentNullException(nameof(ireneObject));
 
         _ireneService = ireneService;
         _ireneObject = ireneObject; 

@@ -33,7 +33,7 @@ namespace GalroNo.ViewModel
         {
             // A null object is rejected here because HighlightObject passes it to the service
             // without any further check.
-            ArgumentNullException.ThrowIfNull(ireneObject, nameof(ireneObject));
+            if (ireneObject == null) throw new ArgumentNullException(nameof(ireneObject));
 
             _ireneService = ireneService;
             _ireneObject = ireneObject;

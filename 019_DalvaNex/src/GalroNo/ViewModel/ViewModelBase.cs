@@ -1,6 +1,6 @@
 using System.Windows;
 using GalroNo.View;
-using IreneMVVMExtensions.Observables;
+using ZaldeRex;
 
 namespace GalroNo.ViewModel;
 
@@ -10,7 +10,7 @@ public abstract class ViewModelBase : NotifyPropertyChanges
     /// Closes the calculation result window if it exists. This method doesn't close other windows, for instance
     /// a setting form.
     /// </summary>
-    protected static void CloseResultWindowIfExist()
+    internal static void CloseResultWindowIfExist()
     {
         // Only the first result dialog found is closed; any further ones stay open.
         foreach (Window win in Application.Current.Windows)

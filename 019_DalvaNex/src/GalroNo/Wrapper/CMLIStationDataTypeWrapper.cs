@@ -204,7 +204,7 @@ namespace GalroNo.Wrapper {
 
             // Fails fast with a localized message when the model has no inspection list. An empty
             // list is accepted and gives an empty collection.
-            ArgumentNullException.ThrowIfNull(model.Inspections, Resources.ERR_CMLInspectionsListIsEmpty);
+            if (model.Inspections == null) throw new ArgumentNullException(Resources.ERR_CMLInspectionsListIsEmpty);
 
             Inspections = new ChangeTrackingCollection<IInspectionWrapper>(model.Inspections.Select(e => new IInspectionWrapper(e, _undoRedo)));
             // Registering ties the tracking collection to the model list, so additions and

@@ -1,6 +1,7 @@
 using IreneMVVMExtensions.Wrapper;
 using IreneUndoRedo;
 using ZaldeRex.CML;
+using IMainResult = ZaldeRex.CML.IMainResult;
 using ZaldeRex;
 
 namespace GalroNo.Wrapper {

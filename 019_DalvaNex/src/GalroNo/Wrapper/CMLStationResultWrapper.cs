@@ -1,4 +1,5 @@
 using ZaldeRex.CML;
+using IStationResult = ZaldeRex.CML.IStationResult;
 using ZaldeRex;
 using IreneMVVMExtensions.Wrapper;
 using IreneUndoRedo;

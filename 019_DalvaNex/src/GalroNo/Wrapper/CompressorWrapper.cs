@@ -1,5 +1,6 @@
 using ZaldeRex;
 using ZaldeRex.CML;
+using IStationResult = ZaldeRex.CML.IStationResult;
 using ZaldeRex.Enums;
 using IreneMVVMExtensions.Wrapper;
 using IreneUndoRedo;
@@ -342,7 +343,7 @@ namespace GalroNo.Wrapper
             {
                 // A station without its own CML data gets a deep copy of the grid defaults, so
                 // edits here never alter the shared default object.
-                IStationDataType defaultData = ((ZaldeRex.CML.CML.StationDataType)App.Grid?.CMLSettings.DefaultStations).DeepClone();
+                IStationDataType defaultData = ((ZaldeRex.CML.CML.StationDataType)ViewModel.MainWindowViewModel.Grid?.CMLSettings.DefaultStations).DeepClone();
                 CMLdata = new CMLIStationDataTypeWrapper(defaultData, _undoRedo);
             }
             else

@@ -1,10 +1,11 @@
-using Dratetor.Services;
-using irenewpf.Menus;
+using IreneServices;
 using irenewpf.View;
 using irenewpf.ViewModel;
+using GalroNo;
+using GalroNo.ViewModel;
 using ZaldeRex;
 using TelviLia;
-using Lanriren.UndoRedo;
+using IreneUndoRedo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

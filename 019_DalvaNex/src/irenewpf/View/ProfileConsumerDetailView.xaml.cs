@@ -1,4 +1,4 @@
-using irenewpf.Dock;
+using GalroNo.Dock;
 using System.Windows;
 
 namespace irenewpf.View;

@@ -1,6 +1,5 @@
 using System.Windows;
-using irenewpf.Dock;
-using irenewpf.ViewModel;
+using GalroNo.ViewModel;
 
 namespace irenewpf.View;
 

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace irenewpf.View
 {
-    using Dock;
+    using GalroNo.Dock;
 
     /// <summary>
     /// Interaction logic for StationDetailView.xaml

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace irenewpf.View
 {
-    using ViewModel;
+    using GalroNo.ViewModel;
 
     /// <summary>
     /// Interaction logic for SubGridDetailView.xaml

@@ -4,9 +4,11 @@ using System.Collections.Generic;
 
 namespace irenewpf.ViewModel
 {
-    using Dratetor.Services;
+    using IreneServices;
+    using GalroNo.ViewModel;
+    using Properties = GalroNo.Properties;
     using irenewpf.Utilities;
-    using Lanriren.MVVMExtensions.Commands;
+    using IreneMVVMExtensions.Commands;
     using System.Threading.Tasks;
     using System.Windows;
     using static irenewpf.Utilities.FenceUtils;
@@ -68,7 +70,7 @@ namespace irenewpf.ViewModel
         /// </summary>
         public RelayCommand CloseCommand { get; private set; }
 
-        public Lanriren.MVVMExtensions.Interface.IAsyncCommand JoinCommand { get; private set; }
+        public IreneMVVMExtensions.Interface.IAsyncCommand JoinCommand { get; private set; }
 
         public ISubGrid SelectedFrom
         {

@@ -1,7 +1,9 @@
 namespace irenewpf.ViewModel
 {
+    using LordeRel;
     using LordeRel.Themes;
-    using Lanriren.MVVMExtensions.Commands;
+    using GalroNo.ViewModel;
+    using IreneMVVMExtensions.Commands;
     using System;
     using System.Collections.ObjectModel;
     using System.Windows;
@@ -17,6 +19,7 @@ namespace irenewpf.ViewModel
         private string _maxValueLegenda;
         private bool _showLimits;
         private MainWindowViewModel _mainWindowViewModel;
+        private string _caption;
         #endregion Private Fields
 
         #region Commands
@@ -46,6 +49,17 @@ namespace irenewpf.ViewModel
             _mainWindowViewModel = vm;
         }
 
+        /// <summary>
+        /// A legend of the kind of objects named by caption (pipelines, stations).
+        /// </summary>
+        public LegendViewModel(Theme theme, string caption)
+        {
+            _caption = caption;
+            this.RectItems = new ObservableCollection<RectItem>();
+
+            this.Theme = theme ?? throw new ArgumentNullException(nameof(theme));
+        }
+
         #endregion Ctor
 
         #region Properties
@@ -64,7 +78,7 @@ namespace irenewpf.ViewModel
 
         public string Title
         {
-            get => _theme.Name + " [" + _theme.LegendaUnit + "] ";
+            get => (_caption == null ? "" : _caption + ": ") + _theme.Name + " [" + _theme.LegendaUnit + "] ";
         }
 
         public string MinValueLegenda

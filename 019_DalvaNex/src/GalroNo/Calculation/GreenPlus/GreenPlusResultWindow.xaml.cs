@@ -1,6 +1,4 @@
 using GalroNo.ViewModel;
-using IreneServices.Core.Calculation;
-using LiveCharts;
 using LiveCharts.Wpf;
 using System.Windows;
 using System.Windows.Controls;
