@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using TelviLia;
+using Xunit;
+using ZaldeRex;
+using ZaldeRex.Enums;
+using ZaldeRex.Operations;
+
+namespace Tests.Calc
+{
+    public class TelviLiaTests
+    {
+        [Fact]
+        public void CalculateIsRefusedByTheLicence()
+        {
+            var grid = CalcGrids.OnePipe();
+            var errors = new ConcurrentQueue<IGridError>();
+
+            Assert.False(TelviLia.TelviLia.CheckLicense(grid, false));
+            Assert.Equal(-1, TelviLia.TelviLia.Calculate(grid, false, errors));
+            Assert.Equal(-1, TelviLia.TelviLia.Calculate(grid, null, errors, null, CancellationToken.None));
+            // Nothing was calculated.
+            Assert.Null(grid.SubGrids[0].Pipelines[0].Calc.Node1);
+        }
+    
+        [Fact]
+        public void SavedGridLoadsAsTheSameGridAndValidates()
+        {
+            var grid = CalcGrids.OnePipe();
+            var dir = Path.Combine(Path.GetTempPath(), "calc-xml-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "grid.xml");
+                string Save(IGrid g, string path)
+                {
+                    using (var xw = XmlWriter.Create(path, XmlExport.Settings))
+                        TelviLia.TelviLia.Save(g, xw);
+                    return File.ReadAllText(path);
+                }
+                string saved = Save(grid, file);
+
+                var errors = new ConcurrentQueue<IGridError>();
+                string xsd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xsd", "IUF_XML.xsd");
+                IGrid loaded;
+                using (var xr = XmlReader.Create(file))
+                    TelviLia.TelviLia.Load(xr, xsd, errors, out loaded);
+
+                Assert.Empty(errors);
+                var sg = loaded.SubGrids.Single();
+                Assert.Equal("100mbar", sg.NomPresId);
+                Assert.Equal(new[] { CalcGrids.A, CalcGrids.B }, sg.Pipelines.Single().Coordinates);
+                Assert.Equal(0.1, sg.Pipelines.Single().Material.Diameter_m);
+                Assert.Equal(1000, sg.Stations.Single().Qmax_m3h, 9);
+                Assert.Same(sg.LargeCustomerDefinitions.Single(), sg.Consumers.Single().LargeCustomerDefinition);
+                // Saving the loaded grid writes the same file.
+                Assert.Equal(saved, Save(loaded, Path.Combine(dir, "again.xml")));
+
+                // A file out of the schema's order is refused, and Load then gives an empty grid.
+                File.WriteAllText(file, saved.Replace("<Settings>", "<Unknown />\n  <Settings>"));
+                using (var xr = XmlReader.Create(file))
+                    Assert.NotEqual(0, new XMLValidate(xsd).Validate(xr, errors));
+                Assert.Contains(errors, e => e.Severity == GridErrorLevel.error);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void ValidationFindsTheFaultsOfAFaultyGrid()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            // S1 stands away from the pipeline, and a second pipeline has a material without diameter.
+            sg.Stations[0].Position = new GeoPointD(155000, 463500, eCoordinateSystem.EPSG28992);
+            var zero = new MaterialDiameter { Idx = 3, Name = "None", Family = sg.Families[0], Diameter_m = 0 };
+            sg.Materials.Add(zero);
+            var c = new List<GeoPointD> { CalcGrids.B, new GeoPointD(156000, 464000, eCoordinateSystem.EPSG28992) };
+            sg.Add(new Pipeline { Idx = 2, Code = "P2", Material = zero, Length_m = 1000, Coordinates = c, Bounds = new GeoRectangleD(c) });
+            var errors = new ConcurrentQueue<IGridError>();
+
+            Validator.CheckGrid(grid, true, false, errors);
+
+            var messages = errors.Select(e => e.Message).ToList();
+            Assert.Contains(string.Format(TelviLia.Properties.Messages.Grid36, "S1", sg.Municipality), messages);
+            Assert.Contains(string.Format(TelviLia.Properties.Messages.Grid04, "None", sg.Municipality), messages);
+            Assert.Contains(TelviLia.Properties.Messages.Grid09, messages);
+            // The sound grid has none of these faults.
+            errors = new ConcurrentQueue<IGridError>();
+            Validator.CheckGrid(CalcGrids.OnePipe(), true, false, errors);
+            Assert.DoesNotContain(errors, e => e.Severity == GridErrorLevel.Warning || e.Severity == GridErrorLevel.Error);
+        }
+
+        [Fact]
+        public void WorkplanIsBuiltForTheCalculationAndUndone()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            var station = sg.Stations[0];
+            var start = new DateTime(2026, 1, 5);
+            var wp = new Workplan { Parent = sg, Code = "WP1", Name = "Less capacity", Status = eWorkplanState.Active, StartDate = start, Duration = TimeSpan.FromDays(1), Position = CalcGrids.A };
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.A) { Ad = eActionDescriptor.SetStationCapacity, ActionData = 400.0, ScheduledAt = TimeSpan.FromHours(2) });
+            grid.Workplans.Add(wp);
+            var settings = grid.CapacityOptions;
+            settings.DateTime = start.AddHours(3);
+            var errors = new ConcurrentQueue<IGridError>();
+
+            TelviLia.TelviLia.CreateResultDictionary(grid);
+            int result = Operations.CalcGrid(grid, settings, null, errors, 2.25, null);
+
+            Assert.Equal(0, result);
+            // The action is built for the calculation and stays until it is undone; the capacity
+            // factor is taken off again after the calculation.
+            Assert.Equal(400, station.Qmax_m3h, 9);
+            Assert.Single(grid.BuildUnbuildStack);
+            Operations.Build_UndoAll(grid);
+            Assert.Equal(1000, station.Qmax_m3h, 9);
+            Assert.Empty(grid.BuildUnbuildStack);
+
+            // Before the action's time nothing is built.
+            settings.DateTime = start.AddHours(1);
+            Operations.CalcGrid(grid, settings, null, errors, 2.25, null);
+            Assert.Equal(1000, station.Qmax_m3h, 9);
+        }
+    }
+}
