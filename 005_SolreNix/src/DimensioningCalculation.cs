@@ -301,7 +301,7 @@ namespace SolreNix
                     {
                         // Messages from the failed earlier steps are dropped before the last
                         // fallback.
-                        errors.Clear();
+                        while (errors.TryDequeue(out _)) { }
                         countChanges += EnlargeDiametersOneByOne(subGrid,
                                                                     capacityOptions,
                                                                     DesignOptions,
@@ -1197,6 +1197,17 @@ namespace SolreNix
                 return Math.Abs((pipeline.Calc.Node1.P_Pa - pipeline.Calc.Node2.P_Pa)) / pipeline.Length_m;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Clears the results of every sub grid of the grid.
+        /// </summary>
+        private void ClearPreviousCalculationResults(IGrid grid)
+        {
+            foreach (var sg in grid.SubGrids)
+            {
+                ClearPreviousCalculationResults(sg);
+            }
         }
 
         /// <summary>

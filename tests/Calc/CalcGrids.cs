@@ -28,7 +28,7 @@ namespace Tests.Calc
             // A flat definition: the demand does not depend on the temperature.
             var lcd = new LargeCustomerDefinitionBuilder().WithParent(sg).WithIdx(1).WithName("Flat").WithSfmax(1).WithSfbase(1).WithTminCelsius(-12).WithTmaxCelsius(18).Build();
             sg.LargeCustomerDefinitions.Add(lcd);
-            var pe = new MaterialDiameter { Idx = 2, Name = "PE 100", Family = sg.Families[0], Diameter_m = diameter_m, Roughness_m = 1e-5 };
+            var pe = new MaterialDiameter { Idx = 2, Name = $"PE {diameter_m * 1000}", Family = sg.Families[0], Diameter_m = diameter_m, Roughness_m = 1e-5 };
             sg.Materials.Add(pe);
 
             var coordinates = new List<GeoPointD> { A, B };
