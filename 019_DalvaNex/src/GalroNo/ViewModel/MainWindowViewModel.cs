@@ -7,9 +7,9 @@ using System.Windows.Media;
 
 using ZaldeRex;
 
+using SolreNix;
 
 using LordeRel.Themes;
-
 
 using GalroNo.Services;
 using GalroNo.View;
