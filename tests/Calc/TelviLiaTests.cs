@@ -107,6 +107,7 @@ namespace Tests.Calc
             var start = new DateTime(2026, 1, 5);
             var wp = new Workplan { Parent = sg, Code = "WP1", Name = "Less capacity", Status = eWorkplanState.Active, StartDate = start, Duration = TimeSpan.FromDays(1), Position = CalcGrids.A };
             wp.Actions.Add(new WorkplanAction(wp, CalcGrids.A) { Ad = eActionDescriptor.SetStationCapacity, ActionData = 400.0, ScheduledAt = TimeSpan.FromHours(2) });
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.A) { Ad = eActionDescriptor.SetStationState, ActionData = eStationState.Closed, ScheduledAt = TimeSpan.FromHours(20) });
             grid.Workplans.Add(wp);
             var settings = grid.CapacityOptions;
             settings.DateTime = start.AddHours(3);
@@ -128,6 +129,21 @@ namespace Tests.Calc
             settings.DateTime = start.AddHours(1);
             Operations.CalcGrid(grid, settings, null, errors, 2.25, null);
             Assert.Equal(1000, station.Qmax_m3h, 9);
+
+            // The workplans saved by XMLExportOperations read back with XmlImport.
+            var sw = new StringWriter();
+            using (var xw = XmlWriter.Create(sw, XMLExportOperations.Settings))
+                XMLExportOperations.Save(xw, new WorkplanData { Parent = grid, Name = "Plans", Workplans = { wp } });
+            var read = new WorkplanData { Parent = grid };
+            using (var xr = XmlReader.Create(new StringReader(sw.ToString()), XmlImport.Settings))
+                XmlImport.ReadWorkplanData(xr, read);
+            var loaded = read.Workplans.Single();
+            Assert.Same(sg, loaded.Parent);
+            Assert.Equal(wp.EndDate, loaded.EndDate);
+            var closing = loaded.Actions[1];
+            Assert.Equal(eActionDescriptor.SetStationState, closing.Ad);
+            Assert.Equal(eStationState.Closed, closing.ActionData);
+            Assert.Equal(TimeSpan.FromHours(20), closing.ScheduledAt);
         }
     }
 }
