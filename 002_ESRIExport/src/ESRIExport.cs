@@ -482,12 +482,11 @@ namespace ESRIExport
         }
 
         /// <summary>
-        /// Writes the projection text as name.prj next to the shape file; the path is joined with a
-        /// backslash, so the separator is Windows style.
+        /// Writes the projection text as name.prj next to the shape file.
         /// </summary>
         private void CreateProjectionFile(string name, string path)
         {
-            var prjFile = new StreamWriter($"{path}\\{name}.prj");
+            var prjFile = new StreamWriter(Path.Combine(path, $"{name}.prj"));
             prjFile.Write(_projection.Projection);
             prjFile.Close();
         }

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ESRIExport.Projections;
+using NetTopologySuite.IO.Esri;
+using Xunit;
+using ZaldeRex;
+using ZaldeRex.Enums;
+
+namespace Tests.ESRIExportLibrary
+{
+    public class ESRIExportTests
+    {
+        [Fact]
+        public void SmallGridIsExportedAsShapefilesThatReadBack()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "zr-esri-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var grid = new Grid();
+                var sg = new SubGridBuilder().UseDefaults().WithMunicipality("Utrecht").WithNomPresId("100mbar").Build();
+                sg.Parent = grid;
+                grid.SubGrids.Add(sg);
+                // Web mercator in the model; the export writes RD coordinates.
+                var a = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992);
+                var b = new GeoPointD(155120, 463050, eCoordinateSystem.EPSG28992);
+                sg.Add(new Pipeline
+                {
+                    Idx = 7, Code = "L7", Name = "Main", Material = sg.Materials[0], Length_m = 130, State = ePipelineState.InService,
+                    Coordinates = new List<GeoPointD> { a.ToCS(eCoordinateSystem.EPSG3857), b.ToCS(eCoordinateSystem.EPSG3857) }
+                });
+                grid.PostIts.Add(new PostIt { ShortText = "Check", FullText = "Valve to be replaced", Position = b });
+
+                new global::ESRIExport.ESRIExport(new ProjectionZalrimexMapInfoEPSG28992()).Save(grid, dir);
+
+                Assert.StartsWith("PROJCS[\"RD_New\"", File.ReadAllText(Path.Combine(dir, "Utrecht_100mbar_pipelines.prj")));
+                var pipe = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_pipelines.shp")));
+                var line = pipe.Geometry.Coordinates;
+                Assert.Equal(2, line.Length);
+                Assert.Equal(155000, line[0].X, 0);
+                Assert.Equal(463050, line[1].Y, 0);
+                Assert.Equal("L7", pipe.Attributes["Id"]);
+                Assert.Equal("Default 101", pipe.Attributes["Material"]);
+                Assert.Equal("In gebruik", pipe.Attributes["State"]);
+                Assert.False(File.Exists(Path.Combine(dir, "Utrecht_100mbar_stations.shp")));
+
+                var note = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "irene_postits.shp")));
+                Assert.Equal(155120, note.Geometry.Coordinate.X, 6);
+                Assert.Equal("Valve to be replaced", note.Attributes["LongText"]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
