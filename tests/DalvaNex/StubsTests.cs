@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DalvaNex;
+using DalvaNex.GeoObjects;
+using DalvaNex.ImportExport;
+using NetTopologySuite.IO.Esri;
+using Xunit;
+using EntLib = Microsoft.Practices.EnterpriseLibrary.Validation;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program's jobs that run on the stand-ins of stubs/: shapefile export, entry validation,
+    /// profile fitting, and the background map index.
+    /// </summary>
+    public class StubsTests
+    {
+        static string NewTempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dnx-stubs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void EsriExportWritesStationsThatAShapefileReaderReadsBack()
+        {
+            string dir = NewTempFolder();
+            var grid = new Grid();
+            var subGrid = new SubGrid { Municipality = "Utrecht", NomPresId = "3" };
+            grid.SubGrids.Add(subGrid);
+            subGrid.Stations.Add(new Station(new GeoPointD(155000.0, 463000.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST1", Name = "Noord" });
+            subGrid.Stations.Add(new Station(new GeoPointD(156000.0, 464500.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST2", Name = "Zuid" });
+
+            ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992());
+
+            var features = Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_3_stations.shp")).ToList();
+            Assert.Equal(2, features.Count);
+            Assert.Equal("POINT (156000 464500)", features[1].Geometry.AsText());
+            Assert.Equal("ST2", features[1].Attributes["Code"]);
+            Assert.Equal("Zuid", features[1].Attributes["Name"]);
+            // no pipelines, no pipeline file
+            Assert.False(File.Exists(Path.Combine(dir, "Utrecht_3_pipelines.shp")));
+        }
+
+        [Fact]
+        public void CompressorValidatorRejectsANegativeInletPressure()
+        {
+            var valid = new CompressorValidator { InletPressure = 2, MinimumCapacity = 0, MaximumCapacity = 100 };
+            var negative = new CompressorValidator { InletPressure = -0.5, MinimumCapacity = 0, MaximumCapacity = 100 };
+
+            Assert.True(EntLib.Validation.Validate(valid, "Group1").IsValid);
+            Assert.False(EntLib.Validation.Validate(negative, "Group1").IsValid);
+        }
+
+        [Fact]
+        public void SupplierValidatorWantsAPositivePmaxAndOneOfTheSupplies()
+        {
+            // Pmax has an exclusive lower bound; Verify, a self-validation, wants one supply filled in
+            Assert.True(EntLib.Validation.Validate(new SupplierValidator { AnnualSupply = 0, PeakSupply = 10, MaxPressure = 1 }, "Group1").IsValid);
+            Assert.False(EntLib.Validation.Validate(new SupplierValidator { AnnualSupply = 10, PeakSupply = 10, MaxPressure = 0 }, "Group1").IsValid);
+            Assert.False(EntLib.Validation.Validate(new SupplierValidator { AnnualSupply = 0, PeakSupply = 0, MaxPressure = 1 }, "Group1").IsValid);
+        }
+
+        [Fact]
+        public void GenerateProfileFitsAnHourToTheDemandItWasMadeFrom()
+        {
+            // demand of weekday 8:00 from a known hour: base 0.2, full 0.8 between -12 and 18 °C
+            var known = new ProfileHour(8) { Sfbase = 0.2, Sfmax = 0.8, Tmin = new Temperature { Celsius = -12 }, Tmax = new Temperature { Celsius = 18 } };
+            var gp = new GenerateProfile();
+            gp.Data.Clear();
+            var monday = new DateTime(2017, 3, 6, 8, 0, 0);
+            for (int i = 0; i < 14; i++)
+            {
+                double t = -10 + 2 * i;
+                gp.Data.Add(new GenerateProfile.DemandValue { D = monday.AddDays(7 * i), T = t, Q = known.Sf(new Temperature { Celsius = t }) * gp.Peak });
+            }
+
+            GenerateProfile.Calculate(gp.DebietProfile);
+
+            ProfileHour fitted = gp.DebietProfile.DayDefinitions.Single(d => d.Id == "Weekday").Hours[8];
+            foreach (var dv in gp.Data)
+                Assert.InRange(fitted.Sf(new Temperature { Celsius = dv.T }) * gp.Peak, dv.Q - 2, dv.Q + 2);
+            gp.Data.Clear();
+        }
+
+        [Fact]
+        public void BackgroundMapIndexTakesTheImageSizeFromTheFile()
+        {
+            string dir = NewTempFolder();
+            string image = Path.Combine(dir, "tile.png");
+            using (var bmp = new Bitmap(3, 2))
+                bmp.Save(image, ImageFormat.Png);
+            File.WriteAllLines(BackgroundMap.GetWorldFileName(image), new[] { "1", "0", "0", "-1", "155000", "463000" });
+
+            var map = new BackgroundMap();
+            map.CreateIndexFile(dir);
+
+            var worldFiles = (List<WorldFile>)typeof(BackgroundMap).GetField("_worldFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
+            WorldFile wf = Assert.Single(worldFiles);
+            Assert.Equal(3, wf.Width);
+            Assert.Equal(2, wf.Height);
+            Assert.True(File.Exists(Path.Combine(dir, "WorldFileIndex.xml")));
+        }
+    }
+}
