@@ -1,13 +1,6 @@
-using GS.Excel;
-using GS.Messages;
-using DalvaNex.EQ;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DalvaNex.SL;
-using GS;
-using GS.Mathematics;
-using DalvaNex.SL.Project;
 
 namespace DalvaNex
 {

@@ -289,7 +289,7 @@ namespace DalvaNex {
                         if (!Directory.Exists(value)) {
                             Directory.CreateDirectory(value);
                         }
-                        if (BackgroundOptions.Instance.MapMode == MapMode.Online) {
+                        if (BackgroundOptions.Instance.MapMode == DynamicMap.eMapModes.Dynamic) {
                             ViewInterface.Map.ReadDirectory(mapDirSettings.Value);
                         }                
                     }
@@ -317,7 +317,7 @@ namespace DalvaNex {
                         {
                             Directory.CreateDirectory(value);
                         }
-                        if (BackgroundOptions.Instance.MapMode == MapMode.Online)
+                        if (BackgroundOptions.Instance.MapMode == DynamicMap.eMapModes.Dynamic)
                         {
                             ViewInterface.Map.ReadDirectory(localMapDirSettings.Value);
                         }

@@ -5,9 +5,7 @@ using System.Data;
 using System.Linq;
 using DalvaNex.GeoObjects;
 using DalvaNex;
-using DalvaNex.Xml;
 using System.Threading.Tasks;
-using WallE;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms;
 

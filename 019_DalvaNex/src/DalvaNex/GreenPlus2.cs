@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading.Tasks;
 
 using DalvaNex.Properties;
-using GreenPlus;
+using static DalvaNex.GreenPlus;
 
 namespace DalvaNex
 {

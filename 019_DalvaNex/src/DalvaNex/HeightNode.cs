@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using DalvaNex.GeoObjects;
-using DalvaNex.DratetorObjects;
+using DalvaNex.IreneObjects;
 using DalvaNex.Properties;
 
 namespace DalvaNex
@@ -11,7 +11,7 @@ namespace DalvaNex
 	/// Elevation node whose height feeds calculations; edits are undone by swapping state with a
 	/// saved clone.
 	/// </summary>
-	public class HeightNode : DratetorObject, ICalculationPropertyChanged, INotifyPropertyChanged, IUndoClone<HeightNode>, IToolTip
+	public class HeightNode : IreneObject, ICalculationPropertyChanged, INotifyPropertyChanged, IUndoClone<HeightNode>, IToolTip
 	{
 		private int _idx;
 		public static readonly double gravity = 9.81;   // m/(s*s)

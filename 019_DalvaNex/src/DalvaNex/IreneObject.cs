@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using DalvaNex.Forms;
 using DalvaNex.GeoObjects;
 
 namespace DalvaNex

@@ -2,7 +2,6 @@ using System;
 
 namespace DalvaNex
 {
-	using CML = CONLIB.Libraries;
 
 	/// <summary>
 	/// One pipe size of a material: diameters, roughness and its family.

@@ -1,5 +1,3 @@
-using Conversion;
-using loxia.equations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -668,7 +666,7 @@ namespace DalvaNex
                             return;
                         if (!pB.Split(ptB, out byb.Pipe11, out byb.Pipe12))
                             return;
-                        byb.Pipe3 = new IreneObjects.Pipeline { Parent = sg };
+                        byb.Pipe3 = new Pipeline { Parent = sg };
                         byb.Pipe3.length.m = (wa.ActionData as WorkplanAction.BypassBuildData).L.m;
                         byb.Pipe3.AddCoordinate(ptA);
                         byb.Pipe3.AddCoordinate(ptB);
@@ -709,7 +707,7 @@ namespace DalvaNex
                         if (!p.Split(pt, out ls.Pipe1, out ls.Pipe2))
                             return;
                         ls.Pipe0 = p;
-                        ls.Pipe3 = new IreneObjects.Pipeline { Parent = p.Parent, material = p.material };
+                        ls.Pipe3 = new Pipeline { Parent = p.Parent, material = p.material };
                         // The length of the leak stub is the pipe diameter multiplied by the leak
                         // value.
                         ls.Pipe3.length.m = p.diameter.m * (double)wa.ActionData;

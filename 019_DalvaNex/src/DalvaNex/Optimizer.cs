@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalvaNex.GeoObjects;
-using Irene;
 
 namespace DalvaNex
 {

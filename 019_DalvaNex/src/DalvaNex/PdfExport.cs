@@ -177,7 +177,7 @@ namespace DalvaNex
         double x = 0;
         foreach (Theme th in ViewInterface.ActiveThemes())
         {
-          if (th.ThemeCategory == Theme.eThemeCategory.Normal ||
+          if (th.ThemeCategory == Theme.eThemeCategory.LNone ||
               th.ThemeCategory == Theme.eThemeCategory.SNone ||
               th.ThemeCategory == Theme.eThemeCategory.ENone ||
               th.ThemeCategory == Theme.eThemeCategory.CNone)

@@ -226,7 +226,7 @@ namespace DalvaNex
 
         /// <summary>Creates a new point by truncating the X and Y coordinates.</summary>
         /// <param name="pt">The point to be cast.</param>
-        public static explicit operator Point(PointD pt)
+        public static implicit operator Point(PointD pt)
         {
             // The cast to int truncates toward zero, so (-1.7, 2.9) becomes (-1, 2), not the
             // nearest or floor values.
@@ -235,7 +235,7 @@ namespace DalvaNex
 
         /// <summary>Creates a new point translated by converting the X and Y coordinates to float.</summary>
         /// <param name="pt">The point to be cast.</param>
-        public static explicit operator PointF(PointD pt)
+        public static implicit operator PointF(PointD pt)
         {
             // The float type keeps about 7 significant digits, so large map coordinates lose
             // precision here.

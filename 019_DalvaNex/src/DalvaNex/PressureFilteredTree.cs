@@ -36,15 +36,15 @@ namespace DalvaNex {
         public bool Contains(knp n) { return _nodes.Contains(n); }
 
 
-        IEnumerator<knp> System.Collections.Generic.IEnumerable<knp>.GetEnumerator()
+        public IEnumerator<knp> GetEnumerator()
         {
             foreach (knp node in _nodes)
                 yield return node;
         }
 
-        public System.Collections.IEnumerator GetEnumerator()
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable<knp>)this).GetEnumerator();
+            return GetEnumerator();
         }
 
         public int Count { get { return _nodes.Count; } }
@@ -56,7 +56,7 @@ namespace DalvaNex {
         /// </summary>
         public void Clear()
         {
-            if (Conversion.DisplayCoordinateSystem == CoordSystem.Wgs84)
+            if (Conversion.DisplayCoordinateSystem == Conversion.eCoordinateSystem.WGS84)
             {
                 min1 = -200; max1 = 200;
             }

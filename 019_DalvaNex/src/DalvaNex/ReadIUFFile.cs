@@ -713,7 +713,7 @@ namespace DalvaNex
                 if (newStation.qmax.m3h == 0)
                     newStation.qmax.m3h = 999999;
 
-                newStation.Limited = GetIntPart(42, 2, line) == 1 ? Station.eStationLimited.Limited : Station.eStationLimited.Unlimited;
+                newStation.Limited = GetIntPart(42, 2, line) == 1 ? Station.eStationLimited.limitedMax : Station.eStationLimited.open;
                 regid = GetIntPart(44, 8, line);
                 newStation.regulator = subGrid.FindRegulator(regid);
                 // The state code is cast directly to the enum, so a value outside the enum is kept

@@ -23,6 +23,17 @@ namespace DalvaNex
             closed
         }
 
+        /// <summary>
+        /// The colour slots of the limitation theme, in the order of eStationLimited.
+        /// </summary>
+        public enum eLimitResult
+        {
+            OK,
+            Limited,
+            NotPossible,
+            Error
+        }
+
         [TypeConverter(typeof(LocalizedEnumConverter))]
         public enum eStationState
         {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using DalvaNex.Utils;
 using DalvaNex.GeoObjects;
 
 namespace DalvaNex
@@ -646,7 +645,7 @@ namespace DalvaNex
         {
           // The largest loss per metre times length comes first; only that one pipe grows a step
           // before the network is recalculated.
-          lp.Sort((a, b) => (b.PressureLossInUnit(Pressure.defaultUnit, Length.defaultUnit) * b.L).CompareTo(a.PressureLossInUnit(Pressure.defaultUnit, Length.defaultUnit) * a.L)); // Sort descending
+          lp.Sort((a, b) => (b.PressureLossInUnit(Pressure.defaultUnit, Length.defaultUnit) * b.length.GetValueInUnit(Length.defaultUnit)).CompareTo(a.PressureLossInUnit(Pressure.defaultUnit, Length.defaultUnit) * a.length.GetValueInUnit(Length.defaultUnit))); // Sort descending
           lp.First().IncreaseDiam(DesignMaterials);
 
           CapV4(capaOptions, null, Sinks, false, false, DateTime.MinValue, DayTemperature);

@@ -1,5 +1,4 @@
 namespace DalvaNex {
-   using global::PdfSharp.Drawing;
    using DalvaNex.GeoObjects;
    using DalvaNex.Properties;
    using System;

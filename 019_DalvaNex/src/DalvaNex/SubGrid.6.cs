@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IreneResources;
 using DalvaNex;
 using DalvaNex.GeoObjects;
-using DalvaNex.Undo;
 
 namespace DalvaNex
 {
@@ -613,13 +611,13 @@ namespace DalvaNex
             // or closed state at the time it is added.
             if (item.IsCompressor())
             {
-                item.ThemeColor = (item.State == Station.StationState.Open)
+                item.ThemeColor = (item.State == Station.eStationState.open)
                     ? DrawSettings.Instance.CompressorOpenColor
                     : DrawSettings.Instance.CompressorClosedColor;
             }
             else
             {
-                item.ThemeColor = (item.State == Station.StationState.Open)
+                item.ThemeColor = (item.State == Station.eStationState.open)
                     ? DrawSettings.Instance.StationOpenColor
                     : DrawSettings.Instance.StationClosedColor;
             }

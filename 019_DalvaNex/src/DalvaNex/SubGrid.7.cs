@@ -1,4 +1,5 @@
-using GreenPlus;
+using static DalvaNex.GreenPlus;
+using ExtensionMethods;
 using DalvaNex.GeoObjects;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

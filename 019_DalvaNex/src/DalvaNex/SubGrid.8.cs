@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Solbetec.Conversion;
 using System.Collections.Concurrent;
 using Newtonsoft.Json;
-using System.Linq.Dynamic;
 using System.Collections;
 
 namespace DalvaNex
@@ -67,8 +65,8 @@ namespace DalvaNex
             public void FillStationData(SubGrid sg, Node A, Node B) {
                 // Only unlimited stations with a regulator set the loop pressure; limited stations
                 // are ignored here.
-                stA = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(A) && s.Limited== Station.StationLimitedMode.NotLimited && s.regulator != null);
-                stB = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(B) && s.Limited== Station.StationLimitedMode.NotLimited && s.regulator != null);
+                stA = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(A) && s.Limited== Station.eStationLimited.open && s.regulator != null);
+                stB = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(B) && s.Limited== Station.eStationLimited.open && s.regulator != null);
                 // nA and nB stay null when neither end has such a station, and CalcPP then returns
                 // the pressure it was given.
                 if ((stA != null) || (stB != null)) {
@@ -214,36 +212,6 @@ namespace DalvaNex
                 heap[n] = item;
             }
         }
-        #endregion
-
-        #region Semi Numeric Comparer
-
-        public class SemiNumericComparer : IComparer<string>
-        {
-            public int Compare(string s1, string s2)
-            {
-                if (IsNumeric(s1) && IsNumeric(s2))
-                    return (int) (Convert.ToInt64(s1) - Convert.ToInt64(s2));
-
-                // Numbers sort before text; text compares case-insensitively.
-                if (IsNumeric(s1) && !IsNumeric(s2))
-                    return -1;
-
-                if (!IsNumeric(s1) && IsNumeric(s2))
-                    return 1;
-
-                return String.Compare(s1, s2, true);
-            }
-
-            public static bool IsNumeric(string value)
-            {
-                decimal x;
-                // Uses decimal parsing, so "1.5" counts as numeric even though Convert.ToInt64
-                // above expects whole numbers.
-                return decimal.TryParse(value, out x);
-            }
-        }
-
         #endregion
 
         #region knp comparer

@@ -207,7 +207,7 @@ EindeIteraties:
 			
 			// check stations
 			foreach (Station s in Stations) {
-				if ((s.node != null) && (s.node.Restdruk.Pa != NoPressureValue) && (s.Limited== Station.eStationLimited.none)) {
+				if ((s.node != null) && (s.node.Restdruk.Pa != NoPressureValue) && (s.Limited== Station.eStationLimited.open)) {
 					regulated = capaOptions.UseRegulators && (s.regulator != null);
 					if (regulated) {
 						plowlim.Pa = s.regulator.PoutS(1.0,s.Vp_ref,s.calculatedPin,s.p).Pa;
@@ -266,7 +266,7 @@ EindeIteraties:
 					// Without station limits, stations on nodes with no pressure are still
 					// checked.
 					if (s.node.Restdruk.Pa != NoPressureValue || !applyStationLimit) {
-						if (s.Limited == Station.eStationLimited.none) {
+						if (s.Limited == Station.eStationLimited.open) {
 							if (applyStationLimit) {
 								if (s.calculatedCapacity > (regulated ? s.regulator.QmaxR(s.calculatedPin,s.p) : s.Qmax(s.calculatedPin,regulated)) ) {
 									s.Limited = Station.eStationLimited.limitedMax;

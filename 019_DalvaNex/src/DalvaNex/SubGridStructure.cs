@@ -716,7 +716,7 @@ namespace DalvaNex
                     Flow Q = ppc.CapaVerbruik();
                     ppc.Qcalc = ppc.Cdef.Qt(Q, t);
                 }
-                else if (ppc.iState == ProfileConsumer.iConsumerState.ok) 
+                else if (ppc.iState == GreenPlus.eState.supplying) 
                     ppc.Qcalc = ppc.Consumption(dt, t);  // use the chosen date and time
                 else
                     ppc.Qcalc = new Flow();  // skip it flow zero  

@@ -1,6 +1,5 @@
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using DalvaNex.Edstream;
 
 namespace DalvaNex
 {

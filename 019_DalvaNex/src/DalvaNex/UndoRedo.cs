@@ -161,6 +161,14 @@ namespace DalvaNex
             }
         }
 
+        /// <summary>
+        /// Takes the newest step off the undo history, for a command that joins steps.
+        /// </summary>
+        internal ICommand PopUndo()
+        {
+            return this._undoStack.Pop();
+        }
+
         public bool IsUndoPossible()
         {
             return this._undoStack.Count != 0;

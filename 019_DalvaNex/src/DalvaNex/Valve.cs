@@ -4,7 +4,6 @@ using System.Linq;
 using DalvaNex.GeoObjects;
 using DalvaNex.IreneObjects;
 using System.ComponentModel;
-using DalvaNex.Edstream;
 using DalvaNex.Properties;
 
 namespace DalvaNex
@@ -24,7 +23,7 @@ namespace DalvaNex
 
         int _idx = 0;
         eState _state;
-        EdsTopo.Node _node = null;
+        knp _node = null;
         float _rotationAngle;
         Valve _referenceCurrent;
         Valve _savedState;
@@ -51,7 +50,7 @@ namespace DalvaNex
             return string.Empty;
         }
 
-        public EdsTopo.Node node { get { return _node; } set { _node = value;  } }
+        public knp node { get { return _node; } set { _node = value;  } }
 
         public float RotationAngle { get { return _rotationAngle; } set { _rotationAngle = value; } }
 
@@ -71,9 +70,9 @@ namespace DalvaNex
                         
             // A node is looked up or added only when a topology exists; otherwise the geometric
             // search below is used.
-            if (Parent.topo.Count() != 0 && (node == null))
+            if (Parent.qt.Count() != 0 && (node == null))
             {
-                node = Parent.topo.AddFromValve(Position.P);
+                node = Parent.qt.AddFromValve(Position.P);
             }
 
             if (node != null)

@@ -3,12 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using GreenPlus;
+using static DalvaNex.GreenPlus;
 using DalvaNex.IreneObjects;
 using DalvaNex.Properties;
 using DalvaNex.GeoObjects;
 using System.Drawing.Drawing2D;
-using DalvaNex.Database;
 
 namespace DalvaNex
 {
@@ -115,14 +114,14 @@ namespace DalvaNex
             {
                 // Endpoint themes fill the category range 40–59, because integer division by 20
                 // must give 2. If several of them are active, the last one in Themes wins.
-                if ((int)theme.ThemeCategory / 20 == 2 && theme.State == Theme.eThemeState.Active) category = (int)theme.ThemeCategory;
+                if ((int)theme.ThemeCategory / 20 == 2 && theme.State == Theme.eState.Active) category = (int)theme.ThemeCategory;
             }
 
             if (category < 0) return;
             // A used-tapped theme has no node values to show, so no endpoints are painted for it.
-            if (category == (int)Theme.eThemeCategory.LUseTapped) return;
+            if (category == (int)Theme.eThemeCategory.ENone) return;
 
-            if (category == (int)Theme.eThemeCategory.THT)
+            if (category == (int)Theme.eThemeCategory.ETolerance)
                 drawSettings.Pen.Width = 1;
             else
                 drawSettings.Pen.Width = drawSettings.EndPointLineSize;
@@ -197,7 +196,7 @@ namespace DalvaNex
                 // below would then throw.
                 Theme t = Array.Find(Themes, t2 => t2.ThemeCategory == Theme.eThemeCategory.SFlow);
 
-                if (Theme.eThemeState.Active == t.State)
+                if (Theme.eState.Active == t.State)
                 {
                     // Consumers with a negative flow feed gas into the grid. With the flow theme
                     // active they are redrawn here over the stations, and only for the active
@@ -245,7 +244,7 @@ namespace DalvaNex
 
             foreach (Valve valve in subGrid.Valves)
             {
-                drawSettings.DrawingColor = valve.state == Valve.eValveState.Open ? drawSettings.ValveOpenColor : drawSettings.ValveClosedColor;
+                drawSettings.DrawingColor = valve.state == Valve.eState.Opened ? drawSettings.ValveOpenColor : drawSettings.ValveClosedColor;
 
                 if (!isActiveSubGrid)
                     drawSettings.DrawingColor = drawSettings.TransparentColorFromColor(drawSettings.DrawingColor);

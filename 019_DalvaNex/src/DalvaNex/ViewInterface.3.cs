@@ -4,12 +4,8 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using ExtensionMethods;
-using DalvaNex.DataModel.DataModelClasses;
 using DalvaNex.GeoObjects;
 using DalvaNex.IreneObjects;
-using DalvaNex.Settings;
-using Maps;
-using Conversion=DalvaNex.Settings.Conversion;
 using FrameStyle=System.Windows.Forms.FrameStyle;
 
 
@@ -70,7 +66,7 @@ namespace DalvaNex {
     public static void PaintTempRectangle() {
       // Only zoom and pan show a frame. The frame is reversible too, so a second call with the
       // same points erases it.
-      if (MouseMode == eMouseMode.zoom || MouseMode == eMouseMode.PAN) {
+      if (MouseMode == eMouseMode.zoom || MouseMode == eMouseMode.pan) {
         Rectangle rect = new Rectangle();
 
         Point[] pts = {
@@ -523,7 +519,7 @@ namespace DalvaNex {
       set {
         _themeNumberOfContinousColors = value;
         foreach (Theme theme in Themes) {
-          if (theme.Type == Theme.eType.Continous || theme.Type == Theme.eType.Graded) {
+          if (theme.Type == Theme.eType.Continuous || theme.Type == Theme.eType.Graded) {
             theme.NumberOfColors = _themeNumberOfContinousColors;
           }
         }

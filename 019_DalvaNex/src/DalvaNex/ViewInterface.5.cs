@@ -1,6 +1,3 @@
-using CMLib;
-using DalvaNex.Controls;
-using DalvaNex.Dialogs;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Newtonsoft.Json;
 using PdfSharp.Pdf;
@@ -11,7 +8,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Linq;
@@ -150,7 +146,7 @@ namespace DalvaNex
                     st.ThemeObject = null;
                     // Every station first gets its open or closed colour. Only stations that
                     // appear in the CML results of the active subgrid are then recoloured.
-                    st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                    st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                     st.ThemeString = null;
                 }
                 // With no CML results in the active subgrid, its stations keep only the
@@ -173,7 +169,7 @@ namespace DalvaNex
                 foreach (Station st in sg.Stations)
                 {
                     st.ThemeObject = null;
-                    st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                    st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                     st.ThemeString = null;
                 }
                 if (sg == ActiveSubgrid && sg.cmlResults != null)
@@ -225,7 +221,7 @@ namespace DalvaNex
                     foreach (Station st in sg.Stations)
                     {
                         st.ThemeObject = null;
-                        st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                        st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                         st.ThemeString = null;
                     }
                 }
@@ -249,7 +245,7 @@ namespace DalvaNex
                     foreach (Station st in sg.Stations)
                     {
                         st.ThemeObject = null;
-                        st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                        st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                         st.ThemeString = null;
                     }
                 }
@@ -276,7 +272,7 @@ namespace DalvaNex
                     foreach (Station st in sg.Stations)
                     {
                         st.ThemeObject = null;
-                        st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                        st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                         st.ThemeString = null;
                     }
                 }
@@ -303,7 +299,7 @@ namespace DalvaNex
                     foreach (Station st in sg.Stations)
                     {
                         st.ThemeObject = null;
-                        st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                        st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                         st.ThemeString = null;
                     }
                 }
@@ -353,7 +349,7 @@ namespace DalvaNex
                     foreach (Station st in sg.Stations)
                     {
                         st.ThemeObject = null;
-                        st.ThemeColor = st.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                        st.ThemeColor = st.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                         st.ThemeString = null;
                     }
                 }
@@ -368,12 +364,12 @@ namespace DalvaNex
                 // their own open/closed colours. ThemeObject is left unchanged.
                 foreach (Station station in sg.GetStations())
                 {
-                    station.ThemeColor = station.State == Station.eState.Geopend ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
+                    station.ThemeColor = station.State == Station.eStationState.open ? drawSettings.StationOpenColor : drawSettings.StationClosedColor;
                     station.ThemeString = null;
                 }
                 foreach (Station compressor in sg.GetCompressors())
                 {
-                    compressor.ThemeColor = compressor.State == Station.eState.Geopend ? drawSettings.CompressorOpenColor : drawSettings.CompressorClosedColor;
+                    compressor.ThemeColor = compressor.State == Station.eStationState.open ? drawSettings.CompressorOpenColor : drawSettings.CompressorClosedColor;
                     compressor.ThemeString = null;
                 }
             }
@@ -959,22 +955,22 @@ namespace DalvaNex
             Theme th_DesignDifference = ThemeByIdx(Theme.eThemeCategory.LDesignDifference);
             // These category themes get fixed colours each time. Any colour the user set for these
             // slots is overwritten on every sync.
-            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.DesignDiameterWithFittings, Color.Red);
-            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.InternalDiameterWithFittings, Color.Blue);
-            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.NominalDiameter, Color.Green);
+            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.larger, Color.Red);
+            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.smaller, Color.Blue);
+            th_DesignDifference.SetColor((int)Pipeline.eDesignDifference.same, Color.Green);
             Theme th_SNone = ThemeByIdx(Theme.eThemeCategory.SNone);
             // The station state themes take their colours from the draw settings, so legend and
             // default station colours always match.
-            th_SNone.SetColor((int)Station.eState.Gesloten, drawSettings.StationClosedColor);
-            th_SNone.SetColor((int)Station.eState.Geopend, drawSettings.StationOpenColor);
+            th_SNone.SetColor((int)Station.eStationState.closed, drawSettings.StationClosedColor);
+            th_SNone.SetColor((int)Station.eStationState.open, drawSettings.StationOpenColor);
             Theme th_SLimited = ThemeByIdx(Theme.eThemeCategory.SLimited);
             th_SLimited.SetColor((int)Station.eLimitResult.Error, drawSettings.StationClosedColor);
             th_SLimited.SetColor((int)Station.eLimitResult.NotPossible, Color.Orange);
             th_SLimited.SetColor((int)Station.eLimitResult.Limited, Color.BlueViolet);
             th_SLimited.SetColor((int)Station.eLimitResult.OK, drawSettings.StationOpenColor);
             Theme th_SState = ThemeByIdx(Theme.eThemeCategory.SState);
-            th_SState.SetColor((int)Station.eState.Gesloten, drawSettings.StationClosedColor);
-            th_SState.SetColor((int)Station.eState.Geopend, drawSettings.StationOpenColor);
+            th_SState.SetColor((int)Station.eStationState.closed, drawSettings.StationClosedColor);
+            th_SState.SetColor((int)Station.eStationState.open, drawSettings.StationOpenColor);
 
             Theme th_SInletPressureToLow = ThemeByIdx(Theme.eThemeCategory.SInletPressureToLow);
             // Slot 0 is green and slot 1 is red.

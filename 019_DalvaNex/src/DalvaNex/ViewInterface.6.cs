@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using System.Linq.Dynamic;
 using DalvaNex.IreneObjects;
 using DalvaNex.GeoObjects;
 using DalvaNex.DetailForms;

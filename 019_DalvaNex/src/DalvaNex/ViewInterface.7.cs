@@ -9,8 +9,7 @@ namespace DalvaNex
   using System.Linq;
   using System.Windows.Forms;
   using DalvaNex.DetailForms;
-  using DrawingObjects;
-  using ListExt = ExtensionMethods.ListGenerics;
+  using ExtensionMethods;
   using PointExt = ExtensionMethods.PointExtensions;
 
   using eMode = Conversion.eCoordinateSystem;

@@ -9,14 +9,11 @@ namespace DalvaNex {
 
     using GeoObjects;
 
-    using DalvaNex.ExtensionMethods;
+    using ExtensionMethods;
     using DalvaNex.IreneObjects;
     using DalvaNex.Properties;
 
-    using MathTools;
-    using MathTools.Geometry;
 
-    using ResultData;
 
     public static partial class ViewInterface {
         
@@ -32,7 +29,7 @@ namespace DalvaNex {
         private static RectangleD _currentViewBounds;
         private static DrawSettings drawSettings;
 
-        private static DynamicBackgroundMap _map;
+        private static DynamicBackgroundMap _map = new DynamicBackgroundMap();
 
         public static bool PictureBoxCanHaveFocus;
 

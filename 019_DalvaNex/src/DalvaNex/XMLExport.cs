@@ -6,11 +6,10 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Conversion;
 using DalvaNex.GeoObjects;
 using DalvaNex.IreneObjects;
 using DalvaNex.Properties;
-using CML;
+using static DalvaNex.CML;
 
 namespace DalvaNex
  {
@@ -2679,7 +2678,7 @@ namespace DalvaNex
                 writer.WriteEndElement();
 
                 // state only when deviating from normal
-                if (profileConsumer.cState != ProfileConsumer.eCapacityState.Normal)
+                if (profileConsumer.cState != GreenPlus.eState.supplying)
                 {
                     writer.WriteStartElement("State");
                     writer.WriteValue(profileConsumerResult.Cs.ToString());

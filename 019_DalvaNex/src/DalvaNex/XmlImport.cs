@@ -9,7 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
-using CL = Conversion.Conversion;
+using CL = DalvaNex.Conversion;
 
 namespace DalvaNex
 {
@@ -47,7 +47,7 @@ namespace DalvaNex
 		public static int ReadWorkplanData(string fileName, WorkplanData wpd)
 		{
 			// A nonzero value is the validation result and is returned without reading the file.
-			int validationResult = XMLValidate.Validate(fileName, @"\xsd\IreneOperations.xsd");
+			int validationResult = XMLValidate.Validate(fileName, @"\xsd\IreneOperations.xsd", null, null);
 
 			if (validationResult != 0)
 			{

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ConversionLibrary;
 using EGIS.ShapeFileLib;
 using ExtensionMethods;
-using DalvaNex.BaseClasses;
 using DalvaNex.IreneObjects;
 
 namespace DalvaNex.ImportExport
