@@ -16,6 +16,16 @@ namespace ConversionLibrary.Energy
         /// </summary>
         public static IEnergyConverter CreateConvertor(EnergyScale from, EnergyScale to, double gcv)
         {
+            // Watt and GigaJoulePerHour go through KiloWatt and MegaJoulePerHour.
+            if (from == EnergyScale.Watt)
+                return new ScaledConverter(0.001, CreateConvertor(EnergyScale.KiloWatt, to, gcv), 1.0);
+            if (from == EnergyScale.GigaJoulePerHour)
+                return new ScaledConverter(1000.0, CreateConvertor(EnergyScale.MegaJoulePerHour, to, gcv), 1.0);
+            if (to == EnergyScale.Watt)
+                return new ScaledConverter(1.0, CreateConvertor(from, EnergyScale.KiloWatt, gcv), 1000.0);
+            if (to == EnergyScale.GigaJoulePerHour)
+                return new ScaledConverter(1.0, CreateConvertor(from, EnergyScale.MegaJoulePerHour, gcv), 0.001);
+
             switch (from)
             {
 

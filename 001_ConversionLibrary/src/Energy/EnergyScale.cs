@@ -11,6 +11,27 @@ namespace ConversionLibrary.Energy
         CubicMetersPerYear,
         KiloWatt,
         KiloWattHourPerDay,
-        KiloWattHourPerYear
+        KiloWattHourPerYear,
+        Watt,
+        GigaJoulePerHour,
+
+        // The names the callers of other versions use for the same scales. A flow of energy is
+        // written as kWh (per hour) as often as kW.
+        MJ = MegaJoulePerHour,
+        m3h = CubicMetersPerHour,
+        m3H = CubicMetersPerHour,
+        Cubic_meterPerHour = CubicMetersPerHour,
+        M3 = CubicMetersPerHour,
+        Unit = CubicMetersPerHour,
+        SCALE_M3 = CubicMetersPerHour,
+        kW = KiloWatt,
+        kWh = KiloWatt,
+        KWh = KiloWatt,
+        Kilo = KiloWatt,
+        SCALE_KWH = KiloWatt,
+        kWhy = KiloWattHourPerYear,
+        W0 = Watt,
+        Wh = Watt,
+        GJ = GigaJoulePerHour
     }
 }

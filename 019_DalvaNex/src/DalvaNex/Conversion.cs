@@ -89,6 +89,22 @@ namespace DalvaNex
             return eCoordinateSystem.WGS84;
         }
 
+        /// <summary>
+        /// A WGS84 point for the status bar: latitude first, then longitude, in degrees.
+        /// </summary>
+        public static string AsDegree(PointD p)
+        {
+            return string.Format("{0:F6}° {1} {2:F6}° {3}", Math.Abs(p.Y), p.Y < 0 ? "S" : "N", Math.Abs(p.X), p.X < 0 ? "W" : "E");
+        }
+
+        /// <summary>
+        /// A point of a metric system for the status bar, in metres.
+        /// </summary>
+        public static string AsMeter(PointD p)
+        {
+            return string.Format("X: {0:F2} m  Y: {1:F2} m", p.X, p.Y);
+        }
+
         #region distance conversions in mm
         public static double Distance_mm(GeoPointD point1, GeoPointD point2, eCoordinateSystem cs)
         {

@@ -15,11 +15,12 @@ namespace DalvaNex
         public static void UpdateEnergyValuesAfterImport(SubGrid subGrid)
         {
             // All conversions use the heating value of the selected gas, so it must be set before
-            // calling. The converter direction is given by the first two factory arguments.
-            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3H, EnergyScale.KWh, subGrid.selectedGas.Hi);
-            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3Sec, EnergyScale.KWh, subGrid.selectedGas.Hi);
-            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.KWh, EnergyScale.m3H, subGrid.selectedGas.Hi);
-            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.KWh, EnergyScale.m3Sec, subGrid.selectedGas.Hi);
+            // calling. The factory converts from its first scale to its second; syc and SYC_E are
+            // yearly amounts.
+            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWatt, EnergyScale.CubicMetersPerHour, subGrid.selectedGas.Hi);
+            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWattHourPerYear, EnergyScale.CubicMetersPerYear, subGrid.selectedGas.Hi);
+            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerHour, EnergyScale.KiloWatt, subGrid.selectedGas.Hi);
+            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerYear, EnergyScale.KiloWattHourPerYear, subGrid.selectedGas.Hi);
 
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {
@@ -99,8 +100,8 @@ namespace DalvaNex
         /// </summary>
         public static void UpdateEnergyValues(SubGrid subGrid)
         {
-            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KWh, EnergyScale.m3H, subGrid.selectedGas.Hi);
-            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KWh, EnergyScale.m3Sec, subGrid.selectedGas.Hi);
+            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerHour, EnergyScale.KiloWatt, subGrid.selectedGas.Hi);
+            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerYear, EnergyScale.KiloWattHourPerYear, subGrid.selectedGas.Hi);
 
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {
@@ -129,8 +130,8 @@ namespace DalvaNex
         /// </summary>
         public static void UpdateConsumptionValues(SubGrid subGrid)
         {
-            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.m3H, EnergyScale.KWh, subGrid.selectedGas.Hi);
-            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.m3Sec, EnergyScale.KWh, subGrid.selectedGas.Hi);
+            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWatt, EnergyScale.CubicMetersPerHour, subGrid.selectedGas.Hi);
+            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWattHourPerYear, EnergyScale.CubicMetersPerYear, subGrid.selectedGas.Hi);
 
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {

@@ -12,6 +12,41 @@ namespace ExtensionMethods
     public static class ListGenerics
     {
         /// <summary>
+        /// The same items as often in both, in any order.
+        /// </summary>
+        public static bool UnorderedEqual<T>(this IEnumerable<T> first, IEnumerable<T> second)
+        {
+            Dictionary<T, int> counts = new Dictionary<T, int>();
+            int nullCount = 0;
+            foreach (T item in first)
+            {
+                if (item == null) { nullCount++; continue; }
+                int c;
+                counts.TryGetValue(item, out c);
+                counts[item] = c + 1;
+            }
+            foreach (T item in second)
+            {
+                if (item == null) { nullCount--; continue; }
+                int c;
+                if (!counts.TryGetValue(item, out c) || c == 0) return false;
+                counts[item] = c - 1;
+            }
+            return nullCount == 0 && counts.Values.All(c => c == 0);
+        }
+
+        /// <summary>
+        /// The first item of every key, in the original order.
+        /// </summary>
+        public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key)
+        {
+            HashSet<TKey> seen = new HashSet<TKey>();
+            foreach (T item in items)
+                if (seen.Add(key(item)))
+                    yield return item;
+        }
+
+        /// <summary>
         /// The objects whose bounds come within tolerance (mm) of the point. For a pipeline this is
         /// its bounding box, so the caller measures the distance to the pipe itself.
         /// </summary>
@@ -24,7 +59,7 @@ namespace ExtensionMethods
 
     public static class PointExtensions
     {
-        public static double Distance(Point p1, Point p2)
+        public static double Distance(this Point p1, Point p2)
         {
             double dx = p1.X - p2.X;
             double dy = p1.Y - p2.Y;
@@ -75,6 +110,48 @@ namespace ExtensionMethods
             }
             else
                 ep.SetError(tb, string.Empty);
+        }
+
+        public static void IsRequired(this TextBox tb, object sender, CancelEventArgs e, ErrorProvider ep)
+        {
+            Required(tb, string.IsNullOrWhiteSpace(tb.Text), e, ep);
+        }
+
+        public static void IsRequired(this ComboBox cb, object sender, CancelEventArgs e, ErrorProvider ep)
+        {
+            Required(cb, cb.SelectedItem == null && string.IsNullOrWhiteSpace(cb.Text), e, ep);
+        }
+
+        private static void Required(Control c, bool empty, CancelEventArgs e, ErrorProvider ep)
+        {
+            if (empty)
+            {
+                e.Cancel = true;
+                ep.SetError(c, DalvaNex.Properties.Messages.Validation3);
+            }
+            else
+                ep.SetError(c, string.Empty);
+        }
+
+        public static void YearValidation(this TextBox tb, object sender, CancelEventArgs e, ErrorProvider ep)
+        {
+            Check(tb, Validation.IsYear(tb.Text), DalvaNex.Properties.Messages.Validation5, e, ep);
+        }
+
+        public static void EAN18Validation(this TextBox tb, object sender, CancelEventArgs e, ErrorProvider ep)
+        {
+            Check(tb, Validation.IsEAN18(tb.Text), DalvaNex.Properties.Messages.Validation6, e, ep);
+        }
+
+        private static void Check(Control c, bool valid, string message, CancelEventArgs e, ErrorProvider ep)
+        {
+            if (!valid)
+            {
+                e.Cancel = true;
+                ep.SetError(c, message);
+            }
+            else
+                ep.SetError(c, string.Empty);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
@@ -689,7 +690,7 @@ namespace DalvaNex
                         {
                             case ("Pipeline"):
                                 {
-                                    var objlist = subgrid.Pipelines.Where(query.Q);
+                                    var objlist = subgrid.Pipelines.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -699,7 +700,7 @@ namespace DalvaNex
                                 }
                             case ("Station"):
                                 {
-                                    var objlist = subgrid.Stations.Where(query.Q);
+                                    var objlist = subgrid.Stations.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -709,7 +710,7 @@ namespace DalvaNex
                                 }
                             case ("Valve"):
                                 {
-                                    var objlist = subgrid.Valves.Where(query.Q);
+                                    var objlist = subgrid.Valves.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -719,7 +720,7 @@ namespace DalvaNex
                                 }
                             case ("Consumer"):
                                 {
-                                    var objlist = subgrid.Consumers.Where(query.Q);
+                                    var objlist = subgrid.Consumers.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -729,7 +730,7 @@ namespace DalvaNex
                                 }
                             case ("ProfileConsumer"):
                                 {
-                                    var objlist = subgrid.ProfileConsumers.Where(query.Q);
+                                    var objlist = subgrid.ProfileConsumers.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;

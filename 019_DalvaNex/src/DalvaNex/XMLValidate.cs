@@ -24,9 +24,9 @@ namespace DalvaNex
             _log = logFile;
             _logForm = logForm;
             _errorNr = 0;
-            string asm = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            // Appended with no separator, so xsd must begin with one.
-            asm += xsd;
+            // xsd is written with Windows separators from the exe folder, e.g. \xsd\IUF_XML.xsd.
+            string asm = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
+                                      xsd.TrimStart('\\').Replace('\\', Path.DirectorySeparatorChar));
             XmlReader er = null;
             XmlReaderSettings settings = new XmlReaderSettings
             {

@@ -936,7 +936,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("692, 50")]
         public global::System.Drawing.Point toolStripCalculateLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripCalculateLocation"]));
@@ -948,7 +948,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripCalculateParent {
             get {
                 return ((string)(this["toolStripCalculateParent"]));
@@ -960,7 +960,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3, 0")]
         public global::System.Drawing.Point toolStripGeneralLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripGeneralLocation"]));
@@ -972,7 +972,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripGeneralParent {
             get {
                 return ((string)(this["toolStripGeneralParent"]));
@@ -984,7 +984,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3, 50")]
         public global::System.Drawing.Point toolStripGridSelectionLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripGridSelectionLocation"]));
@@ -996,7 +996,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripGridSelectionParent {
             get {
                 return ((string)(this["toolStripGridSelectionParent"]));
@@ -1008,7 +1008,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("710, 0")]
         public global::System.Drawing.Point toolStripOperationsLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripOperationsLocation"]));
@@ -1020,7 +1020,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripOperationsParent {
             get {
                 return ((string)(this["toolStripOperationsParent"]));
@@ -1032,7 +1032,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3, 75")]
         public global::System.Drawing.Point toolStripResultsLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripResultsLocation"]));
@@ -1044,7 +1044,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripResultsParent {
             get {
                 return ((string)(this["toolStripResultsParent"]));
@@ -1056,7 +1056,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0, 0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3, 25")]
         public global::System.Drawing.Point toolStripViewLocation {
             get {
                 return ((global::System.Drawing.Point)(this["toolStripViewLocation"]));
@@ -1068,7 +1068,7 @@ namespace DalvaNex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TopToolStripPanel")]
         public string toolStripViewParent {
             get {
                 return ((string)(this["toolStripViewParent"]));
