@@ -52,7 +52,7 @@ namespace DalvaNex
             CMLSettings = new CML.Settings();
             GreenPlusSettings = new GreenPlus.Settings();
             ProfileSettings = new ProfileSettings();
-            LCdefProfileConsumer = new LargeCustomerDefinition();
+            LCdefProfileConsumer = new LargeCustomerDefinition { name = Messages.ProfileCustDefaultName };
         }
 
         #region Properties
@@ -208,6 +208,18 @@ namespace DalvaNex
                 r = r.IsEmpty ? sg.Bounds : RectangleD.Union(r, sg.Bounds);
             if (!r.IsEmpty)
                 _bounds = r;
+        }
+
+        /// <summary>
+        /// With resetItemBounds the subgrids first measure their objects again, as after the
+        /// display coordinate system changed.
+        /// </summary>
+        public void ResetBounds(bool resetItemBounds)
+        {
+            if (resetItemBounds)
+                foreach (SubGrid sg in SubGrids)
+                    sg.ResetBounds(true);
+            ResetBounds();
         }
 
         /// <summary>

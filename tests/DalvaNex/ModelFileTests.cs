@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using DalvaNex;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The grid file: what XMLExport writes XmlImport reads back the same, and the schema check
+    /// refuses a file that is not a grid.
+    /// </summary>
+    public class ModelFileTests : IDisposable
+    {
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "dnx-model-" + Guid.NewGuid().ToString("N"));
+
+        public ModelFileTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            // The export keeps the saved file open as the program's main file.
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+            Directory.Delete(_dir, true);
+        }
+
+        static Grid Read(string file)
+        {
+            var grid = new Grid();
+            using (var reader = XmlReader.Create(file, XmlImport.Settings))
+                XmlImport.ReadGrid(reader, grid);
+            grid.UpdateCoordinates();
+            return grid;
+        }
+
+        [Fact]
+        public void SavedGridReadsBackTheSame()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            // The energy values follow the volumes with the gas's heating value (MJ/m³, 3.6 MJ a kWh).
+            EnergyTools.UpdateEnergyValues(sg);
+            Assert.Equal(10000 * sg.selectedGas.Hi / 3.6, sg.Stations[0].Qmax_E, 6);
+            string file = Path.Combine(_dir, "grid.xml");
+            new XMLExport(file, grid, false);
+            Assert.Equal(0, XMLValidate.Validate(file, @"\xsd\IUF_XML.xsd", null, null));
+
+            var back = Read(file);
+            var sg2 = back.SubGrids.Single();
+            Assert.Equal("Test", sg2.Municipality);
+            Assert.Equal(100, sg2.NominalPressure.mbar, 6);
+            Assert.Equal(new[] { "L1", "L2" }, sg2.Pipelines.Select(p => p.Code).OrderBy(c => c));
+            Assert.Equal(2000, sg2.Pipelines.Sum(p => p.length.m), 6);
+            Assert.Equal(0.1, sg2.Stations.Single(s => s.Code == "S2").p.bar, 6);
+            Assert.Equal(2000, sg2.Stations.Single(s => s.Code == "S2").Position.X, 6);
+            Assert.Equal(60, sg2.Consumers.Single(c => c.Code == "C1").q.m3h, 6);
+
+            // Saving what was read gives the same file.
+            string again = Path.Combine(_dir, "again.xml");
+            Form1.mainXMLfile?.Close();
+            new XMLExport(again, back, false);
+            Form1.mainXMLfile?.Close();
+            Assert.Equal(File.ReadAllText(file), File.ReadAllText(again));
+        }
+
+        [Fact]
+        public void FileThatIsNoGridFailsTheValidation()
+        {
+            string file = Path.Combine(_dir, "other.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><Network><Version>52</Version></Network>");
+            Assert.NotEqual(0, XMLValidate.Validate(file, @"\xsd\IUF_XML.xsd", null, null));
+
+            string broken = Path.Combine(_dir, "broken.xml");
+            File.WriteAllText(broken, "<?xml version=\"1.0\"?><WorkplanData><Workplan>");
+            Assert.NotEqual(0, XmlImport.ReadWorkplanData(broken, new WorkplanData()));
+        }
+    }
+}
