@@ -10,8 +10,8 @@ using System.Windows.Forms;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Text;
+using static DalvaNex.CML;
 
-using CML;
 
 namespace DalvaNex
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Globalization;
-using DalvaNex.Controls;
 
 namespace DalvaNex
 {

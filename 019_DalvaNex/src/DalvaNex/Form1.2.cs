@@ -7,24 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ConversionLibrary;
 using DgvFilterPopup;
-using DalvaNex.ComDesign;
-using DalvaNex.Excel;
-using DalvaNex.FinanceDesign;
-using DalvaNex.Gbl.Classes;
-using DalvaNex.Gbl.FormsExceptReports;
-using DalvaNex.Gbl.Properties;
-using DalvaNex.GreenPlus;
-using DalvaNex.Interfaces;
-using DalvaNex.Loc.Classes;
-using DalvaNex.Loc.Classes.Business;
-using DalvaNex.Loc.FormsExceptReports;
-using DalvaNex.Loc.Properties;
-using DalvaNex.Spr.Classes;
-using DalvaNex.Spr.FormsExceptReports;
-using DalvaNex.Spr.Properties;
-using DalvaNex.Squid;
-using DalvaNex.Tracer;
-using DalvaNex.WindowFunctions;
 using Newtonsoft.Json.Linq;
 using EGIS.ShapeFileLib;
 using Message = DalvaNex.Properties.Messages;
@@ -669,7 +651,7 @@ namespace DalvaNex
             {
                 if (ViewInterface.SelectionValid)
                 {
-                    if (ViewInterface.MouseMode == Form1.Mode.Default)
+                    if (ViewInterface.MouseMode == ViewInterface.eMouseMode.select)
                     {
                         ViewInterface.SelectionProperties(true);
                         pictureBox1.Focus();

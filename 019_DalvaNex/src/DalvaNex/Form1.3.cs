@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DalvaNex.IreneObjects;
-using DalvaNex.Buttonbars;
 using ExtensionMethods;
 using DalvaNex.GeoObjects;
-using DalvaNex.Roaming;
 
 namespace DalvaNex
 {

@@ -9,13 +9,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using DalvaNex.GeoObjects;
-using DalvaNex.IrenElements;
-using DalvaNex.IrenElements.Soils;
 using DalvaNex.IreneObjects;
 using DalvaNex.Properties;
 using DalvaNex.Validators;
 using Message = DalvaNex.Properties.Messages;
-using DalvaNex.CalculationForms.Presenter;
 using System.Security.Policy;
 using System.Net;
 

@@ -14,14 +14,9 @@ using DalvaNex.IreneObjects;
 using DalvaNex.GeoObjects;
 using System.Resources;
 using DalvaNex.GridViewForms;
-using DalvaNex.ApplicationTimeline;
-using DalvaNex.DataTypes;
 using Enumerable = System.Linq.Enumerable;
 using Newtonsoft.Json;
 using System.Net;
-using Conversion;
-using DalvaNex.Printing;
-using DalvaNex.Dialogs;
 
 namespace DalvaNex
 {
@@ -65,7 +60,7 @@ namespace DalvaNex
 							{
 								// Returns on the first address component, so only the first result
 								// that has at least one component is used.
-								return new GeoPointD(result.Geometry.Location.Lng, result.Geometry.Location.Lat, eCoordinateSystem.WGS84);
+								return new GeoPointD(result.Geometry.Location.Lng, result.Geometry.Location.Lat, Conversion.eCoordinateSystem.WGS84);
 							}
 						}
 						return GeoPointD.Invalid;

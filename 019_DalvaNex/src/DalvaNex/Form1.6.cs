@@ -13,14 +13,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Serialization;
 using ConversionLibrary;
-using DalvaNex.GeoOffice;
 using DalvaNex.GeoObjects;
-using DalvaNex.GridObjects;
 using DalvaNex.GridViewForms;
 using DalvaNex.Properties;
-using PdfSharp.Charting;
 using EGIS.ShapeFileLib;
-using DalvaNex.ChartObjects;
 
 namespace DalvaNex
 {
@@ -365,7 +361,7 @@ namespace DalvaNex
                 }
 
                 var th = (Theme) tsmi.Tag;
-                var state = tsmi.Checked ? Theme.eState.Active : Theme.eState.UnActive;
+                var state = tsmi.Checked ? Theme.eState.Active : Theme.eState.Inactive;
 
                 // Returns the resulting state. When it already matches the item's check mark,
                 // nothing changed and no redraw is needed.

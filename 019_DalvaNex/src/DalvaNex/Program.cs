@@ -31,8 +31,10 @@ namespace DalvaNex
         {
             #region dpi diagnostics code
             // The check on version 6 with minor above 1 means Windows 8.1 and later, where
-            // shcore.dll provides this call.
-            if (Environment.OSVersion.Version.Major >= 6 && Environment.OSVersion.Version.Minor > 1)
+            // shcore.dll provides this call. Other systems (Mono reports the kernel version)
+            // have no shcore.dll.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT &&
+                Environment.OSVersion.Version.Major >= 6 && Environment.OSVersion.Version.Minor > 1)
                 SetProcessDpiAwareness(ProcessDPIAwareness.ProcessPerMonitorDPIAware);
             #endregion
 

@@ -978,6 +978,16 @@ namespace DalvaNex
         /// </summary>
         public static void Initialize()
         {
+            // The four legends and the pick list are made once, by the first Initialize, and
+            // kept for the life of the program.
+            if (_myPickList == null)
+            {
+                StationLegenda = new Legenda();
+                PipeLegenda = new Legenda();
+                KnoopLegenda = new Legenda();
+                ConsumeLegenda = new Legenda();
+                _myPickList = new PickList();
+            }
             InitMatrix();
             SelectionValid = false;
             MyGrid = new Grid();

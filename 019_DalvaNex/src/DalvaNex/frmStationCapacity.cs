@@ -1,4 +1,3 @@
-using Conversion;
 using DalvaNex.GeoObjects;
 using System;
 using System.Collections.Generic;
@@ -351,9 +350,8 @@ namespace DalvaNex
                 // run.
                 st.calculatedPin.Pa = st.pin.Pa;
                 st.calculatedQmax.m3h = st.qmax.m3h;
-                // Only closed or non-supplying stations are marked as not limited; all others are
-                // limited.
-                st.Limited = ((st.State == Station.eStationState.closed || st.iState == GreenPlus.eState.notSupplying) ? Station.eStationLimited.no : Station.eStationLimited.yes);
+                // Closed or non-supplying stations start the run closed; all others start open.
+                st.Limited = ((st.State == Station.eStationState.closed || st.iState == GreenPlus.eState.notSupplying) ? Station.eStationLimited.closed : Station.eStationLimited.open);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DalvaNex.ExtensionMethods;
+using ExtensionMethods;
 using ConversionLibrary.Energy;
 using ConversionLibrary.Energy.Converters;
 

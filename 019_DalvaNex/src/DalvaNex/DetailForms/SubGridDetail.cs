@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using DalvaNex.Dialogs;
 using DalvaNex.Properties;
 using ConversionLibrary;
 

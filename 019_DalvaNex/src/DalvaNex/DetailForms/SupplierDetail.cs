@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ConversionLibrary.Energy;
 using ConversionLibrary.Energy.Converters;
-using DalvaNex.DetailForms.ExtensionMethods;
+using ExtensionMethods;
 using DalvaNex.Properties;
 
 namespace DalvaNex.DetailForms

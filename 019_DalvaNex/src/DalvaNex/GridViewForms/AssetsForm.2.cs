@@ -650,7 +650,7 @@ namespace DalvaNex.GridViewForms
 					// change any asset type, hence the full reload and redraw.
 					if (e.Modifiers == Keys.Control && ur.IsRedoPossible())
 					{
-						ur.Redo();
+						ur.Redo(1);
 						ReloadAll(subgrid);
 						RefreshDrawing();
 					}
@@ -658,7 +658,7 @@ namespace DalvaNex.GridViewForms
 				case Keys.Z:
 					if (e.Modifiers == Keys.Control && ur.IsUndoPossible())
 					{
-						ur.Undo();
+						ur.Undo(1);
 						ReloadAll(subgrid);
 						RefreshDrawing();
 					}

@@ -1,8 +1,5 @@
-using Torvedor.Generic.Forms;
 using EGIS.ShapeFileLib;
-using DalvaNex.Classes;
 using DalvaNex.Properties;
-using DalvaNex.Utilities;
 using Newtonsoft.Json;
 using System;
 using System.Data;

@@ -3,17 +3,10 @@ using System.Windows.Forms;
 using System.Data;
 using DalvaNex.Properties;
 using DalvaNex.GeoObjects;
-using Modeller;
-using Conversion;
 using System.ComponentModel;
-using DalvaNex.ExtensionMethods;
-using Polygons;
-using Visuals;
-using DalvaNex.ManagerForms;
+using ExtensionMethods;
 using DalvaNex.DetailForms;
 using System.Collections.Generic;
-using SnapUtils;
-using DalvaNex.GridViewForms.Tools;
 using System.Linq;
 using System.Drawing;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DalvaNex.DetailForms;
 using DalvaNex.Properties;
-using DalvaNex.GeoMath;
 using DalvaNex.GeoObjects;
 
 namespace DalvaNex.GridViewForms

@@ -5,7 +5,6 @@ using ConversionLibrary.Energy;
 using ConversionLibrary.Energy.Converters;
 using DgvFilterPopup;
 using DalvaNex.Properties;
-using DalvaNex.ResultFolder;
 
 namespace DalvaNex.GridViewForms
 {

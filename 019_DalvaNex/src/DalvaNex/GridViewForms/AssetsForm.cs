@@ -42,9 +42,6 @@ namespace DalvaNex.GridViewForms {
     private CheckBox chkCompressorPressureProfile;
     private Label lblConsumerTotals;
     private Label lblCompressorTotals;
-    private DataGridViewCellStyle decimalStyle;
-    private ViewOptions viewOptions;
-    private bool _insideSelection;
     
 
     private void SetCompressorColumns() {

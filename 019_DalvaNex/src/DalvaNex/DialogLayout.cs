@@ -1,0 +1,91 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DalvaNex
+{
+    /// <summary>
+    /// Builds the plain layout of the dialogs that have no Designer file: a two-column table of
+    /// labelled fields above a row of buttons at the bottom right.
+    /// </summary>
+    internal static class DialogLayout
+    {
+        public static TableLayoutPanel Table(Form form)
+        {
+            TableLayoutPanel table = new TableLayoutPanel
+            {
+                ColumnCount = 2,
+                Dock = DockStyle.Fill,
+                Padding = new Padding(8),
+                AutoScroll = true
+            };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            form.Controls.Add(table);
+            return table;
+        }
+
+        /// <summary>
+        /// Adds a row with a label and the control; a null label lets the control span both
+        /// columns.
+        /// </summary>
+        public static T Row<T>(TableLayoutPanel table, string label, T control) where T : Control
+        {
+            int row = table.RowCount++;
+            table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            control.Dock = DockStyle.Fill;
+            if (label == null)
+            {
+                table.Controls.Add(control, 0, row);
+                table.SetColumnSpan(control, 2);
+            }
+            else
+            {
+                table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 6, 3, 3) }, 0, row);
+                table.Controls.Add(control, 1, row);
+            }
+            return control;
+        }
+
+        /// <summary>
+        /// Adds the buttons right-aligned in a strip at the bottom; the first with DialogResult
+        /// OK becomes the accept button and the one with Cancel the cancel button.
+        /// </summary>
+        public static FlowLayoutPanel Buttons(Form form, params Button[] buttons)
+        {
+            FlowLayoutPanel panel = new FlowLayoutPanel
+            {
+                Dock = DockStyle.Bottom,
+                FlowDirection = FlowDirection.RightToLeft,
+                AutoSize = true,
+                Padding = new Padding(6)
+            };
+            for (int i = buttons.Length - 1; i >= 0; i--)
+            {
+                panel.Controls.Add(buttons[i]);
+                if (buttons[i].DialogResult == DialogResult.OK && form.AcceptButton == null) form.AcceptButton = buttons[i];
+                if (buttons[i].DialogResult == DialogResult.Cancel) form.CancelButton = buttons[i];
+            }
+            form.Controls.Add(panel);
+            return panel;
+        }
+
+        public static Button Button(string text, DialogResult result = DialogResult.None)
+        {
+            return new Button { Text = text, DialogResult = result, AutoSize = true, MinimumSize = new Size(80, 0) };
+        }
+
+        /// <summary>
+        /// Common settings of a dialog: fixed border, centred on its owner, no task bar entry.
+        /// </summary>
+        public static void Dialog(Form form, string title, int width, int height)
+        {
+            form.Text = title;
+            form.ClientSize = new Size(width, height);
+            form.FormBorderStyle = FormBorderStyle.Sizable;
+            form.MinimizeBox = false;
+            form.MaximizeBox = false;
+            form.ShowInTaskbar = false;
+            form.StartPosition = FormStartPosition.CenterParent;
+        }
+    }
+}

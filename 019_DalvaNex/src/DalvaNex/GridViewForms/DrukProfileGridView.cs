@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Windows.Forms;
+using DalvaNex.DetailForms;
+
+namespace DalvaNex.GridViewForms
+{
+    /// <summary>
+    /// The pressure profiles of a subgrid; a double click opens the profile's values. A profile in
+    /// use by a station or a supplier of the subgrid is not deleted.
+    /// </summary>
+    public class DrukProfileGridView : CollectionGridView
+    {
+        public DrukProfileGridView()
+        {
+            Text = "Pressure profiles";
+            AddTextColumn("Name", o => ((Profile)o).name, (o, v) => ((Profile)o).name = (string)v);
+            AddBoolColumn("By days", o => ((Profile)o).UseDays, (o, v) => ((Profile)o).UseDays = v);
+            AddNumberColumn("Hours", o => ((Profile)o).HourCount, null, "F0");
+        }
+
+        protected override IList ListOf(SubGrid subGrid)
+        {
+            return subGrid.DrukProfiles;
+        }
+
+        protected override object NewItem()
+        {
+            return new DrukProfile { Parent = SelectedSubGrid, name = "New profile" };
+        }
+
+        protected override string CannotDelete(object item)
+        {
+            return SelectedSubGrid.Stations.Exists(st => st.PressureProfile == item) || SelectedSubGrid.ProfileConsumers.Exists(pc => pc.PressureProfile == item)
+                ? string.Format("{0} is used by stations or suppliers and is kept.", ((Profile)item).name)
+                : null;
+        }
+
+        protected override void EditItem(object item)
+        {
+            using (ProfileDetail detail = new ProfileDetail { Owner = this, Item = (Profile)item })
+            {
+                detail.ShowDialog();
+            }
+            RefreshRows();
+        }
+    }
+}
