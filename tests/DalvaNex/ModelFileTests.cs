@@ -11,6 +11,9 @@ namespace Tests
     /// The grid file: what XMLExport writes XmlImport reads back the same, and the schema check
     /// refuses a file that is not a grid.
     /// </summary>
+    // XMLExport keeps the saved file open in the static Form1.mainXMLfile, so these tests do not
+    // run at the same time.
+    [Collection("Form1.mainXMLfile")]
     public class ModelFileTests : IDisposable
     {
         readonly string _dir = Path.Combine(Path.GetTempPath(), "dnx-model-" + Guid.NewGuid().ToString("N"));

@@ -10,6 +10,9 @@ namespace Tests
     /// <summary>
     /// IUF import: a small IUF file written here converts to a grid XML file (the -i job).
     /// </summary>
+    // XMLExport keeps the saved file open in the static Form1.mainXMLfile, so these tests do not
+    // run at the same time.
+    [Collection("Form1.mainXMLfile")]
     public class ModelImportTests : IDisposable
     {
         readonly string _dir = Path.Combine(Path.GetTempPath(), "dnx-iuf-" + Guid.NewGuid().ToString("N"));

@@ -512,9 +512,8 @@ namespace DalvaNex.ImportExport
         /// <returns>the dbf field desc</returns>
         private static DbfFieldDesc[] GetStationFieldDesc()
         {
-            // The order must match the field list built in WriteStations. "pin_Unit" and
-            // "Pin_Unit" differ only in case. DBF field names are commonly treated as
-            // case-insensitive, so tools reading this file may not tell them apart.
+            // The order must match the field list built in WriteStations. DBF field names are
+            // case-insensitive, so the unit of calcPin is "cPin_Unit", apart from "pin_Unit".
             var fd = new List<DbfFieldDesc>
             {
                 IntegerField("Idx"),
@@ -532,7 +531,7 @@ namespace DalvaNex.ImportExport
                 DoubleField("calcCap"),
                 StringField("cap_Unit"),
                 DoubleField("calcPin"),
-                StringField("Pin_Unit"),
+                StringField("cPin_Unit"),
                 StringField("Reg_Brand"),
                 DoubleField("Vp_refProc"),
                 StringField("Limited"),
