@@ -146,5 +146,24 @@ namespace Tests
             Assert.Equal(pAbs, Math.Min(l1.remainingPressure1.Pa, l1.remainingPressure2.Pa), 0);
             Assert.True(pAbs < 10000 && pAbs > 9000);
         }
+
+        [Fact]
+        public void AStationThatCannotDeliverItsMinimumIsLimitedToIt()
+        {
+            SubGrid sg;
+            var grid = SmallGrid(out sg);
+            Station s1 = sg.Stations[0], s2 = sg.Stations[1];
+            s2.qmin.m3h = 80;
+            Solve(grid, sg);
+            // S2 feeds C2 and what of C1 comes its way, well under 80 m³/h.
+            Assert.InRange(s2.calculatedCapacity.m3h, 40, 80);
+            Assert.Equal(100, s1.calculatedCapacity.m3h + s2.calculatedCapacity.m3h, 1);
+
+            var limited = (bool)Call(sg, "CheckLimits", grid.CapacityOptions, sg.Stations, new List<ProfileConsumer>());
+
+            Assert.True(limited);
+            Assert.Equal(DalvaNex.Station.eStationLimited.limitedMin, s2.Limited);
+            Assert.Equal(DalvaNex.Station.eStationLimited.open, s1.Limited);
+        }
     }
 }
