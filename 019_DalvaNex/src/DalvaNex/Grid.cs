@@ -11,8 +11,8 @@ using DalvaNex.Properties;
 namespace DalvaNex
 {
     /// <summary>
-    /// The whole grid: its subgrids, ordered from the lowest to the highest nominal pressure, with
-    /// the gases, workplans, post-its and the options shared by every calculation.
+    /// The whole grid: its subgrids, meant to be ordered from the lowest to the highest nominal
+    /// pressure, with the gases, workplans, post-its and the options shared by every calculation.
     /// </summary>
     public class Grid
     {
@@ -153,16 +153,13 @@ namespace DalvaNex
 
         #region Subgrids and objects
         /// <summary>
-        /// Keeps SubGrids ordered by nominal pressure: the subgrid goes before the first one with
-        /// a higher pressure. The first subgrid added becomes the active one.
+        /// The subgrid goes at the end: the calculations take SubGrids in their order, which the
+        /// grid check wants from low to high pressure. The first subgrid added becomes the active
+        /// one.
         /// </summary>
         public void Add(SubGrid subGrid)
         {
-            int idx = SubGrids.FindIndex(sg => sg.NominalPressure.Pa > subGrid.NominalPressure.Pa);
-            if (idx < 0)
-                SubGrids.Add(subGrid);
-            else
-                SubGrids.Insert(idx, subGrid);
+            SubGrids.Add(subGrid);
             subGrid.Parent = this;
             subGrid.SubGridChanged += SubGrid_SubGridChanged;
             subGrid.CalculationPropertyChanged += SubGrid_CalculationPropertyChanged;
