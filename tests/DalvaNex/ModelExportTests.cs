@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The DXF export of the grid.
+    /// The DXF and report exports of the grid.
     /// </summary>
     public class ModelExportTests
     {
@@ -33,6 +33,31 @@ namespace Tests
                 Assert.Equal(2, lines.Count(l => l == "Test_L"));
                 Assert.Equal(1, lines.Count(l => l == "Test_S"));
                 Assert.Equal(1, lines.Count(l => l == "Test_C"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ReportIsASpreadsheetWithARowPerPipelineAndStation()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            string file = Path.GetTempFileName();
+            try
+            {
+                var report = new Report { FileName = file, ExportMains = true, ExportStations = true };
+                report.Export(sg);
+
+                var doc = System.Xml.Linq.XDocument.Load(file);
+                System.Xml.Linq.XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+                var cells = doc.Descendants(ss + "Data").Select(d => d.Value).ToList();
+                Assert.Contains("L1", cells);
+                Assert.Contains("L2", cells);
+                Assert.Contains("S1", cells);
+                Assert.Contains("S2", cells);
             }
             finally
             {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Design, CML and GreenPlus pass SubGrid.CapV4 and so end in the licence refusal; the checks
+    /// Design, CML, GreenPlus and the profile fit pass SubGrid.CapV4 and so end in the licence refusal; the checks
     /// they make before they calculate still decide.
     /// </summary>
     public class ModelRefusedCalculationsTests
@@ -51,6 +51,15 @@ namespace Tests
 
             s1.qmin.m3h = 0;
             Assert.Throws<LicenseException>(() => GreenPlus2.GreenPlusCalc(grid, null));
+        }
+
+        [Fact]
+        public void ProfileFitIsRefused()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            Optimizer.MySubgrid = sg;
+            Assert.Throws<LicenseException>(() => Optimizer.Optimize());
         }
     }
 }
