@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using System.Linq.Dynamic;
 using DalvaNex.IreneObjects;
 using DalvaNex.GeoObjects;
 using DalvaNex.DetailForms;
@@ -690,7 +690,7 @@ namespace DalvaNex
                         {
                             case ("Pipeline"):
                                 {
-                                    var objlist = subgrid.Pipelines.Where(query.Q);
+                                    var objlist = subgrid.Pipelines.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -700,7 +700,7 @@ namespace DalvaNex
                                 }
                             case ("Station"):
                                 {
-                                    var objlist = subgrid.Stations.Where(query.Q);
+                                    var objlist = subgrid.Stations.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -710,7 +710,7 @@ namespace DalvaNex
                                 }
                             case ("Valve"):
                                 {
-                                    var objlist = subgrid.Valves.Where(query.Q);
+                                    var objlist = subgrid.Valves.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -720,7 +720,7 @@ namespace DalvaNex
                                 }
                             case ("Consumer"):
                                 {
-                                    var objlist = subgrid.Consumers.Where(query.Q);
+                                    var objlist = subgrid.Consumers.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -730,7 +730,7 @@ namespace DalvaNex
                                 }
                             case ("ProfileConsumer"):
                                 {
-                                    var objlist = subgrid.ProfileConsumers.Where(query.Q);
+                                    var objlist = subgrid.ProfileConsumers.AsQueryable().Where(query.Q);
                                     foreach (var obj in objlist)
                                     {
                                         IreneObject iobj = (IreneObject)obj;
@@ -978,6 +978,16 @@ namespace DalvaNex
         /// </summary>
         public static void Initialize()
         {
+            // The four legends and the pick list are made once, by the first Initialize, and
+            // kept for the life of the program.
+            if (_myPickList == null)
+            {
+                StationLegenda = new Legenda();
+                PipeLegenda = new Legenda();
+                KnoopLegenda = new Legenda();
+                ConsumeLegenda = new Legenda();
+                _myPickList = new PickList();
+            }
             InitMatrix();
             SelectionValid = false;
             MyGrid = new Grid();
