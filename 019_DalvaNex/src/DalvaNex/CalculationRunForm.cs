@@ -43,7 +43,7 @@ namespace DalvaNex
             Text = title;
             ClientSize = new Size(640, 420);
             ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             optionsTable = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, AutoSize = true, Padding = new Padding(6) };
             optionsTable.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             optionsTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));

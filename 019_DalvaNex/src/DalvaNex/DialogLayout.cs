@@ -61,6 +61,12 @@ namespace DalvaNex
             };
             for (int i = buttons.Length - 1; i >= 0; i--)
             {
+                Button button = buttons[i];
+                // Mono passes a button's DialogResult on only when the form is the button's
+                // direct parent, so the button sets it itself; handlers added later can still
+                // set it back to None to keep the dialog open.
+                if (button.DialogResult != DialogResult.None)
+                    button.Click += (s, e) => form.DialogResult = button.DialogResult;
                 panel.Controls.Add(buttons[i]);
                 if (buttons[i].DialogResult == DialogResult.OK && form.AcceptButton == null) form.AcceptButton = buttons[i];
                 if (buttons[i].DialogResult == DialogResult.Cancel) form.CancelButton = buttons[i];
@@ -85,7 +91,7 @@ namespace DalvaNex
             form.MinimizeBox = false;
             form.MaximizeBox = false;
             form.ShowInTaskbar = false;
-            form.StartPosition = FormStartPosition.CenterParent;
+            form.StartPosition = FormStartPosition.CenterScreen;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace DalvaNex.GridViewForms
         public CollectionGridView()
         {
             ClientSize = new Size(720, 420);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
             MinimizeBox = false;
 
@@ -61,6 +61,7 @@ namespace DalvaNex.GridViewForms
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Padding = new Padding(6) };
             buttons.Controls.Add(closeButton);
             CancelButton = closeButton;
+            closeButton.Click += (s, e) => Close();
 
             Controls.Add(dataGridView);
             Controls.Add(toolStrip);
