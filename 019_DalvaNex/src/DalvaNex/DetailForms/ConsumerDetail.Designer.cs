@@ -172,9 +172,6 @@ namespace DalvaNex.DetailForms {
             this.tabPage1.Controls.Add(this.qLabel);
             this.tabPage1.Controls.Add(nameLabel);
             this.tabPage1.Controls.Add(this.field_Name);
-            this.errorProvider1.SetError(this.tabPage1, resources.GetString("tabPage1.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPage1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage1.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPage1, ((int)(resources.GetObject("tabPage1.IconPadding"))));
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
@@ -225,9 +222,6 @@ namespace DalvaNex.DetailForms {
             this.tabPage2.Controls.Add(this.pCalculatedLabel);
             this.tabPage2.Controls.Add(this.field_CalcQ);
             this.tabPage2.Controls.Add(this.field_CalcP);
-            this.errorProvider1.SetError(this.tabPage2, resources.GetString("tabPage2.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPage2, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage2.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPage2, ((int)(resources.GetObject("tabPage2.IconPadding"))));
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
@@ -289,9 +283,6 @@ namespace DalvaNex.DetailForms {
             this.tabPageCoordinates.Controls.Add(this.yTextBox);
             this.tabPageCoordinates.Controls.Add(xLabel);
             this.tabPageCoordinates.Controls.Add(this.xTextBox);
-            this.errorProvider1.SetError(this.tabPageCoordinates, resources.GetString("tabPageCoordinates.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPageCoordinates, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageCoordinates.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPageCoordinates, ((int)(resources.GetObject("tabPageCoordinates.IconPadding"))));
             this.tabPageCoordinates.Name = "tabPageCoordinates";
             this.tabPageCoordinates.UseVisualStyleBackColor = true;
             // 

@@ -15,6 +15,9 @@ namespace DalvaNex.DetailForms
 
         private void ApplyErrorLayout(System.ComponentModel.ComponentResourceManager resources, System.Windows.Forms.Control control, string name)
         {
+            // A tab page takes no error icon: Mono hangs the icon on the page's TabControl, which
+            // refuses it.
+            if (control is System.Windows.Forms.TabPage) return;
             this.errorProvider1.SetError(control, resources.GetString(name + ".Error"));
             this.errorProvider1.SetIconAlignment(control, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject(name + ".IconAlignment"))));
             this.errorProvider1.SetIconPadding(control, ((int)(resources.GetObject(name + ".IconPadding"))));

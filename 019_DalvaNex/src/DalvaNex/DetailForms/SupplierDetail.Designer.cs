@@ -284,9 +284,6 @@ namespace DalvaNex.DetailForms
             this.tabPage1.Controls.Add(this.groupBox3);
             this.tabPage1.Controls.Add(this.groupBox2);
             this.tabPage1.Controls.Add(this.groupBox1);
-            this.errorProvider1.SetError(this.tabPage1, resources.GetString("tabPage1.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPage1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage1.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPage1, ((int)(resources.GetObject("tabPage1.IconPadding"))));
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.UseVisualStyleBackColor = true;
             // groupBox4
@@ -464,9 +461,6 @@ namespace DalvaNex.DetailForms
             this.tabPageResults.Controls.Add(this.calculatedPressureLabel);
             this.tabPageResults.Controls.Add(this.textBoxCalcQ);
             this.tabPageResults.Controls.Add(this.textBoxCalcP);
-            this.errorProvider1.SetError(this.tabPageResults, resources.GetString("tabPageResults.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPageResults, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageResults.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPageResults, ((int)(resources.GetObject("tabPageResults.IconPadding"))));
             this.tabPageResults.Name = "tabPageResults";
             this.tabPageResults.UseVisualStyleBackColor = true;
             // label3
@@ -514,9 +508,6 @@ namespace DalvaNex.DetailForms
             this.tabPageCoordinates.Controls.Add(xLabel1);
             this.tabPageCoordinates.Controls.Add(yLabel1);
             this.tabPageCoordinates.Controls.Add(this.xPositionTextBox);
-            this.errorProvider1.SetError(this.tabPageCoordinates, resources.GetString("tabPageCoordinates.Error"));
-            this.errorProvider1.SetIconAlignment(this.tabPageCoordinates, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageCoordinates.IconAlignment"))));
-            this.errorProvider1.SetIconPadding(this.tabPageCoordinates, ((int)(resources.GetObject("tabPageCoordinates.IconPadding"))));
             this.tabPageCoordinates.Name = "tabPageCoordinates";
             this.tabPageCoordinates.UseVisualStyleBackColor = true;
             // buttonCancel

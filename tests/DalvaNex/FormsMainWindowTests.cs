@@ -1,0 +1,125 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DalvaNex;
+using DalvaNex.DetailForms;
+using DalvaNex.GeoObjects;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main window and the windows and controls written for it: Form1 builds its menus and
+    /// tool strips, a detail dialog writes what is entered into its object, the radio items of
+    /// the map colour keep one choice, and the GIF of the GreenPlus film holds every frame.
+    /// </summary>
+    public class FormsMainWindowTests
+    {
+        static T Field<T>(Form1 form, string name)
+        {
+            return (T)typeof(Form1).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        }
+
+        [Fact]
+        public void MainWindowHasItsMenusToolStripsAndCalculationChoices()
+        {
+            using (var form = new Form1())
+            {
+                Assert.Equal(new[] { "&File", "&Calculate", "&Analyze", "C&ollections", "&Extra", "&Help" },
+                             form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+
+                var container = Field<ToolStripContainer>(form, "toolStripContainer1");
+                Assert.Equal(6, container.TopToolStripPanel.Controls.OfType<ToolStrip>().Count());
+
+                // The calculation items choose their form by Tag, "1" to "9", one each.
+                var calculate = Field<ToolStripMenuItem>(form, "calculateToolStripMenuItem");
+                var tags = calculate.DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Tag as string).Where(t => t != null).OrderBy(t => t);
+                Assert.Equal(Enumerable.Range(1, 9).Select(i => i.ToString()), tags);
+
+                // Every theme item carries its theme, which the theme and legend handlers read.
+                var pipes = Field<ToolStripDropDownButton>(form, "showPipeResultsToolStripDropDownButton");
+                Assert.All(pipes.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.CheckOnClick && i.Name.StartsWith("th")),
+                           i => Assert.IsType<Theme>(i.Tag));
+            }
+        }
+
+        [Fact]
+        public void PipelineDialogWritesWhatIsEnteredIntoThePipeline()
+        {
+            var grid = new Grid();
+            var sg = new SubGrid { NomPresId = "100 mbar" };
+            grid.Add(sg);
+            var pe = new MaterialDiameter { name = "PE 110", materialFamily = new MaterialFamily { name = "PE" } };
+            var steel = new MaterialDiameter { name = "St 100", materialFamily = new MaterialFamily { name = "St" } };
+            sg.Add(pe, false);
+            sg.Add(steel, false);
+            var pipe = new Pipeline { Parent = sg, material = pe };
+            pipe.AddCoordinate(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992));
+            pipe.AddCoordinate(new GeoPointD(300, 400, Conversion.eCoordinateSystem.EPSG28992));
+
+            using (var owner = new Form())
+            using (var dialog = PipelineDetail.GetInstance(pipe, owner))
+            {
+                // Filled in and confirmed once shown, as when a new pipe is drawn (a modal dialog).
+                dialog.Shown += (s, e) =>
+                {
+                    var boxes = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls;
+                    boxes.OfType<TextBox>().First().Text = "Main street";
+                    boxes.OfType<ComboBox>().First().SelectedItem = steel;
+                    boxes.OfType<TextBox>().Last().Text = (123.5).ToString();
+                    dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    if (dialog.Visible) dialog.Close();
+                };
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog(owner));
+            }
+            Assert.Equal("Main street", pipe.Name);
+            Assert.Same(steel, pipe.material);
+            Assert.Equal(123.5, pipe.length.GetValueInUnit(ViewOptions.Instance.LengthUnits), 6);
+        }
+
+        [Fact]
+        public void MapColourItemsKeepOneChoice()
+        {
+            var menu = new ToolStripDropDownMenu();
+            var colored = new ToolStripRadioButtonMenuItem("Colour");
+            var grey = new ToolStripRadioButtonMenuItem("Grey");
+            menu.Items.AddRange(new ToolStripItem[] { colored, grey });
+            colored.Checked = true;
+            grey.PerformClick();
+            Assert.True(grey.Checked);
+            Assert.False(colored.Checked);
+            // Clicking the chosen item again keeps it chosen.
+            grey.PerformClick();
+            Assert.True(grey.Checked);
+        }
+
+        [Fact]
+        public void GifHoldsEveryFrameAndIsCompleteAfterEachOne()
+        {
+            var stream = new MemoryStream();
+            var encoder = new GifEncoder(stream);
+            foreach (var colour in new[] { Color.Red, Color.Green, Color.Blue })
+            {
+                using (var frame = new Bitmap(20, 10))
+                {
+                    using (var g = Graphics.FromImage(frame)) g.Clear(colour);
+                    encoder.AddFrame(frame);
+                }
+                using (var gif = Image.FromStream(new MemoryStream(stream.ToArray())))
+                {
+                    Assert.Equal(20, gif.Width);
+                }
+            }
+            using (var gif = Image.FromStream(new MemoryStream(stream.ToArray())))
+            {
+                Assert.Equal(3, gif.GetFrameCount(FrameDimension.Time));
+                gif.SelectActiveFrame(FrameDimension.Time, 1);
+                Color middle = ((Bitmap)gif).GetPixel(10, 5);
+                Assert.True(middle.G > 100 && middle.R < 50 && middle.B < 50);
+            }
+            encoder.Dispose();
+        }
+    }
+}
