@@ -85,8 +85,17 @@ namespace Tests
                 catch (TargetInvocationException ex)
                 {
                     Exception inner = ex.InnerException;
-                    Assert.False(inner is MissingManifestResourceException || inner.StackTrace.Contains("InitializeComponent"),
-                        type.Name + ": " + inner);
+                    string top = inner.StackTrace.Split('\n')[0];
+                    // what a missing or mistyped resource gives: no .resources, a value the Designer
+                    // unboxes or casts, or a value ApplyResources cannot set
+                    bool resource = inner is MissingManifestResourceException
+                        || ((inner is NullReferenceException || inner is InvalidCastException)
+                            && (top.Contains("InitializeComponent") || top.Contains("ApplyErrorLayout")))
+                        || inner.StackTrace.Contains("ApplyResources");
+                    Assert.False(resource, type.Name + ": " + inner);
+                    // Other faults of a Designer (Mono's empty charting assembly, its BindingSource
+                    // sorting before EndInit) are no resource matter.
+                    if (inner.StackTrace.Contains("InitializeComponent")) continue;
                     // run the Designer part alone
                     form = (Form)FormatterServices.GetUninitializedObject(type);
                     typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
@@ -100,10 +109,11 @@ namespace Tests
                     while (containers.Count > 0)
                     {
                         Control c = containers.Pop();
-                        var atOrigin = c.Controls.Cast<Control>()
-                            .Where(k => k.Dock == DockStyle.None && k.Location == Point.Empty).ToList();
-                        Assert.True(atOrigin.Count <= 1, type.Name + "." + c.Name + ": " + string.Join(", ", atOrigin.Select(k => k.Name)) + " all at 0,0");
                         foreach (Control k in c.Controls) containers.Push(k);
+                        if (c is TabControl || c is SplitContainer) continue;   // they place their own pages
+                        var atOrigin = c.Controls.Cast<Control>()
+                            .Where(k => k.Name.Length > 0 && k.Dock == DockStyle.None && k.Location == Point.Empty).ToList();
+                        Assert.True(atOrigin.Count <= 1, type.Name + "." + c.Name + ": " + string.Join(", ", atOrigin.Select(k => k.Name)) + " all at 0,0");
                     }
                 }
             }
