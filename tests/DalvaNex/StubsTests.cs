@@ -37,7 +37,7 @@ namespace Tests
             subGrid.Stations.Add(new Station(new GeoPointD(155000.0, 463000.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST1", Name = "Noord" });
             subGrid.Stations.Add(new Station(new GeoPointD(156000.0, 464500.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST2", Name = "Zuid" });
 
-            ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992());
+            DalvaNex.ImportExport.ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992());
 
             var features = Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_3_stations.shp")).ToList();
             Assert.Equal(2, features.Count);
