@@ -46,7 +46,7 @@ namespace Tests.Calc
                 string saved = Save(grid, file);
 
                 var errors = new ConcurrentQueue<IGridError>();
-                string xsd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xsd", "IUF_XML.xsd");
+                string xsd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelviLia", "xsd", "IUF_XML.xsd");
                 IGrid loaded;
                 using (var xr = XmlReader.Create(file))
                     TelviLia.TelviLia.Load(xr, xsd, errors, out loaded);
