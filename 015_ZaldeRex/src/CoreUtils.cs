@@ -90,7 +90,7 @@ namespace ZaldeRex
         /// Calculate the bounding rectangle of all Pipelines 
         /// if there are no pipelines return default empty for given coordinates
         /// </summary>
-        private static GeoRectangleD CalculateSubGridBoundsByPipelines(eCoordinateSystem cs, IEnumerable<IPipeline> pipelines)
+        public static GeoRectangleD CalculateSubGridBoundsByPipelines(eCoordinateSystem cs, IEnumerable<IPipeline> pipelines)
         {
             // Returning an empty rectangle lets the caller fall back to stations, valves and
             // consumers.

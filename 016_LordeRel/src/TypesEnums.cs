@@ -1,7 +1,11 @@
 namespace LordeRel
 {
     public enum TextDirection { LeftToRight, RightToLeft };
-    public enum ThemeType { Continous, Fixed, Discrete, Graded };
+    /// <summary>
+    /// How a theme divides its values into colours; a Combinato theme combines the classes of two
+    /// values, so its legend has no limits.
+    /// </summary>
+    public enum ThemeType { Continous, Fixed, Discrete, Graded, Combinato };
     /// <summary>
     /// Position of a label relative to its anchor point.
     /// </summary>

@@ -291,6 +291,24 @@ namespace ZaldeRex.Resources {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Aktives Teilnetz anzeigen ähnelt.
+        /// </summary>
+        public static string FitViewActiveSubgrid {
+            get {
+                return ResourceManager.GetString("FitViewActiveSubgrid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Alles anzeigen ähnelt.
+        /// </summary>
+        public static string FitViewAll {
+            get {
+                return ResourceManager.GetString("FitViewAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Aktiv ähnelt.
         /// </summary>
         public static string GreenStateActive {

@@ -36,8 +36,8 @@ public partial class MainWindowViewModel
     public static IreneDraw IreneVisual { get; set; }
 
     /// <summary>
-    /// The grid being worked on; setting it makes its first sub-grid the active one and gives
-    /// the side docks a service on it.
+    /// The grid being worked on; setting it puts it on the map, makes its first sub-grid the
+    /// active one and gives the side docks a service on it.
     /// </summary>
     public static IGrid Grid
     {
@@ -45,7 +45,11 @@ public partial class MainWindowViewModel
         set
         {
             _grid = value;
-            _ireneService = value == null ? null : new IreneService(value, IreneVisual as IDrawingSurface);
+            if (IreneVisual != null)
+            {
+                IreneVisual.Grid = value;
+            }
+            _ireneService = value == null ? null : new IreneService(value, IreneVisual);
             GlobalActiveSubGrid.ActiveSubGrid = value?.SubGrids.FirstOrDefault();
         }
     }
@@ -110,7 +114,7 @@ public partial class MainWindowViewModel
     /// <summary>
     /// A fence needs at least three points.
     /// </summary>
-    public static bool IsFenceEnabled() => (IreneVisual as IDrawingSurface)?.FenceCoordinates.Count > 2;
+    public static bool IsFenceEnabled() => IreneVisual?.FenceCoordinates.Count > 2;
 
     /// <summary>
     /// The map calls this after a fence point was added or the fence removed.
@@ -134,7 +138,7 @@ public partial class MainWindowViewModel
     /// </summary>
     public static void RefreshThemes(bool resetLimits, bool refreshThemes)
     {
-        (IreneVisual as IDrawingSurface)?.RefreshAllLayers(resetLimits, refreshThemes);
+        IreneVisual?.RefreshAllLayers(resetLimits, refreshThemes);
     }
 
     /// <summary>
