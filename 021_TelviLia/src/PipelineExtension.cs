@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ZaldeRex;
 
 namespace TelviLia;
@@ -60,6 +61,37 @@ public static class PipelineExtension
         first.Bounds = new GeoRectangleD(first.Coordinates);
         second.Bounds = new GeoRectangleD(second.Coordinates);
         return true;
+    }
+
+    /// <summary>
+    /// Splits the pipeline as SplitNearPoint does, at distance_m from its first coordinate. The
+    /// distance is in terms of Length_m, which is scaled to the drawn course.
+    /// </summary>
+    public static bool SplitAtDistance(this IPipeline pipeline, double distance_m, out IPipeline pipe1, out IPipeline pipe2)
+    {
+        double drawn_m = Conversion.Distance_mm(pipeline.Coordinates) / 1000.0;
+        double along_m = pipeline.Length_m > 0 ? distance_m / pipeline.Length_m * drawn_m : distance_m;
+        GeoPointD splitPoint = EllaDex.PipelineUtilities.PointAtDistanceFromFirstEndpoint(pipeline.Coordinates, along_m);
+        return pipeline.SplitNearPoint(splitPoint, out pipe1, out pipe2);
+    }
+
+    /// <summary>
+    /// Copies the input properties of source onto target, which keeps its own Idx, Parent and
+    /// results.
+    /// </summary>
+    public static void CopyInputPropertiesTo(this IPipeline source, IPipeline target)
+    {
+        target.Code = source.Code;
+        target.Name = source.Name;
+        target.State = source.State;
+        target.Year = source.Year;
+        target.Material = source.Material;
+        target.DesignMaterial = source.DesignMaterial;
+        target.CMLdata = source.CMLdata;
+        target.Length_m = source.Length_m;
+        target.Coordinates = new List<GeoPointD>(source.Coordinates);
+        target.SmallConsumers = source.SmallConsumers.Select(sc => sc.Clone()).ToList();
+        target.Bounds = source.Bounds;
     }
 
     private static Pipeline NewPart(IPipeline pipeline, string suffix) => new Pipeline
