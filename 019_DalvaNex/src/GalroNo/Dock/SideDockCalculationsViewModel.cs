@@ -9,7 +9,7 @@ namespace GalroNo.Dock;
 /// The calculation side dock: the user picks a calculation and its panel is shown below. The
 /// panel works on the grid and service of the SideDockCalculationData it was opened with.
 /// </summary>
-public class SideDockCalculationsViewModel : ViewModelBase
+public class SideDockCalculationsViewModel : ViewModelBase, ISideDockCalculationsViewModelBase
 {
     public const string Capacity = "Capacity";
     public const string CML = "CML";
