@@ -32,7 +32,10 @@ namespace DalvaNex
         {
             int row = table.RowCount++;
             table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            control.Dock = DockStyle.Fill;
+            if (control is Label)
+                control.Anchor = AnchorStyles.Left;
+            else
+                control.Dock = DockStyle.Fill;
             if (label == null)
             {
                 table.Controls.Add(control, 0, row);

@@ -338,7 +338,8 @@ namespace DalvaNex.GridViewForms
                 
 				regulatorBindingSource.DataSource = subgrid.regulators;
 				largeCustomerDefinitionsBindingSource.DataSource = subgrid.largeCustomerDefinitions;
-				largeCustDefProfileBindingSource.DataSource = subgrid.LargeCustDefAsset();
+				// A list, because Mono's BindingSource resets the enumerator, which a LINQ sequence refuses.
+				largeCustDefProfileBindingSource.DataSource = subgrid.LargeCustDefAsset().ToList();
 				profileBindingSource.DataSource = subgrid.DebietProfiles;
 				CompressorPressureProfileField.DataSource = subgrid.DrukProfiles;
 				SupplierPressureProfileField.DataSource = subgrid.DrukProfiles;
