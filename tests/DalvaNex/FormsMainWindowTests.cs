@@ -11,10 +11,20 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
+    /// Tests that open windows run alone: Mono's drawing libraries are not safe to use from
+    /// parallel test threads.
+    /// </summary>
+    [CollectionDefinition("Windows", DisableParallelization = true)]
+    public class WindowsCollection
+    {
+    }
+
+    /// <summary>
     /// The main window and the windows and controls written for it: Form1 builds its menus and
     /// tool strips, a detail dialog writes what is entered into its object, the radio items of
     /// the map colour keep one choice, and the GIF of the GreenPlus film holds every frame.
     /// </summary>
+    [Collection("Windows")]
     public class FormsMainWindowTests
     {
         static T Field<T>(Form1 form, string name)

@@ -1818,7 +1818,6 @@ namespace DalvaNex
             // 
             this.actionsBindingSource.DataMember = "Actions";
             this.actionsBindingSource.DataSource = this.workplanBindingSource;
-            this.actionsBindingSource.Sort = "ActionDate";
             // 
             // workplanBindingSource
             // 
