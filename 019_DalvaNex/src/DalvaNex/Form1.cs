@@ -460,6 +460,12 @@ namespace DalvaNex {
 			InitializeComponent();
 			InitializeApplication();
 			UpdateTitle();
+			// The files are opened once the window has loaded, because Form1_Load starts a new,
+			// empty grid.
+			Load += (sender, e) => OpenStartFiles(filenames);
+		}
+
+		private void OpenStartFiles(string[] filenames) {
 			Cursor _previousCursor = this.Cursor;
 			ViewInterface.PictureBoxCanHaveFocus = false;
 			StreamWriter LogFileWriter = null;
