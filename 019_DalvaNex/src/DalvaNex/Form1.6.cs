@@ -363,10 +363,11 @@ namespace DalvaNex
                 var th = (Theme) tsmi.Tag;
                 var state = tsmi.Checked ? Theme.eState.Active : Theme.eState.Inactive;
 
-                // Returns the resulting state. When it already matches the item's check mark,
+                // Returns the resulting state. The click has already flipped the check mark
+                // (CheckOnClick), so when the state equals the mark from before the click,
                 // nothing changed and no redraw is needed.
                 var thState = ViewInterface.SetThemeState(th.ThemeCategory, state);
-                if (tsmi.Checked == thState)
+                if (!tsmi.Checked == thState)
                 {
                     return;
                 }
