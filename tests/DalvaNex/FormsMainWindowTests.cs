@@ -56,6 +56,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ThemeChosenInTheResultMenuBecomesActiveAndGoesToTheLegend()
+        {
+            using (var form = new Form1())
+            {
+                var diameter = Field<ToolStripMenuItem>(form, "theme11ToolStripMenuItem");
+                Assert.Same(ViewInterface.ThemeByIdx(Theme.eThemeCategory.LDiameters), diameter.Tag);
+                // A click flips the check mark first (CheckOnClick), then runs the handler.
+                diameter.Checked = true;
+                typeof(Form1).GetMethod("theme_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                             .Invoke(form, new object[] { diameter, System.EventArgs.Empty });
+                Assert.Same(diameter.Tag, ViewInterface.ActivePipeTheme());
+                Assert.Same(diameter.Tag, ViewInterface.PipeLegenda.th);
+            }
+        }
+
+        [Fact]
         public void PipelineDialogWritesWhatIsEnteredIntoThePipeline()
         {
             var grid = new Grid();
