@@ -11,10 +11,20 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
+    /// Tests that open windows run alone: Mono's drawing libraries are not safe to use from
+    /// parallel test threads.
+    /// </summary>
+    [CollectionDefinition("Windows", DisableParallelization = true)]
+    public class WindowsCollection
+    {
+    }
+
+    /// <summary>
     /// The main window and the windows and controls written for it: Form1 builds its menus and
     /// tool strips, a detail dialog writes what is entered into its object, the radio items of
     /// the map colour keep one choice, and the GIF of the GreenPlus film holds every frame.
     /// </summary>
+    [Collection("Windows")]
     public class FormsMainWindowTests
     {
         static T Field<T>(Form1 form, string name)
@@ -42,6 +52,22 @@ namespace Tests
                 var pipes = Field<ToolStripDropDownButton>(form, "showPipeResultsToolStripDropDownButton");
                 Assert.All(pipes.DropDownItems.OfType<ToolStripMenuItem>().Where(i => i.CheckOnClick && i.Name.StartsWith("th")),
                            i => Assert.IsType<Theme>(i.Tag));
+            }
+        }
+
+        [Fact]
+        public void ThemeChosenInTheResultMenuBecomesActiveAndGoesToTheLegend()
+        {
+            using (var form = new Form1())
+            {
+                var diameter = Field<ToolStripMenuItem>(form, "theme11ToolStripMenuItem");
+                Assert.Same(ViewInterface.ThemeByIdx(Theme.eThemeCategory.LDiameters), diameter.Tag);
+                // A click flips the check mark first (CheckOnClick), then runs the handler.
+                diameter.Checked = true;
+                typeof(Form1).GetMethod("theme_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                             .Invoke(form, new object[] { diameter, System.EventArgs.Empty });
+                Assert.Same(diameter.Tag, ViewInterface.ActivePipeTheme());
+                Assert.Same(diameter.Tag, ViewInterface.PipeLegenda.th);
             }
         }
 
