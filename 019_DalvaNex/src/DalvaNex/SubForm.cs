@@ -1,12 +1,19 @@
+using System;
 using System.Windows.Forms;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
     /// <summary>
-    /// Base of the program's tool windows (calculation forms, collection grids, legends). The
-    /// forms use only what Form offers.
+    /// Base of the program's tool windows (calculation forms, collection grids, legends). Beyond
+    /// Form it only makes the unit fields bound through a nested member follow their source.
     /// </summary>
     public class SubForm : Form
     {
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.FollowNestedBindings();
+        }
     }
 }
