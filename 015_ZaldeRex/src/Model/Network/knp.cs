@@ -25,9 +25,9 @@ namespace ZaldeRex
         public int np, ns, nv, nc;
 
         /// <summary>
-        /// Solver index; -1 while the node takes no part in a calculation.
+        /// Solver index, given when a calculation numbers the nodes.
         /// </summary>
-        public int n = -1;
+        public int n;
         public int tmpIdx;
 
         /// <summary>
