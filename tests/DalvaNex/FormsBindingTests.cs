@@ -31,5 +31,46 @@ namespace Tests
                 Assert.Equal(station.p.GetValueInUnit(ViewOptions.Instance.PressureUnits).ToString(), outlet.Text);
             }
         }
+
+        /// <summary>
+        /// A source the Designer chained to another (DataMember "profileValues") lists that
+        /// member of the profile the dialog edits; setting the profile used to throw.
+        /// </summary>
+        [Fact]
+        public void ProfileDetailListsTheHourlyValuesOfItsProfile()
+        {
+            var subGrid = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            new Grid().Add(subGrid);
+            var profile = new DebietProfile { Parent = subGrid, name = "P1" };
+            profile.DayDefinitions.Add(new ProfileDay());
+            profile.profileValues.Add(new ProfileValue());
+            profile.profileValues.Add(new ProfileValue());
+
+            using (var detail = new ProfileDetail { Item = profile })
+            {
+                detail.Show();
+                DataGridView values = (DataGridView)detail.Controls.Find("dataGridView1", true).Single();
+                Assert.Equal(2, values.Rows.Count);
+                Assert.Same(profile.profileValues[1], values.Rows[1].DataBoundItem);
+            }
+        }
+
+        /// <summary>
+        /// A field bound two members deep ("Climate.Tavg.celsius") shows the subgrid's climate.
+        /// </summary>
+        [Fact]
+        public void SubGridDetailShowsTheClimateAverageTemperature()
+        {
+            var grid = new Grid();
+            var subGrid = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            grid.Add(subGrid);
+
+            using (var detail = new SubGridDetail(grid.Gases, grid.SubGrids) { SubGridItem = subGrid })
+            {
+                detail.Show();
+                TextBox tavg = (TextBox)detail.Controls.Find("edtTavg", true).Single();
+                Assert.Equal(subGrid.Climate.Tavg.GetValueInUnit(ViewOptions.Instance.TemperatureUnits).ToString(), tavg.Text);
+            }
+        }
     }
 }

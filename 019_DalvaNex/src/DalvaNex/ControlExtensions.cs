@@ -18,6 +18,55 @@ namespace ExtensionMethods
         }
 
         /// <summary>
+        /// Makes a BindingSource the Designer chained to another one (DataSource = that source,
+        /// DataMember = dataMember) list that member of the other source's current item. Mono
+        /// drops a DataMember set while the other source is still initializing, so the source
+        /// listed the other source itself, and it throws when the other source first fills; so
+        /// the source is bound to the current item itself, again whenever that changes.
+        /// </summary>
+        public static void FollowMemberOf(this BindingSource source, string dataMember)
+        {
+            BindingSource parent = (BindingSource)source.DataSource;
+            EventHandler follow = delegate
+            {
+                if (source.DataSource == parent.Current && source.DataMember == dataMember)
+                    return;
+                source.DataSource = null;
+                source.DataMember = dataMember;
+                source.DataSource = parent.Current;
+            };
+            parent.CurrentChanged += follow;
+            follow(parent, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Lets the check boxes among this control and its children whose CheckState is bound to
+        /// a bool, and the date pickers whose Text is bound to a date, show the bound value. Mono
+        /// converts the bool by Convert.ChangeType, which throws, and a date picker parses only
+        /// the text in its own format.
+        /// </summary>
+        public static void FormatBoundValues(this Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                DateTimePicker picker = control as DateTimePicker;
+                foreach (Binding binding in control.DataBindings)
+                    if (binding.PropertyName == "CheckState" || (picker != null && binding.PropertyName == "Text"))
+                        binding.Format += delegate (object sender, ConvertEventArgs e)
+                        {
+                            if (e.Value is bool)
+                                e.Value = (bool)e.Value ? CheckState.Checked : CheckState.Unchecked;
+                            else if (picker != null && e.Value is DateTime)
+                            {
+                                picker.Value = (DateTime)e.Value;
+                                e.Value = picker.Text;
+                            }
+                        };
+                control.FormatBoundValues();
+            }
+        }
+
+        /// <summary>
         /// Makes the bindings through a nested member ("p.mbar", "DayTemperature.Celsius") of
         /// this control and its children follow their BindingSource. Mono's BindingSource reads
         /// the nested object once, when the member is first bound, so a source the Designer typed
@@ -36,13 +85,39 @@ namespace ExtensionMethods
                     if (nested == null)
                         continue;
 
-                    // EndInit rereads the member from the source's current item.
-                    EventHandler reread = delegate { ((ISupportInitialize)nested).BeginInit(); ((ISupportInitialize)nested).EndInit(); };
+                    EventHandler reread = Reread(nested);
                     source.CurrentChanged += reread;
                     reread(source, EventArgs.Empty);
                 }
                 control.FollowNestedBindings();
             }
+        }
+
+        /// <summary>
+        /// Rereads a hidden nested source from its parent's current item: EndInit does it.
+        /// </summary>
+        static EventHandler Reread(BindingSource nested)
+        {
+            return delegate { ((ISupportInitialize)nested).BeginInit(); ((ISupportInitialize)nested).EndInit(); };
+        }
+
+        /// <summary>
+        /// Adds a binding through two or more nested members ("Climate.Tamp.kelvin") of a
+        /// BindingSource. Mono binds through one nested member only (it has no currency manager
+        /// for "Climate.Tamp" and Binding.Check fails), so the binding goes to the hidden source
+        /// of the leading members, reread whenever its parent's current item changes.
+        /// </summary>
+        public static Binding AddNested(this ControlBindingsCollection bindings, string propertyName, BindingSource source, string dataMember)
+        {
+            string[] members = dataMember.Split('.');
+            for (int i = 0; i < members.Length - 2; i++)
+            {
+                BindingSource nested = (BindingSource)((ICurrencyManagerProvider)source).GetRelatedCurrencyManager(members[i]).List;
+                source.CurrentChanged += Reread(nested);
+                source = nested;
+            }
+            int first = Math.Max(0, members.Length - 2);
+            return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true);
         }
     }
 }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -282,6 +283,8 @@ namespace DalvaNex
         {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             InitializeComponent();
+            actionsBindingSource.FollowMemberOf("Actions");
+            this.FormatBoundValues();
 
 			cbInterval.Items.AddRange(Intervals);
 			cbLookAhead.Items.AddRange(LookAhead);

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -18,6 +19,12 @@ namespace DalvaNex
         public frmGenerateProfile()
         {
             InitializeComponent();
+            debietProfileBindingSource.FollowMemberOf("DebietProfile");
+            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions");
+            hoursBindingSource.FollowMemberOf("Hours");
+            dataBindingSource.FollowMemberOf("Data");
+            specialDaysBindingSource.FollowMemberOf("SpecialDays");
+            this.FormatBoundValues();
         }
 
         private void frmGenerateProfile_Load(object sender, EventArgs e)

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using ExtensionMethods;
 
 namespace DalvaNex.DetailForms
 {
@@ -26,6 +27,11 @@ namespace DalvaNex.DetailForms
         public ProfileDetail()
         {
             InitializeComponent();
+            profileValuesBindingSource.FollowMemberOf("profileValues");
+            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions");
+            hoursBindingSource.FollowMemberOf("Hours");
+            mySfBindingSource.FollowMemberOf("MySf");
+            daysBindingSource.FollowMemberOf("Days");
 
             // Greenplus module enabled ?
             if (!License.Instance.GreenPlusModule)

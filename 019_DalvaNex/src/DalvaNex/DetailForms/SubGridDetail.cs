@@ -80,10 +80,10 @@ namespace DalvaNex.DetailForms
             string tavg = "Climate.Tavg." + opt.TemperatureUnits.ToString();
             string trms = "Climate.Trms." + Temperature.eTemperatureUnit.kelvin.ToString();
             string tdig = "Climate.Tdig." + opt.TemperatureUnits.ToString();
-            edtTamp.DataBindings.Add(new Binding("Text", subGridBindingSource, tamp, true));
-            edtTavg.DataBindings.Add(new Binding("Text", subGridBindingSource, tavg, true));
-            edtTrms.DataBindings.Add(new Binding("Text", subGridBindingSource, trms, true));
-            edtTdig.DataBindings.Add(new Binding("Text", subGridBindingSource, tdig, true));
+            edtTamp.DataBindings.AddNested("Text", subGridBindingSource, tamp);
+            edtTavg.DataBindings.AddNested("Text", subGridBindingSource, tavg);
+            edtTrms.DataBindings.AddNested("Text", subGridBindingSource, trms);
+            edtTdig.DataBindings.AddNested("Text", subGridBindingSource, tdig);
         }
 
         private void button1_Click(object sender, EventArgs e)
