@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Text;
+using ExtensionMethods;
 using static DalvaNex.CML;
 
 
@@ -35,19 +36,19 @@ namespace DalvaNex
             // bound type.
             var ds = "CapacitySettings.DayTemperature." + mc.TemperatureUnits.ToString();
             celsiusTextBox4.DataBindings.Clear();
-            celsiusTextBox4.DataBindings.Add(new Binding("Text", cML_SettingsBindingSource, ds, true, DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
+            celsiusTextBox4.DataBindings.AddNested("Text", cML_SettingsBindingSource, ds, DataSourceUpdateMode.OnPropertyChanged, "F2");
             celsiusLabel4.Text = string.Format(Properties.Messages.CalculateCapacityForm10, Temperature.UnitString(mc.TemperatureUnits));
 
             ds = "CapacitySettings.GasTemperature." + mc.TemperatureUnits.ToString();
             celsiusTextBox5.DataBindings.Clear();
-            celsiusTextBox5.DataBindings.Add(new Binding("Text", cML_SettingsBindingSource, ds, true, DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
+            celsiusTextBox5.DataBindings.AddNested("Text", cML_SettingsBindingSource, ds, DataSourceUpdateMode.OnPropertyChanged, "F2");
             celsiusLabel5.Text = string.Format(Properties.Messages.CalculateCapacityForm11, Temperature.UnitString(mc.TemperatureUnits));
 
             accuracyLabel.Text = string.Format(Properties.Messages.CalculateCapacityForm12, "%");
             
             ds = "CapacitySettings.ConnectivityTolerance." + mc.LengthUnits.ToString();
             mTextBox.DataBindings.Clear();
-            mTextBox.DataBindings.Add(new Binding("Text", cML_SettingsBindingSource, ds, true, DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
+            mTextBox.DataBindings.AddNested("Text", cML_SettingsBindingSource, ds, DataSourceUpdateMode.OnPropertyChanged, "F2");
             mLabel.Text = string.Format(Properties.Messages.CalculateCapacityForm13, Length.UnitString(mc.LengthUnits));
 
             useProjectedCheckBox.Text = Properties.Messages.CalculateCapacityForm14;
@@ -56,12 +57,12 @@ namespace DalvaNex
 
             ds = "CapacitySettings.ProfileTolerance." + mc.LengthUnits.ToString();
             mTextBox1.DataBindings.Clear();
-            mTextBox1.DataBindings.Add(new Binding("Text", cML_SettingsBindingSource, ds, true, DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
+            mTextBox1.DataBindings.AddNested("Text", cML_SettingsBindingSource, ds, DataSourceUpdateMode.OnPropertyChanged, "F2");
             mLabel1.Text = string.Format(Properties.Messages.CalculateCapacityForm17, Length.UnitString(mc.LengthUnits));
 
             ds = "CapacitySettings.RefHeight." + mc.LengthUnits.ToString();
             mTextBox2.DataBindings.Clear();
-            mTextBox2.DataBindings.Add(new Binding("Text", cML_SettingsBindingSource, ds, true, DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
+            mTextBox2.DataBindings.AddNested("Text", cML_SettingsBindingSource, ds, DataSourceUpdateMode.OnPropertyChanged, "F2");
             mLabel2.Text = string.Format(Properties.Messages.CalculateCapacityForm26, Length.UnitString(mc.LengthUnits));
 
             useRegulatorsCheckBox.Text = Properties.Messages.CalculateCapacityForm18;
@@ -104,6 +105,28 @@ namespace DalvaNex
         public CMLForm()
         {
             InitializeComponent();
+            // Mono fails on the Designer's bindings two members deep once the first binding is
+            // added in code; they are bound again through AddNested, here and in SetDatabindingUnits.
+            foreach (Control c in new Control[] { celsiusTextBox4, celsiusTextBox5, mTextBox, mTextBox1, mTextBox2, celsiusTextBox3, edtTrms, celsiusTextBox1, edtTamp })
+                c.DataBindings.Clear();
+            this.FormatBoundValues();
+            celsiusTextBox3.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Tdig.Celsius", DataSourceUpdateMode.OnValidation, "N2");
+            edtTrms.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Trms.Kelvin");
+            celsiusTextBox1.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Tavg.Celsius", DataSourceUpdateMode.OnValidation, "N2");
+            edtTamp.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Tamp.Kelvin");
+            componentsBindingSource.FollowMemberOf("Components");
+            inspectionsBindingSource.FollowMemberOf("Inspections");
+            dbSimRunResultsBindingSource.FollowMemberOf("dbSimRunResults");
+            dbSituationsBindingSource.FollowMemberOf("dbSituations");
+            dbFailEventsBindingSource.FollowMemberOf("dbFailEvents");
+            situationsRiskBindingSource.FollowMemberOf("SituationsRisk");
+            listLostByDayBindingSource.FollowMemberOf("ListLostByDay");
+            tdayAverageBindingSource.FollowMemberOf("TdayAverage");
+            listStationsByDayBindingSource.FollowMemberOf("ListStationsByDay");
+            runtypesBindingSource.FollowMemberOf("Runtypes");
+            runtypesBindingSource1.FollowMemberOf("Runtypes");
+            stationsMBindingSource.FollowMemberOf("StationsM");
+            inspBindingSource.FollowMemberOf("Insp");
             SetDatabindingUnits();
         }
 

@@ -107,7 +107,8 @@ namespace ExtensionMethods
         /// for "Climate.Tamp" and Binding.Check fails), so the binding goes to the hidden source
         /// of the leading members, reread whenever its parent's current item changes.
         /// </summary>
-        public static Binding AddNested(this ControlBindingsCollection bindings, string propertyName, BindingSource source, string dataMember)
+        public static Binding AddNested(this ControlBindingsCollection bindings, string propertyName, BindingSource source, string dataMember,
+            DataSourceUpdateMode updateMode = DataSourceUpdateMode.OnValidation, string formatString = "")
         {
             string[] members = dataMember.Split('.');
             for (int i = 0; i < members.Length - 2; i++)
@@ -117,7 +118,7 @@ namespace ExtensionMethods
                 source = nested;
             }
             int first = Math.Max(0, members.Length - 2);
-            return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true);
+            return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true, updateMode, null, formatString);
         }
     }
 }

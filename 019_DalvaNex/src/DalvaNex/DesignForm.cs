@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ExtensionMethods;
 using DalvaNex.Properties;
 using System.Security.AccessControl;
 using System.Security.Principal;
@@ -142,6 +143,8 @@ namespace DalvaNex
 		public DesignForm()
 		{
 			InitializeComponent();
+			profileConsumersBindingSource.FollowMemberOf("ProfileConsumers");
+			this.FormatBoundValues();
 			// Demo licenses cannot use regulators, so the option is forced off.
 			if (License.Instance.IsDemo)
 			{

@@ -10,6 +10,7 @@ using System.Linq.Dynamic.Core;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ExtensionMethods;
 using System.Xml.Linq;
 using DalvaNex;
 
@@ -28,6 +29,12 @@ namespace DalvaNex
         public frmFinance()
         {
             InitializeComponent();
+            jointsBindingSource.FollowMemberOf("Joints");
+            matDiamFinsBindingSource.FollowMemberOf("MatDiamFins");
+            trenchesBindingSource.FollowMemberOf("Trenches");
+            trenchesBindingSource1.FollowMemberOf("Trenches");
+            unresolvedMDsBindingSource.FollowMemberOf("UnresolvedMDs");
+            availableMDsBindingSource.FollowMemberOf("AvailableMDs");
         }
         private void frmFinance_Load(object sender, EventArgs e)
         {

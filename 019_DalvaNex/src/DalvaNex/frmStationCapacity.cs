@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -100,6 +101,7 @@ namespace DalvaNex
         public frmStationCapacity()
         {
             InitializeComponent();
+            subGridsBindingSource.FollowMemberOf("SubGrids");
             MinimumStationCapacity.PropertyChanged += MinimumStationCapacityChanged;
             Resolution.PropertyChanged += ResolutionChanged;
             RelevantPressure.PropertyChanged += RelevantPressureChanged;

@@ -58,6 +58,8 @@ namespace DalvaNex.DetailForms
 		private CompressorDetail(Station compressor, Gas selectedGas)
 		{
 			InitializeComponent();
+			componentsBindingSource.FollowMemberOf("Components");
+			inspectionsBindingSource.FollowMemberOf("Inspections");
 			kw_m3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, selectedGas.Hi);
 			m3h_kw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, selectedGas.Hi);
 			SetDatabindingUnits();
