@@ -33,6 +33,38 @@ namespace Tests
         }
 
         /// <summary>
+        /// The reliability lists of a station's dialog (sources the Designer chained to CMLdata)
+        /// show the values of the station's components, and empty when the data is erased.
+        /// </summary>
+        [Fact]
+        public void StationDetailListsAndErasesTheComponentsOfItsReliabilityData()
+        {
+            var grid = new Grid();
+            var subGrid = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            grid.Add(subGrid);
+            var station = new Station(new GeoPointD(155000.0, 463000.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "S2" };
+            subGrid.Add(station, false);
+            station.CMLdata = grid.CMLSettings.DefaultStations.Clone();
+
+            using (var owner = new Form())
+            using (StationDetail detail = StationDetail.GetInstance(station, owner))
+            {
+                detail.Show();
+                DataGridView components = (DataGridView)detail.Controls.Find("componentsDataGridView", true).Single();
+                Assert.Equal(station.CMLdata.Components.Length, components.Rows.Count);
+                Assert.Equal(station.CMLdata.Components[2].Id, components.Rows[2].Cells[0].FormattedValue);
+
+                Button erase = (Button)detail.Controls.Find("btnErase", true).Single();
+                Control page = erase.Parent;
+                while (!(page is TabPage))
+                    page = page.Parent;
+                ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                erase.PerformClick();
+                Assert.All(components.Rows.Cast<DataGridViewRow>(), row => Assert.True(row.IsNewRow));
+            }
+        }
+
+        /// <summary>
         /// A source the Designer chained to another (DataMember "profileValues") lists that
         /// member of the profile the dialog edits; setting the profile used to throw.
         /// </summary>

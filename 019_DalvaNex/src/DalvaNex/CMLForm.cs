@@ -114,19 +114,19 @@ namespace DalvaNex
             edtTrms.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Trms.Kelvin");
             celsiusTextBox1.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Tavg.Celsius", DataSourceUpdateMode.OnValidation, "N2");
             edtTamp.DataBindings.AddNested("Text", cML_SettingsBindingSource, "DefaultClimate.Tamp.Kelvin");
-            componentsBindingSource.FollowMemberOf("Components");
-            inspectionsBindingSource.FollowMemberOf("Inspections");
-            dbSimRunResultsBindingSource.FollowMemberOf("dbSimRunResults");
-            dbSituationsBindingSource.FollowMemberOf("dbSituations");
-            dbFailEventsBindingSource.FollowMemberOf("dbFailEvents");
+            componentsBindingSource.FollowMemberOf("Components", componentsDataGridView);
+            inspectionsBindingSource.FollowMemberOf("Inspections", inspectionsDataGridView);
+            dbSimRunResultsBindingSource.FollowMemberOf("dbSimRunResults", dgvSimRunResults);
+            dbSituationsBindingSource.FollowMemberOf("dbSituations", dgvSituations);
+            dbFailEventsBindingSource.FollowMemberOf("dbFailEvents", dgvFailEvents);
             situationsRiskBindingSource.FollowMemberOf("SituationsRisk");
             listLostByDayBindingSource.FollowMemberOf("ListLostByDay");
             tdayAverageBindingSource.FollowMemberOf("TdayAverage");
-            listStationsByDayBindingSource.FollowMemberOf("ListStationsByDay");
-            runtypesBindingSource.FollowMemberOf("Runtypes");
+            listStationsByDayBindingSource.FollowMemberOf("ListStationsByDay", dgvStationsByDay);
+            runtypesBindingSource.FollowMemberOf("Runtypes", dgvRuntypes);
             runtypesBindingSource1.FollowMemberOf("Runtypes");
-            stationsMBindingSource.FollowMemberOf("StationsM");
-            inspBindingSource.FollowMemberOf("Insp");
+            stationsMBindingSource.FollowMemberOf("StationsM", dgvStationSettings);
+            inspBindingSource.FollowMemberOf("Insp", dgvInspM);
             SetDatabindingUnits();
         }
 

@@ -22,20 +22,39 @@ namespace ExtensionMethods
         /// DataMember = dataMember) list that member of the other source's current item. Mono
         /// drops a DataMember set while the other source is still initializing, so the source
         /// listed the other source itself, and it throws when the other source first fills; so
-        /// the source is bound to the current item itself, again whenever that changes.
+        /// the source lists the member's value itself, read again whenever the current item
+        /// changes, and an empty list of the member's item type while there is none (a grid
+        /// binds its columns to the properties of the items it is first shown). The given grids
+        /// that show the source (or a source listing it) let go of their rows while it changes:
+        /// Mono throws when a grid's list shrinks under its current cell.
         /// </summary>
-        public static void FollowMemberOf(this BindingSource source, string dataMember)
+        public static void FollowMemberOf(this BindingSource source, string dataMember, params DataGridView[] grids)
         {
             BindingSource parent = (BindingSource)source.DataSource;
+            PropertyDescriptor member = parent.GetItemProperties(null)[dataMember];
+            Type list = member.PropertyType.GetInterface("IList`1");
+            Type itemType = member.PropertyType.IsArray ? member.PropertyType.GetElementType() : list != null ? list.GetGenericArguments()[0] : member.PropertyType;
             EventHandler follow = delegate
             {
-                if (source.DataSource == parent.Current && source.DataMember == dataMember)
+                // Mono's Current throws while the parent's list is being replaced by a shorter one.
+                object current = parent.Position >= 0 && parent.Position < parent.Count ? parent[parent.Position] : null;
+                object value = (current == null ? null : member.GetValue(current)) ?? itemType;
+                if (source.DataSource == value)
                     return;
-                source.DataSource = null;
-                source.DataMember = dataMember;
-                source.DataSource = parent.Current;
+                object[] shown = new object[grids.Length];
+                for (int i = 0; i < grids.Length; i++)
+                {
+                    shown[i] = grids[i].DataSource;
+                    grids[i].DataSource = null;
+                }
+                source.DataSource = value;
+                for (int i = 0; i < grids.Length; i++)
+                    grids[i].DataSource = shown[i];
             };
+            source.DataMember = "";
             parent.CurrentChanged += follow;
+            parent.CurrentItemChanged += follow;
+            parent.ListChanged += delegate { follow(parent, EventArgs.Empty); };
             follow(parent, EventArgs.Empty);
         }
 

@@ -143,7 +143,7 @@ namespace DalvaNex
 		public DesignForm()
 		{
 			InitializeComponent();
-			profileConsumersBindingSource.FollowMemberOf("ProfileConsumers");
+			profileConsumersBindingSource.FollowMemberOf("ProfileConsumers", dgvProfileConsumers);
 			this.FormatBoundValues();
 			// Demo licenses cannot use regulators, so the option is forced off.
 			if (License.Instance.IsDemo)

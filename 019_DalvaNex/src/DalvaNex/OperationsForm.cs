@@ -283,7 +283,7 @@ namespace DalvaNex
         {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             InitializeComponent();
-            actionsBindingSource.FollowMemberOf("Actions");
+            actionsBindingSource.FollowMemberOf("Actions", dgvActions);
             this.FormatBoundValues();
 
 			cbInterval.Items.AddRange(Intervals);

@@ -29,12 +29,12 @@ namespace DalvaNex
         public frmFinance()
         {
             InitializeComponent();
-            jointsBindingSource.FollowMemberOf("Joints");
-            matDiamFinsBindingSource.FollowMemberOf("MatDiamFins");
-            trenchesBindingSource.FollowMemberOf("Trenches");
+            jointsBindingSource.FollowMemberOf("Joints", dgvJoints, dgvJointsP);
+            matDiamFinsBindingSource.FollowMemberOf("MatDiamFins", dgvMatDiamFin, dgvMatDiamFinP);
+            trenchesBindingSource.FollowMemberOf("Trenches", dgvTrenches, dgvTrenchesP);
             trenchesBindingSource1.FollowMemberOf("Trenches");
-            unresolvedMDsBindingSource.FollowMemberOf("UnresolvedMDs");
-            availableMDsBindingSource.FollowMemberOf("AvailableMDs");
+            unresolvedMDsBindingSource.FollowMemberOf("UnresolvedMDs", dgvUnresolved);
+            availableMDsBindingSource.FollowMemberOf("AvailableMDs", dgvAvailable);
         }
         private void frmFinance_Load(object sender, EventArgs e)
         {

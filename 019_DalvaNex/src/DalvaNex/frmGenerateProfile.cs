@@ -20,10 +20,10 @@ namespace DalvaNex
         {
             InitializeComponent();
             debietProfileBindingSource.FollowMemberOf("DebietProfile");
-            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions");
-            hoursBindingSource.FollowMemberOf("Hours");
-            dataBindingSource.FollowMemberOf("Data");
-            specialDaysBindingSource.FollowMemberOf("SpecialDays");
+            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions", dgvDayDef);
+            hoursBindingSource.FollowMemberOf("Hours", dgvHours);
+            dataBindingSource.FollowMemberOf("Data", dgvDQT);
+            specialDaysBindingSource.FollowMemberOf("SpecialDays", dgvSpecialDays);
             this.FormatBoundValues();
         }
 

@@ -58,8 +58,9 @@ namespace DalvaNex.DetailForms
 		private CompressorDetail(Station compressor, Gas selectedGas)
 		{
 			InitializeComponent();
-			componentsBindingSource.FollowMemberOf("Components");
-			inspectionsBindingSource.FollowMemberOf("Inspections");
+			stationDataTypeBindingSource.DataSource = typeof(CML.StationDataType);
+			componentsBindingSource.FollowMemberOf("Components", componentsDataGridView);
+			inspectionsBindingSource.FollowMemberOf("Inspections", inspectionsDataGridView);
 			kw_m3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, selectedGas.Hi);
 			m3h_kw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, selectedGas.Hi);
 			SetDatabindingUnits();

@@ -27,11 +27,11 @@ namespace DalvaNex.DetailForms
         public ProfileDetail()
         {
             InitializeComponent();
-            profileValuesBindingSource.FollowMemberOf("profileValues");
-            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions");
-            hoursBindingSource.FollowMemberOf("Hours");
+            profileValuesBindingSource.FollowMemberOf("profileValues", dataGridView1);
+            dayDefinitionsBindingSource.FollowMemberOf("DayDefinitions", dayDefinitionsDataGridView, dayDefinitionsDataGridView2);
+            hoursBindingSource.FollowMemberOf("Hours", hoursDataGridView);
             mySfBindingSource.FollowMemberOf("MySf");
-            daysBindingSource.FollowMemberOf("Days");
+            daysBindingSource.FollowMemberOf("Days", daysDataGridView);
 
             // Greenplus module enabled ?
             if (!License.Instance.GreenPlusModule)

@@ -167,8 +167,9 @@ namespace DalvaNex.DetailForms
 		private StationDetail(Station station, Gas selectedGas)
 		{
 			this.InitializeComponent();
-			this.componentsBindingSource.FollowMemberOf("Components");
-			this.inspectionsBindingSource.FollowMemberOf("Inspections");
+			this.stationDataTypeBindingSource.DataSource = typeof(CML.StationDataType);
+			this.componentsBindingSource.FollowMemberOf("Components", this.componentsDataGridView);
+			this.inspectionsBindingSource.FollowMemberOf("Inspections", this.inspectionsDataGridView);
 			// Both directions are fixed to the Hi of the gas selected when the form opens; a later
 			// gas change is not reflected while this form stays open.
 			kw_m3h = EnergyConverterFactory.CreateConvertor(EnergyScale.Kilo, EnergyScale.Unit, selectedGas.Hi);
