@@ -269,7 +269,6 @@ namespace DalvaNex
             // 
             // temperatuurTextBox
             // 
-            this.temperatuurTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.capacityOptionsBindingSource, "DayTemperature.Celsius", true));
             resources.ApplyResources(this.temperatuurTextBox, "temperatuurTextBox");
             this.temperatuurTextBox.Name = "temperatuurTextBox";
             // 
@@ -878,7 +877,6 @@ namespace DalvaNex
             // 
             // edtMaxTemperature
             // 
-            this.edtMaxTemperature.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.greenPlusSettingsBindingSource, "UpperTemperature.Celsius", true));
             resources.ApplyResources(this.edtMaxTemperature, "edtMaxTemperature");
             this.edtMaxTemperature.Name = "edtMaxTemperature";
             // 
@@ -894,7 +892,6 @@ namespace DalvaNex
             // 
             // edtMinTemperature
             // 
-            this.edtMinTemperature.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.greenPlusSettingsBindingSource, "LowerTemperature.Celsius", true));
             resources.ApplyResources(this.edtMinTemperature, "edtMinTemperature");
             this.edtMinTemperature.Name = "edtMinTemperature";
             // 

@@ -13,6 +13,7 @@ using System.Drawing.Drawing2D;
 using DalvaNex;
 
 using DgvFilterPopup;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -116,6 +117,17 @@ namespace DalvaNex
         public frmGreenPlus()
         {
             InitializeComponent();
+            capacityOptionsBindingSource.FollowMemberOf("CapacityOptions");
+            greenPlusSettingsBindingSource.FollowMemberOf("GreenPlusSettings");
+            subGridsBindingSource.FollowMemberOf("SubGrids");
+            yearTemperaturesBindingSource.FollowMemberOf("yearTemperatures");
+            profileConsumersBindingSource.FollowMemberOf("ProfileConsumers");
+            errorConditionsBindingSource.FollowMemberOf("ErrorConditions");
+            // Bound here, once their sources list the right items: Mono checks a binding as it
+            // is added, and the Designer added these before their sources were set.
+            temperatuurTextBox.DataBindings.Add(new Binding("Text", capacityOptionsBindingSource, "DayTemperature.Celsius", true));
+            edtMaxTemperature.DataBindings.Add(new Binding("Text", greenPlusSettingsBindingSource, "UpperTemperature.Celsius", true));
+            edtMinTemperature.DataBindings.Add(new Binding("Text", greenPlusSettingsBindingSource, "LowerTemperature.Celsius", true));
         }
 
         private DataTable MyDataTable = new DataTable("GreenPlusResultsDataTable");
