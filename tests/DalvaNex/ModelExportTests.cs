@@ -1,14 +1,17 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DalvaNex;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// The DXF and report exports of the grid.
+    /// The DXF, report and PDF exports of the grid. They draw through ViewInterface, which the
+    /// windows share, so they run with the windows.
     /// </summary>
+    [Collection("Windows")]
     public class ModelExportTests
     {
         [Fact]
@@ -17,7 +20,7 @@ namespace Tests
             SubGrid sg;
             var grid = ModelCalculationTests.SmallGrid(out sg);
             // The symbol and text sizes follow the view, one pixel to a metre here.
-            ViewInterface.MyPictureBox = new System.Windows.Forms.PictureBox { Width = 800, Height = 600 };
+            ViewInterface.MyPictureBox = new PictureBox { Width = 800, Height = 600 };
             ViewInterface.TotalImage = new System.Drawing.Bitmap(800, 600);
             typeof(ViewInterface).GetMethod("InitMatrix", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
             string file = Path.GetTempFileName();
@@ -58,6 +61,57 @@ namespace Tests
                 Assert.Contains("L2", cells);
                 Assert.Contains("S1", cells);
                 Assert.Contains("S2", cells);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void PdfHoldsTheMapPictureOnItsPage()
+        {
+            SubGrid sg;
+            int mapWidth;
+            string file = Path.Combine(Path.GetTempPath(), "dnx-pdf-" + Guid.NewGuid().ToString("N") + ".pdf");
+            using (new Form1())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                // The grid as the program holds it once read, drawn into the map picture.
+                ViewInterface.MyGrid = ModelCalculationTests.SmallGrid(out sg);
+                Form1.MainXMLFileName = "net.xml";
+                ViewInterface.FitView();
+                mapWidth = ViewInterface.TotalImage.Width;
+
+                // The export asks for the calculator's name in a modal dialog; then it opens the file in a
+                // viewer, and where none is installed it says so in a message box.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form is PdfDialog)
+                            form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                        else if (form.Modal)
+                            form.Close();
+                    }
+                };
+                timer.Start();
+                // Messages the windows of earlier tests left in the queue would end the dialog at once.
+                Application.DoEvents();
+                new PdfExport(file);
+            }
+            try
+            {
+                var doc = PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
+                Assert.Equal(1, doc.PageCount);
+                var page = doc.Pages[0];
+                Assert.Equal(PdfSharp.PageOrientation.Landscape, page.Orientation);
+                var xobjects = page.Resources.Elements.GetDictionary("/XObject");
+                var images = xobjects.Elements.Values.OfType<PdfSharp.Pdf.Advanced.PdfReference>()
+                                     .Select(r => (PdfSharp.Pdf.PdfDictionary)r.Value)
+                                     .Where(x => x.Elements.GetName("/Subtype") == "/Image").ToList();
+                // The map is as wide as the picture box; the legends are the other images.
+                Assert.Contains(images, i => i.Elements.GetInteger("/Width") == mapWidth);
             }
             finally
             {
