@@ -5,8 +5,10 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DalvaNex;
 using DalvaNex.GeoObjects;
+using DalvaNex.GridViewForms;
 using DalvaNex.ImportExport;
 using NetTopologySuite.IO.Esri;
 using Xunit;
@@ -16,8 +18,9 @@ namespace Tests
 {
     /// <summary>
     /// The program's jobs that run on the stand-ins of stubs/: shapefile export, entry validation,
-    /// profile fitting, and the background map index.
+    /// profile fitting, the background map index, and the column filter of the assets grids.
     /// </summary>
+    [Collection("Windows")]
     public class StubsTests
     {
         static string NewTempFolder()
@@ -106,6 +109,61 @@ namespace Tests
             Assert.Equal(3, wf.Width);
             Assert.Equal(2, wf.Height);
             Assert.True(File.Exists(Path.Combine(dir, "WorldFileIndex.xml")));
+        }
+
+        [Fact]
+        public void AssetsFormPipelineFilterShowsTheRowsOfThePickedMaterialOnly()
+        {
+            var grid = new Grid();
+            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            grid.Add(sg);
+            grid.ActiveSubGrid = sg;
+            var pe = new MaterialDiameter { name = "PE 110", materialFamily = new MaterialFamily { name = "PE" } };
+            var steel = new MaterialDiameter { name = "St 100", materialFamily = new MaterialFamily { name = "St" } };
+            foreach (var material in new[] { pe, steel, pe })
+            {
+                var pipe = new Pipeline { Parent = sg, material = material };
+                pipe.AddCoordinate(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992));
+                pipe.AddCoordinate(new GeoPointD(300, 400, Conversion.eCoordinateSystem.EPSG28992));
+                sg.Pipelines.Add(pipe);
+            }
+
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var main = new Form1())
+            {
+                // opened as the Assets... menu item opens it, on the grid the program holds
+                ViewInterface.MyGrid = grid;
+                ViewInterface.FitView();
+                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
+                AssetsForm form = AssetsForm.GetInstance(main);
+                try
+                {
+                    var pipelines = (DataGridView)typeof(AssetsForm).GetField("dgvPipelines", flags).GetValue(form);
+                    int column = pipelines.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "materialName").Index;
+                    Func<string[]> visible = () => pipelines.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[column].Value).ToArray();
+                    Assert.Equal(3, visible().Length);
+
+                    // a right click on the material header (the grid's own event) lists its values; pick steel
+                    typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", flags).Invoke(pipelines, new object[] {
+                        new DataGridViewCellMouseEventArgs(column, -1, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) });
+                    // the menu it opens has no name: name the other nameless strips until FindToolStrip comes to it
+                    var others = new List<ToolStrip>();
+                    ToolStrip menu;
+                    while (!((menu = ToolStripManager.FindToolStrip("")) is ContextMenuStrip && menu.Visible)) { menu.Name = "other"; others.Add(menu); }
+                    others.ForEach(t => t.Name = "");
+                    Assert.Equal(new[] { "(Alle)", "PE 110", "St 100" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                    menu.Items[2].PerformClick();
+                    Assert.Equal(new[] { "St 100" }, visible());
+
+                    // the form turns the filters off when it rebinds
+                    typeof(AssetsForm).GetMethod("DeactivateFilters", flags).Invoke(form, null);
+                    Assert.Equal(3, visible().Length);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
         }
     }
 }
