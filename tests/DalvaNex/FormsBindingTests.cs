@@ -33,6 +33,27 @@ namespace Tests
         }
 
         /// <summary>
+        /// A profile consumer being placed (no timestamp yet) opens its dialog: the definitions list
+        /// (a lazy sequence) and the timestamp picker (MinValue is below its range) threw under Mono.
+        /// </summary>
+        [Fact]
+        public void NewProfileConsumerOpensItsDialog()
+        {
+            var subGrid = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            new Grid().Add(subGrid);
+            var pc = new ProfileConsumer { Parent = subGrid };
+
+            using (var owner = new Form())
+            using (ProfileConsumerDetail detail = ProfileConsumerDetail.GetInstance(pc, owner))
+            {
+                detail.Show();
+                var picker = (DateTimePicker)detail.Controls.Find("timeStampDateTimePicker", true).Single();
+                Assert.Equal(System.DateTime.Today, picker.Value.Date);
+                Assert.NotEmpty(((ComboBox)detail.Controls.Find("cdefComboBox", true).Single()).Items);
+            }
+        }
+
+        /// <summary>
         /// The reliability lists of a station's dialog (sources the Designer chained to CMLdata)
         /// show the values of the station's components, and empty when the data is erased.
         /// </summary>

@@ -95,7 +95,7 @@ namespace DalvaNex.DetailForms
             pipelineIdTextBox.ReadOnly = profileConsumer.state == eConnectionState.Automatic;           
             
             profileBindingSource.DataSource = profileConsumer.Parent.DebietProfiles;
-            largeCustomerDefinitionsBindingSource.DataSource = profileConsumer.Parent.LargeCustDefAsset();
+            largeCustomerDefinitionsBindingSource.DataSource = new List<LargeCustomerDefinition>(profileConsumer.Parent.LargeCustDefAsset());
 
             profileConsumers = profileConsumer.Parent.ProfileConsumers;
 
@@ -105,6 +105,8 @@ namespace DalvaNex.DetailForms
             // closing leaves it as it was.
             ProfileConsumer = profileConsumer.Clone() as ProfileConsumer;
 
+            // A timestamp never set (DateTime.MinValue) lies below the picker's range: the picker shows today instead.
+            timeStampDateTimePicker.DataBindings["Value"].Format += (s, e) => { if (e.Value is DateTime && (DateTime)e.Value < DateTimePicker.MinimumDateTime) e.Value = DateTime.Now; };
             profileConsumerBindingSource.DataSource = ProfileConsumer;
             
             cdefComboBox.SelectedItem = ProfileConsumer.Cdef;

@@ -194,13 +194,15 @@ namespace DalvaNex.DetailForms
 
             _pressureProfiles = supplier.Parent.DrukProfiles;
             _flowProfiles = supplier.Parent.DebietProfiles; 
-            _largeCustomerDefinitions = supplier.Parent.LargeCustDefAsset();
+            _largeCustomerDefinitions = supplier.Parent.LargeCustDefAsset().ToList();
             profileConsumers = supplier.Parent.ProfileConsumers;
 
            //Stel de databindings in op de kopie
             profileBindingSource.DataSource = _flowProfiles;
             pProfileBindingSource.DataSource = _pressureProfiles;
             largeCustomerDefinitionsBindingSource.DataSource = _largeCustomerDefinitions;
+            // A timestamp never set (DateTime.MinValue) lies below the picker's range: the picker shows today instead.
+            timeStampDateTimePicker.DataBindings["Value"].Format += (s, e) => { if (e.Value is DateTime && (DateTime)e.Value < DateTimePicker.MinimumDateTime) e.Value = DateTime.Now; };
             profileConsumerBindingSource.DataSource = Supplier;
             // Forces the controls to reread the copy now that it is the data source.
             profileConsumerBindingSource.ResetBindings(false);
