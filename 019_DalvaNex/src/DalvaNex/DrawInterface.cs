@@ -345,6 +345,8 @@ namespace DalvaNex
             ProfileConsumer pc = new ProfileConsumer();
             ViewInterface.PropertiesDialogsHide();
             pc.Parent = subGrid;
+            // Without a chosen definition it takes the grid default, as on reading a file.
+            pc.Cdef = subGrid.Parent.LCdefProfileConsumer;
             pc.OriginalPosition = pt;
             using (ProfileConsumerDetail frmDetail = ProfileConsumerDetail.GetInstance(pc, null))
             {
@@ -361,6 +363,8 @@ namespace DalvaNex
             ProfileConsumer supp = new ProfileConsumer(subGrid.NominalPressure.Pa);
             ViewInterface.PropertiesDialogsHide();
             supp.Parent = subGrid;
+            // Without a chosen definition it takes the grid default, as on reading a file.
+            supp.Cdef = subGrid.Parent.LCdefProfileConsumer;
             supp.OriginalPosition = pt;
             using (SupplierDetail frmDetail = SupplierDetail.GetInstance(supp, null))
             {
