@@ -38,6 +38,8 @@ namespace DalvaNex
 
             UndoRedo.Instance.Clear();
             ViewInterface.Initialize();
+            // The empty grid counts as unchanged, so a later open does not offer to save it.
+            calculatedHash = GridTools.GetHashOfGrid(ViewInterface.MyGrid);
 
             CloseCalculationForms(null);
             

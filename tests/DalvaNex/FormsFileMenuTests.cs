@@ -1,0 +1,35 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaNex;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The File menu of the main window.
+    /// </summary>
+    [Collection("Windows")]
+    public class FormsFileMenuTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        [Fact]
+        public void ClosedGridLeavesAnEmptyGridThatCountsAsUnchanged()
+        {
+            using (var form = new Form1())
+            {
+                // A grid as opening a file leaves it: its hash is stored, so it counts as unchanged.
+                SubGrid sg;
+                ViewInterface.MyGrid = ModelCalculationTests.SmallGrid(out sg);
+                typeof(Form1).GetField("calculatedHash", Private).SetValue(form, GridTools.GetHashOfGrid(ViewInterface.MyGrid));
+
+                typeof(Form1).GetMethod("closeToolStripMenuItem_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
+
+                // The next open asks to save only a changed grid; the empty one after Close is not.
+                Assert.Empty(ViewInterface.MyGrid.SubGrids);
+                Assert.False((bool)typeof(Form1).GetMethod("IsGridChanged", Private).Invoke(form, null));
+            }
+        }
+    }
+}
