@@ -31,5 +31,26 @@ namespace Tests
                 Assert.False((bool)typeof(Form1).GetMethod("IsGridChanged", Private).Invoke(form, null));
             }
         }
+
+        [Fact]
+        public void GridFileDraggedOntoTheWindowIsAcceptedAsMonoDeliversIt()
+        {
+            using (var form = new Form1())
+            {
+                // Mono's X11 drop offers the file list and the name of the first file as a string.
+                var data = new DataObject();
+                data.SetData(DataFormats.FileDrop, new[] { "/data/net.xml" });
+                data.SetData("FileName", "/data/net.xml");
+                var drag = new DragEventArgs(data, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.None);
+                typeof(Form1).GetMethod("Form1_DragEnter", Private).Invoke(form, new object[] { form, drag });
+                Assert.Equal(DragDropEffects.All, drag.Effect);
+
+                // Any other file is refused.
+                data.SetData(DataFormats.FileDrop, new[] { "/data/net.pdf" });
+                data.SetData("FileName", "/data/net.pdf");
+                typeof(Form1).GetMethod("Form1_DragEnter", Private).Invoke(form, new object[] { form, drag });
+                Assert.Equal(DragDropEffects.None, drag.Effect);
+            }
+        }
     }
 }

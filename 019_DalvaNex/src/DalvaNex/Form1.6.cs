@@ -234,6 +234,9 @@ namespace DalvaNex
             if ((e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
             {
                 var fileDropObject = e.Data.GetData("FileName") as Array;
+                // Mono's X11 drop gives the name as a plain string instead of in an array.
+                if (e.Data.GetData("FileName") is string)
+                    fileDropObject = new[] { (string)e.Data.GetData("FileName") };
                 if (fileDropObject != null)
                 {
                     if (fileDropObject.GetValue(0) is String)
