@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ExtensionMethods
@@ -15,6 +17,24 @@ namespace ExtensionMethods
             checkBox.CheckedChanged -= handler;
             checkBox.Checked = value;
             checkBox.CheckedChanged += handler;
+        }
+
+        /// <summary>
+        /// Runs a change (a reset or a move) of the BindingSource over a plain list (which raises
+        /// no ListChanged) that a ComboBox shows. Mono's CurrencyManager moves the ComboBox's
+        /// SelectedIndex to the new position before the ComboBox takes the new items, and throws
+        /// when the position lies past its old ones (.NET catches that); and taking the items
+        /// after a reset clears the selection. So the ComboBox takes the items first and selects
+        /// the current item again afterwards.
+        /// </summary>
+        public static void ChangeBoundList(this ComboBox comboBox, Action change)
+        {
+            typeof(ComboBox).GetMethod("SetItemsCore", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(comboBox, new object[] { (IList)comboBox.DataSource });
+            change();
+            int position = comboBox.BindingContext[comboBox.DataSource].Position;
+            if (position < comboBox.Items.Count)
+                comboBox.SelectedIndex = position;
         }
 
         /// <summary>

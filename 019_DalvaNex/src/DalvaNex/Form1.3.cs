@@ -489,13 +489,16 @@ namespace DalvaNex
             resettingBindings = true;
             try
             {
-                subGridsBindingSource.ResetBindings(false);
-                // Position is set only when an active subgrid exists. If the active subgrid is not
-                // in the list, IndexOf returns -1.
-                if (ViewInterface.ActiveSubgrid != null && ViewInterface.MyGrid.SubGrids.Count > 0)
+                selectActiveGridToolStripComboBox.ComboBox.ChangeBoundList(() =>
                 {
-                    subGridsBindingSource.Position = ViewInterface.MyGrid.SubGrids.IndexOf(ViewInterface.ActiveSubgrid);
-                }
+                    subGridsBindingSource.ResetBindings(false);
+                    // Position is set only when an active subgrid exists. If the active subgrid is not
+                    // in the list, IndexOf returns -1.
+                    if (ViewInterface.ActiveSubgrid != null && ViewInterface.MyGrid.SubGrids.Count > 0)
+                    {
+                        subGridsBindingSource.Position = ViewInterface.MyGrid.SubGrids.IndexOf(ViewInterface.ActiveSubgrid);
+                    }
+                });
             }
             finally
             {

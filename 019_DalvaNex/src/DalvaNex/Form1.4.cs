@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
+using ExtensionMethods;
 using DalvaNex.GeoObjects;
 using DalvaNex.IreneObjects;
 using DalvaNex.Properties;
@@ -677,7 +678,7 @@ namespace DalvaNex
             try
             {
                 subGridsBindingSource.DataSource = ViewInterface.MyGrid.SubGrids;
-                subGridsBindingSource.ResetBindings(false);
+                selectActiveGridToolStripComboBox.ComboBox.ChangeBoundList(() => subGridsBindingSource.ResetBindings(false));
             }
             finally
             {

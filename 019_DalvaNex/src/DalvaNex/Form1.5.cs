@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using ExtensionMethods;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
@@ -179,7 +180,8 @@ namespace DalvaNex
 		{
 			// IndexOf gives -1 when the active subgrid is not in SubGrids, for example when it is
 			// null.
-			subGridsBindingSource.Position = ViewInterface.MyGrid.SubGrids.IndexOf(ViewInterface.MyGrid.ActiveSubGrid);
+			selectActiveGridToolStripComboBox.ComboBox.ChangeBoundList(() =>
+				subGridsBindingSource.Position = ViewInterface.MyGrid.SubGrids.IndexOf(ViewInterface.MyGrid.ActiveSubGrid));
 		}
 
 		private void subGridsBindingSource_CurrentChanged(object sender, EventArgs e)
