@@ -47,7 +47,7 @@ namespace DalvaNex {
             Theme.eType c = Theme.eType.Continuous, d = Theme.eType.Discrete, f = Theme.eType.DiscreteFixed;
             // Pipelines
             Define(themes, Theme.eThemeCategory.LNone, f, Messages.Theme_00, Messages.Theme_00);
-            Define(themes, Theme.eThemeCategory.LMaterial, d, Messages.Theme_01);
+            Define(themes, Theme.eThemeCategory.LMaterial, f, Messages.Theme_01);
             Define(themes, Theme.eThemeCategory.LDiameters, c, Messages.Theme_02);
             Define(themes, Theme.eThemeCategory.LSpeed, c, Messages.Theme_03);
             Define(themes, Theme.eThemeCategory.LSpeedFlow, c, Messages.Theme_04);
@@ -90,7 +90,7 @@ namespace DalvaNex {
             Define(themes, Theme.eThemeCategory.CNone, f, Messages.Theme_60, Messages.Theme_60);
             Define(themes, Theme.eThemeCategory.CGVConsumption, c, Messages.Theme_61);
             Define(themes, Theme.eThemeCategory.CProfileConsumerConsumption, c, Messages.Theme_62);
-            Define(themes, Theme.eThemeCategory.CProfileConsumer, d, Messages.Theme_63);
+            Define(themes, Theme.eThemeCategory.CProfileConsumer, f, Messages.Theme_63);
             Define(themes, Theme.eThemeCategory.CTotalConsumption, c, Messages.Theme_64);
             Define(themes, Theme.eThemeCategory.CProfileConsumerSYC, c, Messages.Theme_65);
             Define(themes, Theme.eThemeCategory.CProfileConsumerPeak, c, Messages.Theme_66);
