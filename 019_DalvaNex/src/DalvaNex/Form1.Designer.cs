@@ -1379,7 +1379,7 @@ namespace DalvaNex
             // tool strip items set up in code or by event
             //
             this.searchToolStripTextBox.Size = new System.Drawing.Size(150, 25);
-            this.searchToolStripTextBox.ToolTipText = "Id, coordinate (x;y) or address";
+            this.searchToolStripTextBox.ToolTipText = "Id, coordinate (x,y) or address";
             this.searchToolStripTextBox.Click += new System.EventHandler(this.searchToolStripTextBox_Click);
             this.searchToolStripTextBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.searchToolStripTextBox_KeyUp);
             this.selectActiveGridToolStripComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -48,7 +48,7 @@ namespace DalvaNex
             markButton.Click += markButton_Click;
             clearButton.Click += (s, e) =>
             {
-                ViewInterface.MarkObjects = false;
+                ViewInterface.ClearMarkedObjectList();
                 ViewInterface.Paint();
             };
             saveButton.Click += (s, e) =>
@@ -59,12 +59,12 @@ namespace DalvaNex
             };
             closeButton.Click += (s, e) => Close();
             queriesGridView.CellContentClick += queriesGridView_CellContentClick;
-            queriesGridView.DefaultValuesNeeded += (s, e) =>
+            queriesGridView.DefaultValuesNeeded += (s, e) => SetDefaults(e.Row);
+            // Mono raises no DefaultValuesNeeded, so a row the user starts gets them here.
+            queriesGridView.UserAddedRow += (s, e) =>
             {
-                e.Row.Cells[0].Value = true;
-                e.Row.Cells[1].Value = "Pipeline";
-                e.Row.Cells[3].Style.BackColor = Color.Red;
-                e.Row.Cells[4].Value = false;
+                if (e.Row.Index > 0 && queriesGridView.Rows[e.Row.Index - 1].Cells[1].Value == null)
+                    SetDefaults(queriesGridView.Rows[e.Row.Index - 1]);
             };
 
             foreach (QueryDesc query in MarkQueries.GetQueriesFromSettings())
@@ -72,6 +72,14 @@ namespace DalvaNex
                 int row = queriesGridView.Rows.Add(true, query.T.Name, query.Q, string.Empty, query.Favorite);
                 queriesGridView.Rows[row].Cells[3].Style.BackColor = query.C;
             }
+        }
+
+        private static void SetDefaults(DataGridViewRow row)
+        {
+            row.Cells[0].Value = true;
+            row.Cells[1].Value = "Pipeline";
+            row.Cells[3].Style.BackColor = Color.Red;
+            row.Cells[4].Value = false;
         }
 
         private void queriesGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
