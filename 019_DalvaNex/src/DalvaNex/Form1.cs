@@ -459,6 +459,8 @@ namespace DalvaNex {
 		public Form1(string[] filenames) {
 			InitializeComponent();
 			InitializeApplication();
+			BackgroundOptions.Instance.MapModeChanged += new BackgroundOptions.BackgroundOptionsChangedHandler(MapModeOptionChanged);
+			InitializeMapColor();
 			UpdateTitle();
 			// The files are opened once the window has loaded, because Form1_Load starts a new,
 			// empty grid.
