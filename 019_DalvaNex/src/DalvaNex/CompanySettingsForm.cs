@@ -817,7 +817,9 @@ namespace DalvaNex
         private void UpdateLanguage()
         {
             Directories dir = Directories.Instance;
-            dir.Language = (string)comboBoxLanguage.SelectedValue;
+            // A language that is not in the list (no satellite assembly) leaves nothing selected;
+            // it is kept then, as an empty one stops the next start.
+            dir.Language = (string)comboBoxLanguage.SelectedValue ?? dir.Language;
             GetCheckBox(checkBoxReadOnlyLanguage, dir.LanguageSettings);
         }
         #endregion
