@@ -21,7 +21,7 @@ namespace DalvaNex
         {
             _subGrid = subGrid;
             _insideFence = insideFence;
-            DialogLayout.Dialog(this, "Move to a new subgrid", 380, 150);
+            DialogLayout.Dialog(this, "Move to a new subgrid", 380, 115);
             TableLayoutPanel table = DialogLayout.Table(this);
             DialogLayout.Row(table, "Name of the new subgrid", nameTextBox).Text = subGrid.NomPresId + " (2)";
             DialogLayout.Row(table, "Municipality", municipalityTextBox).Text = subGrid.Municipality;
