@@ -9,6 +9,7 @@ using System.Security.AccessControl;
 using System.Collections.Generic;
 using DalvaNex.Properties;
 using DalvaNex.Validators;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -83,7 +84,7 @@ namespace DalvaNex
                     // grid does not write its first list item back as the active subgrid.
                     subGridBindingSource.CurrentChanged -= subGridBindingSource_CurrentChanged;
                     subGridBindingSource.DataSource = value.SubGrids;
-                    subGridBindingSource.Position = _grid.SubGrids.IndexOf(_grid.ActiveSubGrid);
+                    netNameComboBox.ChangeBoundList(() => subGridBindingSource.Position = _grid.SubGrids.IndexOf(_grid.ActiveSubGrid));
                     subGridBindingSource.CurrentChanged += subGridBindingSource_CurrentChanged;
 
                     capacityOptionsBindingSource.DataSource = value.CapacityOptions;
@@ -96,7 +97,7 @@ namespace DalvaNex
         {
             // Moving the position raises CurrentChanged, which assigns the same subgrid back to
             // the grid.
-            subGridBindingSource.Position = _grid.SubGrids.IndexOf(_grid.ActiveSubGrid);
+            netNameComboBox.ChangeBoundList(() => subGridBindingSource.Position = _grid.SubGrids.IndexOf(_grid.ActiveSubGrid));
         }
 
         public StreamWriter MyLog
