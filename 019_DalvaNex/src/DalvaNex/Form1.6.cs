@@ -504,8 +504,9 @@ namespace DalvaNex
                 }
             }
             // Joining can add or remove subgrids, so the active-net combo box is rebuilt
-            // afterwards.
+            // afterwards. The status bar counts the active subgrid, which may now hold more.
             SynchronizeActiveNetComboBox();
+            UpdateStatus();
 
             ViewInterface.Paint();
         }

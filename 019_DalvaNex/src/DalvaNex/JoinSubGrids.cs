@@ -31,6 +31,16 @@ namespace DalvaNex
             Button okButton = DialogLayout.Button("Join", DialogResult.OK);
             DialogLayout.Buttons(this, okButton, DialogLayout.Button("Cancel", DialogResult.Cancel));
             okButton.Click += okButton_Click;
+            // Subgrids of one pressure level share a name, so the municipality is shown with it.
+            ListControlConvertEventHandler format = (s, e) =>
+            {
+                SubGrid subGrid = (SubGrid)e.ListItem;
+                e.Value = string.IsNullOrEmpty(subGrid.Municipality) ? subGrid.NomPresId : subGrid.NomPresId + " (" + subGrid.Municipality + ")";
+            };
+            targetComboBox.FormattingEnabled = true;
+            targetComboBox.Format += format;
+            sourcesListBox.FormattingEnabled = true;
+            sourcesListBox.Format += format;
             Load += (s, e) =>
             {
                 targetComboBox.Items.AddRange(_grid.SubGrids.ToArray());
