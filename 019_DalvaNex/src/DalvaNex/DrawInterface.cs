@@ -210,7 +210,7 @@ namespace DalvaNex
                     // drawn length going from 80 m to 120 m gives 150 m. Zero old length divides
                     // by zero.
                     factor.m = _pipe.length.m * (_pipe.CalculateLength().m / _pipeOldLength.m);
-                    _pipe.length.m = 0.0;
+                    _pipe.length.m = factor.m;
                     _pipe.CalculateBoundingBox();
                     ((IMyEditableObject)_pipe).EndEdit();
                     // The subgrid bounds are set from the edited pipe after its bounding box is
