@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DalvaNex;
 using DalvaNex.DetailForms;
@@ -44,6 +45,41 @@ namespace Tests
 
                 Assert.Equal(150, pipe.length.m, 6);
                 ViewInterface.MouseMode = ViewInterface.eMouseMode.select;
+                ViewInterface.MyGrid.SubGrids.Remove(sg);
+            }
+        }
+
+        /// <summary>
+        /// Undo after an object's dialog was confirmed puts the old value back: the map leaves an
+        /// edit open on the selected object after the dialog's OK, and dropping the selection
+        /// after the undo cancelled that edit, which wrote the dialog's value back.
+        /// </summary>
+        [Fact]
+        public void UndoAfterADialogEditRestoresTheOldValue()
+        {
+            using (var form = new Form1())
+            {
+                UndoRedo.Instance.Clear();
+                var sg = new SubGrid { NomPresId = "100 mbar" };
+                ViewInterface.MyGrid.Add(sg);
+                var node = new HeightNode { Parent = sg, OriginalPosition = new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem) };
+                node.height.m = 7.5;
+                sg.Add(node, true);
+                ViewInterface.SelectedItems.Add(node);
+                ViewInterface.SelectionValid = true;
+
+                using (HeightNodeDetail detail = HeightNodeDetail.GetInstance(node, form))
+                {
+                    detail.Show();
+                    TableLayoutPanel fields = detail.Controls.OfType<TableLayoutPanel>().Single();
+                    fields.Controls.OfType<TextBox>().Last().Text = "9";
+                    detail.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                }
+                Assert.Equal(9, node.height.m);
+                typeof(Form1).GetMethod("undo_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(7.5, node.height.m);
+                UndoRedo.Instance.Clear();
                 ViewInterface.MyGrid.SubGrids.Remove(sg);
             }
         }

@@ -95,19 +95,21 @@ namespace DalvaNex
 
 		private void redo_Click(object sender, EventArgs e)
 		{
-			UndoRedo.Instance.Redo(1);
 			// Selection and property dialogs are dropped because the selected object may no longer
-			// exist after the undo or redo.
+			// exist after the undo or redo. That is done first: dropping them cancels the edit a
+			// dialog left open on the selected object, which would put back its values over the
+			// ones the undo or redo restored.
 			ViewInterface.SelectionValid = false;
 			ViewInterface.PropertiesDialogsHide();
+			UndoRedo.Instance.Redo(1);
 			ViewInterface.Paint();
 		}
 
 		private void undo_Click(object sender, EventArgs e)
 		{
-			UndoRedo.Instance.Undo(1);
 			ViewInterface.SelectionValid = false;
 			ViewInterface.PropertiesDialogsHide();
+			UndoRedo.Instance.Undo(1);
 			ViewInterface.Paint();
 		}
 
@@ -608,9 +610,10 @@ namespace DalvaNex
 				UndoRedo redo = UndoRedo.Instance;
 				if (redo.IsRedoPossible())
 				{
-					redo.Redo(1);
+					// As redo_Click: the selection is dropped before the redo.
 					ViewInterface.SelectionValid = false;
 					ViewInterface.PropertiesDialogsHide();
+					redo.Redo(1);
 					ViewInterface.Paint();
 				}
 			}
@@ -622,9 +625,9 @@ namespace DalvaNex
 					UndoRedo undo = UndoRedo.Instance;
 					if (undo.IsUndoPossible())
 					{
-						undo.Undo(1);
 						ViewInterface.SelectionValid = false;
 						ViewInterface.PropertiesDialogsHide();
+						undo.Undo(1);
 						ViewInterface.Paint();
 					}
 				}
