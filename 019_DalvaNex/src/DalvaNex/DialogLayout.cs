@@ -32,8 +32,9 @@ namespace DalvaNex
         {
             int row = table.RowCount++;
             table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            // Labels keep to the top of their row: the last row takes the table's spare height.
             if (control is Label)
-                control.Anchor = AnchorStyles.Left;
+                control.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             else
                 control.Dock = DockStyle.Fill;
             if (label == null)
@@ -43,7 +44,7 @@ namespace DalvaNex
             }
             else
             {
-                table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 6, 3, 3) }, 0, row);
+                table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Top | AnchorStyles.Left, Margin = new Padding(3, 6, 3, 3) }, 0, row);
                 table.Controls.Add(control, 1, row);
             }
             return control;
