@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaNex;
+using DalvaNex.DetailForms;
+using DalvaNex.GeoObjects;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Editing objects on the map: a pipe lengthened by clicks, and a detail dialog.
+    /// </summary>
+    [Collection("Windows")]
+    public class FormsEditTests
+    {
+        /// <summary>
+        /// "Add length" scales the stored length by the drawn length: a pipe of 100 m drawn 80
+        /// long and drawn on to 120 is 150 m (it was set to 0).
+        /// </summary>
+        [Fact]
+        public void AddedLengthScalesTheStoredLength()
+        {
+            using (new Form1())
+            {
+                var sg = new SubGrid { NomPresId = "100 mbar" };
+                ViewInterface.MyGrid.Add(sg);
+                var cs = Conversion.DisplayCoordinateSystem;
+                var pipe = new Pipeline { Parent = sg };
+                pipe.AddCoordinate(new GeoPointD(0, 0, cs));
+                pipe.AddCoordinate(new GeoPointD(80, 0, cs));
+                pipe.length.m = 100;
+                sg.Add(pipe, true);
+
+                // As the map's add-length mode calls DrawInterface (internal): the pipe's end
+                // is picked, a click adds a point, a right click ends.
+                Type draw = typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface");
+                var dgType = draw.GetProperty("DgType");
+                dgType.SetValue(null, Enum.Parse(dgType.PropertyType, "Pipeline"));
+                draw.GetMethod("AddLengthPipe").Invoke(null, new object[] { pipe, new GeoPointD(80, 0, cs) });
+                ViewInterface.MouseMode = ViewInterface.eMouseMode.addLengthPipe;
+                draw.GetMethod("UpdateCoordinate").Invoke(null, new object[] { new PointD(120, 0), sg });
+                draw.GetMethod("EndDigitizing").Invoke(null, new object[] { sg });
+
+                Assert.Equal(150, pipe.length.m, 6);
+                ViewInterface.MouseMode = ViewInterface.eMouseMode.select;
+                ViewInterface.MyGrid.SubGrids.Remove(sg);
+            }
+        }
+
+        /// <summary>
+        /// Undo after an object's dialog was confirmed puts the old value back: the map leaves an
+        /// edit open on the selected object after the dialog's OK, and dropping the selection
+        /// after the undo cancelled that edit, which wrote the dialog's value back.
+        /// </summary>
+        [Fact]
+        public void UndoAfterADialogEditRestoresTheOldValue()
+        {
+            using (var form = new Form1())
+            {
+                UndoRedo.Instance.Clear();
+                var sg = new SubGrid { NomPresId = "100 mbar" };
+                ViewInterface.MyGrid.Add(sg);
+                var node = new HeightNode { Parent = sg, OriginalPosition = new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem) };
+                node.height.m = 7.5;
+                sg.Add(node, true);
+                ViewInterface.SelectedItems.Add(node);
+                ViewInterface.SelectionValid = true;
+
+                using (HeightNodeDetail detail = HeightNodeDetail.GetInstance(node, form))
+                {
+                    detail.Show();
+                    TableLayoutPanel fields = detail.Controls.OfType<TableLayoutPanel>().Single();
+                    fields.Controls.OfType<TextBox>().Last().Text = "9";
+                    detail.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                }
+                Assert.Equal(9, node.height.m);
+                typeof(Form1).GetMethod("undo_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(7.5, node.height.m);
+                UndoRedo.Instance.Clear();
+                ViewInterface.MyGrid.SubGrids.Remove(sg);
+            }
+        }
+    }
+}
