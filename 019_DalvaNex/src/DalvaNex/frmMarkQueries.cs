@@ -19,7 +19,9 @@ namespace DalvaNex
             AllowUserToAddRows = true,
             AllowUserToDeleteRows = true,
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill,
-            RowHeadersWidth = 24
+            RowHeadersWidth = 24,
+            // Mono gives a combo box cell its drop-down list only when the cell edits on entering.
+            EditMode = DataGridViewEditMode.EditOnEnter
         };
         private readonly DataGridViewComboBoxColumn typeColumn = new DataGridViewComboBoxColumn { HeaderText = "Object", FillWeight = 25 };
         private readonly DataGridViewTextBoxColumn queryColumn = new DataGridViewTextBoxColumn { HeaderText = "Condition", FillWeight = 60 };

@@ -503,7 +503,9 @@ namespace DalvaNex.GridViewForms
 
 		private bool IsValid(System.Windows.Forms.Control.ControlCollection controls)
 		{
-			foreach (Control control in controls)
+			// A copy: Mono's GetError adds an error icon beside a control the first time it is
+			// asked, into the very collection being read, which then never ends.
+			foreach (Control control in controls.Cast<Control>().ToList())
 				if (epPipeline.GetError(control) != "")
 					return false;
 			return true;

@@ -69,6 +69,7 @@ namespace DalvaNex.GridViewForms
 
             dataGridView.CellValueChanged += dataGridView_CellValueChanged;
             dataGridView.CellValidating += dataGridView_CellValidating;
+            dataGridView.DataError += dataGridView_DataError;
             dataGridView.CurrentCellDirtyStateChanged += (s, e) =>
             {
                 // Check boxes commit at once, so their change is written without leaving the cell.
@@ -219,9 +220,24 @@ namespace DalvaNex.GridViewForms
             double value;
             if (!double.TryParse(Convert.ToString(e.FormattedValue), NumberStyles.Float, CultureInfo.CurrentCulture, out value))
             {
-                MessageBox.Show(this, string.Format("'{0}' is not a number.", e.FormattedValue), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                ShowNotANumber(e.FormattedValue);
                 e.Cancel = true;
             }
+        }
+
+        /// <summary>
+        /// Mono parses the typed text into the cell's value type before it raises CellValidating,
+        /// so there a text that is no number ends here, with the cell still being edited.
+        /// </summary>
+        private void dataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            if (e.ColumnIndex >= 0 && _columns[e.ColumnIndex].IsNumber && dataGridView.CurrentCell != null)
+                ShowNotANumber(dataGridView.CurrentCell.EditedFormattedValue);
+        }
+
+        private void ShowNotANumber(object text)
+        {
+            MessageBox.Show(this, string.Format("'{0}' is not a number.", text), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void dataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
