@@ -612,11 +612,7 @@ namespace DalvaNex
 				UndoRedo redo = UndoRedo.Instance;
 				if (redo.IsRedoPossible())
 				{
-					// As redo_Click: the selection is dropped before the redo.
-					ViewInterface.SelectionValid = false;
-					ViewInterface.PropertiesDialogsHide();
-					redo.Redo(1);
-					ViewInterface.Paint();
+					redo_Click(sender, e);
 				}
 			}
 			// Z without Control does nothing. Undo runs only when something can be undone.
@@ -627,10 +623,7 @@ namespace DalvaNex
 					UndoRedo undo = UndoRedo.Instance;
 					if (undo.IsUndoPossible())
 					{
-						ViewInterface.SelectionValid = false;
-						ViewInterface.PropertiesDialogsHide();
-						undo.Undo(1);
-						ViewInterface.Paint();
+						undo_Click(sender, e);
 					}
 				}
 			}

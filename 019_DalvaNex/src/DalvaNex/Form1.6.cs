@@ -235,8 +235,8 @@ namespace DalvaNex
             {
                 var fileDropObject = e.Data.GetData("FileName") as Array;
                 // Mono's X11 drop gives the name as a plain string instead of in an array.
-                if (e.Data.GetData("FileName") is string)
-                    fileDropObject = new[] { (string)e.Data.GetData("FileName") };
+                if (e.Data.GetData("FileName") is string fileName)
+                    fileDropObject = new[] { fileName };
                 if (fileDropObject != null)
                 {
                     if (fileDropObject.GetValue(0) is String)

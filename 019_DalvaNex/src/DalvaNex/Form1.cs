@@ -456,12 +456,7 @@ namespace DalvaNex {
 		/// shown and, when a log directory is set, writes a processing log. The finally block
 		/// restores cursor and focus state even when opening throws.
 		/// </summary>
-		public Form1(string[] filenames) {
-			InitializeComponent();
-			InitializeApplication();
-			BackgroundOptions.Instance.MapModeChanged += new BackgroundOptions.BackgroundOptionsChangedHandler(MapModeOptionChanged);
-			InitializeMapColor();
-			UpdateTitle();
+		public Form1(string[] filenames) : this() {
 			// The files are opened once the window has loaded, because Form1_Load starts a new,
 			// empty grid.
 			Load += (sender, e) => OpenStartFiles(filenames);
