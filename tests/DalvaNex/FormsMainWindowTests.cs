@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -21,8 +22,8 @@ namespace Tests
 
     /// <summary>
     /// The main window and the windows and controls written for it: Form1 builds its menus and
-    /// tool strips, a detail dialog writes what is entered into its object, the radio items of
-    /// the map colour keep one choice, and the GIF of the GreenPlus film holds every frame.
+    /// tool strips, a detail dialog writes what is entered into its object, the map colour menu
+    /// keeps one choice, and the GreenPlus particle film is written as a GIF.
     /// </summary>
     [Collection("Windows")]
     public class FormsMainWindowTests
@@ -106,46 +107,41 @@ namespace Tests
         }
 
         [Fact]
-        public void MapColourItemsKeepOneChoice()
+        public void MapColourChosenInTheBackgroundMenuIsTheOneTickedAndUsed()
         {
-            var menu = new ToolStripDropDownMenu();
-            var colored = new ToolStripRadioButtonMenuItem("Colour");
-            var grey = new ToolStripRadioButtonMenuItem("Grey");
-            menu.Items.AddRange(new ToolStripItem[] { colored, grey });
-            colored.Checked = true;
-            grey.PerformClick();
-            Assert.True(grey.Checked);
-            Assert.False(colored.Checked);
-            // Clicking the chosen item again keeps it chosen.
-            grey.PerformClick();
-            Assert.True(grey.Checked);
+            using (var form = new Form1())
+            {
+                var grey = Field<ToolStripRadioButtonMenuItem>(form, "tsrbGreyScaleMap");
+                grey.PerformClick();
+                Assert.Equal(DynamicMap.MapColor.GreyScale, ViewInterface.PreferedColor);
+                Assert.Equal(new[] { grey }, grey.Owner.Items.OfType<ToolStripMenuItem>().Where(i => i.Checked));
+                // Clicking the chosen item again keeps it chosen.
+                grey.PerformClick();
+                Assert.True(grey.Checked);
+            }
         }
 
         [Fact]
-        public void GifHoldsEveryFrameAndIsCompleteAfterEachOne()
+        public void ParticleFilmIsWrittenAsAGifOfOneFullLoop()
         {
-            var stream = new MemoryStream();
-            var encoder = new GifEncoder(stream);
-            foreach (var colour in new[] { Color.Red, Color.Green, Color.Blue })
+            string file = Path.GetTempFileName();
+            using (var main = new Form1())
+            using (var form = new frmGreenPlus { MyGrid = ViewInterface.MyGrid, Owner = main })
             {
-                using (var frame = new Bitmap(20, 10))
-                {
-                    using (var g = Graphics.FromImage(frame)) g.Clear(colour);
-                    encoder.AddFrame(frame);
-                }
-                using (var gif = Image.FromStream(new MemoryStream(stream.ToArray())))
-                {
-                    Assert.Equal(20, gif.Width);
-                }
+                T Get<T>(string name) => (T)typeof(frmGreenPlus).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                // A film of two steps, at its last one; the export was chosen (btnProduceGIF_Click).
+                var particle = new GreenPlus.Particle { Locations = new GreenPlus.PTLocation[2] };
+                Get<BindingSource>("greenPlus_SettingsPTBindingSource").DataSource = new GreenPlus.SettingsPT { Particles = new ConcurrentBag<GreenPlus.Particle> { particle }, Tsim = 1 };
+                Get<SaveFileDialog>("saveGIFDialog").FileName = file;
+                Get<Button>("btnProduceGIF").Enabled = false;
+                // The first wrap of the loop starts the GIF, the second writes it.
+                for (int i = 0; i < 3; i++)
+                    typeof(frmGreenPlus).GetMethod("tmrDisplayLoop_Tick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, System.EventArgs.Empty });
+                Assert.True(Get<Button>("btnProduceGIF").Enabled);
             }
-            using (var gif = Image.FromStream(new MemoryStream(stream.ToArray())))
-            {
-                Assert.Equal(3, gif.GetFrameCount(FrameDimension.Time));
-                gif.SelectActiveFrame(FrameDimension.Time, 1);
-                Color middle = ((Bitmap)gif).GetPixel(10, 5);
-                Assert.True(middle.G > 100 && middle.R < 50 && middle.B < 50);
-            }
-            encoder.Dispose();
+            using (var gif = Image.FromFile(file))
+                Assert.Equal(2, gif.GetFrameCount(FrameDimension.Time));
+            File.Delete(file);
         }
     }
 }

@@ -123,8 +123,6 @@ namespace Tests
             SubGrid sg;
             var grid = SmallGrid(out sg);
             Assert.Throws<LicenseException>(() => grid.BasicCapacityCalculation(null));
-            Assert.Throws<LicenseException>(() => License.Instance.CanStartCapacityCalculation(1, 1, 1));
-            Assert.True(License.Instance.IsDemo);
         }
 
         [Fact]

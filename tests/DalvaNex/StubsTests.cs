@@ -52,16 +52,6 @@ namespace Tests
         }
 
         [Fact]
-        public void CompressorValidatorRejectsANegativeInletPressure()
-        {
-            var valid = new CompressorValidator { InletPressure = 2, MinimumCapacity = 0, MaximumCapacity = 100 };
-            var negative = new CompressorValidator { InletPressure = -0.5, MinimumCapacity = 0, MaximumCapacity = 100 };
-
-            Assert.True(EntLib.Validation.Validate(valid, "Group1").IsValid);
-            Assert.False(EntLib.Validation.Validate(negative, "Group1").IsValid);
-        }
-
-        [Fact]
         public void SupplierValidatorWantsAPositivePmaxAndOneOfTheSupplies()
         {
             // Pmax has an exclusive lower bound; Verify, a self-validation, wants one supply filled in

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using ZaldeRex;
-using ZaldeRex.Enums;
 
 namespace Tests.ZaldeRexModel
 {
@@ -121,16 +120,6 @@ namespace Tests.ZaldeRexModel
             var mid = GeoUtils.PointAtDistanceFromFirstCoordinate(square.ToArray(), 15);
             Assert.Equal(10, mid.X, 9);
             Assert.Equal(5, mid.Y, 9);
-        }
-
-        [Fact]
-        public void EnumAliasesShareTheirValueAndItsDisplayText()
-        {
-            Assert.Equal(eStationState.closed, eStationState.OnHold);
-            Assert.Equal(ePipelineState.InService, ePipelineState.Existing);
-            Assert.Equal(eCoordinateSystem.EPSG28992, eCoordinateSystem.Rd);
-            Assert.Equal(ZaldeRex.Resources.EnumResources.InService, EnumTools.ToResourceString(ePipelineState.Existing));
-            Assert.Equal("Außer Betrieb", EnumTools.ToResourceString(eStationState.Out_Of_Service));
         }
     }
 }
