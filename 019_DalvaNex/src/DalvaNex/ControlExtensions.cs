@@ -20,12 +20,8 @@ namespace ExtensionMethods
         }
 
         /// <summary>
-        /// Runs a change (a reset or a move) of the BindingSource over a plain list (which raises
-        /// no ListChanged) that a ComboBox shows. Mono's CurrencyManager moves the ComboBox's
-        /// SelectedIndex to the new position before the ComboBox takes the new items, and throws
-        /// when the position lies past its old ones (.NET catches that); and taking the items
-        /// after a reset clears the selection. So the ComboBox takes the items first and selects
-        /// the current item again afterwards.
+        /// Runs a reset or move of the BindingSource a ComboBox shows: Mono selects the new position before
+        /// the box takes the new items (throwing past the old ones), so the box takes them first and reselects.
         /// </summary>
         public static void ChangeBoundList(this ComboBox comboBox, Action change)
         {
@@ -38,15 +34,8 @@ namespace ExtensionMethods
         }
 
         /// <summary>
-        /// Makes a BindingSource the Designer chained to another one (DataSource = that source,
-        /// DataMember = dataMember) list that member of the other source's current item. Mono
-        /// drops a DataMember set while the other source is still initializing, so the source
-        /// listed the other source itself, and it throws when the other source first fills; so
-        /// the source lists the member's value itself, read again whenever the current item
-        /// changes, and an empty list of the member's item type while there is none (a grid
-        /// binds its columns to the properties of the items it is first shown). The given grids
-        /// that show the source (or a source listing it) let go of their rows while it changes:
-        /// Mono throws when a grid's list shrinks under its current cell.
+        /// Makes a source the Designer chained to another (DataMember = dataMember) list that member of the
+        /// other's current item, as Mono drops such a DataMember; the given grids let go of their rows meanwhile.
         /// </summary>
         public static void FollowMemberOf(this BindingSource source, string dataMember, params DataGridView[] grids)
         {
@@ -79,10 +68,8 @@ namespace ExtensionMethods
         }
 
         /// <summary>
-        /// Lets the check boxes among this control and its children whose CheckState is bound to
-        /// a bool, and the date pickers whose Text is bound to a date, show the bound value. Mono
-        /// converts the bool by Convert.ChangeType, which throws, and a date picker parses only
-        /// the text in its own format.
+        /// Lets bound check boxes (CheckState from a bool) and date pickers (Text from a date) here and below show
+        /// the value: Mono's conversion of the bool throws, and a picker parses only text in its own format.
         /// </summary>
         public static void FormatBoundValues(this Control parent)
         {
@@ -106,10 +93,8 @@ namespace ExtensionMethods
         }
 
         /// <summary>
-        /// Makes the bindings through a nested member ("p.mbar", "DayTemperature.Celsius") of
-        /// this control and its children follow their BindingSource. Mono's BindingSource reads
-        /// the nested object once, when the member is first bound, so a source the Designer typed
-        /// and the form filled later left these fields blank.
+        /// Makes the bindings through a nested member ("p.mbar") here and below follow their BindingSource:
+        /// Mono reads the nested object only once, when the member is first bound.
         /// </summary>
         public static void FollowNestedBindings(this Control parent)
         {
@@ -141,10 +126,8 @@ namespace ExtensionMethods
         }
 
         /// <summary>
-        /// Adds a binding through two or more nested members ("Climate.Tamp.kelvin") of a
-        /// BindingSource. Mono binds through one nested member only (it has no currency manager
-        /// for "Climate.Tamp" and Binding.Check fails), so the binding goes to the hidden source
-        /// of the leading members, reread whenever its parent's current item changes.
+        /// Adds a binding through two or more nested members ("Climate.Tamp.kelvin"), which Mono cannot bind:
+        /// it goes to the hidden source of the leading members, reread whenever its parent's item changes.
         /// </summary>
         public static Binding AddNested(this ControlBindingsCollection bindings, string propertyName, BindingSource source, string dataMember,
             DataSourceUpdateMode updateMode = DataSourceUpdateMode.OnValidation, string formatString = "")

@@ -118,7 +118,7 @@ namespace DalvaNex
             }
 
             if (category < 0) return;
-            // A used-tapped theme has no node values to show, so no endpoints are painted for it.
+            // The endpoint theme "none" (ENone) is chosen: no endpoints and no endpoint texts are painted.
             if (category == (int)Theme.eThemeCategory.ENone) return;
 
             if (category == (int)Theme.eThemeCategory.ETolerance)
