@@ -8,7 +8,7 @@ using System.Collections;
 
 namespace DalvaNex
 {
-    // The other copy of SemiNumericComparer; the build uses the one in SubGridStructure.cs.
+    // Another comparer (whole numbers before text) under the name that SubGridStructure.cs builds; it stays out of the build.
     public partial class SubGrid
     {
         #region Semi Numeric Comparer
