@@ -196,7 +196,7 @@ namespace ESRIExport
                     DoubleField("calcCap"),
                     StringField("cap_Unit"),
                     DoubleField("calcPin"),
-                    StringField("Pin_Unit"),
+                    StringField("cPin_Unit"),
                     StringField("Reg_Brand"),
                     DoubleField("Vp_refProc"),
                     StringField("Limited")

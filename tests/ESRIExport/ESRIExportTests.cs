@@ -54,5 +54,37 @@ namespace Tests.ESRIExportLibrary
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void StationsLayerReadsBack()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "zr-esri-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var grid = new Grid();
+                var sg = new SubGridBuilder().UseDefaults().WithMunicipality("Utrecht").WithNomPresId("100mbar").Build();
+                sg.Parent = grid;
+                grid.SubGrids.Add(sg);
+                sg.Add(new Station
+                {
+                    Idx = 3, Code = "S3", Name = "Feed", Pinnom_Pa = 800000, Pset_Pa = 10000, Qmax_m3h = 500,
+                    Position = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992).ToCS(eCoordinateSystem.EPSG3857)
+                });
+
+                new global::ESRIExport.ESRIExport(new ProjectionZalrimexMapInfoEPSG28992()).Save(grid, dir);
+
+                // dBase field names ignore case: the units of pin and calcPin must differ in more than case.
+                var station = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_stations.shp")));
+                Assert.Equal(155000, station.Geometry.Coordinate.X, 0);
+                Assert.Equal("S3", station.Attributes["Code"]);
+                Assert.Equal("Pa", station.Attributes["pin_Unit"]);
+                Assert.Equal("Pa", station.Attributes["cPin_Unit"]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
