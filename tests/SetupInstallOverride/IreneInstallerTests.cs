@@ -18,14 +18,9 @@ namespace Tests.SetupInstall
             try
             {
                 File.WriteAllBytes(Path.Combine(dir, "DalvaNex.exe"), new byte[0]);
+                // The config the build puts beside the program, as the MSI installs it.
                 var config = Path.Combine(dir, "DalvaNex.exe.config");
-                File.WriteAllText(config,
-                    "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><configSections>" +
-                    "<sectionGroup name=\"userSettings\" type=\"System.Configuration.UserSettingsGroup, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\">" +
-                    "<section name=\"DalvaNex.Properties.Settings\" type=\"System.Configuration.ClientSettingsSection, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" allowExeDefinition=\"MachineToLocalUser\" requirePermission=\"false\" />" +
-                    "</sectionGroup></configSections><userSettings><DalvaNex.Properties.Settings>" +
-                    "<setting name=\"Language\" serializeAs=\"String\"><value>nl</value></setting>" +
-                    "</DalvaNex.Properties.Settings></userSettings></configuration>");
+                File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "DalvaNex.exe.config"), config);
 
                 // The MSI passes language 1 (English) and the path of the installer assembly beside the program.
                 // (Set one by one: Mono's InstallContext does not parse "/key=value" arguments.)
