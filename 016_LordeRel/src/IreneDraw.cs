@@ -70,7 +70,8 @@ public class IreneDraw : FrameworkElement, IDrawingSurface
 
     /// <summary>
     /// The grid on the map. Setting it builds the layers of its sub-grids, the first sub-grid (or
-    /// ActiveSubGrid, when it is one of them) being the active one.
+    /// ActiveSubGrid, when it is one of them) being the active one, in the active themes (the None
+    /// themes until one is chosen), and draws the whole grid in the element.
     /// </summary>
     public IGrid Grid
     {
@@ -84,15 +85,24 @@ public class IreneDraw : FrameworkElement, IDrawingSurface
             _textualLayers = null;
             if (_grid != null)
             {
+                // The layers take the grid's extent and the view when they are made.
+                TotalBounds = DrawUtils.CalculateBounds(_grid);
+                FitView();
+                var activeSubGrid = _grid.SubGrids.Contains(ActiveSubGrid) ? ActiveSubGrid : _grid.SubGrids.FirstOrDefault();
                 _mainGridLayer = new MainGridLayer(_grid)
                 {
-                    ActiveSubGrid = _grid.SubGrids.Contains(ActiveSubGrid) ? ActiveSubGrid : _grid.SubGrids.FirstOrDefault(),
+                    ActiveSubGrid = activeSubGrid,
+                    SelectedPipelineTheme = ActivePipelineTheme ?? new PipelineNoneTheme(activeSubGrid, _grid.SubGrids),
+                    SelectedConsumerTheme = ActiveConsumerTheme ?? new ConsumerNoneTheme(activeSubGrid),
+                    SelectedStationTheme = ActiveStationTheme ?? new StationNoneTheme(activeSubGrid),
+                    SelectedEndPointTheme = new EndPointNoneTheme(activeSubGrid),
                 };
                 _mainGridLayer.Initialize();
                 _textualLayers = new TextualLayers(_grid);
                 _textualLayers.ChangeSubGrid(_mainGridLayer.ActiveSubGrid);
             }
             OrderLayersInVisuals();
+            if (HasSize) RefreshAllLayers(true, true);
         }
     }
 
@@ -306,6 +316,36 @@ public class IreneDraw : FrameworkElement, IDrawingSurface
         bitmap.Render(background);
         bitmap.Render(this);
         return bitmap;
+    }
+
+    private bool HasSize => RenderSize.Width >= 1 && RenderSize.Height >= 1;
+
+    /// <summary>
+    /// Shows the whole grid in the element; until the element has a size there is nothing to fit.
+    /// </summary>
+    private void FitView()
+    {
+        if (HasSize) Transformations.InitializeMatrix(RenderSize, TotalBounds);
+    }
+
+    /// <summary>
+    /// The first size shows the whole grid; a later one keeps the centre of the view.
+    /// </summary>
+    protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+    {
+        base.OnRenderSizeChanged(sizeInfo);
+        if (_mainGridLayer == null || !HasSize) return;
+
+        if (sizeInfo.PreviousSize.Width >= 1 && sizeInfo.PreviousSize.Height >= 1)
+        {
+            Transformations.DeviceSize = RenderSize;
+            Redraw();
+        }
+        else
+        {
+            FitView();
+            RefreshAllLayers(true, true);
+        }
     }
 
     private void Redraw()
