@@ -20,6 +20,12 @@ namespace GalroNo.Dock
 
         public override void AcceptChanges() => AltitudeNode.AcceptChanges();
 
+        protected override void Ok_Executed()
+        {
+            AcceptChanges();
+            base.Ok_Executed();
+        }
+
         protected override void OnCancelExecute()
         {
             AltitudeNode.RejectChanges();

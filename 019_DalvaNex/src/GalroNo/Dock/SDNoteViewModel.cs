@@ -19,5 +19,11 @@ namespace GalroNo.Dock
         public IPostIt Note { get; }
 
         public override void AcceptChanges() => _ireneService?.UpdateVisuals(Note);
+
+        protected override void Ok_Executed()
+        {
+            AcceptChanges();
+            base.Ok_Executed();
+        }
     }
 }

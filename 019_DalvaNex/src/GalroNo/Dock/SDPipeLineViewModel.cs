@@ -54,5 +54,11 @@ namespace GalroNo.Dock
                 smallConsumer.AcceptChanges();
             }
         }
+
+        protected override void Ok_Executed()
+        {
+            AcceptChanges();
+            base.Ok_Executed();
+        }
     }
 }

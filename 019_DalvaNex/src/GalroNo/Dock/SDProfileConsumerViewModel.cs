@@ -19,5 +19,11 @@ namespace GalroNo.Dock
         public ProfileConsumer ProfileConsumer { get; }
 
         public override void AcceptChanges() => _ireneService?.UpdateVisuals(ProfileConsumer);
+
+        protected override void Ok_Executed()
+        {
+            AcceptChanges();
+            base.Ok_Executed();
+        }
     }
 }

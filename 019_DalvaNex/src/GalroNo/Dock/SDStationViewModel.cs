@@ -19,5 +19,11 @@ namespace GalroNo.Dock
         public IStation Station { get; }
 
         public override void AcceptChanges() => _ireneService?.UpdateVisuals(Station);
+
+        protected override void Ok_Executed()
+        {
+            AcceptChanges();
+            base.Ok_Executed();
+        }
     }
 }

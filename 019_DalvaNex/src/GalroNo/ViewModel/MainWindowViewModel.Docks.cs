@@ -29,7 +29,8 @@ public partial class MainWindowViewModel
     partial void InitializeThemes();
 
     /// <summary>
-    /// The object selected on the map; the properties dock shows it.
+    /// The object selected on the map; the properties dock shows it, on the service of the
+    /// current grid (the docks are made before there is one).
     /// </summary>
     public IIreneObject SelectedIreneVisual
     {
@@ -38,6 +39,7 @@ public partial class MainWindowViewModel
         {
             if (SetProperty(ref _selectedIreneVisual, value))
             {
+                SideDockLeft.SetIreneService(GridService);
                 SideDockLeft.SetDockView(value == null ? new Prop0Data() : value);
             }
         }
