@@ -50,6 +50,42 @@ namespace Tests
         }
 
         /// <summary>
+        /// A supplier placed on the map and confirmed as its dialog opens gets the subgrid's first
+        /// flow profile, which the export of the grid file reads.
+        /// </summary>
+        [Fact]
+        public void PlacedSupplierHasAProfileTheExportWrites()
+        {
+            using (var form = new Form1())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+                new Grid().Add(sg);
+                var profile = new DebietProfile { name = "Flow A" };
+                sg.Add(profile, false);
+                // The dialog takes the main window, the first open form, as its owner.
+                form.Show();
+                // The supplier's dialog is confirmed; a message (the export's error) is closed.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        if (dialog is SupplierDetail) ((Button)dialog.Controls.Find("buttonOk", true).Single()).PerformClick(); else dialog.Close();
+                };
+                timer.Start();
+                typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewSupplier")
+                    .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
+
+                Assert.Same(profile, sg.ProfileConsumers.Single().Profile);
+                string file = System.IO.Path.GetTempFileName();
+                new XMLExport(file, sg.Parent, false);
+                Form1.mainXMLfile?.Close();
+                Form1.mainXMLfile = null;
+                Assert.Contains("<ProfileIdx>", System.IO.File.ReadAllText(file));
+                System.IO.File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// Undo after an object's dialog was confirmed puts the old value back: the map leaves an
         /// edit open on the selected object after the dialog's OK, and dropping the selection
         /// after the undo cancelled that edit, which wrote the dialog's value back.

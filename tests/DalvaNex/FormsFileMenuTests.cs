@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DalvaNex;
@@ -29,6 +30,36 @@ namespace Tests
                 // The next open asks to save only a changed grid; the empty one after Close is not.
                 Assert.Empty(ViewInterface.MyGrid.SubGrids);
                 Assert.False((bool)typeof(Form1).GetMethod("IsGridChanged", Private).Invoke(form, null));
+            }
+        }
+
+        /// <summary>
+        /// File > New on a changed grid that has no file: Yes to saving it, then Cancel in Save As
+        /// keeps the grid.
+        /// </summary>
+        [Fact]
+        public void CancelledSaveAsAfterYesKeepsTheChangedGrid()
+        {
+            using (var form = new Form1())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                SubGrid sg;
+                var grid = ModelCalculationTests.SmallGrid(out sg);
+                ViewInterface.MyGrid = grid;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        Button yes = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes != null) yes.PerformClick(); else dialog.Close();
+                    }
+                };
+                timer.Start();
+                typeof(Form1).GetMethod("newToolStripMenuItem_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
+                timer.Stop();
+
+                Assert.Same(grid, ViewInterface.MyGrid);
+                Assert.Single(grid.SubGrids);
             }
         }
 

@@ -71,6 +71,34 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A click in zoom-in mode enlarges the map by one step and the Zoom out button shrinks it
+        /// back: 100 pixels span a fifth less of the world, then as much as before.
+        /// </summary>
+        [Fact]
+        public void ZoomInClickEnlargesTheMapAndZoomOutShrinksItBack()
+        {
+            using (var form = new Form1())
+            {
+                SubGrid sg;
+                ViewInterface.MyGrid = ModelCalculationTests.SmallGrid(out sg);
+                ViewInterface.FitView();
+                double metres = ViewInterface.ToWorld(100.0);
+                System.Action<string, System.EventArgs> call = (name, e) =>
+                    typeof(Form1).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form, e });
+
+                call("zoomInToolStripButton_Click", System.EventArgs.Empty);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 200, 150, 0);
+                call("pictureBox1_MouseDown", click);
+                call("pictureBox1_MouseUp", click);
+                Assert.Equal(metres / 1.2, ViewInterface.ToWorld(100.0), 3);
+
+                call("zoomOutToolStripButton_Click", System.EventArgs.Empty);
+                Assert.Equal(metres, ViewInterface.ToWorld(100.0), 3);
+                ViewInterface.MouseMode = ViewInterface.eMouseMode.select;
+            }
+        }
+
         [Fact]
         public void PipelineDialogWritesWhatIsEnteredIntoThePipeline()
         {
@@ -87,16 +115,35 @@ namespace Tests
 
             using (var owner = new Form())
             using (var dialog = PipelineDetail.GetInstance(pipe, owner))
+            using (var timer = new Timer { Interval = 50 })
             {
-                // Filled in and confirmed once shown, as when a new pipe is drawn (a modal dialog).
+                var boxes = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls;
+                var ok = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK");
+                // Filled in and confirmed once shown, as when a new pipe is drawn (a modal dialog);
+                // a length that is no number is refused, and the dialog stays open for a second try.
                 dialog.Shown += (s, e) =>
                 {
-                    var boxes = dialog.Controls.OfType<TableLayoutPanel>().Single().Controls;
                     boxes.OfType<TextBox>().First().Text = "Main street";
                     boxes.OfType<ComboBox>().First().SelectedItem = steel;
-                    boxes.OfType<TextBox>().Last().Text = (123.5).ToString();
-                    dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                    if (dialog.Visible) dialog.Close();
+                    boxes.OfType<TextBox>().Last().Text = "abc";
+                    timer.Start();
+                    ok.PerformClick();
+                };
+                bool retried = false;
+                timer.Tick += (s, e) =>
+                {
+                    // The refusal's message is closed, then the length mended and confirmed.
+                    Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f != dialog);
+                    if (message != null)
+                        message.Close();
+                    else if (!retried)
+                    {
+                        retried = true;
+                        boxes.OfType<TextBox>().Last().Text = (123.5).ToString();
+                        ok.PerformClick();
+                    }
+                    else
+                        dialog.Close();
                 };
                 Assert.Equal(DialogResult.OK, dialog.ShowDialog(owner));
             }

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DalvaNex
@@ -81,7 +83,38 @@ namespace DalvaNex
 
         public static Button Button(string text, DialogResult result = DialogResult.None)
         {
-            return new Button { Text = text, DialogResult = result, AutoSize = true, MinimumSize = new Size(80, 0) };
+            return new DialogButton { Text = text, DialogResult = result, AutoSize = true, MinimumSize = new Size(80, 0) };
+        }
+
+        /// <summary>
+        /// A button whose Click handlers can refuse by setting the form's DialogResult back to None,
+        /// which keeps a modal dialog open. Mono closes the dialog as soon as the button sets the
+        /// result, before those handlers run; so its closing (Mono's close_raised, a field Windows
+        /// lacks) waits until they have run.
+        /// </summary>
+        private class DialogButton : Button
+        {
+            static readonly FieldInfo closeRaised = typeof(Form).GetField("close_raised", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            protected override void OnClick(EventArgs e)
+            {
+                Form form = FindForm();
+                if (closeRaised == null || DialogResult == DialogResult.None || form == null || !form.Modal)
+                {
+                    base.OnClick(e);
+                    return;
+                }
+                closeRaised.SetValue(form, true);
+                try
+                {
+                    base.OnClick(e);
+                }
+                finally
+                {
+                    closeRaised.SetValue(form, false);
+                    form.DialogResult = form.DialogResult;
+                }
+            }
         }
 
         /// <summary>

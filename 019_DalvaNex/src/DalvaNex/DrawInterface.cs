@@ -365,6 +365,8 @@ namespace DalvaNex
             supp.Parent = subGrid;
             // Without a chosen definition it takes the grid default, as on reading a file.
             supp.Cdef = subGrid.Parent.LCdefProfileConsumer;
+            // Like a placed profile consumer it gets the first flow profile: the export needs one.
+            supp.Profile = subGrid.DebietProfiles[0];
             supp.OriginalPosition = pt;
             using (SupplierDetail frmDetail = SupplierDetail.GetInstance(supp, null))
             {

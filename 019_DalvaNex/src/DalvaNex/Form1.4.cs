@@ -296,7 +296,7 @@ namespace DalvaNex
         /// <summary>
         /// Saves the open file with a new name
         /// </summary>
-        /// <returns>false if the file could not be saved</returns>
+        /// <returns>false if the file was not saved: the dialog cancelled or the name refused</returns>
         private bool SaveFileAs()
         {
             License license = License.Instance;
@@ -326,7 +326,8 @@ namespace DalvaNex
             {
                 saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(MainXMLFileName);
             }
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            bool chosen = saveFileDialog1.ShowDialog() == DialogResult.OK;
+            if (chosen)
             {
                 isTemplate = SaveAsTemplate(saveFileDialog1);
                 bool saveAsExists = File.Exists(saveFileDialog1.FileName);
@@ -365,9 +366,7 @@ namespace DalvaNex
                 SaveFile(overwriteOriginal);
             }
             saveFileDialog1.FileOk -= saveAs_FileOk;
-            // true is returned also when the user cancels the dialog; only the two refusals above
-            // return false.
-            return true;
+            return chosen;
         }
 
 

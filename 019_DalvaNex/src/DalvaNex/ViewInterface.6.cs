@@ -76,8 +76,8 @@ namespace DalvaNex
 
         /// <summary>
         /// Turns a count of steps into one factor, _zoomFactor to the power cnt. For example, with
-        /// a factor of 1.2 and cnt 2 this gives 1.44; a negative cnt gives the reciprocal and zooms
-        /// the other way.
+        /// a factor of 1 / 1.2 and cnt 2 this gives 1 / 1.44, which enlarges the map 1.44 times; a
+        /// negative cnt gives the reciprocal and zooms out.
         /// </summary>
         private static void ZoomAndCentreMatrix(int cnt, PointD pt)
         {

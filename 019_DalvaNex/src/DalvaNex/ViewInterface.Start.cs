@@ -22,8 +22,8 @@ namespace DalvaNex {
             Fence = new List<GeoPointD>();
             _markedObjects = new Dictionary<IreneObject, Color>();
             panning = new Panning();
-            // One wheel step zooms by a fifth.
-            _zoomFactor = 1.2f;
+            // One step (+1) enlarges the map by a fifth, -1 shrinks it back.
+            _zoomFactor = 1 / 1.2f;
             // Node labels are left out once they are wider than 50 m on the map.
             maxTextSize = new Length { m = 50 };
             // Symbols are drawn from 3 up to 30 pixels.
