@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DalvaNex;
 using DalvaNex.DetailForms;
@@ -105,6 +106,28 @@ namespace Tests
                 DataGridView values = (DataGridView)detail.Controls.Find("dataGridView1", true).Single();
                 Assert.Equal(2, values.Rows.Count);
                 Assert.Same(profile.profileValues[1], values.Rows[1].DataBoundItem);
+            }
+        }
+
+        /// <summary>
+        /// A letter typed into a calculation field of the options keeps the value, as on Windows:
+        /// Mono drops the formatting the field is bound with, and its binding threw instead.
+        /// </summary>
+        [Fact]
+        public void OptionsCalculationFieldKeepsTheValueWhenTheTextDoesNotParse()
+        {
+            using (var options = new OptionsForm(new Grid()))
+            {
+                options.Show();
+                var edited = (CapacityOptions)typeof(OptionsForm).GetField("_capacityOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(options);
+                double before = edited.ConnectivityTolerance.m;
+                TextBox tolerance = (TextBox)options.Controls.Find("toleranceTextBox", true).Single();
+                var page = (TabPage)options.Controls.Find("tabPageCalculation", true).Single();
+                ((TabControl)page.Parent).SelectedTab = page;
+                tolerance.Text = "0.1a";
+                Assert.Equal(before, edited.ConnectivityTolerance.m);
+                tolerance.Text = "0.25";
+                Assert.Equal(0.25, edited.ConnectivityTolerance.GetValueInUnit(ViewOptions.Instance.LengthUnits), 6);
             }
         }
 

@@ -159,5 +159,17 @@ namespace ExtensionMethods
             int first = Math.Max(0, members.Length - 2);
             return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true, updateMode, null, formatString);
         }
+
+        /// <summary>Turns on the formatting the bindings of this control and its children were made with: Mono drops
+        /// the flag, so the format string went unused and a text that doesn't parse threw instead of keeping the value.</summary>
+        public static void EnableFormatting(this Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                foreach (Binding binding in control.DataBindings)
+                    binding.FormattingEnabled = true;
+                control.EnableFormatting();
+            }
+        }
     }
 }

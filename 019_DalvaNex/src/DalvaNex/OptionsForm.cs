@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ExtensionMethods;
 using Microsoft.Win32;
 
 namespace DalvaNex
@@ -868,6 +869,7 @@ namespace DalvaNex
       referentieHoogteTextBox.DataBindings.Add(new Binding("Text", capacityOptionsBindingSource, lengthUnitNrm, true,
        DataSourceUpdateMode.OnPropertyChanged, null, "F2"));
       referentieHoogteLabel.Text = string.Format(DalvaNex.Properties.Messages.CalculateCapacityForm26, Length.UnitString(opt.LengthUnits));
+      this.EnableFormatting();
     }
 
     #region Language settings
