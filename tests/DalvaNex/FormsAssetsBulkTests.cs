@@ -19,11 +19,26 @@ namespace Tests
         [Fact]
         public void ApplyBulkPipelineWritesTheTickedYearToTheChosenPipeline()
         {
-            // On a thread of its own, so a check of the panel that never ends fails the test.
+            RunAlone(ApplyBulkPipeline);
+        }
+
+        /// <summary>
+        /// The consumers tab shows the subgrid's first definition, as on Windows, and Apply writes
+        /// it: under Mono the box started with none chosen, Apply wrote null, saved as LCidx 0.
+        /// </summary>
+        [Fact]
+        public void ApplyBulkConsumerWritesTheShownDefinition()
+        {
+            RunAlone(ApplyBulkConsumerDefinition);
+        }
+
+        // On a thread of its own, so a check of the panel that never ends fails the test.
+        static void RunAlone(ThreadStart body)
+        {
             Exception failure = null;
             var thread = new Thread(() =>
             {
-                try { ApplyBulkPipeline(); }
+                try { body(); }
                 catch (Exception e) { failure = e; }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -64,6 +79,38 @@ namespace Tests
                     ((TextBox)field(form, "edtPipelineYear")).Text = "1995";
                     typeof(AssetsForm).GetMethod("btnApplyBulkPipeline_Click", flags).Invoke(form, new object[] { apply, EventArgs.Empty });
                     Assert.Equal(1995, pipe.year);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        static void ApplyBulkConsumerDefinition()
+        {
+            var grid = new Grid();
+            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            grid.Add(sg);
+            grid.ActiveSubGrid = sg;
+            sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
+            sg.Add(new LargeCustomerDefinition { name = "K2" }, false);
+            var consumer = new Consumer { Code = "C1", OriginalPosition = new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992), largeCustomerDefinition = sg.largeCustomerDefinitions[1] };
+            sg.Add(consumer, false);
+
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            Func<object, string, object> field = (o, name) => typeof(AssetsForm).GetField(name, flags).GetValue(o);
+            using (var main = new Form1())
+            {
+                ViewInterface.MyGrid = grid;
+                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
+                AssetsForm form = AssetsForm.GetInstance(main);
+                try
+                {
+                    ((DataGridView)field(form, "dgvConsumers")).Rows[0].Selected = true;
+                    ((CheckBox)field(form, "chkConsumerDefinition")).Checked = true;
+                    typeof(AssetsForm).GetMethod("btnApplyBulkConsumer_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Assert.Same(sg.largeCustomerDefinitions[0], consumer.largeCustomerDefinition);
                 }
                 finally
                 {

@@ -337,7 +337,8 @@ namespace DalvaNex.GridViewForms
                 postItsBindingSource.DataSource = IreneDataTables.TablePostIts(_usePolyFence && ViewInterface.FenceValid, _insideSelection, subgrid.Parent.PostIts);
                 
 				regulatorBindingSource.DataSource = subgrid.regulators;
-				largeCustomerDefinitionsBindingSource.DataSource = subgrid.largeCustomerDefinitions;
+				// Under Mono the box would start with no definition chosen, and Apply would then write none.
+				cbxConsumerDefinition.ChangeBoundList(() => largeCustomerDefinitionsBindingSource.DataSource = subgrid.largeCustomerDefinitions);
 				// A list, because Mono's BindingSource resets the enumerator, which a LINQ sequence refuses.
 				largeCustDefProfileBindingSource.DataSource = subgrid.LargeCustDefAsset().ToList();
 				profileBindingSource.DataSource = subgrid.DebietProfiles;
