@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using DalvaNex;
 using DalvaNex.IreneObjects;
 using Xunit;
@@ -8,8 +13,9 @@ namespace Tests
 {
     /// <summary>
     /// Operations: a workplan action built into the grid changes its pipelines, and unbuilding it
-    /// puts them back.
+    /// puts them back; the operations form opens, lists the plans and closes.
     /// </summary>
+    [Collection("Windows")]
     public class ModelOperationsTests
     {
         [Fact]
@@ -44,6 +50,55 @@ namespace Tests
             Assert.Contains(l2, sg.Pipelines);
             Assert.Equal(2, sg.Pipelines.Count);
             Assert.Empty(sg.Valves);
+        }
+
+        /// <summary>
+        /// Form1's own handler of the operations menu item (the licence keeps the item disabled)
+        /// opens the form with the plans of the grid's workplan file, and the toolbar closes it.
+        /// Under Mono the plans grid threw while first filled (and added an empty plan), and
+        /// closing validated the hidden value box, which threw.
+        /// </summary>
+        [Fact]
+        public void OperationsFormOpensWithTheWorkplanFileAndCloses()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            var wp = new Workplan { MyGrid = grid, Code = "WP1", Name = "Works", Status = Workplan.eWorkplanState.wsApproved, StartDate = DateTime.Today, EndDate = DateTime.Today.AddDays(1) };
+            wp.Actions.Add(new WorkplanAction(wp, ModelCalculationTests.At(0, 0)) { Ad = WorkplanAction.eActionDescriptor.StationState, ActionData = Station.eStationState.closed });
+            string dir = Path.Combine(Path.GetTempPath(), "dnx-ops-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            XMLExport.SaveWorkplanData(Path.Combine(dir, "grid.ioml"), new WorkplanData { Parent = grid, Workplans = new List<Workplan> { wp } });
+
+            string mainFile = Form1.MainXMLFileName;
+            var errors = new List<Exception>();
+            ThreadExceptionEventHandler record = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += record;
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            try
+            {
+                using (var main = new Form1())
+                {
+                    ViewInterface.MyGrid = grid;
+                    Form1.MainXMLFileName = Path.Combine(dir, "grid.xml");
+                    object item = typeof(Form1).GetField("operationsToolStripMenuItem", flags).GetValue(main);
+                    typeof(Form1).GetMethod("calculateToolStripMenuItem_Click", flags).Invoke(main, new[] { item, EventArgs.Empty });
+                    var form = (OperationsForm)typeof(Form1).GetField("MyOperationsForm", flags).GetValue(main);
+                    typeof(Form1).GetMethod("tsbtnOpAdvanced_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty });
+                    Assert.True(form.Visible);
+                    Assert.Equal(new[] { "****", "WP1" }, grid.Workplans.Select(w => w.Code));
+                    Assert.Single(grid.Workplans[1].Actions);
+
+                    typeof(Form1).GetMethod("tsbtnOpClose_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty });
+                    Assert.True(form.IsDisposed);
+                }
+                Assert.Empty(errors);
+            }
+            finally
+            {
+                Application.ThreadException -= record;
+                Form1.MainXMLFileName = mainFile;
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

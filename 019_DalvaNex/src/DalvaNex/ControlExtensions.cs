@@ -37,6 +37,16 @@ namespace ExtensionMethods
                 comboBox.SelectedIndex = position;
         }
 
+        /// <summary>Runs a change of the BindingSource a grid shows while the grid lets go of its rows: Mono moves the grid
+        /// to the new position before it takes the new rows, onto its new-row line, which adds an item and throws.</summary>
+        public static void ChangeBoundList(this DataGridView grid, Action change)
+        {
+            object shown = grid.DataSource;
+            grid.DataSource = null;
+            change();
+            grid.DataSource = shown;
+        }
+
         /// <summary>
         /// Makes a BindingSource the Designer chained to another one (DataSource = that source,
         /// DataMember = dataMember) list that member of the other source's current item. Mono

@@ -303,7 +303,7 @@ namespace DalvaNex
 
         private void RefreshWorkplans()
         {
-            workplanBindingSource.ResetBindings(false);
+            dgvWorkplans.ChangeBoundList(() => workplanBindingSource.ResetBindings(false));
             pbPlanAssets = null;
             pbPlan.Invalidate();
         }
@@ -882,6 +882,9 @@ namespace DalvaNex
         /// </summary>
         private void edtValue_Validating(object sender, CancelEventArgs e)
         {
+            // Mono validates the hidden box too when the form closes; Windows only the box with the focus.
+            if (_selectedAction == null)
+                return;
 			WorkplanAction.BypassBuildData wabbd;
 			if ((wabbd = (_selectedAction.ActionData as WorkplanAction.BypassBuildData)) != null)
 			{
@@ -1029,7 +1032,9 @@ namespace DalvaNex
             // Stays -1 unless the worker finishes and assigns the result, for example when it is
             // aborted with Stop. -1 is then reported as its own status.
             int ec = -1;
-			opthread = new Thread(() => { ec = Operations.GridOpCapacityCalculation(_grid, wpd, log, calcDate, tday, calcCapacityFactor); })
+            // The licence refuses on the worker thread, where it would end the program; it is shown afterwards.
+            LicenseException refused = null;
+			opthread = new Thread(() => { try { ec = Operations.GridOpCapacityCalculation(_grid, wpd, log, calcDate, tday, calcCapacityFactor); } catch (LicenseException le) { refused = le; } })
 			{
 				// The worker gets the UI culture of the form thread so localized messages produced
 				// during the calculation match the interface.
@@ -1053,6 +1058,8 @@ namespace DalvaNex
                     log.WriteLine(DateTime.Now.ToString() + DalvaNex.Properties.Messages.OperationsForm18);
                 OnSubGridCalculated(DalvaNex.Properties.Messages.OperationsForm5);
             }
+            if (refused != null)
+                MessageBox.Show(refused.Message, DalvaNex.Properties.Messages.License01, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
             // Maps the calculation result to a status message. 0 shows the elapsed time; unknown
             // codes are shown with their number.
@@ -2311,7 +2318,7 @@ namespace DalvaNex
             // cbLookAhead
             // 
             this.cbLookAhead.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbLookAhead.FormatString = "dd\\\\.hh\\\\:mm";
+            this.cbLookAhead.FormatString = "dd\\.hh\\:mm";
             this.cbLookAhead.FormattingEnabled = true;
             resources.ApplyResources(this.cbLookAhead, "cbLookAhead");
             this.cbLookAhead.Name = "cbLookAhead";
