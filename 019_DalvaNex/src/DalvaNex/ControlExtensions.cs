@@ -33,6 +33,16 @@ namespace ExtensionMethods
                 comboBox.SelectedIndex = position;
         }
 
+        /// <summary>Runs a change of the BindingSource a grid shows while the grid lets go of its rows: Mono moves the grid
+        /// to the new position before it takes the new rows, onto its new-row line, which adds an item and throws.</summary>
+        public static void ChangeBoundList(this DataGridView grid, Action change)
+        {
+            object shown = grid.DataSource;
+            grid.DataSource = null;
+            change();
+            grid.DataSource = shown;
+        }
+
         /// <summary>
         /// Makes a source the Designer chained to another (DataMember = dataMember) list that member of the
         /// other's current item, as Mono drops such a DataMember; the given grids let go of their rows meanwhile.
@@ -141,6 +151,18 @@ namespace ExtensionMethods
             }
             int first = Math.Max(0, members.Length - 2);
             return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true, updateMode, null, formatString);
+        }
+
+        /// <summary>Turns on the formatting the bindings of this control and its children were made with: Mono drops
+        /// the flag, so the format string went unused and a text that doesn't parse threw instead of keeping the value.</summary>
+        public static void EnableFormatting(this Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                foreach (Binding binding in control.DataBindings)
+                    binding.FormattingEnabled = true;
+                control.EnableFormatting();
+            }
         }
     }
 }
