@@ -132,6 +132,22 @@ namespace Tests
         }
 
         /// <summary>
+        /// The same in the capacity calculation window, which binds its fields before it loads.
+        /// </summary>
+        [Fact]
+        public void CapacityFormFieldKeepsTheValueWhenTheTextDoesNotParse()
+        {
+            var grid = new Grid();
+            using (var form = new CalculateCapacityForm { MyGrid = grid })
+            {
+                form.Show();
+                double before = grid.CapacityOptions.ConnectivityTolerance.m;
+                ((TextBox)form.Controls.Find("toleranceTextBox", true).Single()).Text = "0.1a";
+                Assert.Equal(before, grid.CapacityOptions.ConnectivityTolerance.m);
+            }
+        }
+
+        /// <summary>
         /// A field bound two members deep ("Climate.Tavg.celsius") shows the subgrid's climate.
         /// </summary>
         [Fact]

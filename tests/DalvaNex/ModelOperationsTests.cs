@@ -53,6 +53,20 @@ namespace Tests
         }
 
         /// <summary>
+        /// An operations calculation the licence refuses puts back the station capacities it scaled.
+        /// </summary>
+        [Fact]
+        public void RefusedOperationsCalculationLeavesTheStationCapacities()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            double[] before = sg.GetStations().Select(s => s.qmax.m3h).ToArray();
+            var wpd = new WorkplanData { Parent = grid, Workplans = new List<Workplan>() };
+            Assert.Throws<LicenseException>(() => Operations.GridOpCapacityCalculation(grid, wpd, StreamWriter.Null, DateTime.Today, new Temperature(), 2.25));
+            Assert.Equal(before, sg.GetStations().Select(s => s.qmax.m3h));
+        }
+
+        /// <summary>
         /// Form1's own handler of the operations menu item (the licence keeps the item disabled)
         /// opens the form with the plans of the grid's workplan file, and the toolbar closes it.
         /// Under Mono the plans grid threw while first filled (and added an empty plan), and

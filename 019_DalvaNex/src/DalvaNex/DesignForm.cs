@@ -154,6 +154,7 @@ namespace DalvaNex
 			else
 				regulatorsCheckBox.Enabled = true;
             SetDatabindingUnits();
+            this.EnableFormatting();
 		}
 
 		private void InitializeReadOnlyFields(CapacityOptions capacityOptions)

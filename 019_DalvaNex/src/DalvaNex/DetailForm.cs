@@ -6,8 +6,8 @@ namespace DalvaNex
 {
     /// <summary>
     /// Base of the dialogs that edit one object or one set of settings. Beyond Form it
-    /// makes the unit fields bound through a nested member follow their source, and lets a
-    /// dialog close under Mono as it does on Windows.
+    /// makes the unit fields bound through a nested member follow their source, keeps the
+    /// formatting its bindings were made with, and lets a dialog close under Mono as it does on Windows.
     /// </summary>
     public class DetailForm : Form
     {
@@ -17,6 +17,7 @@ namespace DalvaNex
         {
             base.OnLoad(e);
             this.FollowNestedBindings();
+            this.EnableFormatting();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

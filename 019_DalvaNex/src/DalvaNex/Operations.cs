@@ -51,15 +51,20 @@ namespace DalvaNex
                 }
                 foreach (var subgrid in grid.SubGrids)
                     subgrid.ValidCalculationResults = true;
-                result = grid.BasicCapacityCalculation(log);
-                // Divides by the same factor to put qmax back. For example, 100 m3/h times 1.2
-                // gives 120 during the calculation and 100 afterwards. The scaled values stay in
-                // place if BasicCapacityCalculation throws.
-                if (calccapacityfactor > 0)
+                try
                 {
-                    foreach (SubGrid sg in grid.SubGrids)
-                        foreach (Station station in sg.GetStations())
-                            station.qmax.m3h /= calccapacityfactor;
+                    result = grid.BasicCapacityCalculation(log);
+                }
+                finally
+                {
+                    // Divides by the same factor to put qmax back. For example, 100 m3/h times 1.2
+                    // gives 120 during the calculation and 100 afterwards, also when it throws.
+                    if (calccapacityfactor > 0)
+                    {
+                        foreach (SubGrid sg in grid.SubGrids)
+                            foreach (Station station in sg.GetStations())
+                                station.qmax.m3h /= calccapacityfactor;
+                    }
                 }
             }
             return result;

@@ -6,7 +6,8 @@ namespace DalvaNex
 {
     /// <summary>
     /// Base of the program's tool windows (calculation forms, collection grids, legends). Beyond
-    /// Form it only makes the unit fields bound through a nested member follow their source.
+    /// Form it makes the unit fields bound through a nested member follow their source, and keeps
+    /// the formatting its bindings were made with, which Mono drops.
     /// </summary>
     public class SubForm : Form
     {
@@ -14,6 +15,7 @@ namespace DalvaNex
         {
             base.OnLoad(e);
             this.FollowNestedBindings();
+            this.EnableFormatting();
         }
     }
 }
