@@ -11,29 +11,39 @@ namespace Tests.ESRIExportLibrary
 {
     public class ESRIExportTests
     {
-        [Fact]
-        public void SmallGridIsExportedAsShapefilesThatReadBack()
+        /// <summary>
+        /// Exports a grid of one subgrid ("Utrecht", 100 mbar) that fill adds objects to, into a new folder.
+        /// </summary>
+        static string Export(System.Action<Grid, SubGrid> fill)
         {
             var dir = Path.Combine(Path.GetTempPath(), "zr-esri-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            try
+            var grid = new Grid();
+            var sg = new SubGridBuilder().UseDefaults().WithMunicipality("Utrecht").WithNomPresId("100mbar").Build();
+            sg.Parent = grid;
+            grid.SubGrids.Add(sg);
+            fill(grid, sg);
+            new global::ESRIExport.ESRIExport(new ProjectionZalrimexMapInfoEPSG28992()).Save(grid, dir);
+            return dir;
+        }
+
+        [Fact]
+        public void SmallGridIsExportedAsShapefilesThatReadBack()
+        {
+            // Web mercator in the model; the export writes RD coordinates.
+            var a = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992);
+            var b = new GeoPointD(155120, 463050, eCoordinateSystem.EPSG28992);
+            var dir = Export((grid, sg) =>
             {
-                var grid = new Grid();
-                var sg = new SubGridBuilder().UseDefaults().WithMunicipality("Utrecht").WithNomPresId("100mbar").Build();
-                sg.Parent = grid;
-                grid.SubGrids.Add(sg);
-                // Web mercator in the model; the export writes RD coordinates.
-                var a = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992);
-                var b = new GeoPointD(155120, 463050, eCoordinateSystem.EPSG28992);
                 sg.Add(new Pipeline
                 {
                     Idx = 7, Code = "L7", Name = "Main", Material = sg.Materials[0], Length_m = 130, State = ePipelineState.InService,
                     Coordinates = new List<GeoPointD> { a.ToCS(eCoordinateSystem.EPSG3857), b.ToCS(eCoordinateSystem.EPSG3857) }
                 });
                 grid.PostIts.Add(new PostIt { ShortText = "Check", FullText = "Valve to be replaced", Position = b });
-
-                new global::ESRIExport.ESRIExport(new ProjectionZalrimexMapInfoEPSG28992()).Save(grid, dir);
-
+            });
+            try
+            {
                 Assert.StartsWith("PROJCS[\"RD_New\"", File.ReadAllText(Path.Combine(dir, "Utrecht_100mbar_pipelines.prj")));
                 var pipe = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_pipelines.shp")));
                 var line = pipe.Geometry.Coordinates;
@@ -58,22 +68,13 @@ namespace Tests.ESRIExportLibrary
         [Fact]
         public void StationsLayerReadsBack()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "zr-esri-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            var dir = Export((grid, sg) => sg.Add(new Station
+            {
+                Idx = 3, Code = "S3", Name = "Feed", Pinnom_Pa = 800000, Pset_Pa = 10000, Qmax_m3h = 500,
+                Position = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992).ToCS(eCoordinateSystem.EPSG3857)
+            }));
             try
             {
-                var grid = new Grid();
-                var sg = new SubGridBuilder().UseDefaults().WithMunicipality("Utrecht").WithNomPresId("100mbar").Build();
-                sg.Parent = grid;
-                grid.SubGrids.Add(sg);
-                sg.Add(new Station
-                {
-                    Idx = 3, Code = "S3", Name = "Feed", Pinnom_Pa = 800000, Pset_Pa = 10000, Qmax_m3h = 500,
-                    Position = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992).ToCS(eCoordinateSystem.EPSG3857)
-                });
-
-                new global::ESRIExport.ESRIExport(new ProjectionZalrimexMapInfoEPSG28992()).Save(grid, dir);
-
                 // dBase field names ignore case: the units of pin and calcPin must differ in more than case.
                 var station = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_stations.shp")));
                 Assert.Equal(155000, station.Geometry.Coordinate.X, 0);
