@@ -32,6 +32,16 @@ namespace Tests
             RunAlone(ApplyBulkConsumerDefinition);
         }
 
+        /// <summary>
+        /// The profile consumers and suppliers tabs show the first definition, as on Windows, and Apply
+        /// writes it: under Mono both boxes started with none chosen, Apply wrote null, and the save threw.
+        /// </summary>
+        [Fact]
+        public void ApplyBulkProfileConsumerAndSupplierWriteTheShownDefinition()
+        {
+            RunAlone(ApplyBulkProfileConsumerDefinition);
+        }
+
         // On a thread of its own, so a check of the panel that never ends fails the test.
         static void RunAlone(ThreadStart body)
         {
@@ -111,6 +121,44 @@ namespace Tests
                     ((CheckBox)field(form, "chkConsumerDefinition")).Checked = true;
                     typeof(AssetsForm).GetMethod("btnApplyBulkConsumer_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
                     Assert.Same(sg.largeCustomerDefinitions[0], consumer.largeCustomerDefinition);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        static void ApplyBulkProfileConsumerDefinition()
+        {
+            var grid = new Grid();
+            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            grid.Add(sg);
+            grid.ActiveSubGrid = sg;
+            sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
+            var consumer = new ProfileConsumer(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0] };
+            var supplier = new ProfileConsumer(new GeoPointD(9, 0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "S1", Cdef = sg.largeCustomerDefinitions[0] };
+            supplier.PeakConsumption.m3h = -10;
+            sg.Add(consumer, false);
+            sg.Add(supplier, false);
+
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            Func<object, string, object> field = (o, name) => typeof(AssetsForm).GetField(name, flags).GetValue(o);
+            using (var main = new Form1())
+            {
+                ViewInterface.MyGrid = grid;
+                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
+                AssetsForm form = AssetsForm.GetInstance(main);
+                try
+                {
+                    ((DataGridView)field(form, "dgvProfileConsumers")).Rows[0].Selected = true;
+                    ((CheckBox)field(form, "chkProfileConsumerDefinition")).Checked = true;
+                    typeof(AssetsForm).GetMethod("btnApplyBulkProfileConsumer_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                    ((DataGridView)field(form, "dgvSuppliers")).Rows[0].Selected = true;
+                    ((CheckBox)field(form, "chkSupplierConsumerDef")).Checked = true;
+                    typeof(AssetsForm).GetMethod("uxApplySupplierBulk_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Assert.Same(grid.LCdefProfileConsumer, consumer.Cdef);
+                    Assert.Same(grid.LCdefProfileConsumer, supplier.Cdef);
                 }
                 finally
                 {

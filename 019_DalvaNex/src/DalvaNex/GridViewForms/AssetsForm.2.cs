@@ -339,8 +339,10 @@ namespace DalvaNex.GridViewForms
 				regulatorBindingSource.DataSource = subgrid.regulators;
 				// Under Mono the box would start with no definition chosen, and Apply would then write none.
 				cbxConsumerDefinition.ChangeBoundList(() => largeCustomerDefinitionsBindingSource.DataSource = subgrid.largeCustomerDefinitions);
-				// A list, because Mono's BindingSource resets the enumerator, which a LINQ sequence refuses.
-				largeCustDefProfileBindingSource.DataSource = subgrid.LargeCustDefAsset().ToList();
+				// A list, because Mono's BindingSource resets the enumerator, which a LINQ sequence refuses. Under Mono
+				// both boxes would start with no definition chosen, as the consumers' box did.
+				cbxProfileConsumerDefinition.ChangeBoundList(() => SupplierConsumerDefinitionField.ChangeBoundList(() =>
+					largeCustDefProfileBindingSource.DataSource = subgrid.LargeCustDefAsset().ToList()));
 				profileBindingSource.DataSource = subgrid.DebietProfiles;
 				CompressorPressureProfileField.DataSource = subgrid.DrukProfiles;
 				SupplierPressureProfileField.DataSource = subgrid.DrukProfiles;
