@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -99,6 +100,19 @@ namespace ExtensionMethods
                             }
                         };
                 control.FormatBoundValues();
+            }
+        }
+
+        /// <summary>Lets date pickers here and below set to a custom format without one show the short date, as Windows
+        /// does: Mono shows them blank, and a date bound to their text was read back as none.</summary>
+        public static void ShowCustomDates(this Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                DateTimePicker picker = control as DateTimePicker;
+                if (picker != null && picker.Format == DateTimePickerFormat.Custom && picker.CustomFormat == null)
+                    picker.CustomFormat = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+                control.ShowCustomDates();
             }
         }
 

@@ -18,6 +18,7 @@ namespace DalvaNex
             base.OnLoad(e);
             this.FollowNestedBindings();
             this.EnableFormatting();
+            this.ShowCustomDates();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

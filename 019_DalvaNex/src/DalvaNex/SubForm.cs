@@ -16,6 +16,7 @@ namespace DalvaNex
             base.OnLoad(e);
             this.FollowNestedBindings();
             this.EnableFormatting();
+            this.ShowCustomDates();
         }
     }
 }

@@ -271,6 +271,7 @@ namespace DalvaNex.GridViewForms
 			subGridsBindingSource.CurrentChanged += new EventHandler(subGridsBindingSource_CurrentChanged);
 
 			SetFilterManagers();
+			this.ShowCustomDates();
 
 			ViewInterface.ShowMarkingMultipleSelection = true;
 
