@@ -7,7 +7,8 @@ namespace DalvaNex
     /// <summary>
     /// Base of the dialogs that edit one object or one set of settings. Beyond Form it
     /// makes the unit fields bound through a nested member follow their source, keeps the
-    /// formatting its bindings were made with, and lets a dialog close under Mono as it does on Windows.
+    /// formatting its bindings were made with, shows its custom date pickers, and lets a dialog
+    /// close under Mono as it does on Windows.
     /// </summary>
     public class DetailForm : Form
     {

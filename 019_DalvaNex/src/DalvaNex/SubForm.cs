@@ -6,8 +6,8 @@ namespace DalvaNex
 {
     /// <summary>
     /// Base of the program's tool windows (calculation forms, collection grids, legends). Beyond
-    /// Form it makes the unit fields bound through a nested member follow their source, and keeps
-    /// the formatting its bindings were made with, which Mono drops.
+    /// Form it makes the unit fields bound through a nested member follow their source, keeps the
+    /// formatting its bindings were made with, which Mono drops, and shows its custom date pickers.
     /// </summary>
     public class SubForm : Form
     {
