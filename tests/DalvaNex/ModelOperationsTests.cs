@@ -68,9 +68,9 @@ namespace Tests
 
         /// <summary>
         /// Form1's own handler of the operations menu item (the licence keeps the item disabled)
-        /// opens the form with the plans of the grid's workplan file, and the toolbar closes it.
-        /// Under Mono the plans grid threw while first filled (and added an empty plan), and
-        /// closing validated the hidden value box, which threw.
+        /// opens the form with the plans of the grid's workplan file, a start date chosen is written
+        /// into the plan, and the toolbar closes it. Under Mono the plans grid threw while first filled
+        /// (and added an empty plan), and closing validated the hidden value box, which threw.
         /// </summary>
         [Fact]
         public void OperationsFormOpensWithTheWorkplanFileAndCloses()
@@ -101,6 +101,17 @@ namespace Tests
                     Assert.True(form.Visible);
                     Assert.Equal(new[] { "****", "WP1" }, grid.Workplans.Select(w => w.Code));
                     Assert.Single(grid.Workplans[1].Actions);
+
+                    // A start date chosen for the plan is written into it (Mono's blank picker wrote no date).
+                    ((BindingSource)typeof(OperationsForm).GetField("workplanBindingSource", flags).GetValue(form)).Position = 1;
+                    var start = (DateTimePicker)form.Controls.Find("dtpStart", true).Single();
+                    Control page = start;
+                    while (!(page is TabPage))
+                        page = page.Parent;
+                    ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                    start.Value = DateTime.Today.AddDays(3);
+                    start.DataBindings[0].WriteValue();
+                    Assert.Equal(DateTime.Today.AddDays(3), grid.Workplans[1].StartDate.Date);
 
                     typeof(Form1).GetMethod("tsbtnOpClose_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty });
                     Assert.True(form.IsDisposed);
