@@ -44,6 +44,19 @@ namespace ExtensionMethods
             grid.DataSource = shown;
         }
 
+        /// <summary>Runs a change of the list of the source this one is chained to (DataMember) while it waits and the given grids
+        /// let go: Mono read the old place in the new list (throwing past its end), and a grid kept the columns of an empty list.</summary>
+        public static void ChangeBoundList(this BindingSource source, Action change, params DataGridView[] grids)
+        {
+            Action run = delegate { ((ISupportInitialize)source).BeginInit(); change(); ((ISupportInitialize)source).EndInit(); };
+            foreach (DataGridView grid in grids)
+            {
+                Action inner = run;
+                run = () => grid.ChangeBoundList(inner);
+            }
+            run();
+        }
+
         /// <summary>
         /// Makes a source the Designer chained to another (DataMember = dataMember) list that member of the
         /// other's current item, as Mono drops such a DataMember; the given grids let go of their rows meanwhile.

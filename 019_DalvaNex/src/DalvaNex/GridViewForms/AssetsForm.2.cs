@@ -320,7 +320,7 @@ namespace DalvaNex.GridViewForms
                 // Small customers are bound to the "consumers" member of the pipeline binding
                 // source, so that grid follows the current pipeline row.
                 smallCustomersBindingSource.DataMember = "consumers";
-				pipelineBindingSource.DataSource = dataset.Tables[0];
+				smallCustomersBindingSource.ChangeBoundList(() => pipelineBindingSource.DataSource = dataset.Tables[0], dgvPipelines, dgvSmallCustomers);
                 smallCustomersBindingSource.DataSource = pipelineBindingSource;
 
 				stationBindingSource.DataSource = IreneDataTables.TableStations(subgrid.UpdateStationFeed(_usePolyFence && ViewInterface.FenceValid, _insideSelection));

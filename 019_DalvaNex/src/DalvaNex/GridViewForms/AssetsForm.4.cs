@@ -792,7 +792,7 @@ namespace DalvaNex.GridViewForms
             DataGridView grid = dgvPipelines;
             SaveGridViewState(grid, bindingSource);
             DataSet pipelines = IreneDataTables.TablePipelines(this._usePolyFence && ViewInterface.FenceValid, this._insideSelection, subgrid.Pipelines);
-            bindingSource.DataSource = pipelines.Tables[0];
+            smallCustomersBindingSource.ChangeBoundList(() => bindingSource.DataSource = pipelines.Tables[0], grid, dgvSmallCustomers);
             // The small-customer source is rebound to the pipeline source after the new table is
             // set, so it follows the current pipeline row. Its position is reset only after the
             // grid state is restored.
