@@ -58,19 +58,25 @@ namespace Tests
             if (failure != null) throw new Exception("bulk apply", failure);
         }
 
-        static void ApplyBulkPipeline()
+        /// <summary>
+        /// A grid of one subgrid (100 mbar), the active one.
+        /// </summary>
+        static Grid OneSubGrid(out SubGrid sg)
         {
             var grid = new Grid();
-            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+            sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
             grid.Add(sg);
             grid.ActiveSubGrid = sg;
-            var pipe = new Pipeline { Parent = sg, material = new MaterialDiameter { name = "PE 110", materialFamily = new MaterialFamily { name = "PE" } }, year = 1970 };
-            pipe.AddCoordinate(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992));
-            pipe.AddCoordinate(new GeoPointD(300, 400, Conversion.eCoordinateSystem.EPSG28992));
-            sg.Pipelines.Add(pipe);
+            return grid;
+        }
 
+        /// <summary>
+        /// Opens the assets window on the grid through Form1's own handler, hands use the window and a
+        /// reader of its fields, and closes it.
+        /// </summary>
+        internal static void InAssetsWindow(Grid grid, Action<AssetsForm, Func<string, object>> use)
+        {
             var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            Func<object, string, object> field = (o, name) => typeof(AssetsForm).GetField(name, flags).GetValue(o);
             using (var main = new Form1())
             {
                 ViewInterface.MyGrid = grid;
@@ -79,16 +85,7 @@ namespace Tests
                 AssetsForm form = AssetsForm.GetInstance(main);
                 try
                 {
-                    // the button lies on its page, where it was laid out
-                    var page = (TabPage)field(form, "tabPage1");
-                    var apply = (Button)field(form, "btnApplyBulkPipeline");
-                    Assert.True(apply.Left < page.ClientSize.Width && apply.Top < page.ClientSize.Height, apply.Bounds + " off " + page.ClientSize);
-
-                    ((DataGridView)field(form, "dgvPipelines")).Rows[0].Selected = true;
-                    ((CheckBox)field(form, "chkPipelineYear")).Checked = true;
-                    ((TextBox)field(form, "edtPipelineYear")).Text = "1995";
-                    typeof(AssetsForm).GetMethod("btnApplyBulkPipeline_Click", flags).Invoke(form, new object[] { apply, EventArgs.Empty });
-                    Assert.Equal(1995, pipe.year);
+                    use(form, name => typeof(AssetsForm).GetField(name, flags).GetValue(form));
                 }
                 finally
                 {
@@ -97,44 +94,57 @@ namespace Tests
             }
         }
 
+        static void Click(AssetsForm form, string handler, object sender = null)
+        {
+            typeof(AssetsForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new[] { sender, EventArgs.Empty });
+        }
+
+        static void ApplyBulkPipeline()
+        {
+            SubGrid sg;
+            Grid grid = OneSubGrid(out sg);
+            var pipe = new Pipeline { Parent = sg, material = new MaterialDiameter { name = "PE 110", materialFamily = new MaterialFamily { name = "PE" } }, year = 1970 };
+            pipe.AddCoordinate(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992));
+            pipe.AddCoordinate(new GeoPointD(300, 400, Conversion.eCoordinateSystem.EPSG28992));
+            sg.Pipelines.Add(pipe);
+
+            InAssetsWindow(grid, (form, field) =>
+            {
+                // the button lies on its page, where it was laid out
+                var page = (TabPage)field("tabPage1");
+                var apply = (Button)field("btnApplyBulkPipeline");
+                Assert.True(apply.Left < page.ClientSize.Width && apply.Top < page.ClientSize.Height, apply.Bounds + " off " + page.ClientSize);
+
+                ((DataGridView)field("dgvPipelines")).Rows[0].Selected = true;
+                ((CheckBox)field("chkPipelineYear")).Checked = true;
+                ((TextBox)field("edtPipelineYear")).Text = "1995";
+                Click(form, "btnApplyBulkPipeline_Click", apply);
+                Assert.Equal(1995, pipe.year);
+            });
+        }
+
         static void ApplyBulkConsumerDefinition()
         {
-            var grid = new Grid();
-            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
-            grid.Add(sg);
-            grid.ActiveSubGrid = sg;
+            SubGrid sg;
+            Grid grid = OneSubGrid(out sg);
             sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
             sg.Add(new LargeCustomerDefinition { name = "K2" }, false);
             var consumer = new Consumer { Code = "C1", OriginalPosition = new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992), largeCustomerDefinition = sg.largeCustomerDefinitions[1] };
             sg.Add(consumer, false);
 
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            Func<object, string, object> field = (o, name) => typeof(AssetsForm).GetField(name, flags).GetValue(o);
-            using (var main = new Form1())
+            InAssetsWindow(grid, (form, field) =>
             {
-                ViewInterface.MyGrid = grid;
-                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
-                AssetsForm form = AssetsForm.GetInstance(main);
-                try
-                {
-                    ((DataGridView)field(form, "dgvConsumers")).Rows[0].Selected = true;
-                    ((CheckBox)field(form, "chkConsumerDefinition")).Checked = true;
-                    typeof(AssetsForm).GetMethod("btnApplyBulkConsumer_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
-                    Assert.Same(sg.largeCustomerDefinitions[0], consumer.largeCustomerDefinition);
-                }
-                finally
-                {
-                    form.Close();
-                }
-            }
+                ((DataGridView)field("dgvConsumers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkConsumerDefinition")).Checked = true;
+                Click(form, "btnApplyBulkConsumer_Click");
+                Assert.Same(sg.largeCustomerDefinitions[0], consumer.largeCustomerDefinition);
+            });
         }
 
         static void ApplyBulkProfileConsumerDefinition()
         {
-            var grid = new Grid();
-            var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
-            grid.Add(sg);
-            grid.ActiveSubGrid = sg;
+            SubGrid sg;
+            Grid grid = OneSubGrid(out sg);
             sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
             var consumer = new ProfileConsumer(new GeoPointD(0, 0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0] };
             var supplier = new ProfileConsumer(new GeoPointD(9, 0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "S1", Cdef = sg.largeCustomerDefinitions[0] };
@@ -142,29 +152,17 @@ namespace Tests
             sg.Add(consumer, false);
             sg.Add(supplier, false);
 
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            Func<object, string, object> field = (o, name) => typeof(AssetsForm).GetField(name, flags).GetValue(o);
-            using (var main = new Form1())
+            InAssetsWindow(grid, (form, field) =>
             {
-                ViewInterface.MyGrid = grid;
-                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
-                AssetsForm form = AssetsForm.GetInstance(main);
-                try
-                {
-                    ((DataGridView)field(form, "dgvProfileConsumers")).Rows[0].Selected = true;
-                    ((CheckBox)field(form, "chkProfileConsumerDefinition")).Checked = true;
-                    typeof(AssetsForm).GetMethod("btnApplyBulkProfileConsumer_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
-                    ((DataGridView)field(form, "dgvSuppliers")).Rows[0].Selected = true;
-                    ((CheckBox)field(form, "chkSupplierConsumerDef")).Checked = true;
-                    typeof(AssetsForm).GetMethod("uxApplySupplierBulk_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
-                    Assert.Same(grid.LCdefProfileConsumer, consumer.Cdef);
-                    Assert.Same(grid.LCdefProfileConsumer, supplier.Cdef);
-                }
-                finally
-                {
-                    form.Close();
-                }
-            }
+                ((DataGridView)field("dgvProfileConsumers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkProfileConsumerDefinition")).Checked = true;
+                Click(form, "btnApplyBulkProfileConsumer_Click");
+                ((DataGridView)field("dgvSuppliers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkSupplierConsumerDef")).Checked = true;
+                Click(form, "uxApplySupplierBulk_Click");
+                Assert.Same(grid.LCdefProfileConsumer, consumer.Cdef);
+                Assert.Same(grid.LCdefProfileConsumer, supplier.Cdef);
+            });
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DalvaNex;
-using DalvaNex.GridViewForms;
 using Xunit;
 
 namespace Tests
@@ -55,31 +53,20 @@ namespace Tests
             ModelCalculationTests.Pipe(grid.SubGrids[2], sg.Pipelines[0].material, "L3", ModelCalculationTests.At(0, 0), ModelCalculationTests.At(9, 0));
             grid.ActiveSubGrid = grid.SubGrids[1];
 
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            using (var main = new Form1())
+            FormsAssetsBulkTests.InAssetsWindow(grid, (form, field) =>
             {
-                ViewInterface.MyGrid = grid;
-                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
-                AssetsForm form = AssetsForm.GetInstance(main);
-                try
-                {
-                    var box = (ComboBox)typeof(AssetsForm).GetField("comboBox1", flags).GetValue(form);
-                    var pipelines = (DataGridView)typeof(AssetsForm).GetField("dgvPipelines", flags).GetValue(form);
-                    var customers = (DataGridView)typeof(AssetsForm).GetField("dgvSmallCustomers", flags).GetValue(form);
-                    box.SelectedIndex = 0;
-                    Assert.Equal(2, pipelines.Rows.Count);
-                    pipelines.CurrentCell = pipelines.Rows[1].Cells[0];
-                    Assert.Equal(new object[] { 7.0, 9.0 }, customers.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
-                    box.SelectedIndex = 2;
-                    Assert.Equal(new[] { 1, 0 }, new[] { pipelines.Rows.Count, customers.Rows.Count });
-                    box.SelectedIndex = 1;
-                    Assert.Equal(new[] { 0, 0 }, new[] { pipelines.Rows.Count, customers.Rows.Count });
-                }
-                finally
-                {
-                    form.Close();
-                }
-            }
+                var box = (ComboBox)field("comboBox1");
+                var pipelines = (DataGridView)field("dgvPipelines");
+                var customers = (DataGridView)field("dgvSmallCustomers");
+                box.SelectedIndex = 0;
+                Assert.Equal(2, pipelines.Rows.Count);
+                pipelines.CurrentCell = pipelines.Rows[1].Cells[0];
+                Assert.Equal(new object[] { 7.0, 9.0 }, customers.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                box.SelectedIndex = 2;
+                Assert.Equal(new[] { 1, 0 }, new[] { pipelines.Rows.Count, customers.Rows.Count });
+                box.SelectedIndex = 1;
+                Assert.Equal(new[] { 0, 0 }, new[] { pipelines.Rows.Count, customers.Rows.Count });
+            });
         }
     }
 }
