@@ -37,7 +37,7 @@ namespace Tests
         /// <summary>
         /// Under Mono leaving a subgrid without pipelines threw 'list position' (the small customers read the pipeline at
         /// the old, empty list's place) and then showed the customers' rows blank; leaving the second pipeline for a
-        /// subgrid of one threw in the table.
+        /// subgrid of one threw in the table. The box opened blank on the first subgrid.
         /// </summary>
         [Fact]
         public void AssetsWindowSwitchesBetweenSubgridsWithAndWithoutPipelines()
@@ -51,13 +51,14 @@ namespace Tests
             grid.Add(new SubGrid { NomPresId = "8 bar", selectedGas = sg.selectedGas });
             grid.Add(new SubGrid { NomPresId = "1 bar", selectedGas = sg.selectedGas });
             ModelCalculationTests.Pipe(grid.SubGrids[2], sg.Pipelines[0].material, "L3", ModelCalculationTests.At(0, 0), ModelCalculationTests.At(9, 0));
-            grid.ActiveSubGrid = grid.SubGrids[1];
 
             FormsAssetsBulkTests.InAssetsWindow(grid, (form, field) =>
             {
                 var box = (ComboBox)field("comboBox1");
                 var pipelines = (DataGridView)field("dgvPipelines");
                 var customers = (DataGridView)field("dgvSmallCustomers");
+                Assert.Equal(new object[] { 0, "100 mbar" }, new object[] { box.SelectedIndex, box.Text });
+                box.SelectedIndex = 1;
                 box.SelectedIndex = 0;
                 Assert.Equal(2, pipelines.Rows.Count);
                 pipelines.CurrentCell = pipelines.Rows[1].Cells[0];

@@ -13,7 +13,8 @@ namespace Tests
 {
     /// <summary>
     /// Operations: a workplan action built into the grid changes its pipelines, and unbuilding it
-    /// puts them back; the operations form opens, lists the plans and closes.
+    /// puts them back; the operations form opens, lists the plans and closes; the operations and CML
+    /// windows show the licence's refusal of their calculation as a warning.
     /// </summary>
     [Collection("Windows")]
     public class ModelOperationsTests
@@ -69,8 +70,9 @@ namespace Tests
         /// <summary>
         /// Form1's own handler of the operations menu item (the licence keeps the item disabled)
         /// opens the form with the plans of the grid's workplan file, a start date chosen is written
-        /// into the plan, and the toolbar closes it. Under Mono the plans grid threw while first filled
-        /// (and added an empty plan), and closing validated the hidden value box, which threw.
+        /// into the plan, a calculation the licence refuses is not reported as completed, and the
+        /// toolbar closes it. Under Mono the plans grid threw while first filled (and added an empty
+        /// plan), and closing validated the hidden value box, which threw.
         /// </summary>
         [Fact]
         public void OperationsFormOpensWithTheWorkplanFileAndCloses()
@@ -113,6 +115,9 @@ namespace Tests
                     start.DataBindings[0].WriteValue();
                     Assert.Equal(DateTime.Today.AddDays(3), grid.Workplans[1].StartDate.Date);
 
+                    Assert.Single(ClosingMessageBoxes(() => typeof(Form1).GetMethod("tsbtnOpNow_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty })));
+                    Assert.Equal("The calculation did not finish.", ((ToolStripStatusLabel)typeof(OperationsForm).GetField("tsslStatus", flags).GetValue(form)).Text);
+
                     typeof(Form1).GetMethod("tsbtnOpClose_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty });
                     Assert.True(form.IsDisposed);
                 }
@@ -124,6 +129,53 @@ namespace Tests
                 Form1.MainXMLFileName = mainFile;
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>
+        /// Form1's own handler of the CML menu item (the licence keeps the item disabled) opens the CML
+        /// window, whose calculation the licence refuses on the worker thread: the refusal is shown as the
+        /// licence warning and the window stays in use (the refusal was unhandled there and ended the program).
+        /// </summary>
+        [Fact]
+        public void CmlWindowShowsTheLicenceRefusalAsAWarning()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var main = new Form1())
+            {
+                ViewInterface.MyGrid = grid;
+                object item = typeof(Form1).GetField("calculateCMLToolStripMenuItem", flags).GetValue(main);
+                typeof(Form1).GetMethod("calculateToolStripMenuItem_Click", flags).Invoke(main, new[] { item, EventArgs.Empty });
+                var form = (CMLForm)typeof(Form1).GetField("MyCMLForm", flags).GetValue(main);
+                var calc = (Button)form.Controls.Find("btnCalc", true).Single();
+
+                Assert.Equal(new[] { "Licence: There is no licence for the capacity calculation." }, ClosingMessageBoxes(calc.PerformClick));
+                Assert.True(calc.Enabled);
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Runs <paramref name="run"/>, closing each message box it shows, and gives their captions and texts.
+        /// </summary>
+        internal static List<string> ClosingMessageBoxes(Action run)
+        {
+            var shown = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        shown.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                run();
+            }
+            return shown;
         }
     }
 }

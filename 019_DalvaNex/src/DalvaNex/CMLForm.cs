@@ -22,6 +22,8 @@ namespace DalvaNex
         private StreamWriter _log;
         private Thread t;
         private int CMLresult;
+        // The licence refuses on the worker thread, where it would end the program; it is shown afterwards.
+        private LicenseException refused;
 
         private void SetDatabindingUnits()
         {
@@ -247,6 +249,10 @@ namespace DalvaNex
             {
                 CMLresult = _grid.CMLcalc(_log, args[0] as Station, args[1] as Pipeline);
             }
+            catch (LicenseException le)
+            {
+                refused = le;
+            }
             finally
             {
                 if (_log != null)
@@ -262,6 +268,7 @@ namespace DalvaNex
             if ((SubGrid)subGridBindingSource.Current == null) return;
             // This is reset before each run so a -1 left from an earlier stop does not carry over.
             CMLresult = 0;
+            refused = null;
             Station a = null;
             Pipeline m = null;
 
@@ -337,6 +344,8 @@ namespace DalvaNex
                     // the finished results even if the last tick came up to 5 s earlier.
                     timer2_Tick(null, null);
                 }
+                if (refused != null)
+                    MessageBox.Show(refused.Message, Properties.Messages.License01, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 // Result codes: -1 means stopped by btnStop, 0 means done and shows the elapsed
                 // time and info line, 1 means nothing was selected, and any other value is shown

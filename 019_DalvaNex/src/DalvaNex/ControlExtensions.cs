@@ -34,8 +34,10 @@ namespace ExtensionMethods
                 comboBox.SelectedIndex = position;
         }
 
-        /// <summary>Runs a change of the BindingSource a grid shows while the grid lets go of its rows: Mono moves the grid
-        /// to the new position before it takes the new rows, onto its new-row line, which adds an item and throws.</summary>
+        /// <summary>
+        /// Runs a change of the BindingSource a grid shows while the grid lets go of its rows: Mono moves the grid
+        /// to the new position before it takes the new rows, onto its new-row line, which adds an item and throws.
+        /// </summary>
         public static void ChangeBoundList(this DataGridView grid, Action change)
         {
             object shown = grid.DataSource;
@@ -44,8 +46,11 @@ namespace ExtensionMethods
             grid.DataSource = shown;
         }
 
-        /// <summary>Runs a change of the list of the source this one is chained to (DataMember) while it waits and the given grids
-        /// let go: Mono read the old place in the new list (throwing past its end), and a grid kept the columns of an empty list.</summary>
+        /// <summary>
+        /// Runs a change of the list of the source this one is chained to (DataMember) while it waits and the given
+        /// grids let go: Mono read the old place in the new list (throwing past its end), and a grid kept the
+        /// columns of an empty list.
+        /// </summary>
         public static void ChangeBoundList(this BindingSource source, Action change, params DataGridView[] grids)
         {
             Action run = delegate { ((ISupportInitialize)source).BeginInit(); change(); ((ISupportInitialize)source).EndInit(); };
@@ -116,8 +121,10 @@ namespace ExtensionMethods
             }
         }
 
-        /// <summary>Lets date pickers here and below set to a custom format without one show the short date, as Windows
-        /// does: Mono shows them blank, and a date bound to their text was read back as none.</summary>
+        /// <summary>
+        /// Lets date pickers here and below set to a custom format without one show the short date, as Windows
+        /// does: Mono shows them blank, and a date bound to their text was read back as none.
+        /// </summary>
         public static void ShowCustomDates(this Control parent)
         {
             foreach (Control control in parent.Controls)
@@ -180,8 +187,10 @@ namespace ExtensionMethods
             return bindings.Add(propertyName, source, string.Join(".", members, first, members.Length - first), true, updateMode, null, formatString);
         }
 
-        /// <summary>Turns on the formatting the bindings of this control and its children were made with: Mono drops
-        /// the flag, so the format string went unused and a text that doesn't parse threw instead of keeping the value.</summary>
+        /// <summary>
+        /// Turns on the formatting the bindings of this control and its children were made with: Mono drops the
+        /// flag, so the format string went unused and a text that doesn't parse threw instead of keeping the value.
+        /// </summary>
         public static void EnableFormatting(this Control parent)
         {
             foreach (Control control in parent.Controls)

@@ -169,7 +169,7 @@ namespace DalvaNex.GridViewForms
 					// Subgrid is assigned explicitly because CurrentChanged is only subscribed in
 					// Load, so moving Position before Load does not update it. With an empty list
 					// the current Subgrid stays as it is.
-					subGridsBindingSource.Position = _subGrids.IndexOf(_subGrids[0].Parent.ActiveSubGrid);
+					comboBox1.ChangeBoundList(() => subGridsBindingSource.Position = _subGrids.IndexOf(_subGrids[0].Parent.ActiveSubGrid));
 					Subgrid = _subGrids[0].Parent.ActiveSubGrid;
 				}
 			}
