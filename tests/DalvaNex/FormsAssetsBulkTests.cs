@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -40,6 +41,35 @@ namespace Tests
         public void ApplyBulkProfileConsumerAndSupplierWriteTheShownDefinition()
         {
             RunAlone(ApplyBulkProfileConsumerDefinition);
+        }
+
+        /// <summary>
+        /// A flow set by the bulk apply of the consumers, compressors and profile consumers, saved
+        /// and opened again, is the flow set, with flow units and with energy units chosen: the
+        /// apply wrote the energy values in MJ/h, W and GJ/h, where the file is read in kW and kWh/y.
+        /// </summary>
+        [Fact]
+        public void BulkAppliedFlowsReadBackAfterSaveAndOpen()
+        {
+            // The Options window's energy units (Settings is internal to the program).
+            Type settings = typeof(Form1).Assembly.GetType("DalvaNex.Properties.Settings");
+            object chosen = settings.GetProperty("Default").GetValue(null);
+            PropertyInfo useEnergy = settings.GetProperty("UseEnergy");
+            object was = useEnergy.GetValue(chosen);
+            try
+            {
+                foreach (bool energy in new[] { false, true })
+                {
+                    useEnergy.SetValue(chosen, energy);
+                    RunAlone(ApplyBulkFlowsSaveAndOpen);
+                }
+            }
+            finally
+            {
+                // Form1 saved the settings as it closed.
+                useEnergy.SetValue(chosen, was);
+                settings.GetMethod("Save").Invoke(chosen, null);
+            }
         }
 
         // On a thread of its own, so a check of the panel that never ends fails the test.
@@ -139,6 +169,51 @@ namespace Tests
                 Click(form, "btnApplyBulkConsumer_Click");
                 Assert.Same(sg.largeCustomerDefinitions[0], consumer.largeCustomerDefinition);
             });
+        }
+
+        static void ApplyBulkFlowsSaveAndOpen()
+        {
+            SubGrid sg;
+            Grid grid = OneSubGrid(out sg);
+            sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            ModelCalculationTests.Consumer(sg, "C1", ModelCalculationTests.At(0, 0), 10);
+            Station compressor = ModelCalculationTests.Station(sg, "K1", ModelCalculationTests.At(500, 0), 0.1);
+            compressor.qmax.m3h = 0;
+            compressor.qmin.m3h = -10;
+            var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+            sg.Add(pc, false);
+
+            InAssetsWindow(grid, (form, field) =>
+            {
+                ((DataGridView)field("dgvConsumers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkConsumerQ")).Checked = true;
+                ((TextBox)field("edtConsumerQ")).Text = "0.02";
+                Click(form, "btnApplyBulkConsumer_Click");
+                ((DataGridView)field("dgvCompressors")).Rows[0].Selected = true;
+                ((CheckBox)field("chkCompressorMaxCapacity")).Checked = true;
+                ((TextBox)field("CompressorMaxCapacityField")).Text = "0.5";
+                Click(form, "uxApplyCompressorBulk_Click");
+                ((DataGridView)field("dgvProfileConsumers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkProfileConsumerPeak")).Checked = true;
+                ((TextBox)field("edtProfileConsumerPeak")).Text = "0.01";
+                ((CheckBox)field("chkProfileConsumerSYC")).Checked = true;
+                ((TextBox)field("edtProfileConsumerSYC")).Text = "1000";
+                Click(form, "btnApplyBulkProfileConsumer_Click");
+            });
+            Func<SubGrid, double[]> flows = s => new[] {
+                s.Consumers[0].q.m3h, s.Consumers[0].Q_E, s.Stations[0].qmin.m3h, s.Stations[0].Qmin_E,
+                s.ProfileConsumers[0].PeakConsumption.m3h, s.ProfileConsumers[0].Peak_E, s.ProfileConsumers[0].syc.m3y, s.ProfileConsumers[0].SYC_E };
+            double[] set = flows(sg);
+
+            // File > Save, then File > Open
+            string file = System.IO.Path.GetTempFileName();
+            new XMLExport(file, grid, false);
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+            double[] read = flows(ModelFileTests.Read(file).SubGrids.Single());
+            System.IO.File.Delete(file);
+            Assert.Equal(set.Select(v => v.ToString("G12")), read.Select(v => v.ToString("G12")));
         }
 
         static void ApplyBulkProfileConsumerDefinition()

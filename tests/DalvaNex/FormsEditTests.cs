@@ -51,10 +51,11 @@ namespace Tests
 
         /// <summary>
         /// A supplier placed on the map and confirmed as its dialog opens gets the subgrid's first
-        /// flow profile, which the export of the grid file reads.
+        /// flow profile, which the export of the grid file reads; the annual supply typed in the
+        /// dialog is read back from the file as typed (it came back 8760 times larger).
         /// </summary>
         [Fact]
-        public void PlacedSupplierHasAProfileTheExportWrites()
+        public void PlacedSupplierHasAProfileTheExportWritesAndItsAnnualSupplyReadsBack()
         {
             using (var form = new Form1())
             using (var timer = new Timer { Interval = 50 })
@@ -65,11 +66,21 @@ namespace Tests
                 sg.Add(profile, false);
                 // The dialog takes the main window, the first open form, as its owner.
                 form.Show();
-                // The supplier's dialog is confirmed; a message (the export's error) is closed.
+                // The supplier's dialog takes an annual supply and is confirmed; a message (the
+                // export's error) is closed.
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        if (dialog is SupplierDetail) ((Button)dialog.Controls.Find("buttonOk", true).Single()).PerformClick(); else dialog.Close();
+                        if (dialog is SupplierDetail)
+                        {
+                            // typed, then OK is clicked: the box loses the focus and writes its value
+                            Control syc = dialog.Controls.Find("sycTextBox", true).Single(), ok = dialog.Controls.Find("buttonOk", true).Single();
+                            syc.Focus();
+                            syc.Text = "50000";
+                            ok.Focus();
+                            ((Button)ok).PerformClick();
+                        }
+                        else dialog.Close();
                 };
                 timer.Start();
                 typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewSupplier")
@@ -81,6 +92,7 @@ namespace Tests
                 Form1.mainXMLfile?.Close();
                 Form1.mainXMLfile = null;
                 Assert.Contains("<ProfileIdx>", System.IO.File.ReadAllText(file));
+                Assert.Equal(-50000, ModelFileTests.Read(file).SubGrids.Single().ProfileConsumers.Single().syc.m3y, 6);
                 System.IO.File.Delete(file);
             }
         }

@@ -31,7 +31,7 @@ namespace Tests
             Directory.Delete(_dir, true);
         }
 
-        static Grid Read(string file)
+        internal static Grid Read(string file)
         {
             var grid = new Grid();
             using (var reader = XmlReader.Create(file, XmlImport.Settings))

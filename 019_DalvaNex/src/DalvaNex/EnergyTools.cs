@@ -36,11 +36,11 @@ namespace DalvaNex
 
                 if (profile.SYC_E == 0)
                 {
-                    profile.SYC_E = convertorKwToM3S.Convert(profile.syc.m3h);
+                    profile.SYC_E = convertorKwToM3S.Convert(profile.syc.m3y);
                 }
                 else
                 {
-                    profile.syc.m3h = convertorM3StoKw.Convert(profile.SYC_E);
+                    profile.syc.m3y = convertorM3StoKw.Convert(profile.SYC_E);
                 }
             }
 
@@ -106,7 +106,7 @@ namespace DalvaNex
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {
                 profile.Peak_E = convertorM3HtoKw.Convert(profile.PeakConsumption.m3h);
-                profile.SYC_E = convertorM3StoKw.Convert(profile.syc.m3h);
+                profile.SYC_E = convertorM3StoKw.Convert(profile.syc.m3y);
             }
             foreach (Station station in subGrid.Stations)
             {
@@ -136,7 +136,7 @@ namespace DalvaNex
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {
                 profile.PeakConsumption.m3h = convertorKwToM3H.Convert(profile.Peak_E);
-                profile.syc.m3h = convertorKwToM3S.Convert(profile.SYC_E);
+                profile.syc.m3y = convertorKwToM3S.Convert(profile.SYC_E);
             }
             foreach (Station station in subGrid.Stations)
             {

@@ -34,9 +34,9 @@ namespace DalvaNex.GridViewForms
 
 	            // Both converters use the selected gas of the current subgrid, so the stored flow
 	            // and energy of a pasted consumer always agree for that gas.
-	            var convEnergyToFlow = EnergyConverterFactory.CreateConvertor(EnergyScale.MegaJoulePerHour, EnergyScale.Cubic_meterPerHour,
+	            var convEnergyToFlow = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWatt, EnergyScale.Cubic_meterPerHour,
 	                subgrid.selectedGas.Hi);
-	            var convFlowToEnergy = EnergyConverterFactory.CreateConvertor(EnergyScale.Cubic_meterPerHour, EnergyScale.MegaJoulePerHour,
+	            var convFlowToEnergy = EnergyConverterFactory.CreateConvertor(EnergyScale.Cubic_meterPerHour, EnergyScale.KiloWatt,
 	                subgrid.selectedGas.Hi);
 
 	            string[] rows = Clipboard.GetText(TextDataFormat.Text).Split('\n');
@@ -60,7 +60,7 @@ namespace DalvaNex.GridViewForms
 	                        throw new FormatException(string.Format(Properties.Messages.ConsumerGridView03, cols[2]));
 
 	                    // A blank column 3 leaves q and Q_E at their defaults. Otherwise the
-	                    // column is read as energy in MJ/h when UseEnergy is set and flow is
+	                    // column is read as energy in kW when UseEnergy is set and flow is
 	                    // derived from it, or as flow in the view's flow units with energy derived
 	                    // from m3h.
 	                    if (!string.IsNullOrWhiteSpace(cols[3]))

@@ -17,10 +17,10 @@ namespace DalvaNex.GridViewForms
     {
         private BulkProfileConsumer GetBulkProfileConsumerValue(SubGrid subGrid)
         {
-            IEnergyConverter peakConverterToW = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.W0, subGrid.selectedGas.Hi);
-            IEnergyConverter peakConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.W0, EnergyScale.kW, subGrid.selectedGas.Hi);
-            IEnergyConverter consumptionConverterToMj = EnergyConverterFactory.CreateConvertor(EnergyScale.GJ, EnergyScale.MJ, subGrid.selectedGas.Hi);
-            IEnergyConverter consumptionConverterToGj = EnergyConverterFactory.CreateConvertor(EnergyScale.MJ, EnergyScale.GJ, subGrid.selectedGas.Hi);
+            IEnergyConverter peakConverterToM3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, subGrid.selectedGas.Hi);
+            IEnergyConverter peakConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, subGrid.selectedGas.Hi);
+            IEnergyConverter consumptionConverterToM3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kWhy, EnergyScale.m3h, subGrid.selectedGas.Hi);
+            IEnergyConverter consumptionConverterToKwhy = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kWhy, subGrid.selectedGas.Hi);
 
             BulkProfileConsumer pc = new BulkProfileConsumer();
 
@@ -36,7 +36,7 @@ namespace DalvaNex.GridViewForms
                 if (Properties.Settings.Default.UseEnergy)
                 {
                     pc.PeakConsumption_E = Convert.ToDouble(edtProfileConsumerPeak.Text);
-                    pc.PeakConsumption.m3h = peakConverterToW.Convert(pc.PeakConsumption_E);
+                    pc.PeakConsumption.m3h = peakConverterToM3h.Convert(pc.PeakConsumption_E);
                 }
                 else
                 {
@@ -53,14 +53,14 @@ namespace DalvaNex.GridViewForms
                 if (Properties.Settings.Default.UseEnergy)
                 {
                     pc.SYC_E = Convert.ToDouble(edtProfileConsumerSYC.Text);
-                    pc.SYC.m3h = consumptionConverterToMj.Convert(pc.SYC_E);
+                    pc.SYC.m3h = consumptionConverterToM3h.Convert(pc.SYC_E);
                 }
                 else
                 {
                     // The yearly consumption flow is always entered in m3/y, whatever the view's
-                    // flow units are. The energy counterpart is in GJ.
+                    // flow units are. The energy counterpart is in kWh/y.
                     pc.SYC.SetValueInUnit(Convert.ToDouble(edtProfileConsumerSYC.Text), Flow.eFlowUnit.m3y);
-                    pc.SYC_E = consumptionConverterToGj.Convert(pc.SYC.m3h);
+                    pc.SYC_E = consumptionConverterToKwhy.Convert(pc.SYC.m3h);
                 }
             }
             if (chkProfileConsumerTimestamp.Checked)
@@ -151,10 +151,10 @@ namespace DalvaNex.GridViewForms
             bool sort = data.Length > 10;
 
             SubGrid subgrid = (SubGrid)subGridsBindingSource.Current;
-            IEnergyConverter consumptionConverterToMj = EnergyConverterFactory.CreateConvertor(EnergyScale.GJ, EnergyScale.MJ, subgrid.selectedGas.Hi);
-            IEnergyConverter consumptionConverterTGj = EnergyConverterFactory.CreateConvertor(EnergyScale.MJ, EnergyScale.GJ, subgrid.selectedGas.Hi);
-            IEnergyConverter peakConverterToW = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.W0, subgrid.selectedGas.Hi);
-            IEnergyConverter peakConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.W0, EnergyScale.kW, subgrid.selectedGas.Hi);
+            IEnergyConverter consumptionConverterToM3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kWhy, EnergyScale.m3h, subgrid.selectedGas.Hi);
+            IEnergyConverter consumptionConverterToKwhy = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kWhy, subgrid.selectedGas.Hi);
+            IEnergyConverter peakConverterToM3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, subgrid.selectedGas.Hi);
+            IEnergyConverter peakConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, subgrid.selectedGas.Hi);
             if (sort)
             {
                 subgrid.ProfileConsumers.Sort((pc1, pc2) => pc1.Code.CompareTo(pc2.Code));
@@ -208,12 +208,12 @@ namespace DalvaNex.GridViewForms
                             // flow in m3/y and the energy is derived. Both fields are always set
                             // together so they stay consistent.
                             datapc.SYC_E = Convert.ToDouble(datarow[3]);
-                            datapc.syc.m3h = consumptionConverterToMj.Convert(datapc.SYC_E);
+                            datapc.syc.m3h = consumptionConverterToM3h.Convert(datapc.SYC_E);
                         }
                         else
                         {
                             datapc.syc.SetValueInUnit(Convert.ToDouble(datarow[3]), Flow.eFlowUnit.m3y);
-                            datapc.SYC_E = consumptionConverterTGj.Convert(datapc.syc.m3h);
+                            datapc.SYC_E = consumptionConverterToKwhy.Convert(datapc.syc.m3h);
                         }
                     }
                     if (datalength > 4)
@@ -221,7 +221,7 @@ namespace DalvaNex.GridViewForms
                         if (Properties.Settings.Default.UseEnergy)
                         {
                             datapc.Peak_E = Convert.ToDouble(datarow[4]);
-                            datapc.PeakConsumption.m3h = peakConverterToW.Convert(datapc.Peak_E);
+                            datapc.PeakConsumption.m3h = peakConverterToM3h.Convert(datapc.Peak_E);
                         }
                         else
                         {

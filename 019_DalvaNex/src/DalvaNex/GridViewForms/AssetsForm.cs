@@ -394,8 +394,8 @@ namespace DalvaNex.GridViewForms {
     private BulkCompressor GetBulkCompressorValues(SubGrid subGrid) {
       // Both converters depend on the heating value of the gas chosen for this subgrid, so they
       // are built per call rather than cached on the form.
-      ConversionLibrary.Energy.Converters.IEnergyConverter hj2m3hConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.MJ, EnergyScale.m3h, subGrid.selectedGas.Hi);
-      ConversionLibrary.Energy.Converters.IEnergyConverter m3h2hjConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.MJ, subGrid.selectedGas.Hi);
+      ConversionLibrary.Energy.Converters.IEnergyConverter hj2m3hConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, subGrid.selectedGas.Hi);
+      ConversionLibrary.Energy.Converters.IEnergyConverter m3h2hjConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, subGrid.selectedGas.Hi);
       
       CompressorValidator cv = new CompressorValidator();
       
@@ -692,8 +692,8 @@ namespace DalvaNex.GridViewForms {
     }
     
     private BulkConsumer GetBulkConsumerValues(SubGrid subGrid) {
-      ConversionLibrary.Energy.Converters.IEnergyConverter hj2m3hConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.MJ, EnergyScale.m3h, subGrid.selectedGas.Hi);
-      ConversionLibrary.Energy.Converters.IEnergyConverter m3h2hjConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.MJ, subGrid.selectedGas.Hi);
+      ConversionLibrary.Energy.Converters.IEnergyConverter hj2m3hConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, subGrid.selectedGas.Hi);
+      ConversionLibrary.Energy.Converters.IEnergyConverter m3h2hjConverter = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, subGrid.selectedGas.Hi);
       BulkConsumer bulk = new BulkConsumer();
       if (chkConsumerName.Checked) { bulk.Name = edtConsumerName.Text; }
       if (chkConsumerQ.Checked) {
