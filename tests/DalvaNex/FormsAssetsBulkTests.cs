@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using DalvaNex;
@@ -44,12 +45,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// A flow set by the bulk apply of the consumers, compressors and profile consumers, saved
-        /// and opened again, is the flow set, with flow units and with energy units chosen: the
-        /// apply wrote the energy values in MJ/h, W and GJ/h, where the file is read in kW and kWh/y.
+        /// A flow set by the bulk apply of the consumers, compressors, profile consumers, stations and
+        /// suppliers, saved and opened again, is the flow set, with flow units and with energy units
+        /// chosen: the apply wrote the energy values in MJ/h, W, GJ/h and kW (for kWh/y), where the
+        /// file is read in kW and kWh/y. The totals line of each tab gives the chosen rows'
+        /// calculated flow in kW (it took m3/h for W).
         /// </summary>
         [Fact]
         public void BulkAppliedFlowsReadBackAfterSaveAndOpen()
+        {
+            InFlowAndEnergyUnits(() => RunAlone(ApplyBulkFlowsSaveAndOpen));
+        }
+
+        /// <summary>
+        /// Runs body with flow units, then with energy units chosen, and puts the choice back.
+        /// </summary>
+        internal static void InFlowAndEnergyUnits(Action body)
         {
             // The Options window's energy units (Settings is internal to the program).
             Type settings = typeof(Form1).Assembly.GetType("DalvaNex.Properties.Settings");
@@ -61,7 +72,7 @@ namespace Tests
                 foreach (bool energy in new[] { false, true })
                 {
                     useEnergy.SetValue(chosen, energy);
-                    RunAlone(ApplyBulkFlowsSaveAndOpen);
+                    body();
                 }
             }
             finally
@@ -183,6 +194,13 @@ namespace Tests
             compressor.qmin.m3h = -10;
             var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
             sg.Add(pc, false);
+            ModelCalculationTests.Station(sg, "S1", ModelCalculationTests.At(1300, 0), 0.1);
+            var supplier = new ProfileConsumer(ModelCalculationTests.At(1700, 0)) { Code = "L1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+            supplier.PeakConsumption.m3h = -10;
+            sg.Add(supplier, false);
+            // calculated flows of 100 m3/h (supplied and compressed flows are negative)
+            sg.Consumers[0].Qcalc.m3h = pc.Qcalc.m3h = sg.Stations[1].calculatedCapacity.m3h = 100;
+            compressor.calculatedCapacity.m3h = supplier.Qcalc.m3h = -100;
 
             InAssetsWindow(grid, (form, field) =>
             {
@@ -200,10 +218,22 @@ namespace Tests
                 ((CheckBox)field("chkProfileConsumerSYC")).Checked = true;
                 ((TextBox)field("edtProfileConsumerSYC")).Text = "1000";
                 Click(form, "btnApplyBulkProfileConsumer_Click");
+                ((DataGridView)field("dgvStations")).Rows[0].Selected = true;
+                ((CheckBox)field("chkStationQmax")).Checked = true;
+                ((TextBox)field("edtStationQmax")).Text = "0.5";
+                Click(form, "btnApplyBulkStation_Click");
+                ((DataGridView)field("dgvSuppliers")).Rows[0].Selected = true;
+                ((CheckBox)field("chkSupplierAnnualSupply")).Checked = true;
+                ((TextBox)field("SupplierAnnualSupplyField")).Text = "1000";
+                Click(form, "uxApplySupplierBulk_Click");
+                // each tab's totals line gives the chosen row's calculated flow in kW too
+                foreach (string totals in new[] { "lblConsumerTotals", "lblCompressorTotals", "lblProfileConsumerTotals", "lblStationTotals", "lblSupplierTotals" })
+                    Assert.Equal(100 * sg.selectedGas.Hi / 3.6, double.Parse(Regex.Match(((Label)field(totals)).Text, @"\(([^ ]+) kW\)$").Groups[1].Value), 0);
             });
             Func<SubGrid, double[]> flows = s => new[] {
                 s.Consumers[0].q.m3h, s.Consumers[0].Q_E, s.Stations[0].qmin.m3h, s.Stations[0].Qmin_E,
-                s.ProfileConsumers[0].PeakConsumption.m3h, s.ProfileConsumers[0].Peak_E, s.ProfileConsumers[0].syc.m3y, s.ProfileConsumers[0].SYC_E };
+                s.ProfileConsumers[0].PeakConsumption.m3h, s.ProfileConsumers[0].Peak_E, s.ProfileConsumers[0].syc.m3y, s.ProfileConsumers[0].SYC_E,
+                s.Stations[1].qmax.m3h, s.Stations[1].Qmax_E, s.ProfileConsumers[1].syc.m3y, s.ProfileConsumers[1].SYC_E };
             double[] set = flows(sg);
 
             // File > Save, then File > Open

@@ -98,6 +98,51 @@ namespace Tests
         }
 
         /// <summary>
+        /// A consumer placed on the map with a flow typed in its dialog, with flow units and with
+        /// energy units chosen, reads back from the file as set: the dialog took kW for m3/h and
+        /// m3/h for kW, so a flow came back (3.6/Hi)² times the one set.
+        /// </summary>
+        [Fact]
+        public void PlacedConsumerFlowTypedInItsDialogReadsBack()
+        {
+            FormsAssetsBulkTests.InFlowAndEnergyUnits(() =>
+            {
+                using (var form = new Form1())
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+                    new Grid().Add(sg);
+                    sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
+                    form.Show();
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                            if (dialog is ConsumerDetail)
+                            {
+                                Control q = dialog.Controls.Find("field_q", true).Single(), ok = dialog.Controls.Find("buttonOk", true).Single();
+                                q.Focus();
+                                q.Text = "25";
+                                ok.Focus();
+                                ((Button)ok).PerformClick();
+                            }
+                            else dialog.Close();
+                    };
+                    timer.Start();
+                    typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewNodeConsumer")
+                        .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
+
+                    string file = System.IO.Path.GetTempFileName();
+                    new XMLExport(file, sg.Parent, false);
+                    Form1.mainXMLfile?.Close();
+                    Form1.mainXMLfile = null;
+                    Consumer set = sg.Consumers.Single(), read = ModelFileTests.Read(file).SubGrids.Single().Consumers.Single();
+                    System.IO.File.Delete(file);
+                    Assert.Equal(new[] { set.q.m3h, set.Q_E }.Select(v => v.ToString("G12")), new[] { read.q.m3h, read.Q_E }.Select(v => v.ToString("G12")));
+                }
+            });
+        }
+
+        /// <summary>
         /// Undo after an object's dialog was confirmed puts the old value back: the map leaves an
         /// edit open on the selected object after the dialog's OK, and dropping the selection
         /// after the undo cancelled that edit, which wrote the dialog's value back.

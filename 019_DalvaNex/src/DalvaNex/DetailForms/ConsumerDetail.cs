@@ -56,8 +56,8 @@ namespace DalvaNex.DetailForms {
         private ConsumerDetail(Consumer consumer, Gas selectedGas) {
             InitializeComponent();
 
-            kw_m3h = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kWh, selectedGas.Hi);
-            m3h_kw = EnergyConverterFactory.CreateConvertor(EnergyScale.kWh, EnergyScale.m3h, selectedGas.Hi);
+            kw_m3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, selectedGas.Hi);
+            m3h_kw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, selectedGas.Hi);
 
             SetDatabindingUnits();
             

@@ -551,8 +551,8 @@ namespace DalvaNex.GridViewForms
         /// </summary>
         private BulkStation GetBulkStationValues(SubGrid subGrid)
         {
-            IEnergyConverter qConverterToW = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.W0, subGrid.selectedGas.Hi);
-            IEnergyConverter qConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.W0, EnergyScale.kW, subGrid.selectedGas.Hi);
+            IEnergyConverter qConverterToM3h = EnergyConverterFactory.CreateConvertor(EnergyScale.kW, EnergyScale.m3h, subGrid.selectedGas.Hi);
+            IEnergyConverter qConverterToKw = EnergyConverterFactory.CreateConvertor(EnergyScale.m3h, EnergyScale.kW, subGrid.selectedGas.Hi);
 
             BulkStation BulkStation = new BulkStation();
 
@@ -573,7 +573,7 @@ namespace DalvaNex.GridViewForms
                 if (Properties.Settings.Default.UseEnergy)
                 {
                     BulkStation.Qmax_E = Convert.ToDouble(edtStationQmax.Text);
-                    BulkStation.Qmax.m3h = qConverterToW.Convert(BulkStation.Qmax_E);
+                    BulkStation.Qmax.m3h = qConverterToM3h.Convert(BulkStation.Qmax_E);
                 }
                 else
                 {
@@ -586,7 +586,7 @@ namespace DalvaNex.GridViewForms
                 if (Properties.Settings.Default.UseEnergy)
                 {
                     BulkStation.Qmin_E = Convert.ToDouble(edtStationQmin.Text);
-                    BulkStation.Qmin.m3h = qConverterToW.Convert(BulkStation.Qmin_E);
+                    BulkStation.Qmin.m3h = qConverterToM3h.Convert(BulkStation.Qmin_E);
                 }
                 else
                 {

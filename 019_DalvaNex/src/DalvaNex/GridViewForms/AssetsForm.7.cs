@@ -597,8 +597,8 @@ namespace DalvaNex.GridViewForms
       // m3 figures for different gases.
       var eEnergyFlow = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.kW, ConversionLibrary.Energy.EnergyScale.m3h, subGrid.selectedGas.Hi);
       var eFlowEnergy = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.m3h, ConversionLibrary.Energy.EnergyScale.kW, subGrid.selectedGas.Hi);
-      var eEnergyVolume = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.kWh, ConversionLibrary.Energy.EnergyScale.m3h, subGrid.selectedGas.Hi);
-      var eVolumeEnergy = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.m3h, ConversionLibrary.Energy.EnergyScale.kWh, subGrid.selectedGas.Hi);
+      var eEnergyVolume = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.kWhy, ConversionLibrary.Energy.EnergyScale.m3h, subGrid.selectedGas.Hi);
+      var eVolumeEnergy = ConversionLibrary.Energy.EnergyConverterFactory.CreateConvertor(ConversionLibrary.Energy.EnergyScale.m3h, ConversionLibrary.Energy.EnergyScale.kWhy, subGrid.selectedGas.Hi);
 
       SupplierValidator sv = new SupplierValidator();
       // Only fields whose checkbox is set are parsed. The validator gets 1 for the others, so text
@@ -641,7 +641,7 @@ namespace DalvaNex.GridViewForms
         {
           if (Settings.Default.UseEnergy)
           {
-            // Annual supply goes through the kWh/volume converters, not the kW/flow pair used for
+            // Annual supply goes through the kWh/y converters, not the kW/flow pair used for
             // peak supply. The value is negated the same way as peak supply.
             bulkSupplier.SYC_E = Convert.ToDouble(SupplierAnnualSupplyField.Text) * -1;
             bulkSupplier.SYC.m3h = eEnergyVolume.Convert(bulkSupplier.SYC_E);

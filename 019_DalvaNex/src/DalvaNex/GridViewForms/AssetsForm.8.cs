@@ -159,7 +159,7 @@ namespace DalvaNex.GridViewForms
 
             public override string ToString()
             {
-                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.Wh, EnergyScale.M3, _hi);
+                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.M3, EnergyScale.kW, _hi);
 
                 // In energy mode the configured capacity comes from the _E sum. The calculated
                 // capacity is in m3/h in both modes and is shown both raw and converted with _hi.
@@ -207,7 +207,7 @@ namespace DalvaNex.GridViewForms
 
             public override string ToString()
             {
-                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.Wh, EnergyScale.M3, _hi);
+                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.M3, EnergyScale.kW, _hi);
 
                 if (_useEnergy == true)
                 {
@@ -305,7 +305,7 @@ namespace DalvaNex.GridViewForms
 
             public override string ToString()
             {
-                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.Wh, EnergyScale.M3, _hi);
+                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.M3, EnergyScale.kW, _hi);
 
                 // Energy mode swaps only the peak and yearly sums for their _E sums. The
                 // calculated value stays in m3/h.
@@ -355,7 +355,7 @@ namespace DalvaNex.GridViewForms
 
             public override string ToString()
             {
-                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.Wh, EnergyScale.M3, _hi);
+                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.M3, EnergyScale.kW, _hi);
 
                 if (_useEnergy == true)
                 {
@@ -404,7 +404,7 @@ namespace DalvaNex.GridViewForms
 
             public override string ToString()
             {
-                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.Wh, EnergyScale.M3, _hi);
+                IEnergyConverter eConvH = EnergyConverterFactory.CreateConvertor(EnergyScale.M3, EnergyScale.kW, _hi);
 
                 if (_useEnergy == true)
                 {
