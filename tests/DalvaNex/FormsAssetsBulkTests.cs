@@ -226,9 +226,13 @@ namespace Tests
                 ((CheckBox)field("chkSupplierAnnualSupply")).Checked = true;
                 ((TextBox)field("SupplierAnnualSupplyField")).Text = "1000";
                 Click(form, "uxApplySupplierBulk_Click");
-                // each tab's totals line gives the chosen row's calculated flow in kW too
-                foreach (string totals in new[] { "lblConsumerTotals", "lblCompressorTotals", "lblProfileConsumerTotals", "lblStationTotals", "lblSupplierTotals" })
-                    Assert.Equal(100 * sg.selectedGas.Hi / 3.6, double.Parse(Regex.Match(((Label)field(totals)).Text, @"\(([^ ]+) kW\)$").Groups[1].Value), 0);
+                // each tab's totals line gives the chosen row's calculated flow in kW too, and shows
+                // the whole line (it was cut after its first words)
+                foreach (Label totals in new[] { "lblConsumerTotals", "lblCompressorTotals", "lblProfileConsumerTotals", "lblStationTotals", "lblSupplierTotals" }.Select(name => (Label)field(name)))
+                {
+                    Assert.Equal(100 * sg.selectedGas.Hi / 3.6, double.Parse(Regex.Match(totals.Text, @"\(([^ ]+) kW\)$").Groups[1].Value), 0);
+                    Assert.True(totals.Width >= totals.PreferredWidth, totals.Text);
+                }
             });
             Func<SubGrid, double[]> flows = s => new[] {
                 s.Consumers[0].q.m3h, s.Consumers[0].Q_E, s.Stations[0].qmin.m3h, s.Stations[0].Qmin_E,
