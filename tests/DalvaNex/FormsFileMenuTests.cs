@@ -63,6 +63,39 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// File > Open reads the grid file into the window, and its log window shows each step in
+        /// full (its label kept the width of an empty text, so only a letter showed).
+        /// </summary>
+        [Fact]
+        public void OpenedGridFileIsReadAndItsStepsShowInFull()
+        {
+            SubGrid sg;
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            new XMLExport(file, ModelCalculationTests.SmallGrid(out sg), false);
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+            var cut = new System.Collections.Generic.List<string>();
+            using (var form = new Form1())
+            using (var timer = new Timer { Interval = 10 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Label step in Application.OpenForms.OfType<XMLLogForm>().SelectMany(f => f.Controls.OfType<Label>()))
+                        if (step.Width < step.PreferredWidth) cut.Add(step.Text);
+                };
+                timer.Start();
+                typeof(Form1).GetMethod("DoImport", Private).Invoke(form, new object[] { false, new[] { file } });
+                timer.Stop();
+                Form1.mainXMLfile?.Close();
+                Form1.mainXMLfile = null;
+                System.IO.File.Delete(file);
+
+                Assert.Equal(sg.Pipelines.Count, ViewInterface.MyGrid.SubGrids.Single().Pipelines.Count);
+                Assert.Empty(cut);
+            }
+        }
+
         [Fact]
         public void GridFileDraggedOntoTheWindowIsAcceptedAsMonoDeliversIt()
         {
