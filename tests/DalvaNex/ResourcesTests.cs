@@ -114,6 +114,9 @@ namespace Tests
                         var atOrigin = c.Controls.Cast<Control>()
                             .Where(k => k.Name.Length > 0 && k.Dock == DockStyle.None && k.Location == Point.Empty).ToList();
                         Assert.True(atOrigin.Count <= 1, type.Name + "." + c.Name + ": " + string.Join(", ", atOrigin.Select(k => k.Name)) + " all at 0,0");
+                        // and no label cuts its text short
+                        foreach (Label label in c.Controls.OfType<Label>())
+                            Assert.True(label.Width >= label.PreferredWidth, type.Name + "." + label.Name + ": '" + label.Text + "' cut short");
                     }
                 }
             }
