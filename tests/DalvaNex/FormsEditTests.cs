@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -140,6 +141,64 @@ namespace Tests
                     Assert.Equal(new[] { set.q.m3h, set.Q_E }.Select(v => v.ToString("G12")), new[] { read.q.m3h, read.Q_E }.Select(v => v.ToString("G12")));
                 }
             });
+        }
+
+        /// <summary>
+        /// The dialogs of a grid's objects show their captions whole in the widest units of the
+        /// options (mbar, m³/h), with flow and with energy units: their .resx gave the calculated
+        /// values, the N-1 capacity, the annual consumption and the supplier's maximum pressure
+        /// labels the width of a shorter text.
+        /// </summary>
+        [Fact]
+        public void DetailDialogsShowTheirLabelsWhole()
+        {
+            ViewOptions opt = ViewOptions.Instance;
+            var units = Tuple.Create(opt.PressureUnits, opt.FlowUnits);
+            opt.PressureUnits = Pressure.ePressureUnit.mbar;
+            opt.FlowUnits = Flow.eFlowUnit.m3h;
+            try
+            {
+                FormsAssetsBulkTests.InFlowAndEnergyUnits(() =>
+                {
+                    using (var form = new Form1())
+                    {
+                        SubGrid sg;
+                        ModelCalculationTests.SmallGrid(out sg);
+                        sg.Add(new DebietProfile { name = "Flow A" }, false);
+                        Station compressor = ModelCalculationTests.Station(sg, "K1", ModelCalculationTests.At(500, 0), 0.1);
+                        compressor.qmax.m3h = 0;
+                        compressor.qmin.m3h = -10;
+                        var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+                        var supplier = new ProfileConsumer(ModelCalculationTests.At(1700, 0)) { Code = "L1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+                        supplier.PeakConsumption.m3h = -10;
+                        sg.Add(pc, false);
+                        sg.Add(supplier, false);
+                        form.Show();
+                        foreach (Func<Form> open in new Func<Form>[] {
+                            () => ConsumerDetail.GetInstance(sg.Consumers[0], form), () => StationDetail.GetInstance(sg.Stations[0], form),
+                            () => CompressorDetail.GetInstance(compressor, form), () => ProfileConsumerDetail.GetInstance(pc, form),
+                            () => SupplierDetail.GetInstance(supplier, form) })
+                            using (Form dialog = open())
+                            {
+                                dialog.Show();
+                                var controls = new Stack<Control>(new Control[] { dialog });
+                                while (controls.Count > 0)
+                                {
+                                    Control c = controls.Pop();
+                                    foreach (Control k in c.Controls) controls.Push(k);
+                                    if (c is Label label)
+                                        Assert.True(label.Width >= label.PreferredWidth, dialog.GetType().Name + "." + label.Name + ": '" + label.Text + "' cut short");
+                                }
+                                dialog.Close();
+                            }
+                    }
+                });
+            }
+            finally
+            {
+                opt.PressureUnits = units.Item1;
+                opt.FlowUnits = units.Item2;
+            }
         }
 
         /// <summary>
