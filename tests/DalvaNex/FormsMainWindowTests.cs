@@ -56,6 +56,29 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The pressure unit button switches the unit and stays on its toolbar with the new unit's
+        /// name (under Mono the strip kept its size, so 'bar' after 'Pa' went to the overflow).
+        /// </summary>
+        [Fact]
+        public void PressureUnitButtonSwitchesTheUnitAndStaysOnItsToolbar()
+        {
+            var unit = ViewOptions.Instance.PressureUnits;
+            using (var form = new Form1())
+            {
+                form.Show();
+                var button = Field<ToolStripSplitButton>(form, "switchPressureUnit");
+                // its click, as on a toolbar that a grid has enabled
+                typeof(Form1).GetMethod("switchPressureUnit_ButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                             .Invoke(form, new object[] { button, System.EventArgs.Empty });
+                Application.DoEvents();
+                Assert.NotEqual(unit, ViewOptions.Instance.PressureUnits);
+                Assert.Equal(ViewOptions.Instance.PressureUnits.ToString(), button.Text);
+                Assert.Equal(ToolStripItemPlacement.Main, button.Placement);
+            }
+            ViewOptions.Instance.PressureUnits = unit;
+        }
+
         [Fact]
         public void ThemeChosenInTheResultMenuBecomesActiveAndGoesToTheLegend()
         {

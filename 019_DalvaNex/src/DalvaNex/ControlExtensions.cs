@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -18,6 +20,20 @@ namespace ExtensionMethods
             checkBox.CheckedChanged -= handler;
             checkBox.Checked = value;
             checkBox.CheckedChanged += handler;
+        }
+
+        /// <summary>
+        /// Lets the tool strips of the container's panels take the size of their items, as Windows does:
+        /// Mono keeps a strip's size, so an item whose text grew went to the overflow.
+        /// </summary>
+        public static void GrowStripsWithItems(this ToolStripContainer container)
+        {
+            foreach (ToolStripPanel panel in new[] { container.TopToolStripPanel, container.BottomToolStripPanel, container.LeftToolStripPanel, container.RightToolStripPanel })
+                foreach (ToolStrip strip in panel.Controls.OfType<ToolStrip>())
+                    strip.Layout += delegate
+                    {
+                        if (strip.AutoSize) strip.Size = strip.GetPreferredSize(Size.Empty);
+                    };
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ConversionLibrary;
 using DgvFilterPopup;
+using ExtensionMethods;
 using Newtonsoft.Json.Linq;
 using EGIS.ShapeFileLib;
 using Message = DalvaNex.Properties.Messages;
@@ -443,6 +444,7 @@ namespace DalvaNex
             // Toolbar layout is restored before the environment is initialised, and the status is
             // updated last, once the grid and menus are in place.
             RestoreToolStripLocations();
+            toolStripContainer1.GrowStripsWithItems();
             LoadRecentList();
             UpdateMRUMenu();
 
