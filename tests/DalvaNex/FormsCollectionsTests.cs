@@ -49,5 +49,34 @@ namespace Tests
                 Assert.Equal(new[] { "PE 63" }, Listed(table));
             }
         }
+
+        /// <summary>
+        /// Unticking a flow profile's By days shows the count of its hourly values at once (the row
+        /// kept the Hours of its days, 0, until the window was opened again).
+        /// </summary>
+        [Fact]
+        public void ProfileGridViewShowsTheHoursOfTheChosenMode()
+        {
+            var grid = new Grid();
+            var subGrid = new SubGrid { NomPresId = "100 mbar" };
+            grid.Add(subGrid);
+            grid.ActiveSubGrid = subGrid;
+            var profile = new DebietProfile { Parent = subGrid, name = "P1" };
+            profile.profileValues.Add(new ProfileValue());
+            subGrid.DebietProfiles.Add(profile);
+
+            using (var view = new ProfileGridView())
+            {
+                view.subGrids = grid.SubGrids;
+                view.Show();
+                DataGridView table = view.Controls.OfType<DataGridView>().Single();
+                Assert.Equal(0.0, table.Rows[0].Cells[2].Value);
+
+                table.Rows[0].Cells[1].Value = false;
+
+                Assert.False(profile.UseDays);
+                Assert.Equal(1.0, table.Rows[0].Cells[2].Value);
+            }
+        }
     }
 }

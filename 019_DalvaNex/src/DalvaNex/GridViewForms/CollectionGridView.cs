@@ -254,11 +254,13 @@ namespace DalvaNex.GridViewForms
             else
                 value = Convert.ToString(value);
             column.Set(row.Tag, value);
-            // The cell shows the stored value again, formatted like the others.
+            // The row shows the stored values again, formatted like the others; a change can move
+            // another column too (By days gives a profile's Hours).
             _filling = true;
             try
             {
-                row.Cells[e.ColumnIndex].Value = column.Get(row.Tag);
+                for (int i = 0; i < _columns.Count; i++)
+                    row.Cells[i].Value = _columns[i].Get(row.Tag);
             }
             finally
             {
