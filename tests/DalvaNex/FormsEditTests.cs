@@ -144,6 +144,44 @@ namespace Tests
         }
 
         /// <summary>
+        /// A compressor placed on the map with the capacity typed beside its dialog's "Maximum
+        /// capacity" is a compressor, as the Assets window's maximum capacity makes one: the
+        /// caption stood beside the field of the other capacity, so it became a station.
+        /// </summary>
+        [Fact]
+        public void PlacedCompressorWithItsMaximumCapacityIsACompressor()
+        {
+            using (var form = new Form1())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
+                new Grid().Add(sg);
+                form.Show();
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        if (dialog is CompressorDetail)
+                        {
+                            Control caption = dialog.Controls.Find("qminLabel", true).Concat(dialog.Controls.Find("qmaxLabel", true))
+                                .Single(c => c.Text.StartsWith("Maximum capacity"));
+                            Control field = caption.Parent.Controls.OfType<TextBox>().Single(t => Math.Abs(t.Top - caption.Top) < 10);
+                            Control ok = dialog.Controls.Find("buttonOk", true).Single();
+                            field.Focus();
+                            field.Text = "500";
+                            ok.Focus();
+                            ((Button)ok).PerformClick();
+                        }
+                        else dialog.Close();
+                };
+                timer.Start();
+                typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewCompressor")
+                    .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
+
+                Assert.True(sg.Stations.Single().IsCompressor());
+            }
+        }
+
+        /// <summary>
         /// The dialogs of a grid's objects show their captions whole in the widest units of the
         /// options (mbar, m³/h), with flow and with energy units: their .resx gave the calculated
         /// values, the N-1 capacity, the annual consumption and the supplier's maximum pressure
