@@ -92,6 +92,19 @@ namespace Tests
                              .Invoke(form, new object[] { diameter, System.EventArgs.Empty });
                 Assert.Same(diameter.Tag, ViewInterface.ActivePipeTheme());
                 Assert.Same(diameter.Tag, ViewInterface.PipeLegenda.th);
+
+                // an upper limit typed in the legend and confirmed with Enter becomes the theme's
+                // (Mono's Validate did nothing, so it waited for the focus to leave the box)
+                form.Show();
+                Legenda legend = ViewInterface.PipeLegenda;
+                legend.Show();
+                var upper = (TextBox)legend.Controls.Find("txtUpperLimit", true).Single();
+                upper.Focus();
+                upper.Text = "321";
+                typeof(Legenda).GetMethod("txtUpperLimit_KeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                               .Invoke(legend, new object[] { upper, new KeyEventArgs(Keys.Return) });
+                Assert.Equal(321, ((Theme)diameter.Tag).MaxValue);
+                legend.Hide();
             }
         }
 

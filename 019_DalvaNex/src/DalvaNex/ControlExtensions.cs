@@ -37,6 +37,20 @@ namespace ExtensionMethods
         }
 
         /// <summary>
+        /// Validates the focused control as ContainerControl.Validate does on Windows: Mono's Validate does
+        /// nothing, so a value confirmed with Enter was taken only when the focus left its box.
+        /// </summary>
+        public static void ValidateActive(this ContainerControl container)
+        {
+            Control active = container.ActiveControl;
+            if (active == null) return;
+            var validating = new CancelEventArgs();
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(active, new object[] { validating });
+            if (!validating.Cancel)
+                typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(active, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
         /// Runs a reset or move of the BindingSource a ComboBox shows: Mono selects the new position before
         /// the box takes the new items (throwing past the old ones), so the box takes them first and reselects.
         /// </summary>

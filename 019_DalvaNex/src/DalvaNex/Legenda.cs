@@ -5,6 +5,7 @@ namespace DalvaNex
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using ExtensionMethods;
 
     public class Legenda : SubForm
     {
@@ -326,7 +327,7 @@ namespace DalvaNex
             if (e.KeyCode == Keys.Return)
             {
                 // Enter forces validation right away, so new limits apply without leaving the box.
-                this.Validate();
+                this.ValidateActive();
             }
         }
 
@@ -334,7 +335,7 @@ namespace DalvaNex
         {
             if (e.KeyCode == Keys.Return)
             {
-                this.Validate();
+                this.ValidateActive();
             }
         }
 
