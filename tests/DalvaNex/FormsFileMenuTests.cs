@@ -116,5 +116,35 @@ namespace Tests
                 Assert.Equal(DragDropEffects.None, drag.Effect);
             }
         }
+        /// <summary>
+        /// Ctrl+O, the shortcut that File > Open shows, asks first whether to close the open grid
+        /// as Open does (it went straight to the file dialog and read the file into that grid).
+        /// </summary>
+        [Fact]
+        public void CtrlOAsksToCloseTheOpenGridAsOpenDoes()
+        {
+            using (var form = new Form1())
+            using (var timer = new Timer { Interval = 50 })
+            {
+                SubGrid sg;
+                ViewInterface.MyGrid = ModelCalculationTests.SmallGrid(out sg);
+                typeof(Form1).GetField("calculatedHash", Private).SetValue(form, GridTools.GetHashOfGrid(ViewInterface.MyGrid));
+                bool asked = false;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        Button no = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "No");
+                        asked |= no != null;
+                        if (no != null) no.PerformClick(); else dialog.Close();
+                    }
+                };
+                timer.Start();
+                typeof(Form1).GetMethod("Form1_KeyUp", Private).Invoke(form, new object[] { form, new KeyEventArgs(Keys.Control | Keys.O) });
+                timer.Stop();
+
+                Assert.True(asked);
+            }
+        }
     }
 }

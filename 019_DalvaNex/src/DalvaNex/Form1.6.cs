@@ -644,7 +644,7 @@ namespace DalvaNex
                         break;
 
                     case Keys.O:
-                        ImportFile(false);
+                        importToolStripMenuItem_Click(sender, EventArgs.Empty);
                         break;
 
                     case Keys.S:
