@@ -241,12 +241,7 @@ namespace Tests
             double[] set = flows(sg);
 
             // File > Save, then File > Open
-            string file = System.IO.Path.GetTempFileName();
-            new XMLExport(file, grid, false);
-            Form1.mainXMLfile?.Close();
-            Form1.mainXMLfile = null;
-            double[] read = flows(ModelFileTests.Read(file).SubGrids.Single());
-            System.IO.File.Delete(file);
+            double[] read = flows(ModelFileTests.SavedAndOpened(grid, out _).SubGrids.Single());
             Assert.Equal(set.Select(v => v.ToString("G12")), read.Select(v => v.ToString("G12")));
         }
 

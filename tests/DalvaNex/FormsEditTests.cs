@@ -58,44 +58,15 @@ namespace Tests
         [Fact]
         public void PlacedSupplierHasAProfileTheExportWritesAndItsAnnualSupplyReadsBack()
         {
-            using (var form = new Form1())
-            using (var timer = new Timer { Interval = 50 })
-            {
-                var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
-                new Grid().Add(sg);
-                var profile = new DebietProfile { name = "Flow A" };
-                sg.Add(profile, false);
-                // The dialog takes the main window, the first open form, as its owner.
-                form.Show();
-                // The supplier's dialog takes an annual supply and is confirmed; a message (the
-                // export's error) is closed.
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        if (dialog is SupplierDetail)
-                        {
-                            // typed, then OK is clicked: the box loses the focus and writes its value
-                            Control syc = dialog.Controls.Find("sycTextBox", true).Single(), ok = dialog.Controls.Find("buttonOk", true).Single();
-                            syc.Focus();
-                            syc.Text = "50000";
-                            ok.Focus();
-                            ((Button)ok).PerformClick();
-                        }
-                        else dialog.Close();
-                };
-                timer.Start();
-                typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewSupplier")
-                    .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
+            var profile = new DebietProfile { name = "Flow A" };
+            SubGrid sg = Placed<SupplierDetail>("NewSupplier", dialog => dialog.Controls.Find("sycTextBox", true).Single(), "50000",
+                subGrid => subGrid.Add(profile, false));
 
-                Assert.Same(profile, sg.ProfileConsumers.Single().Profile);
-                string file = System.IO.Path.GetTempFileName();
-                new XMLExport(file, sg.Parent, false);
-                Form1.mainXMLfile?.Close();
-                Form1.mainXMLfile = null;
-                Assert.Contains("<ProfileIdx>", System.IO.File.ReadAllText(file));
-                Assert.Equal(-50000, ModelFileTests.Read(file).SubGrids.Single().ProfileConsumers.Single().syc.m3y, 6);
-                System.IO.File.Delete(file);
-            }
+            Assert.Same(profile, sg.ProfileConsumers.Single().Profile);
+            string xml;
+            Grid read = ModelFileTests.SavedAndOpened(sg.Parent, out xml);
+            Assert.Contains("<ProfileIdx>", xml);
+            Assert.Equal(-50000, read.SubGrids.Single().ProfileConsumers.Single().syc.m3y, 6);
         }
 
         /// <summary>
@@ -108,38 +79,11 @@ namespace Tests
         {
             FormsAssetsBulkTests.InFlowAndEnergyUnits(() =>
             {
-                using (var form = new Form1())
-                using (var timer = new Timer { Interval = 50 })
-                {
-                    var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
-                    new Grid().Add(sg);
-                    sg.Add(new LargeCustomerDefinition { name = "K1" }, false);
-                    form.Show();
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                            if (dialog is ConsumerDetail)
-                            {
-                                Control q = dialog.Controls.Find("field_q", true).Single(), ok = dialog.Controls.Find("buttonOk", true).Single();
-                                q.Focus();
-                                q.Text = "25";
-                                ok.Focus();
-                                ((Button)ok).PerformClick();
-                            }
-                            else dialog.Close();
-                    };
-                    timer.Start();
-                    typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewNodeConsumer")
-                        .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
+                SubGrid sg = Placed<ConsumerDetail>("NewNodeConsumer", dialog => dialog.Controls.Find("field_q", true).Single(), "25",
+                    subGrid => subGrid.Add(new LargeCustomerDefinition { name = "K1" }, false));
 
-                    string file = System.IO.Path.GetTempFileName();
-                    new XMLExport(file, sg.Parent, false);
-                    Form1.mainXMLfile?.Close();
-                    Form1.mainXMLfile = null;
-                    Consumer set = sg.Consumers.Single(), read = ModelFileTests.Read(file).SubGrids.Single().Consumers.Single();
-                    System.IO.File.Delete(file);
-                    Assert.Equal(new[] { set.q.m3h, set.Q_E }.Select(v => v.ToString("G12")), new[] { read.q.m3h, read.Q_E }.Select(v => v.ToString("G12")));
-                }
+                Consumer set = sg.Consumers.Single(), read = ModelFileTests.SavedAndOpened(sg.Parent, out _).SubGrids.Single().Consumers.Single();
+                Assert.Equal(new[] { set.q.m3h, set.Q_E }.Select(v => v.ToString("G12")), new[] { read.q.m3h, read.Q_E }.Select(v => v.ToString("G12")));
             });
         }
 
@@ -151,33 +95,50 @@ namespace Tests
         [Fact]
         public void PlacedCompressorWithItsMaximumCapacityIsACompressor()
         {
+            SubGrid sg = Placed<CompressorDetail>("NewCompressor", dialog =>
+            {
+                // the field beside the caption
+                Control caption = dialog.Controls.Find("qminLabel", true).Concat(dialog.Controls.Find("qmaxLabel", true))
+                    .Single(c => c.Text.StartsWith("Maximum capacity"));
+                return caption.Parent.Controls.OfType<TextBox>().Single(t => Math.Abs(t.Top - caption.Top) < 10);
+            }, "500");
+
+            Assert.True(sg.Stations.Single().IsCompressor());
+        }
+
+        /// <summary>
+        /// Places an object on a subgrid of its own through DrawInterface's placing method, as the map
+        /// does with the main window shown, and gives the subgrid: in the object's dialog, text is typed
+        /// into the field that field finds and OK is clicked; another dialog (a message) is closed.
+        /// </summary>
+        static SubGrid Placed<TDialog>(string placing, Func<Form, Control> field, string text, Action<SubGrid> prepare = null) where TDialog : Form
+        {
             using (var form = new Form1())
             using (var timer = new Timer { Interval = 50 })
             {
                 var sg = new SubGrid { NomPresId = "100 mbar", selectedGas = Gas.FromDefaultGas() };
                 new Grid().Add(sg);
+                prepare?.Invoke(sg);
+                // The dialog takes the main window, the first open form, as its owner.
                 form.Show();
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        if (dialog is CompressorDetail)
+                        if (dialog is TDialog)
                         {
-                            Control caption = dialog.Controls.Find("qminLabel", true).Concat(dialog.Controls.Find("qmaxLabel", true))
-                                .Single(c => c.Text.StartsWith("Maximum capacity"));
-                            Control field = caption.Parent.Controls.OfType<TextBox>().Single(t => Math.Abs(t.Top - caption.Top) < 10);
-                            Control ok = dialog.Controls.Find("buttonOk", true).Single();
-                            field.Focus();
-                            field.Text = "500";
+                            // typed, then OK is clicked: the box loses the focus and writes its value
+                            Control box = field(dialog), ok = dialog.Controls.Find("buttonOk", true).Single();
+                            box.Focus();
+                            box.Text = text;
                             ok.Focus();
                             ((Button)ok).PerformClick();
                         }
                         else dialog.Close();
                 };
                 timer.Start();
-                typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod("NewCompressor")
+                typeof(Form1).Assembly.GetType("DalvaNex.DrawInterface").GetMethod(placing)
                     .Invoke(null, new object[] { new GeoPointD(1000, 2000, Conversion.DisplayCoordinateSystem), sg });
-
-                Assert.True(sg.Stations.Single().IsCompressor());
+                return sg;
             }
         }
 

@@ -40,6 +40,26 @@ namespace Tests
             return grid;
         }
 
+        /// <summary>
+        /// The grid as File > Save writes it (its text in xml) and File > Open reads it back.
+        /// </summary>
+        internal static Grid SavedAndOpened(Grid grid, out string xml)
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                new XMLExport(file, grid, false);
+                Form1.mainXMLfile?.Close();
+                Form1.mainXMLfile = null;
+                xml = File.ReadAllText(file);
+                return Read(file);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void SavedGridReadsBackTheSame()
         {

@@ -119,41 +119,30 @@ namespace Tests
             }
 
             var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            using (var main = new Form1())
+            // opened as the Assets... menu item opens it, on the grid the program holds
+            FormsAssetsBulkTests.InAssetsWindow(grid, (form, field) =>
             {
-                // opened as the Assets... menu item opens it, on the grid the program holds
-                ViewInterface.MyGrid = grid;
-                ViewInterface.FitView();
-                typeof(Form1).GetMethod("ViewAssetsForm", flags).Invoke(main, null);
-                AssetsForm form = AssetsForm.GetInstance(main);
-                try
-                {
-                    var pipelines = (DataGridView)typeof(AssetsForm).GetField("dgvPipelines", flags).GetValue(form);
-                    int column = pipelines.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "materialName").Index;
-                    Func<string[]> visible = () => pipelines.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[column].Value).ToArray();
-                    Assert.Equal(3, visible().Length);
+                var pipelines = (DataGridView)field("dgvPipelines");
+                int column = pipelines.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "materialName").Index;
+                Func<string[]> visible = () => pipelines.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[column].Value).ToArray();
+                Assert.Equal(3, visible().Length);
 
-                    // a right click on the material header (the grid's own event) lists its values; pick steel
-                    typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", flags).Invoke(pipelines, new object[] {
-                        new DataGridViewCellMouseEventArgs(column, -1, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) });
-                    // the menu it opens has no name: name the other nameless strips until FindToolStrip comes to it
-                    var others = new List<ToolStrip>();
-                    ToolStrip menu;
-                    while (!((menu = ToolStripManager.FindToolStrip("")) is ContextMenuStrip && menu.Visible)) { menu.Name = "other"; others.Add(menu); }
-                    others.ForEach(t => t.Name = "");
-                    Assert.Equal(new[] { "(Alle)", "PE 110", "St 100" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
-                    menu.Items[2].PerformClick();
-                    Assert.Equal(new[] { "St 100" }, visible());
+                // a right click on the material header (the grid's own event) lists its values; pick steel
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", flags).Invoke(pipelines, new object[] {
+                    new DataGridViewCellMouseEventArgs(column, -1, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) });
+                // the menu it opens has no name: name the other nameless strips until FindToolStrip comes to it
+                var others = new List<ToolStrip>();
+                ToolStrip menu;
+                while (!((menu = ToolStripManager.FindToolStrip("")) is ContextMenuStrip && menu.Visible)) { menu.Name = "other"; others.Add(menu); }
+                others.ForEach(t => t.Name = "");
+                Assert.Equal(new[] { "(Alle)", "PE 110", "St 100" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                menu.Items[2].PerformClick();
+                Assert.Equal(new[] { "St 100" }, visible());
 
-                    // the form turns the filters off when it rebinds
-                    typeof(AssetsForm).GetMethod("DeactivateFilters", flags).Invoke(form, null);
-                    Assert.Equal(3, visible().Length);
-                }
-                finally
-                {
-                    form.Close();
-                }
-            }
+                // the form turns the filters off when it rebinds
+                typeof(AssetsForm).GetMethod("DeactivateFilters", flags).Invoke(form, null);
+                Assert.Equal(3, visible().Length);
+            });
         }
     }
 }
