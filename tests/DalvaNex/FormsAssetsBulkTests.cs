@@ -49,7 +49,9 @@ namespace Tests
         /// suppliers, saved and opened again, is the flow set, with flow units and with energy units
         /// chosen: the apply wrote the energy values in MJ/h, W, GJ/h and kW (for kWh/y), where the
         /// file is read in kW and kWh/y. The totals line of each tab gives the chosen rows'
-        /// calculated flow in kW (it took m3/h for W).
+        /// calculated flow in kW (it took m3/h for W), and each figure rounded with its unit (the
+        /// lines of stations, suppliers and profile consumers gave flows without a unit, a yearly
+        /// amount in kWh and unrounded figures).
         /// </summary>
         [Fact]
         public void BulkAppliedFlowsReadBackAfterSaveAndOpen()
@@ -232,6 +234,7 @@ namespace Tests
                 {
                     Assert.Equal(100 * sg.selectedGas.Hi / 3.6, double.Parse(Regex.Match(totals.Text, @"\(([^ ]+) kW\)$").Groups[1].Value), 0);
                     Assert.True(totals.Width >= totals.PreferredWidth, totals.Text);
+                    Assert.Matches(@"^\d+ [a-z ]+, [a-z ]+ \d[\d,]* (m\u00b3/h|kW)(, annual \d[\d,]* (m\u00b3/y|kWh/y))?, calculated \d[\d,]* m\u00b3/h \(\d[\d,]* kW\)$", totals.Text);
                 }
             });
             Func<SubGrid, double[]> flows = s => new[] {

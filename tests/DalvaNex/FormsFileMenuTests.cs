@@ -65,7 +65,8 @@ namespace Tests
 
         /// <summary>
         /// File > Open reads the grid file into the window, and its log window shows each step in
-        /// full (its label kept the width of an empty text, so only a letter showed).
+        /// full (its label kept the width of an empty text, so only a letter showed), the count of
+        /// the validation as the lines read (it called them messages).
         /// </summary>
         [Fact]
         public void OpenedGridFileIsReadAndItsStepsShowInFull()
@@ -76,23 +77,29 @@ namespace Tests
             Form1.mainXMLfile?.Close();
             Form1.mainXMLfile = null;
             var cut = new System.Collections.Generic.List<string>();
+            var shown = new System.Collections.Generic.HashSet<string>();
             using (var form = new Form1())
             using (var timer = new Timer { Interval = 10 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Label step in Application.OpenForms.OfType<XMLLogForm>().SelectMany(f => f.Controls.OfType<Label>()))
+                    {
+                        shown.Add(step.Text);
                         if (step.Width < step.PreferredWidth) cut.Add(step.Text);
+                    }
                 };
                 timer.Start();
                 typeof(Form1).GetMethod("DoImport", Private).Invoke(form, new object[] { false, new[] { file } });
                 timer.Stop();
                 Form1.mainXMLfile?.Close();
                 Form1.mainXMLfile = null;
+                int lines = System.IO.File.ReadAllLines(file).Length;
                 System.IO.File.Delete(file);
 
                 Assert.Equal(sg.Pipelines.Count, ViewInterface.MyGrid.SubGrids.Single().Pipelines.Count);
                 Assert.Empty(cut);
+                Assert.Contains(lines + " lines read", shown);
             }
         }
 

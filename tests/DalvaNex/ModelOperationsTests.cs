@@ -134,7 +134,8 @@ namespace Tests
         /// <summary>
         /// Form1's own handler of the CML menu item (the licence keeps the item disabled) opens the CML
         /// window, whose calculation the licence refuses on the worker thread: the refusal is shown as the
-        /// licence warning and the window stays in use (the refusal was unhandled there and ended the program).
+        /// licence warning, the status says the calculation did not finish (it gave the text of a
+        /// finished run) and the window stays in use (the refusal was unhandled there and ended the program).
         /// </summary>
         [Fact]
         public void CmlWindowShowsTheLicenceRefusalAsAWarning()
@@ -151,6 +152,7 @@ namespace Tests
                 var calc = (Button)form.Controls.Find("btnCalc", true).Single();
 
                 Assert.Equal(new[] { "Licence: There is no licence for the capacity calculation." }, ClosingMessageBoxes(calc.PerformClick));
+                Assert.Equal("The calculation did not finish.", ((ToolStripStatusLabel)typeof(CMLForm).GetField("statuslabel", flags).GetValue(form)).Text);
                 Assert.True(calc.Enabled);
                 form.Close();
             }

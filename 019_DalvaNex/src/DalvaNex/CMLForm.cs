@@ -252,6 +252,7 @@ namespace DalvaNex
             catch (LicenseException le)
             {
                 refused = le;
+                CMLresult = -1;
             }
             finally
             {
@@ -347,13 +348,13 @@ namespace DalvaNex
                 if (refused != null)
                     MessageBox.Show(refused.Message, Properties.Messages.License01, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                // Result codes: -1 means stopped by btnStop, 0 means done and shows the elapsed
+                // Result codes: -1 means stopped by btnStop or refused, 0 means done and shows the elapsed
                 // time and info line, 1 means nothing was selected, and any other value is shown
                 // in the message.
                 switch (CMLresult)
                 {
                     case -1:
-                        statuslabel.Text = Properties.Messages.CMLForm07;
+                        statuslabel.Text = Properties.Messages.CalculateCapacityForm02;
                         break;
                     case 0:
                         timer1_Tick(null, null);
