@@ -354,7 +354,7 @@ namespace DalvaNex
                 switch (CMLresult)
                 {
                     case -1:
-                        statuslabel.Text = Properties.Messages.CalculateCapacityForm02;
+                        statuslabel.Text = Properties.Messages.CMLForm07;
                         break;
                     case 0:
                         timer1_Tick(null, null);
