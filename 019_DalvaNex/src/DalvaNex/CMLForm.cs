@@ -252,6 +252,7 @@ namespace DalvaNex
             catch (LicenseException le)
             {
                 refused = le;
+                CMLresult = -1;
             }
             finally
             {
@@ -347,7 +348,7 @@ namespace DalvaNex
                 if (refused != null)
                     MessageBox.Show(refused.Message, Properties.Messages.License01, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                // Result codes: -1 means stopped by btnStop, 0 means done and shows the elapsed
+                // Result codes: -1 means stopped by btnStop or refused, 0 means done and shows the elapsed
                 // time and info line, 1 means nothing was selected, and any other value is shown
                 // in the message.
                 switch (CMLresult)
