@@ -204,6 +204,33 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A row the user starts in the Markings window by ticking Favourite gets the defaults, Use
+        /// ticked, Pipeline and red, and keeps its tick (under Mono, which raises no
+        /// DefaultValuesNeeded, the row before the started one got them, and the started one only
+        /// once the next row was entered, which unticked its Favourite).
+        /// </summary>
+        [Fact]
+        public void MarkingRowStartedByTheUserGetsTheDefaults()
+        {
+            using (var form = new Form1())
+            {
+                form.Show();
+                typeof(Form1).GetMethod("markeringenToolStripMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                             .Invoke(form, new object[] { form, System.EventArgs.Empty });
+                var queries = Field<frmMarkQueries>(form, "dynamicQueriesForm").Controls.OfType<DataGridView>().Single();
+                // the user ticks Favourite in the new row
+                queries.CurrentCell = queries.Rows[queries.NewRowIndex].Cells[4];
+                DataGridViewRow row = queries.CurrentRow;
+                queries.BeginEdit(true);
+                ((DataGridViewCheckBoxCell)queries.CurrentCell).EditingCellFormattedValue = true;
+                queries.NotifyCurrentCellDirty(true);
+                queries.EndEdit();
+                Assert.Equal(new object[] { true, "Pipeline", true }, new[] { row.Cells[0].Value, row.Cells[1].Value, row.Cells[4].Value });
+                Assert.Equal(Color.Red, row.Cells[3].Style.BackColor);
+            }
+        }
+
         [Fact]
         public void ParticleFilmIsWrittenAsAGifOfOneFullLoop()
         {

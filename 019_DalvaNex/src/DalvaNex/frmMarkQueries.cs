@@ -62,11 +62,12 @@ namespace DalvaNex
             closeButton.Click += (s, e) => Close();
             queriesGridView.CellContentClick += queriesGridView_CellContentClick;
             queriesGridView.DefaultValuesNeeded += (s, e) => SetDefaults(e.Row);
-            // Mono raises no DefaultValuesNeeded, so a row the user starts gets them here.
+            // Mono raises no DefaultValuesNeeded, so the row the user starts, the current one, gets them
+            // here (Windows passes the next new row, Mono the started one).
             queriesGridView.UserAddedRow += (s, e) =>
             {
-                if (e.Row.Index > 0 && queriesGridView.Rows[e.Row.Index - 1].Cells[1].Value == null)
-                    SetDefaults(queriesGridView.Rows[e.Row.Index - 1]);
+                if (queriesGridView.CurrentRow.Cells[1].Value == null)
+                    SetDefaults(queriesGridView.CurrentRow);
             };
 
             foreach (QueryDesc query in MarkQueries.GetQueriesFromSettings())
