@@ -205,10 +205,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// A row the user starts in the Markings window by ticking Favourite gets the defaults, Use
-        /// ticked, Pipeline and red, and keeps its tick (under Mono, which raises no
-        /// DefaultValuesNeeded, the row before the started one got them, and the started one only
-        /// once the next row was entered, which unticked its Favourite).
+        /// The first row of the Markings window as it opens, and a row the user starts by ticking
+        /// Favourite, have the defaults, Use ticked, Pipeline and red, and the started row keeps its
+        /// tick (Mono raises no DefaultValuesNeeded and shows no values in the new row, so its edits
+        /// began from none: on opening it made the first row one of its own, unticked and empty).
         /// </summary>
         [Fact]
         public void MarkingRowStartedByTheUserGetsTheDefaults()
@@ -219,6 +219,9 @@ namespace Tests
                 typeof(Form1).GetMethod("markeringenToolStripMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                              .Invoke(form, new object[] { form, System.EventArgs.Empty });
                 var queries = Field<frmMarkQueries>(form, "dynamicQueriesForm").Controls.OfType<DataGridView>().Single();
+                DataGridViewRow first = queries.Rows[0];
+                Assert.Equal(new object[] { true, "Pipeline" }, new[] { first.Cells[0].Value, first.Cells[1].Value });
+                Assert.Equal(Color.Red, first.Cells[3].Style.BackColor);
                 // the user ticks Favourite in the new row
                 queries.CurrentCell = queries.Rows[queries.NewRowIndex].Cells[4];
                 DataGridViewRow row = queries.CurrentRow;

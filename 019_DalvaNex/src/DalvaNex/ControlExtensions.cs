@@ -127,6 +127,31 @@ namespace ExtensionMethods
         }
 
         /// <summary>
+        /// Gives a row the user starts in the row for new records the values of DefaultValuesNeeded, as Windows does:
+        /// Mono never raises it and shows no values in that row, so an edit begun there starts from none, and once
+        /// ended makes the row one of its own. The row gets them then, keeping what the edit gave (not null, "" or false).
+        /// </summary>
+        public static void RaiseDefaultValuesNeeded(this DataGridView grid)
+        {
+            bool raised = false;
+            DataGridViewCell started = null;
+            grid.DefaultValuesNeeded += delegate { raised = true; };
+            grid.CellBeginEdit += (s, e) => { if (!raised && e.RowIndex == grid.NewRowIndex) started = grid.CurrentCell; };
+            DataGridViewCellEventHandler fill = (s, e) =>
+            {
+                if (started == null || started.RowIndex < 0 || started.RowIndex == grid.NewRowIndex || started.IsInEditMode) return;
+                object given = started.Value;
+                typeof(DataGridView).GetMethod("OnDefaultValuesNeeded", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewRowEventArgs(started.OwningRow) });
+                if (given != null && !"".Equals(given) && !false.Equals(given)) started.Value = given;
+                raised = false;
+                started = null;
+            };
+            grid.CellEndEdit += fill;
+            grid.RowEnter += fill;
+        }
+
+        /// <summary>
         /// Lets bound check boxes (CheckState from a bool) and date pickers (Text from a date) here and below show
         /// the value: Mono's conversion of the bool throws, and a picker parses only text in its own format.
         /// </summary>

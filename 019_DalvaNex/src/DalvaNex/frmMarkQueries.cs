@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -62,13 +63,7 @@ namespace DalvaNex
             closeButton.Click += (s, e) => Close();
             queriesGridView.CellContentClick += queriesGridView_CellContentClick;
             queriesGridView.DefaultValuesNeeded += (s, e) => SetDefaults(e.Row);
-            // Mono raises no DefaultValuesNeeded, so the row the user starts, the current one, gets them
-            // here (Windows passes the next new row, Mono the started one).
-            queriesGridView.UserAddedRow += (s, e) =>
-            {
-                if (queriesGridView.CurrentRow.Cells[1].Value == null)
-                    SetDefaults(queriesGridView.CurrentRow);
-            };
+            queriesGridView.RaiseDefaultValuesNeeded();
 
             foreach (QueryDesc query in MarkQueries.GetQueriesFromSettings())
             {
