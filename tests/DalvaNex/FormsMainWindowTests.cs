@@ -208,7 +208,7 @@ namespace Tests
         /// The first row of the Markings window as it opens, and a row the user starts by ticking
         /// Favourite, have the defaults, Use ticked, Pipeline and red, and the started row keeps its
         /// tick (Mono raises no DefaultValuesNeeded and shows no values in the new row, so its edits
-        /// began from none: on opening it made the first row one of its own, unticked and empty).
+        /// began from none: on opening, the first row became a record unticked and without an object).
         /// </summary>
         [Fact]
         public void MarkingRowStartedByTheUserGetsTheDefaults()

@@ -128,8 +128,9 @@ namespace ExtensionMethods
 
         /// <summary>
         /// Gives a row the user starts in the row for new records the values of DefaultValuesNeeded, as Windows does:
-        /// Mono never raises it and shows no values in that row, so an edit begun there starts from none, and once
-        /// ended makes the row one of its own. The row gets them then, keeping what the edit gave (not null, "" or false).
+        /// Mono never raises it and shows no values in that row, so an edit begun there starts from none and, once
+        /// ended, turns the row into a record without them. The row gets them then, keeping the value the edit gave
+        /// unless it is empty (null, "" or false).
         /// </summary>
         public static void RaiseDefaultValuesNeeded(this DataGridView grid)
         {
