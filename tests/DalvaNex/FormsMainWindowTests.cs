@@ -204,6 +204,36 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The first row of the Markings window as it opens, and a row the user starts by ticking
+        /// Favourite, have the defaults, Use ticked, Pipeline and red, and the started row keeps its
+        /// tick (Mono raises no DefaultValuesNeeded and shows no values in the new row, so its edits
+        /// began from none: on opening, the first row became a record unticked and without an object).
+        /// </summary>
+        [Fact]
+        public void MarkingRowStartedByTheUserGetsTheDefaults()
+        {
+            using (var form = new Form1())
+            {
+                form.Show();
+                typeof(Form1).GetMethod("markeringenToolStripMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                             .Invoke(form, new object[] { form, System.EventArgs.Empty });
+                var queries = Field<frmMarkQueries>(form, "dynamicQueriesForm").Controls.OfType<DataGridView>().Single();
+                DataGridViewRow first = queries.Rows[0];
+                Assert.Equal(new object[] { true, "Pipeline" }, new[] { first.Cells[0].Value, first.Cells[1].Value });
+                Assert.Equal(Color.Red, first.Cells[3].Style.BackColor);
+                // the user ticks Favourite in the new row
+                queries.CurrentCell = queries.Rows[queries.NewRowIndex].Cells[4];
+                DataGridViewRow row = queries.CurrentRow;
+                queries.BeginEdit(true);
+                ((DataGridViewCheckBoxCell)queries.CurrentCell).EditingCellFormattedValue = true;
+                queries.NotifyCurrentCellDirty(true);
+                queries.EndEdit();
+                Assert.Equal(new object[] { true, "Pipeline", true }, new[] { row.Cells[0].Value, row.Cells[1].Value, row.Cells[4].Value });
+                Assert.Equal(Color.Red, row.Cells[3].Style.BackColor);
+            }
+        }
+
         [Fact]
         public void ParticleFilmIsWrittenAsAGifOfOneFullLoop()
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ExtensionMethods;
 
 namespace DalvaNex
 {
@@ -62,12 +63,7 @@ namespace DalvaNex
             closeButton.Click += (s, e) => Close();
             queriesGridView.CellContentClick += queriesGridView_CellContentClick;
             queriesGridView.DefaultValuesNeeded += (s, e) => SetDefaults(e.Row);
-            // Mono raises no DefaultValuesNeeded, so a row the user starts gets them here.
-            queriesGridView.UserAddedRow += (s, e) =>
-            {
-                if (e.Row.Index > 0 && queriesGridView.Rows[e.Row.Index - 1].Cells[1].Value == null)
-                    SetDefaults(queriesGridView.Rows[e.Row.Index - 1]);
-            };
+            queriesGridView.RaiseDefaultValuesNeeded();
 
             foreach (QueryDesc query in MarkQueries.GetQueriesFromSettings())
             {
