@@ -91,6 +91,26 @@ namespace Tests
         }
 
         [Fact]
+        public void GridFileWithAnElementTheReaderDoesNotKnowStillOpens()
+        {
+            SubGrid sg;
+            string file = Path.Combine(_dir, "extra.xml");
+            new XMLExport(file, ModelCalculationTests.SmallGrid(out sg), false);
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+            File.WriteAllText(file, File.ReadAllText(file).Replace("</Grid>", "<Extra>1</Extra></Grid>"));
+            Assert.Equal(0, XMLValidate.Validate(file, @"\xsd\IUF_XML.xsd", null, null));
+
+            // Read on a thread of its own, so that a reader turning on the element fails the test
+            // instead of hanging it.
+            Grid back = null;
+            var thread = new System.Threading.Thread(() => back = Read(file)) { IsBackground = true };
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(20)), "the grid file was not read within 20 s");
+            Assert.Equal(new[] { "L1", "L2" }, back.SubGrids.Single().Pipelines.Select(p => p.Code).OrderBy(c => c));
+        }
+
+        [Fact]
         public void FileThatIsNoGridFailsTheValidation()
         {
             string file = Path.Combine(_dir, "other.xml");

@@ -324,6 +324,12 @@ namespace DalvaNex
 							EnergyTools.UpdateEnergyValuesAfterImport(subGrid);
 							break;
 						}
+						default:
+						{
+							// An element that is not read here is passed over, as ReadSubgrid does.
+							_reader.Skip();
+							break;
+						}
 					}
 				}
 				_reader.ReadEndElement();
