@@ -114,25 +114,25 @@ namespace ESRIExport
 
             foreach (var pipeline in pipeLines)
             {
-                // Values are formatted with the current culture, so the decimal separator in the
-                // DBF depends on the machine running the export.
+                // Numeric values are formatted with the invariant culture, so the decimal separator
+                // in the DBF does not depend on the machine running the export.
                 IList<string> fieldData = new List<string>
                 {
                      pipeline.Idx.ToString(),
                      pipeline.Code,
                      pipeline.Name,
                      pipeline.Material.Name,
-                     pipeline.Length_m.ToString(),
+                     pipeline.Length_m.ToString(CultureInfo.InvariantCulture),
                      LengthUnit,
                      StateToString(pipeline.State),
                      pipeline.Year.ToString(),
-                     Math.Abs(pipeline.Calc.Q_m3h).ToString(),
+                     Math.Abs(pipeline.Calc.Q_m3h).ToString(CultureInfo.InvariantCulture),
                      FlowUnit,
-                     pipeline.Calc.P1_Pa.ToString(),
+                     pipeline.Calc.P1_Pa.ToString(CultureInfo.InvariantCulture),
                      PressureUnit,
-                     pipeline.Calc.P2_Pa.ToString(),
+                     pipeline.Calc.P2_Pa.ToString(CultureInfo.InvariantCulture),
                      PressureUnit,
-                     (Math.Abs(pipeline.Calc.Speed_ms)).ToString(),
+                     (Math.Abs(pipeline.Calc.Speed_ms)).ToString(CultureInfo.InvariantCulture),
                      SpeedUnit
                  };
 
