@@ -781,8 +781,8 @@ namespace SolreNix
                     }
                     nodes.Remove(lowestPressureNode);
                 }
-                // Only pipes in Designed state that can still grow remain candidates.
-                pipelines.RemoveAll(ps => ps.State != ePipelineState.Designed || ps.Material == largestMaterialDiameter);
+                // Only design pipes that can still grow remain candidates.
+                pipelines.RemoveAll(ps => !_originalPipelineValues.ContainsKey(ps) || ps.Material.Diameter_m >= largestMaterialDiameter.Diameter_m);
                 if (pipelines.Count > 0)
                 {
                     // Sorts by descending gradient, so the pipe with the largest loss per metre is
@@ -855,8 +855,7 @@ namespace SolreNix
                 pipelines.Sort((a, b) => Math.Abs(PressureLoss(b)).CompareTo(Math.Abs(PressureLoss(a))));
                 var pipeline = pipelines.First();
 
-                IncreaseDiameter(pipeline, dimensioningMaterials);
-                if (pipeline.Material == largestMaterialDiameter)
+                if (IncreaseDiameter(pipeline, dimensioningMaterials) == 0 || pipeline.Material == largestMaterialDiameter)
                 {
                     pipelines.RemoveAt(0);
                 }
@@ -1005,6 +1004,16 @@ namespace SolreNix
         private int IncreaseDiameter(IPipeline pipeline, IList<IMaterialDiameter> designMaterials)
         {
             int index = designMaterials.IndexOf(pipeline.Material);
+            if (index < 0)
+            {
+                var larger = designMaterials.FirstOrDefault(m => m.Diameter_m > pipeline.Material.Diameter_m);
+                if (larger == null)
+                {
+                    return 0;
+                }
+                pipeline.Material = larger;
+                return 1;
+            }
             if (index == designMaterials.Count - 1)
             {
                 return 0;
