@@ -159,8 +159,9 @@ namespace N_1
                 // by reference.
                 _subGrids.Add(_grids[i].SubGrids.First(sg => sg.Uid == subGrid.Uid));
                 FillStationGroup(i, _subGrids[i]);
-                // Slot 0 shares _sinks, while every other slot gets its own copy of the list.
-                _sinksList.Add(new List<IStation>(_sinks));
+                // Slot 0 shares _sinks, while every other slot gets its own list built from its clone.
+                _sinksList.Add(_sinks.Count == 0 ? new List<IStation>() : _grids[i].SubGrids
+                    .Where(sg => sg.NominalPressure_Pa < subGrid.NominalPressure_Pa).SelectMany(sg => sg.Stations).ToList());
             }
         }
 
@@ -205,6 +206,8 @@ namespace N_1
             int iterStationStateMax = 10, int maxPressureLoops = 20)
         {
             _fencePoints = fencePoints;
+            _savedInitialStationStates.Clear();
+            _savedInitialResults.Clear();
             var options = _grids[0].CapacityOptions;
             bool useAllSubgrids = options.UseAllSubgrids;
             try
@@ -286,7 +289,8 @@ namespace N_1
                     // Update subgrid calculation results.
                     for (var j = 0; j < SimultaneousCalculations; j += 1)
                     {
-                        Results.Add(_subGrids[j].GetCapacityResult());
+                        if (i - SimultaneousCalculations + 1 + j < ng)
+                            Results.Add(_subGrids[j].GetCapacityResult());
                     }
                 }
 
@@ -380,7 +384,7 @@ namespace N_1
             foreach (var st in GetStations(subGrid))
             {
                 // Do not consider stations that are closed by user configuration.
-                if (IsSavedStationClosed(st))
+                if (IsSavedStationClosed(st) || st.State == eStationState.Closed)
                 {
                     continue;
                 }
@@ -460,8 +464,8 @@ namespace N_1
             {
                 foreach (var station in subGrid.Stations)
                 {
-                    // TryAdd keeps the first state stored for a station. A second run on the same
-                    // instance keeps the states saved by the first run.
+                    // TryAdd keeps the first state stored for a station. CalculateN1 empties the
+                    // map at the start of each run, so the states come from the current run.
                     _savedInitialStationStates.TryAdd(station, station.State);
                 }
             }
