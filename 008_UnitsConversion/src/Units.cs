@@ -248,7 +248,7 @@ namespace UnitsConversion
 
         /// <summary>
         /// Read by the flow, mass, mass-flow and energy tables during construction. Set it through
-        /// GCV and Density, whose setters rebuild the energy, mass and mass-flow tables.
+        /// GCV and Density, whose setters rebuild the energy, flow, mass and mass-flow tables.
         /// </summary>
         private double _gcv = 31.65; // Default value 31.65 MJ/m³
 
@@ -425,10 +425,10 @@ namespace UnitsConversion
                 BarPerFoot = new Unit("bar_foot", "Bar per Foot", "bar/ft", 3.04799999536704E-06, 0,
                     UnitType.PressureGradient, 5),
                 MillibarAbsolutePerFoot = new Unit("mbara_foot", Messages.Millibar_Absolute, "mbar(a)/ft",
-                    0.00304799999536704, 101325, UnitType.PressureGradient, 6),
+                    0.00304799999536704, 1013.25, UnitType.PressureGradient, 6),
                 BarAbsolutePerFoot = new Unit("bara_foot", Messages.Bar_Absolute, "bar(a)/ft", 3.04799999536704E-06,
-                    101325, UnitType.PressureGradient, 6),
-                PSIPerMeter = new Unit("psi_meter", "PSI per Meter", "psi/m", 0.00014504, 0, UnitType.PressureGradient,
+                    1.01325, UnitType.PressureGradient, 6),
+                PSIPerMeter = new Unit("psi_m", "PSI per Meter", "psi/m", 0.00014504, 0, UnitType.PressureGradient,
                     3)
             };
         }
@@ -1040,6 +1040,8 @@ namespace UnitsConversion
 
                     // Rebuilds every EnergyUnits entry and property from the new GCV.
                     InitEnergyUnits();
+                    energySystemUnit = GetUnitFromList(energySystemUnit.Name, EnergyUnits);
+                    energyUserUnit = GetUnitFromList(energyUserUnit.Name, EnergyUnits);
 
                     // CallerMemberName gives "GCV". Only PropertyChanged fires, not the static
                     // user-unit events.
@@ -1073,6 +1075,18 @@ namespace UnitsConversion
                     // Rebuilds the mass-flow entries from the new density; MassUnits was rebuilt
                     // just above.
                     InitMassFlowUnits();
+                    // A density of 0 would give the kg and tonne flow entries a zero scale, which
+                    // Unit rejects, so the flow table keeps its last scales then.
+                    if (_density != 0)
+                    {
+                        InitFlowUnits();
+                    }
+                    massSystemUnit = GetUnitFromList(massSystemUnit.Name, MassUnits);
+                    massUserUnit = GetUnitFromList(massUserUnit.Name, MassUnits);
+                    massFlowSystemUnit = GetUnitFromList(massFlowSystemUnit.Name, MassFlowUnits);
+                    massFlowUserUnit = GetUnitFromList(massFlowUserUnit.Name, MassFlowUnits);
+                    flowSystemUnit = GetUnitFromList(flowSystemUnit.Name, FlowUnits);
+                    flowUserUnit = GetUnitFromList(flowUserUnit.Name, FlowUnits);
 
                     // CallerMemberName gives "Density".
                     Changed();
