@@ -167,8 +167,9 @@ namespace TileServer
                 }
 
                 // With rotation, the magnitude of the column vector gets the sign of
-                // _xPixelHeight. For example, (3, -4) gives 5 and (-3, -4) gives -5.
-                return Math.Sign(_xPixelHeight) * Math.Sqrt(Math.Pow(_xPixelHeight, 2) + Math.Pow(_yPixelHeight, 2));
+                // _yPixelHeight (or of _xPixelHeight when that is zero). For example, (3, -4)
+                // gives -5 and (-3, 4) gives 5.
+                return (_yPixelHeight != 0 ? Math.Sign(_yPixelHeight) : Math.Sign(_xPixelHeight)) * Math.Sqrt(Math.Pow(_xPixelHeight, 2) + Math.Pow(_yPixelHeight, 2));
             }
         }
 
@@ -345,9 +346,9 @@ namespace TileServer
         {
             string worldFileName;
 
-            // The comparison is case-sensitive, and any extension not listed throws
+            // The comparison ignores case, and any extension not listed throws
             // ArgumentException.
-            switch (Path.GetExtension(fileName))
+            switch (Path.GetExtension(fileName).ToLowerInvariant())
             {
                 case PNGFile:
                     worldFileName = Path.ChangeExtension(fileName, PNGWorldFile);
@@ -355,6 +356,7 @@ namespace TileServer
                 case BMPFile:
                     worldFileName = Path.ChangeExtension(fileName, BMPWorldFile);
                     break;
+                case ".tiff":
                 case TIFFFile:
                     worldFileName = Path.ChangeExtension(fileName, TIFFWorldFile);
                     break;
