@@ -176,8 +176,12 @@ namespace IUFImport
 
                     _schematical = GetIntPart(42, 2, line) == 1;
 
-                    // The record after RGA is skipped, and the line after it is left for ReadRGK.
-                    ReadLine(sr, ref line); //08RGB-record overslaan
+                    // The line after RGA is left for ReadRGK; an RGB record there is skipped.
+                    ReadLine(sr, ref line);
+                    if (line.StartsWith("08RGB"))
+                    {
+                        ReadLine(sr, ref line); //08RGB-record overslaan
+                    }
                     break; //while lezen kan gestopt
                 }
             }
@@ -480,8 +484,8 @@ namespace IUFImport
                 profile.ProfileValues.Add(new ProfileValue
                 {
                     rer = GetDoublePart(2, 10, line),
-                    tst = GetDoublePart(2, 10, line),
-                    top = GetDoublePart(2, 10, line),
+                    tst = GetDoublePart(12, 10, line),
+                    top = GetDoublePart(22, 10, line),
                     dateUTC = DateTime.ParseExact(GetstringPart(32, 12, line), datformStr1, null)
                 });
 
@@ -544,6 +548,11 @@ namespace IUFImport
                 }
                 else
                 {
+                    if (yt.YearTemperatureValues.Count > 0)
+                    {
+                        subGrid.YearTemperatures.Add(yt);
+                    }
+
                     return;
                 }
             }
