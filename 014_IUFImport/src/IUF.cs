@@ -560,13 +560,13 @@ namespace IUFImport
           break;
         }
 
-        // All three profile values come from the same 10-character field.
+        // The three profile values come from consecutive 10-character fields.
         fp.ProfileValues.Add(
           new ProfileValue
           {
             rer = GetDoublePart(2, 10, line),
-            tst = GetDoublePart(2, 10, line),
-            top = GetDoublePart(2, 10, line),
+            tst = GetDoublePart(12, 10, line),
+            top = GetDoublePart(22, 10, line),
             dateUTC = DateTime.ParseExact(GetstringPart(32, 12, line), fmt, null)
           });
 
@@ -634,11 +634,15 @@ namespace IUFImport
         }
         else
         {
+          if (yt.YearTemperatureValues.Count > 0)
+          {
+            subGrid.YearTemperatures.Add(yt);
+          }
           return;
         }
       }
-      // The temperature set is added only when the file ends inside the RGJ section; a non-RGJ
-      // line returns before this point and the collected values are dropped.
+      // This point is reached only when the file ends inside the RGJ section; a non-RGJ line adds
+      // the collected values and returns earlier.
       subGrid.YearTemperatures.Add(yt);
 
       // ReadRGJ rewinds only when the stream runs out while still on RGJ records; an early return
