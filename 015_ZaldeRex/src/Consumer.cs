@@ -17,7 +17,7 @@ public class Consumer : BaseIreneObject, INodeConsumer {
 		var clone = (Consumer)MemberwiseClone();
 		// If LargeCustomerDict has no entry for the definition's Idx, TryGetValue leaves the
 		// clone's definition null, because it is never copied here. A null definition on the
-		// original throws when Idx is read.
+		// original is kept null on the clone.
 		SetLargeCustomerDefinitionClone(clone, subGridCloneDictionaries);
 		clone._calc = null;
 		return clone;
@@ -28,8 +28,10 @@ public class Consumer : BaseIreneObject, INodeConsumer {
 	/// </summary>
 	/// <param name="nodeConsumerClone">Temporary clone of this object</param>
 	/// <param name="subGridCloneDictionaries">Object clone dictionaries</param>
-	private void SetLargeCustomerDefinitionClone(Consumer nodeConsumerClone, SubGridDictionaries subGridCloneDictionaries) =>
-		subGridCloneDictionaries.LargeCustomerDict.TryGetValue(_largeCustomerDefinition.Idx, out nodeConsumerClone._largeCustomerDefinition);
+	private void SetLargeCustomerDefinitionClone(Consumer nodeConsumerClone, SubGridDictionaries subGridCloneDictionaries) {
+		if (_largeCustomerDefinition != null)
+			subGridCloneDictionaries.LargeCustomerDict.TryGetValue(_largeCustomerDefinition.Idx, out nodeConsumerClone._largeCustomerDefinition);
+	}
 
 	public ILargeCustomerDefinition LargeCustomerDefinition { get => _largeCustomerDefinition; set => SetProperty(ref _largeCustomerDefinition, value, "LargeCustomerDefinition"); }
 	public double Q_m3h { get => _q_m3h; set => SetProperty(ref _q_m3h, value, "Q_m3h"); }
