@@ -16,6 +16,8 @@ namespace ZaldeRex
         {
             // The default rectangle is read before any subgrid is looked at, so it is ready for
             // both early exits below.
+            if (grid == null)
+                return PredefinedBounds.DefaultBounds;
             var defaultRect = PredefinedBounds.DefaultBounds.ToCS(grid.CapacityOptions.CS);
             // Starts empty so that the first subgrid rectangle united into it decides the extent.
             var rect = GeoRectangleD.CreateEmptyRect(grid.CapacityOptions.CS);
