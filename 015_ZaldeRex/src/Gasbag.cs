@@ -38,12 +38,12 @@ public class Gasbag : BaseIreneObject {
 			// the call then throws.
 			clone.Pipe0 = (Pipe0 as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
 		}
-		// Whether Pipe1 was already copied decides for Pipe2 as well.
+		// Pipe1 and Pipe2 are each reused if already copied, and copied otherwise.
 		if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe1.Idx, out clone.Pipe1)) {
 			clone.Pipe1 = (Pipe1 as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
+		}
+		if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe2.Idx, out clone.Pipe2)) {
 			clone.Pipe2 = (Pipe2 as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
-		} else {
-			clone.Pipe2 = subGridCloneDictionaries.GetPipeline(Pipe2.Idx);
 		}
 		// A valve that was already copied is reused by Idx. Otherwise it is copied with the
 		// clone's sub-grid as its parent.
