@@ -594,8 +594,8 @@ namespace ZaldeRex.Green
                 if (profileConsumers is not null)
                 {
                     // Single throws if no consumer or more than one consumer has the supplier's
-                    // Code, and throws NullReferenceException when no supplier is set.
-                    clone._supplier = profileConsumers.Single(
+                    // Code; when no supplier is set the clone has none either.
+                    clone._supplier = _supplier is null ? null! : profileConsumers.Single(
                         pc => pc.Code == _supplier.Code);
                 }
                 else
