@@ -53,12 +53,12 @@ namespace ZaldeRex.Green {
 
         /// <summary>
         /// With a consumer list, exactly one entry must match the original supplier's Code,
-        /// otherwise Single throws. This also requires _supplier to be non-null. Without a list,
+        /// otherwise Single throws. A null _supplier stays null in the clone. Without a list,
         /// the supplier is looked up again in the cloned grid by SupplierEAN.
         /// </summary>
         private void SetCloneSupplier(IGrid cloneGrid, IEnumerable<IProfileConsumer> profileConsumers, Settings clone) {
             if (profileConsumers != null) {
-                clone._supplier = profileConsumers.Single(pc => pc.Code == _supplier.Code);
+                clone._supplier = _supplier == null ? null : profileConsumers.Single(pc => pc.Code == _supplier.Code);
             }
             else {
                 clone.InitializeSupplier(cloneGrid);
