@@ -62,12 +62,12 @@ namespace ZaldeRex.Model {
 
         public static IreneColor FromBGR(byte b, byte g, byte r)
         {
-            return new IreneColor(0xFF, b, g, r);
+            return new IreneColor(0xFF, r, g, b);
         }
 
         public static IreneColor FromHexString(String hex)
         {
-            byte[] ci = Enumerable.Range(1, hex.Length).Where(x => x % 2 == 0).Select(x => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
+            byte[] ci = Enumerable.Range(1, hex.Length - 1).Where(x => x % 2 == 1).Select(x => Convert.ToByte(hex.Substring(x, 2), 16)).ToArray();
             return new IreneColor(ci[0], ci[1], ci[2], ci[3]);
         }
         #endregion
