@@ -40,16 +40,16 @@ namespace ZaldeRex
                     clone.Pipe0 = ((Pipeline)Pipe0).DeepCloneWithoutResult(subGridCloneDictionaries);
                 }
 
-                // When Pipe1 is found, Pipe2 is taken from the dictionaries instead of being
-                // cloned.
+                // Pipe1 and Pipe2 are each taken from the dictionaries, or cloned if not yet
+                // there.
                 if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe1.Idx, out clone.Pipe1))
                 {
                     clone.Pipe1 = ((Pipeline)Pipe1).DeepCloneWithoutResult(subGridCloneDictionaries);
-                    clone.Pipe2 = ((Pipeline)Pipe2).DeepCloneWithoutResult(subGridCloneDictionaries);
                 }
-                else
+
+                if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe2.Idx, out clone.Pipe2))
                 {
-                    clone.Pipe2 = subGridCloneDictionaries.GetPipeline(Pipe2.Idx);
+                    clone.Pipe2 = ((Pipeline)Pipe2).DeepCloneWithoutResult(subGridCloneDictionaries);
                 }
             }
         }
