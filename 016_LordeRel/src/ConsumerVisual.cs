@@ -46,11 +46,10 @@ public class ConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
         _highLitePen.Freeze();
 
         // A themed drawing resource is preferred; the built-in outline is used only when the
-        // resource is missing or not a DrawingImage.
+        // resource is missing or not a DrawingImage holding a GeometryDrawing.
         var dw = Application.Current.TryFindResource("draw_nodeconsumer");
-        if (dw is DrawingImage drawImage)
+        if (dw is DrawingImage { Drawing: GeometryDrawing drawing })
         {
-            var drawing = (GeometryDrawing)drawImage.Drawing;
             _geometry = drawing.Geometry;
         }
         else
@@ -217,7 +216,9 @@ public class ConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
     }
     public static Pen HiLitePen(SolidColorBrush brush, double scale = 1.0)
     {
-        Pen pen = new(brush, _highLitePen.Thickness * scale);
+        // A frozen brush is copied first. An unfrozen brush is changed and frozen with the pen,
+        // which MarkedObjectVisual relies on for its half-transparent fill.
+        Pen pen = new(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness * scale);
         // Opacity is set before Freeze, which would otherwise make the brush read-only.
         pen.Brush.Opacity = 0.5;
         pen.Freeze();
