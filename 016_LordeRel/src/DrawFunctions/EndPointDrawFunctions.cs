@@ -119,10 +119,10 @@ namespace LordeRel.DrawFunctions
 
             // The scale is capped at NodeSize divided by the visual scale times metres per pixel.
             double scaleFactor = Math.Min(_size / (endPointVisual.Scale * Transformations.MetersPerPixel), scale);
-            // This keeps the stroke at least 0.5 before PENSIZE is applied again below.
+            // This keeps the stroke at least 0.5.
             double thickness = Math.Max(_penSize * scaleFactor, 0.5);
 
-            Pen nodePen = RenderCache.GetPen(RenderCache.GetBrush(brush.Color, opacity), PENSIZE * thickness);
+            Pen nodePen = RenderCache.GetPen(RenderCache.GetBrush(brush.Color, opacity), thickness);
             DrawOnDrawingContext(dc, endPointVisual, offset, nodePen, scale);
         }
 
