@@ -153,13 +153,12 @@ namespace LordeRel.DrawFunctions
         }
         public static void DrawOnDrawingContext(DrawingContext dc, HeightNodeVisual heightNodeVisual, Vector offset, SolidColorBrush brush, double scale, double opacity)
         {
-            // This brush, and therefore the brush and opacity arguments, is not used: drawing uses
-            // the cached _drawingPen brush.
+            // This brush, built from the brush and opacity arguments, is used for drawing.
             var b = RenderCache.GetBrush(brush.Color, opacity);
             double scaleFactor = _size / _designSize;
             // The thickness is divided by scaleFactor here and again inside the overload, so it is
             // divided by Size / 28 twice.
-            Pen nodePen = RenderCache.GetPen(_drawingPen.Brush, _drawingPen.Thickness / scaleFactor);
+            Pen nodePen = RenderCache.GetPen(b, _drawingPen.Thickness / scaleFactor);
             DrawOnDrawingContext(dc, heightNodeVisual, offset, nodePen, scale);
         }
     }
