@@ -203,7 +203,11 @@ namespace LordeRel.DrawFunctions
                 if (!_brushActiveProfileConsumer.Color.Equals(value.Color))
                 {
                     // Opacity is written onto the caller's brush, which is then frozen; a brush
-                    // that is already frozen makes this assignment throw.
+                    // that is already frozen is copied first.
+                    if (value.IsFrozen)
+                    {
+                        value = value.Clone();
+                    }
                     value.Opacity = OPACITY;
                     value.Freeze();
                     _brushActiveProfileConsumer = value;
