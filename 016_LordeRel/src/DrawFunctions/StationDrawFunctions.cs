@@ -272,16 +272,15 @@ namespace LordeRel.DrawFunctions
         /// </summary>
         public static double SizeCompressor
         {
-            // The field is stored in EPSG:3857-scaled units and the getter divides back out;
-            // GetSize uses the stored value directly, unlike SizeStation.
-            get { return _sizeCompressor / IreneTransformations.Transformations.CSToEPSG3857; }
+            // The field is stored in the same units as SizeStation; GetSize uses it directly.
+            get { return _sizeCompressor; }
             set
             {
-                // The comparison is done in stored units, so the multiplied value is compared
+                // The comparison is done in stored units, so the value is compared
                 // exactly with the field.
-                if (_sizeCompressor != value * IreneTransformations.Transformations.CSToEPSG3857)
+                if (_sizeCompressor != value)
                 {
-                    _sizeCompressor = value * IreneTransformations.Transformations.CSToEPSG3857;
+                    _sizeCompressor = value;
                     VisualChanged?.Invoke();
                 }
             }
