@@ -259,7 +259,7 @@ namespace LordeRel.DrawFunctions
             var devicsScale = 1;
             // Pen width never falls below PEN_STEP_SIZE; PENSIZE 0.2 gives a 0.5 pen.
             var penSIze = Math.Max(PENSIZE * devicsScale, DratetorVisualDrawFunctions.PEN_STEP_SIZE);
-            var pen = GetPen(scaledBrush, penSIze);
+            var pen = new Pen(scaledBrush, penSIze);
             pen.Freeze();
             DrawOnDrawingContext(dc, workplanVisual, offset, pen, scale);
         }
