@@ -89,7 +89,9 @@ public class HeightNodeVisual : IreneDrawingVisual, IIreneObjectInfo
     public static Pen MarkerPen(SolidColorBrush brush)
     {
         // The marker pen takes its width from the highlight pen, so it follows PenSize changes.
-        Pen pen = new(brush, _highLitePen.Thickness);
+        // A frozen brush is copied first. An unfrozen brush is changed and frozen with the pen,
+        // which MarkedObjectVisual relies on for its half-transparent fill.
+        Pen pen = new(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness);
         pen.Brush.Opacity = 0.5;
         pen.Freeze();
         return pen;
