@@ -559,7 +559,7 @@ namespace LordeRel.Layers
                 // This is reached when the layer is switched off, or when there is nothing to
                 // draw: the blank bitmap hides the previous content. A pass cancelled before any
                 // group draws leaves the previous image in place.
-                if (!isEnumUI || !show)
+                if (!isEnumUI || !show || !_showLayer)
                 {
                     AsyncUtils.DispatcherIfNecessary(() =>
                     {
