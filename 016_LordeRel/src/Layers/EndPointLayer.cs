@@ -70,9 +70,9 @@ namespace LordeRel.Layers
 
     public override Task UpdateLayer(bool show, CancellationToken token)
     {
-      // With no end points nothing is drawn, so the previous bitmap stays visible.
+      // With no end points an empty bitmap is drawn, so the previous end points disappear.
       if (_endPoints.IsEmpty)
-        return Task.CompletedTask;
+        return DrawBitmap(new List<IreneDrawingVisual>(), show, token);
 
       foreach (var endpoint in _endPoints.Values)
       {
