@@ -58,9 +58,11 @@ public class GridLayer : FrameworkElement
         {
             if(_transformations != value)
             {
-                // Only the field changes here. The GridVisual keeps the transformations it was
-                // built with.
+                // The GridVisual is rebuilt with the new transformations and keeps its visibility.
                 _transformations = value;
+                var visible = _gridVisual.Visible;
+                _gridVisual = new GridVisual(_canvasSize, _transformations) { Visible = visible };
+                _visuals[0] = _gridVisual;
             }
         }
     }
