@@ -501,13 +501,13 @@ namespace LordeRel.Layers
 
                 // make the new one active
                 ActiveSubGrid = activeSubGrid;
-                // The new active layer keeps the themes it already has; it is not given the
-                // selected themes here.
+                // The new active layer is given the selected themes once it is marked active.
                 activeSubGridLayer = GetSubGridLayer(activeSubGrid);
                 // This assumes a layer already exists for the new sub-network; a sub-network never
                 // added through Initialize or Add has no entry, GetSubGridLayer returns null and
                 // this line throws.
                 activeSubGridLayer.IsActive = true;
+                SetTheme(activeSubGridLayer);
 
                 OrderLayersInVisuals();
             }
