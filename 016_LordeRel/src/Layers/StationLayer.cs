@@ -67,7 +67,7 @@ public sealed class StationLayer : AbstractLayer
         // the redraw uses the new limit.
         _theme.ScaleLimit = GetScaleLimit(stationPixelSize);
 
-        await UpdateLayer(true, token).ConfigureAwait(false);
+        await UpdateLayer(ShowLayer, token).ConfigureAwait(false);
     }
 
     protected override void DrawBitmap(GeoPointD bottomLeft, DrawingContext dc, IEnumerable<IIreneDrawingVisual>? evisuals, CancellationToken token)
