@@ -131,7 +131,7 @@ public class SubLayerForTextList(GeoRectangleD bounds) : SubLayerList(bounds)
         var l = SubLayers.FirstOrDefault(l => l.SubLayerName.Equals(layerName, StringComparison.OrdinalIgnoreCase));
         if (l is null)
         {
-            l = new SubLayerForText(layerName);
+            l = AddSubLayerForTextByName(layerName);
             SubLayers.Add(l);
         }
 
