@@ -55,7 +55,9 @@ internal class MapLabelVisual : DrawingVisual {
                 this._label = value;
                 // The text must be rebuilt before Render, because Render measures the new label's
                 // width.
-                this.UpdateText();
+                if (this._label != null) {
+                    this.UpdateText();
+                }
                 this.Render();
             }
         }
@@ -78,8 +80,8 @@ internal class MapLabelVisual : DrawingVisual {
         // case.
         if (Visible && !string.IsNullOrWhiteSpace(_label)) {
             // The background starts PaddingWidth left of the text and PaddingHeight above the
-            // bottom edge. Its height then runs below the canvas.
-            Point loc = new(_canvasSize.Width - _formattedText.Width - MarginWidth - PaddingWidth, _canvasSize.Height - PaddingHeight);
+            // text. Its height then surrounds the text.
+            Point loc = new(_canvasSize.Width - _formattedText.Width - MarginWidth - PaddingWidth, _canvasSize.Height - MarginHeight - PaddingHeight);
             Size siz = new(_formattedText.Width + 2 * PaddingWidth, _formattedText.Height + 2 * PaddingHeight);
             dc.DrawRectangle(_brushRectangle, null, new Rect(loc, siz));
 
