@@ -467,7 +467,7 @@ namespace LordeRel
             angle = 360 - angle;
             // A positive flow turns the arrow around by 180 degrees; zero or negative flow keeps
             // the mirrored angle.
-            if (pipeline.Calc.Q_m3h > 0)
+            if (pipeline.Calc != null && pipeline.Calc.Q_m3h > 0)
             {
                 angle = 180 + angle;
             }
