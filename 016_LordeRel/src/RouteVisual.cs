@@ -41,9 +41,9 @@ namespace LordeRel
             {
                 if (_penSize != value)
                 {
-                    // The value is stored multiplied by CSToEPSG3857, and the getter returns the
+                    // The value is stored as given, in meter, and the getter returns the
                     // stored value.
-                    _penSize = value*Transformations.CSToEPSG3857;
+                    _penSize = value;
                     VisualChanged?.Invoke();
                 }
             }
@@ -55,7 +55,7 @@ namespace LordeRel
             {
                 if (_nodeSize != value)
                 {
-                    _nodeSize = value * Transformations.CSToEPSG3857;
+                    _nodeSize = value;
                     VisualChanged?.Invoke();
                 }
             }
@@ -142,12 +142,13 @@ namespace LordeRel
             // Bounds follow the tangent-length geometry, inflated by half the stroke.
             _pixelBounds = _geometry.Bounds;
             _pixelBounds.Inflate(0.5 * thickness, 0.5 * thickness);
-            _worldBounds = Transformations.DeviceToWorldGeoRectangleD(_geometry.Bounds);
+            Rect deviceBounds = new Rect(_geometry.Bounds.TopLeft + (_deviceCoordinates[1] - pp), _geometry.Bounds.Size);
+            _worldBounds = Transformations.DeviceToWorldGeoRectangleD(deviceBounds);
         }
 
         private Pen GetPen(SolidColorBrush brush, double scale)
         {
-            Pen pen = new Pen(brush, PenSize * scale);
+            Pen pen = new Pen(brush, scale);
             pen.Freeze();
             return pen;
         }
