@@ -343,7 +343,10 @@ namespace LordeRel
 			// outline.
 			_pixelBounds.Inflate(0.5 * LineThickness, 0.5 * LineThickness);
 			g.Freeze();
+			Point bitmapOrigin = Transformations.WorldToDevicePoint(bitmapLocation);
+			dc.PushTransform(new TranslateTransform(-bitmapOrigin.X, -bitmapOrigin.Y));
 			dc.DrawGeometry(null, p, g);
+			dc.Pop();
 			_visible = true;
 		}
 
