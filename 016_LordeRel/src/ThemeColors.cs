@@ -156,6 +156,11 @@ public class ThemeColors
             _rainbowStartColor = RAINBOW_START_COLOR_NUMBER;
             SetNumberOfRainbowColorSteps(RAINBOW_NUMBER_OF_COLORS_THRESHOLD);
         }
+        else
+        {
+            _rainbowStartColor = 0.4f;
+            _numberOfRainbowColorSteps = 4.6f;
+        }
 
         UpdateColors();
     }
