@@ -201,16 +201,16 @@ namespace LordeRel.Themes
             // End points are keyed by exact GeoPointD, so pipes that share a coordinate share one
             // marker. TryAdd creates the marker only on the first visit; later visits fall through
             // to the size comparison below.
-            if (!endpoints.TryAdd(position, new EndPointVisual(brush, position, linethickness * 2)))
+            if (!endpoints.TryAdd(position, new EndPointVisual(brush, position, linethickness * 2 / EndPointVisual.NodeSize)))
             {
                 // An existing marker at this position is taken over only when its current scale is
                 // no larger than the new size divided by EndPointVisual.NodeSize. Where two pipes
                 // share an end point, the order of the pipes then decides which brush is kept.
                 if (endpoints[position].Scale <= linethickness * 2 / EndPointVisual.NodeSize)
                 {
-                    // The stored scale is the full diameter, twice the line thickness, with no
-                    // division by NodeSize. For example, a thickness of 3 stores 6.
-                    endpoints[position].Scale = linethickness * 2;
+                    // The stored scale is the full diameter, twice the line thickness, divided
+                    // by NodeSize. For example, a thickness of 3 stores 6 / NodeSize.
+                    endpoints[position].Scale = linethickness * 2 / EndPointVisual.NodeSize;
                     endpoints[position].Brush = brush;
                 }
             }
