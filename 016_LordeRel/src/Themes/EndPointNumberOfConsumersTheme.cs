@@ -111,6 +111,7 @@ namespace LordeRel.Themes
         /// </summary>
         public override void AddEndPointVisuals(ConcurrentDictionary<GeoPointD, EndPointVisual> endpoints, GeoRectangleD bounds)
         {
+            if (qt == null) return;
             foreach (knp kv in qt.Where(k => bounds.Contains(k.pt)))
             {
                 SolidColorBrush brush = GetColorBrush(kv.nc);
