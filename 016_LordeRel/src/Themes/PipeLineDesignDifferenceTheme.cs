@@ -141,12 +141,12 @@ public class PipeLineDesignDifferenceTheme : FixedTheme
 
     public static eDesignDifference DesignDiameterDifference(IPipeline pipeline)
     {
-        // Side effect: when there is no design diameter, or the pipe is not in operation, the
-        // current material is stored as the original. Later comparisons of that pipe then use this
-        // value as the baseline.
+        // Side effect: when there is no design diameter, the current material is stored as the
+        // original. Later comparisons of that pipe then use this value as the baseline.
         if (pipeline.Calc.OrigionalMaterialDiameter == null || pipeline.State != ePipelineState.InOperation)
         {
-            pipeline.Calc.OrigionalMaterialDiameter = pipeline.Material;
+            if (pipeline.Calc.OrigionalMaterialDiameter == null)
+                pipeline.Calc.OrigionalMaterialDiameter = pipeline.Material;
             return eDesignDifference.Undetermined;
         }
         // Rounded to three decimals of a metre, so differences below half a millimetre count as
