@@ -14,7 +14,7 @@ namespace LordeRel.Themes
     public class PipelineNoneTheme : FixedTheme
     {
         /// <summary>
-        /// These are all subgrids drawn together; index i in this list matches theme color i.
+        /// These are all subgrids drawn together; theme color i matches the i-th subgrid by nominal pressure.
         /// </summary>
         private readonly IList<ISubGrid> _subGrids;
         public SolidColorBrush Brush { get; set; }
@@ -47,11 +47,11 @@ namespace LordeRel.Themes
             MinScaleValue = Math.Max(min, .01 * max);
             MaxScaleValue = max;
 
-            // Theme colors follow the order of _subGrids, while the legend labels are sorted by
-            // nominal pressure, so the two orders can differ.
-            for (var i = 0; i < _subGrids.Count; i++)
+            // Theme colors follow the nominal pressure order, the same order as the legend labels.
+            var orderedSubGrids = _subGrids.OrderBy(subgrid => subgrid.NominalPressure_Pa).ToList();
+            for (var i = 0; i < orderedSubGrids.Count; i++)
             {
-                ThemeColors[i] = new SolidColorBrush(DrawUtils.IreneColorToMediaColor(_subGrids[i].Color));
+                ThemeColors[i] = new SolidColorBrush(DrawUtils.IreneColorToMediaColor(orderedSubGrids[i].Color));
             }
 
             Brush = new SolidColorBrush(DrawUtils.IreneColorToMediaColor(SubGrid.Color));
