@@ -150,7 +150,7 @@ namespace LordeRel.Themes
                     // The pipes at the node that show the same pressure there, within 1e-5 Pa. The
                     // pipe itself is among them, so an equal length does not suppress its label.
                     // Only strictly longer pipes do.
-                    var pipes = pipe.Calc.Node1.lp.Where(p => (p.Calc != null && pipe.Calc.Node1.Equals(p.Calc.Node1) && Math.Abs(pipe.Calc.P1_Pa - p.Calc.P1_Pa) < 0.00001) || (pipe.Calc.Node1.Equals(p.Calc.Node2) && Math.Abs(pipe.Calc.P1_Pa - p.Calc.P2_Pa) < 0.00001));
+                    var pipes = pipe.Calc.Node1.lp.Where(p => p.Calc != null && ((pipe.Calc.Node1.Equals(p.Calc.Node1) && Math.Abs(pipe.Calc.P1_Pa - p.Calc.P1_Pa) < 0.00001) || (pipe.Calc.Node1.Equals(p.Calc.Node2) && Math.Abs(pipe.Calc.P1_Pa - p.Calc.P2_Pa) < 0.00001)));
                     if (pipes.Any())
                     {
                         // Only the longest pipe at a shared node keeps the label, so one pressure
@@ -179,7 +179,7 @@ namespace LordeRel.Themes
             {
                 if (pipe.Calc.Node2 != null && pipe.Calc.Node2.lp.Count > 1)
                 {
-                    var pipes = pipe.Calc.Node2.lp.Where(p => (p.Calc != null && pipe.Calc.Node2.Equals(p.Calc.Node2) && Math.Abs(pipe.Calc.P2_Pa - p.Calc.P2_Pa) < 0.00001) || (pipe.Calc.Node2.Equals(p.Calc.Node1) && Math.Abs(pipe.Calc.P2_Pa - p.Calc.P1_Pa) < 0.00001));
+                    var pipes = pipe.Calc.Node2.lp.Where(p => p.Calc != null && ((pipe.Calc.Node2.Equals(p.Calc.Node2) && Math.Abs(pipe.Calc.P2_Pa - p.Calc.P2_Pa) < 0.00001) || (pipe.Calc.Node2.Equals(p.Calc.Node1) && Math.Abs(pipe.Calc.P2_Pa - p.Calc.P1_Pa) < 0.00001)));
                     if (pipes.Any())
                     {
                         if (pipe.Length_m < pipes.Max(p => p.Length_m))
