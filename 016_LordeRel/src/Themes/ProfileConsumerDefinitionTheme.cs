@@ -48,9 +48,8 @@ namespace LordeRel.Themes
             }
             else if (visual is ProfileConsumerVisual profileConsumerVisual)
             {
-                // The caller's scale is not passed on, so profile consumers are sized only by
-                // their own flow.
-                DrawProfileConsumer(dc, bitmapLocation, profileConsumerVisual);
+                // The caller's scale is applied on top of the flow-based size, as for plain consumers.
+                DrawProfileConsumer(dc, bitmapLocation, profileConsumerVisual, scale);
             }
         }
 
@@ -130,14 +129,15 @@ namespace LordeRel.Themes
 
         private void DrawProfileConsumer(DrawingContext dc,
             GeoPointD bitmapLocation,
-            ProfileConsumerVisual profileConsumerVisual)
+            ProfileConsumerVisual profileConsumerVisual,
+            double drawScale)
         {
 
             if (profileConsumerVisual.ProfileConsumer.IsConsumer)
             {
 
                 var profilename = profileConsumerVisual.ProfileConsumer.FlowProfile.Name;
-                var scale = GetSizeScale(profileConsumerVisual.ProfileConsumer);
+                var scale = GetSizeScale(profileConsumerVisual.ProfileConsumer) * drawScale;
 
                 profileConsumerVisual.DrawOnBitmap(dc, bitmapLocation, GetColorBrush(profilename), scale);
             }
