@@ -132,15 +132,15 @@ public class GlyphRunManager<TKey>(int maxCacheSize = 100)
 
         for (var i = 0; i < cTipoLetra.Length; i++)
         {
-            // Maps each character to a glyph index by a fixed offset of 29 from its code, not by
-            // the font's character map; the cast wraps for codes below 29.
-            var glyphIndex = (ushort)(cTipoLetra[i] - 29);
+            // Maps each character to a glyph index through the font's character map; characters
+            // the font lacks use glyph 0.
+            glyphTypeface.CharacterToGlyphMap.TryGetValue(cTipoLetra[i], out var glyphIndex);
 
             glyphIndices[i] = glyphIndex;
             // Advance widths from the typeface are per em unit, so they are multiplied by font
             // size and scale.
             advanceWidths[i] =
-                glyphTypeface.AdvanceWidths[glyphIndex] * TextualLayers.FontSize *
+                glyphTypeface.AdvanceWidths[glyphIndex] * styledGlyphRun.GRStyle.FontSize *
                 styledGlyphRun.GRStyle.Scale;
             totalWidth += advanceWidths[i];
         }
@@ -171,7 +171,7 @@ public class GlyphRunManager<TKey>(int maxCacheSize = 100)
         }
         else
         {
-            y += glyphTypeface.Baseline * TextualLayers.FontSize *
+            y += glyphTypeface.Baseline * styledGlyphRun.GRStyle.FontSize *
                  styledGlyphRun.GRStyle.Scale +
                  styledGlyphRun.GRStyle.Margin * styledGlyphRun.GRStyle.Scale;
         }
@@ -182,7 +182,7 @@ public class GlyphRunManager<TKey>(int maxCacheSize = 100)
             glyphTypeface: glyphTypeface,
             bidiLevel: 0,
             isSideways: false,
-            renderingEmSize: TextualLayers.FontSize * styledGlyphRun.GRStyle.Scale,
+            renderingEmSize: styledGlyphRun.GRStyle.FontSize * styledGlyphRun.GRStyle.Scale,
             pixelsPerDip: 1.0f,
             glyphIndices: glyphIndices,
             baselineOrigin: baselineOrigin,
