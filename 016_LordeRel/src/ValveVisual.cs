@@ -74,7 +74,7 @@ namespace LordeRel
 		{
 			// Round end caps and half opacity mark the highlight; unlike the station pens, this
 			// width does not use ZoomScale.
-			Pen p = new Pen(brush, PenSizeCanvas() * scale * IreneDraw.HiLitePaddingFactor)
+			Pen p = new Pen(brush.Clone(), PenSizeCanvas() * scale * IreneDraw.HiLitePaddingFactor)
 			{
 				EndLineCap = PenLineCap.Round,
 				Brush = { Opacity = 0.5 }
