@@ -136,7 +136,7 @@ namespace LordeRel
                 FlowDirection.LeftToRight,
                 new Typeface("Verdana"),
                 TextualLayers.FontSize * scale,
-                Brushes.Black, 1.0)
+                _textColorBrush, 1.0)
             {
                 MaxTextWidth = totalWidthPixels,
             };
