@@ -88,7 +88,7 @@ public class FlowDirectionVisual : DrawingVisual
         // scale set in the static constructor.
         Geometry g = _geometry.Clone();
 
-        g.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, center);
+        g.Transform = new TransformGroup { Children = { g.Transform, DrawUtils.RotateScaleMove(angle, scaleFactor, center) } };
 
         g.Freeze();
         return g;
