@@ -382,7 +382,7 @@ namespace LordeRel.Visuals
                 // Rounding precision is raised one digit at a time until the result falls within
                 // [left, right], giving the roundest value in range; it stops after 16 attempts
                 // (decimals 0 to 15).
-                while (((Math.Abs(ret) < absleft) || (Math.Abs(ret) > absright)) && decimals <= 15)
+                while (((ret < left) || (ret > right)) && decimals <= 15)
                 {
                     ret = rngMaj * Math.Round(rngMid, decimals++);
                 }
