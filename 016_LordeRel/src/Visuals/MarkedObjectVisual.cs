@@ -71,8 +71,8 @@ namespace LordeRel.Visuals
         }
 
         /// <summary>
-        /// The copy does not copy _worldBounds or Deleted; bounds are set again when the copy is
-        /// drawn.
+        /// The copy does not copy _worldBounds or Deleted; pipeline bounds are taken from the
+        /// pipeline, other bounds are set again when the copy is drawn.
         /// </summary>
         public MarkedObjectVisual(MarkedObjectVisual original)
         {
@@ -80,6 +80,8 @@ namespace LordeRel.Visuals
             _idraw = original._idraw;
             Clr = original.Clr;
             _penThicknessMultiplier = original._penThicknessMultiplier;
+            if (_markedObject is IPipeline markedPipeline)
+                _worldBounds = markedPipeline.Bounds;
         }
 
         #region Properties
