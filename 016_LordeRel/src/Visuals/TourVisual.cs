@@ -121,7 +121,8 @@ namespace LordeRel.Visuals
             double zoomScaling = Math.Min(_nodeSize, scale / Transformations.MetersPerPixel);
             // The stroke is at least 3 pixels wide.
             double thickness = Math.Max(PenSize * scale, 3.0) ;
-            Pen pen = GetPen(brush, thickness);
+            Pen pen = new Pen(brush, thickness);
+            pen.Freeze();
             Point ps = Transformations.WorldToDevicePoint(_startLocation);
             Point pe = Transformations.WorldToDevicePoint(_endLocation);
 
