@@ -105,15 +105,17 @@ namespace LordeRel.Visuals
 
             /// create geometry
             StreamGeometry geometry = new StreamGeometry();
-            using StreamGeometryContext stream = geometry.Open();
+            using (StreamGeometryContext stream = geometry.Open())
+            {
             // Outer border and holes share one geometry, so the fill rule can leave the holes
             // empty.
             StreamGeometryContextForPolygon(stream, _deviceCoordinates);
             for (int i = 0; i < innerBorders.Length; i++)
                 StreamGeometryContextForPolygon(stream, innerBorders[i]);
+            }
 
             /// adjust pen
-            Pen pen = GetPen(brush, Math.Max(_penSize / Transformations.MetersPerPixel, 2));
+            Pen pen = new Pen(brush, Math.Max(_penSize / Transformations.MetersPerPixel, 2));
             pen.Freeze();
 
             /// translate to canvas space
@@ -167,7 +169,10 @@ namespace LordeRel.Visuals
             // The sign of the cross product of the two neighbours' vectors decides the orientation
             // that is passed to the curve builder.
             GetPreviousDistinctPointIndex(deviceCoordinates, 0, out Point p0);
-            GetPreviousDistinctPointIndex(deviceCoordinates, 1, out Point p1);
+            int nextPointIndex = 1;
+            while (nextPointIndex < deviceCoordinates.Length - 1 && deviceCoordinates[nextPointIndex] == deviceCoordinates[0])
+                ++nextPointIndex;
+            Point p1 = deviceCoordinates[nextPointIndex];
             double dv = DrawUtils.GetCrossProductZ(new Vector(p0.X - deviceCoordinates[0].X, p0.Y - deviceCoordinates[0].Y),
               new Vector(p1.X - deviceCoordinates[0].X, p1.Y - deviceCoordinates[0].Y));
             bool isClockWise = dv >= 0.0;
@@ -181,8 +186,8 @@ namespace LordeRel.Visuals
             // For index 0 the scan starts at the last point, and for other indices it starts at 0.
             // At least one point must differ, or the index runs past the end.
             int prevPointIndex = index > 0 ? 0 : points.Length - 1;
-            while (prevPointIndex < points.Length && points[prevPointIndex] == points[index])
-                ++prevPointIndex;
+            while (prevPointIndex >= 0 && prevPointIndex < points.Length && points[prevPointIndex] == points[index])
+                prevPointIndex += index > 0 ? 1 : -1;
             prevPoint = points[prevPointIndex];
             return prevPointIndex;
         }
@@ -197,11 +202,13 @@ namespace LordeRel.Visuals
             for (int i = 0; i < devicePts.Length; i++)
                 devicePts[i] = Transformations.WorldToDevicePoint(polyArrow[i]);
             StreamGeometry geometry = new StreamGeometry();
-            using StreamGeometryContext stream = geometry.Open();
+            using (StreamGeometryContext stream = geometry.Open())
+            {
             // Needs at least six arrow points, indices 0 to 5. The figure is open and not filled
             // by the figure flags.
             stream.BeginFigure(devicePts[0], false, false);
             stream.PolyBezierTo(new Collection<Point> { devicePts[1], devicePts[2], devicePts[3], devicePts[4], devicePts[5] }, true, true);
+            }
             // The arrow is anchored at the first FlowPositionArrow point.
             Point tand_ptDefault = Transformations.WorldToDevicePoint(_polygon.FlowPositionArrow.First, bitmapLocation);
             geometry.Transform = DrawUtils.Move(tand_ptDefault - devicePts[0], geometry.Transform);
