@@ -248,7 +248,7 @@ namespace LordeRel
             // The pen width is never below 0.5.
             var width = Math.Max(_penSize * auxSize, 0.5);
 
-            var pen = GetPen(brushWithOpacity, width);
+            var pen = new Pen(brushWithOpacity, width);
             pen.Freeze();
             this.DrawOnDrawingContext(dc, offset, pen, scale);
         }
