@@ -215,7 +215,7 @@ namespace LordeRel
             double zoomScaling = Math.Min(1, 1 / scale) / Math.Max(1, Transformations.MetersPerPixel);
             // The line is at least 2 pixels wide at any zoom.
             _lineThickness = Math.Max(_penSize * zoomScaling, 2);
-            Pen pen = GetPen(brush, _lineThickness);
+            Pen pen = new Pen(brush, _lineThickness);
             pen.Freeze();
             _deviceCoordinates = new[] { Transformations.WorldToDevicePoint(Workplan.Position) };
             Point p = Transformations.WorldToDevicePoint(Workplan.Position, bitmapLocation);
@@ -236,7 +236,7 @@ namespace LordeRel
             {
                 Geometry gw = WorkerGeometry(Workplan, p, zoomScaling);
                 gw.Freeze();
-                dc.DrawGeometry(_brushWorker, _drawingPenWorker, GetGeometry(Workplan, _geometryWorker));
+                dc.DrawGeometry(_brushWorker, _drawingPenWorker, gw);
                 _visible = true;
             }
         }
