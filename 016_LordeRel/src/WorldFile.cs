@@ -98,8 +98,9 @@ namespace LordeRel
 				{
 					// For a rotated image the pixel's vertical step is the length of the
 					// (_xPixelHeight, _yPixelHeight) vector, and its sign is taken from
-					// _xPixelHeight. For example, 3 and -4 give 5.
-					return Math.Sign(_xPixelHeight) * Math.Sqrt(Math.Pow(_xPixelHeight, 2) + Math.Pow(_yPixelHeight, 2));
+					// _yPixelHeight, or of _xPixelHeight when that is zero. For example, 3 and -4
+					// give -5.
+					return (_yPixelHeight != 0 ? Math.Sign(_yPixelHeight) : Math.Sign(_xPixelHeight)) * Math.Sqrt(Math.Pow(_xPixelHeight, 2) + Math.Pow(_yPixelHeight, 2));
 				}
 				else
 				{
@@ -327,7 +328,7 @@ namespace LordeRel
 		{
 			string result;
 
-			switch (Path.GetExtension(fileName))
+			switch (Path.GetExtension(fileName).ToLowerInvariant())
 			{
 				case ".png":
 					result = Path.ChangeExtension(fileName, "pgw");
@@ -336,7 +337,11 @@ namespace LordeRel
 					result = Path.ChangeExtension(fileName, "bpw");
 					break;
 				case ".tif":
+				case ".tiff":
 					result = Path.ChangeExtension(fileName, "tfw");
+					break;
+				case ".gif":
+					result = Path.ChangeExtension(fileName, "gfw");
 					break;
 				case ".jpg":
 					result = Path.ChangeExtension(fileName, "jgw");
