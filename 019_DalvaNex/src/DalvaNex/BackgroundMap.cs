@@ -32,7 +32,8 @@ namespace DalvaNex
          _worldFiles.Clear();
          foreach (string file in FileNames)
          {
-            string worldFile = GetWorldFileName(file);
+            string worldFile;
+            try { worldFile = GetWorldFileName(file); } catch (ArgumentException) { continue; }
 
             if (File.Exists(worldFile))
             {
