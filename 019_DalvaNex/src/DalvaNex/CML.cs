@@ -86,7 +86,7 @@ namespace DalvaNex
                     vs[i, j] = cNormDist((HighT - Td_min - (i + 0.5) * Td_d) / 0.5) - cNormDist((LowT - Td_min - (i + 0.5) * Td_d) / 0.5);
                 }
                 LowT = HighT;
-                if (j != cmlSettings.TemperatureIntervals - 1) HighT += TDChange; else HighT = 1000;
+                if (j + 1 < cmlSettings.TemperatureIntervals - 1 || !cmlSettings.UseTemperatureTails) HighT += TDChange; else HighT = 1000;
             }
             return vs;
         }
