@@ -260,6 +260,7 @@ namespace DalvaNex
                 {
                     _log.WriteLine(DateTime.Now + " " + Properties.Messages.Form015);
                     _log.Close();
+                    _log = null;
                 }
             }
         }
@@ -769,7 +770,7 @@ namespace DalvaNex
                     {
                         foreach (DataGridViewCell dc in dr1.Cells)
                         {
-                            sb.Append(dc.Value.ToString() + "\t");
+                            sb.Append(Convert.ToString(dc.Value) + "\t");
                         }
                         sb.AppendLine();
                     }
@@ -793,12 +794,13 @@ namespace DalvaNex
                     {
                         foreach (DataGridViewCell dc in dr1.Cells)
                         {
-                            sb.Append(dc.Value.ToString() + "\t");
+                            sb.Append(Convert.ToString(dc.Value) + "\t");
                         }
                         sb.AppendLine();
                     }
                 }
-                Clipboard.SetText(sb.ToString());
+                if (sb.Length > 0)
+                    Clipboard.SetText(sb.ToString());
                 e.Handled = true;
             }
         }
