@@ -230,6 +230,7 @@ namespace DalvaNex
                 {
                     _log.WriteLine(DateTime.Now + " " + Messages.Form015);
                     _log.Close();
+                    _log = null;
                 }
             }
         }
