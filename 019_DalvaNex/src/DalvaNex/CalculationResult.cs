@@ -26,7 +26,7 @@ namespace DalvaNex
       {
          // The timestamp is to the second, so two saves with the same counter within one second
          // write to the same file.
-         string fileName = string.Format(@"D:\Data\TempIrene\PipeResult-{0}-{1}.txt", counter, System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
+         string fileName = Path.Combine(Path.GetTempPath(), string.Format("PipeResult-{0}-{1}.txt", counter, System.DateTime.Now.ToString("yyyyMMdd-HHmmss")));
 
          using (StreamWriter sw = new StreamWriter(fileName))
          {
