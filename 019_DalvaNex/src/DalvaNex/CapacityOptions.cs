@@ -224,6 +224,7 @@ namespace DalvaNex
             destination._useRegulators = this._useRegulators;
             destination._useStationLimits = this._useStationLimits;
             destination._useExternalDemand = this._useExternalDemand;
+            destination._useExternalPressure = this._useExternalPressure;
             destination._useAllSubgrids = this._useAllSubgrids;
             destination._useProjected = this._useProjected;
 
@@ -283,6 +284,7 @@ namespace DalvaNex
 
                     // The item values are copied back onto the existing Length and Temperature
                     // instances rather than replacing them. This is why CopyTo has to clone them.
+                    _accuracy = accuracySettings.Value;
                     _connectivityTolerance.m = connectionToleranceSettings.Value;
                     _gastemperature.Celsius = gasTemperatureSettings.Value;
                     _profileTolerance.m = maxProfileDistanceSettings.Value;
