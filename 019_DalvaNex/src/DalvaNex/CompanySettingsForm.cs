@@ -948,6 +948,7 @@ namespace DalvaNex
                 case "profileconsumer":
                     p = new Pen(_profileConsumerClr, (float)(2 * profileConsumerLineSizeUpDown.Value));
                     g.DrawPolygon(p, steepletarget);
+                    b = new SolidBrush(p.Color);
                     break;
                 case "heightnode":
                     p = new Pen(_heightNodeClr, (float)(2 * DrawSettings.Instance.HeightNodeLineSize));
