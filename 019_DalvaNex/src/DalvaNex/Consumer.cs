@@ -34,7 +34,11 @@ namespace DalvaNex
                 {
                     return;
                 }
+                if (_q != null)
+                    _q.PropertyChanged -= NodeConsumerCalculationValuesChanged;
                 _q = value;
+                if (_q != null)
+                    _q.PropertyChanged += NodeConsumerCalculationValuesChanged;
                 OnPropertyChanged("q");
             }
             get
