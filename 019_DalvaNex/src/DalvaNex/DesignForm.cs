@@ -542,6 +542,8 @@ namespace DalvaNex
             // Results are written back by position, in the order the measurements were added.
             foreach (PressureData pressureData in Optimizer.MeasData)
             {
+                while (dgvData.Rows[i].IsNewRow || dgvData.Rows[i].Cells.Count < 5 || dgvData.Rows[i].Cells[0].Value == null)
+                    i++;
                 dgvData.Rows[i].Cells[5].Value = pressureData.Tdisc.ToString("c");
                 dgvData.Rows[i].Cells[6].Value = pressureData.Pcalc.ToString("mbar");
                 i++;
@@ -557,14 +559,17 @@ namespace DalvaNex
             if (e.KeyChar == 22) //paste
             {
                 e.Handled = true;
-                // Each clipboard line is split on tabs. Lines with fewer than five fields are
-                // skipped, and the two calculated columns start at "0". For example,
+                // Each clipboard line is split on tabs. Lines with fewer than five fields, or with
+                // fields that fail the cell checks, are skipped, and the two calculated columns
+                // start at "0". For example,
                 // "1\t2\t3\t4\t5" adds one row.
                 string[] clipboard = Clipboard.GetText().Split(new[]{'\n', '\r'}, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string row in clipboard)
                 {
                     string[] d = row.Split('\t');
-                    if (d.Length >= 5)
+                    double n;
+                    DateTime dt;
+                    if (d.Length >= 5 && double.TryParse(d[0], out n) && double.TryParse(d[1], out n) && DateTime.TryParse(d[2], out dt) && double.TryParse(d[3], out n) && double.TryParse(d[4], out n))
                         dgvData.Rows.Add(d[0], d[1], d[2], d[3], d[4], 0.ToString(), 0.ToString());
                 }
             }
