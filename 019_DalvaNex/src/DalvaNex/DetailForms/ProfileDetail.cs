@@ -259,6 +259,8 @@ namespace DalvaNex.DetailForms
 
         private void PasteDayProfileFromClipboard()
         {
+            if (dayDefinitionsBindingSource.Current == null)
+                return;
             if (Clipboard.ContainsText())
             {
                 string[] lineas = Clipboard.GetText(TextDataFormat.Text).Split('\n');
