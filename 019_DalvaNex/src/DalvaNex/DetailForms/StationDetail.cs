@@ -210,8 +210,9 @@ namespace DalvaNex.DetailForms
 			}
 			else
 			{
+				cbxRegulator.Enabled = Station.regulator != null;
+				cbRegulator.SetCheckProgrmmaticaly(rbRegulator_CheckedChanged, Station.regulator != null);
 				cbxRegulator.SelectedItem = Station.regulator;
-				cbRegulator.Checked = Station.regulator != null;
 			}
 			profileBindingSource.ResetBindings(false);
 			InitializePressureProfile();
