@@ -163,7 +163,7 @@ namespace DalvaNex.DetailForms
             {
                 IsValid(sender, e);
                 // Runs after buttonOk_Click, since Click precedes FormClosing.
-                if (gasApplyToAll) {
+                if (gasApplyToAll && !e.Cancel) {
                     var gas = gasBindingSource.Current as Gas;
                     if (gas != null)
                     {
