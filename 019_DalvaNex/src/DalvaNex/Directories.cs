@@ -135,13 +135,17 @@ namespace DalvaNex {
             }
 
             //Don't need to save map and language settings
-            MapDir = settings.MapDir;
+            if (settings.MapDir.Length != 0) MapDir = settings.MapDir;
             Language = settings.Language;
 
             //Save default settings
             if (doSave) settings.Save();
 
-            ReadFromFile();
+            // A malformed or incomplete shared file keeps the values set above.
+            try {
+                ReadFromFile();
+            } catch (Exception) {
+            }
         }
         
         /// <summary>
