@@ -534,10 +534,10 @@ namespace DalvaNex {
                 return inactiveSubgridAlphaPercSettings.Value;
             }
             set {
-                inactiveSubgridAlphaPercSettings.Value = Math.Min(Math.Max(value, 0f), 100f);
+                inactiveSubgridAlphaPercSettings.Value = Math.Min(Math.Max(value, 0f), 1f);
                 // The inactive text brush alpha is refreshed whenever the fraction is assigned,
                 // keeping it in step with TransparentColorFromColor.
-                _textBrushInactive.Color = Color.FromArgb((int)(255.0f * value), ContrastColor(BackgroundColor));
+                _textBrushInactive.Color = Color.FromArgb((int)(255.0f * InactiveSubgridAlphaPerc), ContrastColor(BackgroundColor));
             }
         }
         public Color BackgroundColor {
@@ -813,6 +813,9 @@ namespace DalvaNex {
             settings.ConsumerColor = ConsumerColor;
             settings.NegConsumerColor = NegConsumerColor;
             settings.HeightNodeColor = HeightNodeColor;
+            settings.GasbagColor = GasbagColor;
+            settings.LeakColor = LeakColor;
+            settings.BypassColor = BypassColor;
             settings.Background = BackgroundColor;
             settings.InactiveAlpha = InactiveSubgridAlphaPerc;
         }
@@ -900,12 +903,15 @@ namespace DalvaNex {
                             break;
                         case "Background":
                             backgroundColorSettings.ReadXML(item.ChildNodes[0]);
+                            BackgroundColor = backgroundColorSettings.Value;
                             break;
                         case "Alpha":
                             inactiveSubgridAlphaPercSettings.ReadXML(item.ChildNodes[0]);
+                            InactiveSubgridAlphaPerc = inactiveSubgridAlphaPercSettings.Value;
                             break;
                         case "Font":
                             fontSizeSettings.ReadXML(item.ChildNodes[0]);
+                            ResetFont();
                             break;
                     }
                 }
