@@ -519,9 +519,9 @@ namespace DalvaNex
             public int GetHashCode(Construction cs)
             {
                 int ehc = 0;
-                foreach (Construct c in cs)
+                foreach (MaterialDiameter md in cs.MDs())
                 {
-                    ehc = ehc ^ c.j.GetHashCode();
+                    ehc = ehc ^ md.GetHashCode();
                 }
                 return ehc;
             }
