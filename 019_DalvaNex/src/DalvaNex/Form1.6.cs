@@ -61,7 +61,7 @@ namespace DalvaNex
             Graphics g = Graphics.FromImage(img);
             String tag = (String) tsb.Tag;
             Pen p1 = new Pen(Color.Black, 2);
-            Brush b = Brushes.AliceBlue;
+            Brush b = new SolidBrush(Color.AliceBlue);
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             switch (tag)
@@ -553,7 +553,10 @@ namespace DalvaNex
                 }
             }
             // Unsubscribes so the singleton options object keeps no reference to a closed form.
-            BackgroundOptions.Instance.MapModeChanged -= MapModeOptionChanged;
+            if (!e.Cancel)
+            {
+                BackgroundOptions.Instance.MapModeChanged -= MapModeOptionChanged;
+            }
             SaveToolStripLocations();
             SaveUserSettings();
         }
