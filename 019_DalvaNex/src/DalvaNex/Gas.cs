@@ -18,9 +18,10 @@ namespace DalvaNex
         {
             get
             {
-                // Density at reference conditions: scales the normal density by TRef/273.15 and by
-                // 101325/PRef. With TRef 288.15 K and PRef 101325 Pa, a normal density of 0.8
-                // gives 0.8 * 288.15 / 273.15 ≈ 0.844.
+                // Density at normal conditions (273.15 K, 101325 Pa), which the pipe resistance
+                // needs: DichtheidNormaalCondities is the density given at TRef and PRef, so it is
+                // scaled by TRef/273.15 and by 101325/PRef. With TRef 288.15 K and PRef 101325 Pa,
+                // a density of 0.8 gives 0.8 * 288.15 / 273.15 ≈ 0.844.
                 double dichtheid_meting = DichtheidNormaalCondities * this.TRef.Kelvin / 273.15 * 101325 / this.PRef.PaAbs;
                 return dichtheid_meting;
             }
@@ -55,9 +56,9 @@ namespace DalvaNex
         public void CalculateCompressibility(Pressure pmax, Pressure pmin)
         {
             // Mean pressure over the range: 2/3 * (pmax³ - pmin³) / (pmax² - pmin²), in bar. With
-            // pmax 8 and pmin 4 this is 2/3 * 448 / 48 ≈ 6.22 bar. Equal pmax and pmin divide zero
-            // by zero and give NaN.
-            double pa =
+            // pmax 8 and pmin 4 this is 2/3 * 448 / 48 ≈ 6.22 bar. Equal pmax and pmin
+            // give pmax as the mean pressure.
+            double pa = pmax.bara == pmin.bara ? pmax.bara :
                 (2.0 / 3.0)
                 * (Math.Pow(pmax.bara, 3) - Math.Pow(pmin.bara, 3)) / (Math.Pow(pmax.bara, 2) - Math.Pow(pmin.bara, 2));
 
