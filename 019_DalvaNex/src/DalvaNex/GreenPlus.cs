@@ -576,7 +576,7 @@ namespace DalvaNex
                     if (spt.IntervalLabeling == TimeSpan.Zero)
                         pt.Labeled = pt.Tinj > spt.StartLabeling && pt.Tinj <= spt.EndLabeling;
                     else
-                        pt.Labeled = (((pt.Tinj - spt.StartLabeling).TotalHours / spt.IntervalLabeling.TotalHours) % 1) < (spt.EndLabeling - spt.StartLabeling).TotalHours / spt.IntervalLabeling.TotalHours;
+                        pt.Labeled = pt.Tinj >= spt.StartLabeling && (((pt.Tinj - spt.StartLabeling).TotalHours / spt.IntervalLabeling.TotalHours) % 1) < (spt.EndLabeling - spt.StartLabeling).TotalHours / spt.IntervalLabeling.TotalHours;
             }
             
             // Each particle writes only its own Locations array, so particles can move in
@@ -631,7 +631,7 @@ namespace DalvaNex
                     // The time spent reaching the node is dt plus d / speed, with d negative, and
                     // the rest is carried over. Example: dt = 60 s, speed 2 m/s, d = -20 gives 50
                     // s spent and 10 s left.
-                    D += TimeSpan.FromSeconds(dt - ptl.d / speed);
+                    D += TimeSpan.FromSeconds(dt + ptl.d / speed);
                     dt = -ptl.d / speed;
                     ptl = ChoosePipe(ptl.p.knp1, D, ss);
                 }
