@@ -1345,6 +1345,8 @@ namespace DalvaNex
                 }
             }
 
+            HashSet<HourlyResult> unbalancedHours = new HashSet<HourlyResult>();
+
             Parallel.ForEach(from kv in bufferresult
                              where kv.Value
                              select kv.Key, bb =>
@@ -1427,14 +1429,18 @@ namespace DalvaNex
                         // in case I have to lower supply I do not lower original supply to pmin, but lower pressures per value Pz in all nodes in this bb.
                         // only do it when eq = TRUE, if not do it within looping cycle
 
-                        ss.Equilibrium = false;
+                        lock (unbalancedHours)
+                        {
+                            unbalancedHours.Add(ss);
+                            ss.Equilibrium = false;
+                        }
 
                         // Spreads the remaining buffer volume as one pressure shift over the
                         // buffer's geometric volume bb[0]. For example, Qbuffer 5 over bb[0] 2.5
                         // gives +2 bar on every node in this buffer.
                         var Pz = Qbuffer[j] / bb[0];
 
-                        foreach (KeyValuePair<Pipeline, MainResult> p in ss.HourlyData.MainResults.Where(kv => kv.Key.knp1.buffer == bb))
+                        foreach (KeyValuePair<Pipeline, MainResult> p in ss.HourlyData.MainResults.Where(kv => kv.Key.knp1 != null && kv.Key.knp1.buffer == bb))
                         {
                             p.Value.P1.bar += Pz;
                             p.Value.P2.bar += Pz;
@@ -1462,13 +1468,24 @@ namespace DalvaNex
                     }
                     else
                     {
-                        ss.Equilibrium = true;
+                        lock (unbalancedHours)
+                        {
+                            if (!unbalancedHours.Contains(ss))
+                            {
+                                ss.Equilibrium = true;
+                            }
+                        }
                     }
 
                     // Accumulates onto the existing Qbuffer, so each buffer adds its share. The
                     // term is the volume times the margin of the lowest pipe-end pressure above
                     // the subgrid minimum.
-                    ss.Qbuffer += bb[0] * (ss.HourlyData.MainResults.Where(kv => kv.Key.knp1 != null && kv.Key.knp1.buffer == bb).Min(kb => Math.Min(kb.Value.P1.bar, kb.Value.P2.bar)) - sg.minimalPressure.bar);
+                    var bufferShare = bb[0] * (ss.HourlyData.MainResults.Where(kv => kv.Key.knp1 != null && kv.Key.knp1.buffer == bb).Min(kb => Math.Min(kb.Value.P1.bar, kb.Value.P2.bar)) - sg.minimalPressure.bar);
+
+                    lock (unbalancedHours)
+                    {
+                        ss.Qbuffer += bufferShare;
+                    }
 
                     // correction of only one Qbuffer difference
                     {
