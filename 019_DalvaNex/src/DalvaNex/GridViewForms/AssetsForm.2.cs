@@ -87,7 +87,7 @@ namespace DalvaNex.GridViewForms
 	                    consumer.Parent.Add(consumer, false);
 	                    addedCount++;
 	                }
-	                catch (FormatException)
+	                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
 	                {
 	                    string errorMsg = string.Format(Properties.Messages.ConsumerGridView04,row);
 	                    if (
@@ -142,7 +142,8 @@ namespace DalvaNex.GridViewForms
                         form1.CalculationStarted -= openForm.calculatingStarted;
                         form1.CalculationStopped -= openForm.calculatingStopped;
                     }
-					openForm.Subgrid.PipelinesListChanged -= openForm.UpdateViewPipelines;
+					if (openForm.Subgrid != null)
+						openForm.Subgrid.PipelinesListChanged -= openForm.UpdateViewPipelines;
 					openForm.Dispose();
 					openForm = null;				
 				};
@@ -374,7 +375,8 @@ namespace DalvaNex.GridViewForms
 					// true clears all grid filters, because filters set on the previous subgrid's
 					// data need not fit the new one.
 					SetBindingSources(true);
-					_subgrid.PipelinesListChanged += UpdateViewPipelines;
+					if (_subgrid != null)
+						_subgrid.PipelinesListChanged += UpdateViewPipelines;
 				}
 			}
 		}
