@@ -356,6 +356,7 @@ namespace DalvaNex.GridViewForms
             if (Clipboard.ContainsText())
             {
                 SubGrid subgrid = (SubGrid)subGridsBindingSource.Current;
+                if (subgrid == null) return;
                 string[] rows = Clipboard.GetText(TextDataFormat.Text).Split('\n');
                 int modified = 0, inserted = 0;
                 foreach (string row in rows)
