@@ -25,11 +25,12 @@ namespace DalvaNex.GridViewForms
             // next code is "0100" + "00000042" = "010000000042".
             var startCode =currentSubgrid.NominalPressure.mbar.ToString("0000");
             decimal maxCode = 0;
-            // maxCode is the largest existing consumer code read as a decimal. Convert.ToDecimal
+            // maxCode is the largest existing running number, read as a decimal after a leading
+            // pressure prefix is removed. Convert.ToDecimal
             // throws on a code that is not a number, and in that case nothing is converted. With
             // no consumers yet, numbering starts at 1.
             if (currentSubgrid.ProfileConsumers.Count > 0)
-                maxCode = currentSubgrid.ProfileConsumers.Max(pc => Convert.ToDecimal(pc.Code));
+                maxCode = currentSubgrid.ProfileConsumers.Max(pc => Convert.ToDecimal(pc.Code != null && pc.Code.Length > startCode.Length && pc.Code.StartsWith(startCode) ? pc.Code.Substring(startCode.Length) : pc.Code));
 
             DataGridView dgv = dgvPipelines;
             foreach (DataGridViewRow row in dgv.SelectedRows)
@@ -55,14 +56,14 @@ namespace DalvaNex.GridViewForms
                         LargeCustomerDefinition lcd = currentSubgrid.largeCustomerDefinitions.Find(lcdx => lcdx.name == sc.smallCustomerDefinition.name);
                         if (lcd == null)
                         {
-                            // Max over largeCustomerDefinitions throws if the subgrid has none. A
+                            // With no definitions yet, ids start at 1. A
                             // new definition takes sfmax 1 and sfbase as qbase/qmax; for example,
                             // qbase 0.5 m3/h and qmax 2 m3/h give 0.25.
                             lcd = new LargeCustomerDefinition()
                             {
                                 Parent = currentSubgrid,
                                 name = sc.smallCustomerDefinition.name,
-                                id = currentSubgrid.largeCustomerDefinitions.Max(n => n.id) + 1,
+                                id = currentSubgrid.largeCustomerDefinitions.Select(n => n.id).DefaultIfEmpty().Max() + 1,
                                 sfmax = 1,
                                 sfbase = sc.smallCustomerDefinition.qbase.m3h / sc.smallCustomerDefinition.qmax.m3h,
                                 tmax = sc.smallCustomerDefinition.tmax.Clone(),
