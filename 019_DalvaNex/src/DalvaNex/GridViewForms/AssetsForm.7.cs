@@ -118,11 +118,10 @@ namespace DalvaNex.GridViewForms
             // pasted X/Y. Any other coordinate pair creates and adds a new station, which is
             // counted as added rather than updated.
             Station station = subgrid.Stations.Find(stat => stat.Position.P == loc.P);
-            if (station == null)
+            bool isNew = station == null;
+            if (isNew)
             {
               station = new Station();
-              subgrid.Add(station, false);
-              added++;
             }
             else
             {
@@ -161,6 +160,11 @@ namespace DalvaNex.GridViewForms
             station.Limited = GetLimitedFromText(sc[11]);
             station.FeedCount = Convert.ToDouble(sc[12]);
             station.OriginalPosition = loc;
+            if (isNew)
+            {
+              subgrid.Add(station, false);
+              added++;
+            }
           }
           catch (FormatException)
           {
