@@ -41,7 +41,7 @@ namespace DalvaNex.GridViewForms
                 _selectedSubGrid = value;
                 // The binding source wraps the sub-grid's own list, so Remove and Sort act on that
                 // list itself.
-                LargeCustomerDefinitions = _selectedSubGrid.largeCustomerDefinitions;
+                LargeCustomerDefinitions = _selectedSubGrid != null ? _selectedSubGrid.largeCustomerDefinitions : null;
             }
         }
 
