@@ -34,7 +34,7 @@ namespace DalvaNex.GridViewForms
             {
                 _selectedSubGrid = value;
                 // Rebinds the regulator grid to the list that belongs to the chosen sub-grid.
-                this.regulators = _selectedSubGrid.regulators;
+                this.regulators = _selectedSubGrid != null ? _selectedSubGrid.regulators : null;
             }
         }
 
