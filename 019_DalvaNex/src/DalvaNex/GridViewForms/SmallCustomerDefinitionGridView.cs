@@ -34,9 +34,9 @@ namespace DalvaNex.GridViewForms
         {
             get { return _selectedSubGrid; }
             set { _selectedSubGrid = value;
-            // The value must not be null, because its definitions are read at once. The grid binds
+            // A null value, as when no sub-grid is current, shows an empty list. The grid binds
             // to the sub-grid's own list, so sorting and removing here change that list.
-            SmallCustomerDefinitions = _selectedSubGrid.smallCustomerDefinitions;
+            SmallCustomerDefinitions = _selectedSubGrid?.smallCustomerDefinitions ?? new List<SmallCustomerDefinition>();
             }
         }
 
