@@ -49,7 +49,9 @@ namespace DalvaNex
 			{
 				if(_height == value)
 					return;
+				_height.PropertyChanged -= HeightCalculationValuesChanged;
 				_height = value;
+				_height.PropertyChanged += HeightCalculationValuesChanged;
 				
 				OnPropertyChanged("height");
 			}
@@ -79,7 +81,7 @@ namespace DalvaNex
 		public HeightNode()
 		{
 			// Subscribes to the Length instance created with the node; replacing height through
-			// the setter leaves the new instance unsubscribed.
+			// the setter moves the subscription to the new instance.
 			height.PropertyChanged += HeightCalculationValuesChanged;
 		}
 
