@@ -71,8 +71,14 @@ namespace DalvaNex
       showPostItLabelSettings.Value = settings.ShowPostItLabel;
 
       // Runs after the user settings are copied in, so the company file wins for every item it
-      // contains.
-      ReadFromFile();
+      // contains. A company file that cannot be read keeps the user settings of the items it
+      // did not give.
+      try
+      {
+        ReadFromFile();
+      }
+      catch (System.Exception)
+      {}
     }
 
     public void Update()
