@@ -102,7 +102,7 @@ namespace DalvaNex.ImportExport
                     Pressure.UnitString(opt.PressureUnits),
                     pl.remainingPressure2.GetValueInUnit(opt.PressureUnits).ToString(),
                     Pressure.UnitString(opt.PressureUnits),
-                    pl.speedAbs.ms.ToString(),
+                    pl.speedAbs.GetValueInUnit(opt.SpeedUnits).ToString(),
                     Velocity.UnitString(opt.SpeedUnits)
                 };
 
