@@ -164,8 +164,8 @@ namespace DalvaNex {
             double c = Math.Cos(a * Math.PI / 180d);
             double s = Math.Sin(a * Math.PI / 180d);
             // This builds a rotation about p, so p maps to itself. With a=90 and p=(1,0), the
-            // offset is (-1,1).
-            MatrixD X = new MatrixD(c, s, -s, c, p.X * c - p.Y * s - p.X, p.X * s + p.Y * c - p.Y);
+            // offset is (1,-1).
+            MatrixD X = new MatrixD(c, s, -s, c, p.X - p.X * c + p.Y * s, p.Y - p.X * s - p.Y * c);
             Multiply(X, mo);
         }
 
@@ -203,15 +203,15 @@ namespace DalvaNex {
         }
 
         public PointD MultiplyP(PointD p) {
-            // Uses _m12 for x and _m21 for y in the opposite layout to the row-vector formulas in
-            // Translate, so results match Multiply only for symmetric linear parts.
-            return new PointD(_m11 * p.X + _m12 * p.Y + _dx, _m21 * p.X + _m22 * p.Y + _dy);
+            // Uses _m21 for x and _m12 for y in the same layout as the row-vector formulas in
+            // Translate, so results match Multiply.
+            return new PointD(_m11 * p.X + _m21 * p.Y + _dx, _m12 * p.X + _m22 * p.Y + _dy);
         }
 
         public PointD MultiplyV(PointD p) {
             // Same as MultiplyP but without the offset, because direction vectors must not be
             // translated.
-            return new PointD(_m11 * p.X + _m12 * p.Y, _m21 * p.X + _m22 * p.Y);
+            return new PointD(_m11 * p.X + _m21 * p.Y, _m12 * p.X + _m22 * p.Y);
         }
 
         /// <summary>
