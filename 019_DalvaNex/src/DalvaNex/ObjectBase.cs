@@ -29,7 +29,7 @@ namespace DalvaNex
 				return;
 			
 			// Indexer properties are also returned here; calling GetValue on one with no index
-			// arguments throws.
+			// arguments throws, so they are skipped here and in CancelEdit.
 			PropertyInfo[] properties = this.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
 			
 			// With no public properties this capacity is -1 and the Hashtable constructor throws.
@@ -37,7 +37,7 @@ namespace DalvaNex
 			// minus one because we will not handle the indexer
 			for (int i = 0; i < properties.Length; i++)
 			{
-				if (null == properties[i].GetSetMethod())
+				if (null == properties[i].GetSetMethod() || properties[i].GetIndexParameters().Length > 0)
 					continue;
 				// Skip properties that do not have a setter since we cannot re-mutate them
 				object value = properties[i].GetValue(this, null);
@@ -56,7 +56,7 @@ namespace DalvaNex
 			PropertyInfo[] properties = this.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
 			for (int i = 0; i < properties.Length; i++)
 			{
-				if (null == properties[i].GetSetMethod())
+				if (null == properties[i].GetSetMethod() || properties[i].GetIndexParameters().Length > 0)
 					continue;
 				// Skip properties that do not have a setter since we cannot re-mutate them
 				object value = this.props[properties[i].Name];
