@@ -488,7 +488,14 @@ namespace DalvaNex
                     break;
                 case (WorkplanAction.eActionDescriptor.ConsumerState):
                     buo.OldActionData = (buo.Initiator.Asset as Consumer).q.Clone();
-                    (buo.Initiator.Asset as Consumer).q.m3h = 0.0;
+                    if (!(bool)buo.Initiator.ActionData)
+                        (buo.Initiator.Asset as Consumer).q.m3h = 0.0;
+                    else
+                    {
+                        var prevcs = grid.BuildUnbuildStack.FirstOrDefault(o => o.Initiator.Asset == buo.Initiator.Asset && o.Initiator.Ad == WorkplanAction.eActionDescriptor.ConsumerState && !(bool)o.Initiator.ActionData);
+                        if (prevcs != null)
+                            (buo.Initiator.Asset as Consumer).q.m3h = (prevcs.OldActionData as Flow).m3h;
+                    }
                     break;
                 case (WorkplanAction.eActionDescriptor.EndWorkplan):
                     Workplan owp = buo.Initiator.Parent;
@@ -883,14 +890,22 @@ namespace DalvaNex
                     }
                     break;
                 case (WorkplanAction.eActionDescriptor.ConstructStation):
-                    // Only station construction is reversed here. Pipeline construction falls into
-                    // the default and stays in place.
+                    // Station construction is reversed here. Pipeline construction is reversed in
+                    // the case below.
                     Station o = buo.Initiator.Asset as Station;
                     sg = o.Parent;
                     if (buo.Initiator.ActionData != null)
                         sg.Stations.Remove(o);
                     else
                         sg.Stations.Add(o);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructPipeline):
+                    Pipeline cpl = buo.Initiator.Asset as Pipeline;
+                    sg = cpl.Parent;
+                    if (buo.Initiator.ActionData != null)
+                        sg.Pipelines.Remove(cpl);
+                    else
+                        sg.Pipelines.Add(cpl);
                     break;
             }
         }
