@@ -793,7 +793,7 @@ namespace DalvaNex
             // was pressed. A release on another row is ignored.
             if (io != pbPlanAssets[pbPlanAction]) return;
             int numd = ((ActiveWorkplan.EndDate - TimeSpan.FromSeconds(1) - ActiveWorkplan.StartDate.Date).Days + 1);
-            TimeSpan ats = TimeSpan.FromDays((double)(e.X - v0) / (pbPlan.Width - vm - v0) * numd);
+            TimeSpan ats = TimeSpan.FromDays((double)(e.X - v0) / (pbPlan.Width - vm - v0) * numd) - (ActiveWorkplan.StartDate - ActiveWorkplan.StartDate.Date);
             // Drops outside the plan's duration are rejected, so an action can never be moved
             // before the start or after the end of its plan.
             if (ats < TimeSpan.Zero || ats > ActiveWorkplan.Duration) return;
@@ -911,6 +911,8 @@ namespace DalvaNex
 				d = (double)_selectedAction.ActionData;
 				e.Cancel = !double.TryParse(edtValue.Text, out d);
 			}
+			if (_selectedAction.ActionData is Flow || _selectedAction.ActionData is Pressure)
+				e.Cancel = !double.TryParse(edtValue.Text, out d);
         }
 
         /// <summary>
@@ -1053,6 +1055,7 @@ namespace DalvaNex
             {
                 timer1.Enabled = false;
                 ts.Stop();
+                opthread = null;
                 OnCalculatingStopped(new EventArgs());
                 if (log != null)
                     log.WriteLine(DateTime.Now.ToString() + DalvaNex.Properties.Messages.OperationsForm18);
@@ -1102,7 +1105,7 @@ namespace DalvaNex
             {
 				// The leak report writes to the log, so it is written before the log is closed by
 				// the caller.
-				if (cbLeakLog.Checked) LeakReport(log, calcLeakMarkV);
+				if (cbLeakLog.Checked && log != null) LeakReport(log, calcLeakMarkV);
                 ViewInterface.ClearMarkedObjectList();
                 (sbuo.Initiator.Asset as DalvaNex.IreneObjects.Leak).Pipe1.IsValid = true;
                 (sbuo.Initiator.Asset as DalvaNex.IreneObjects.Leak).Pipe2.IsValid = true;
@@ -1379,7 +1382,8 @@ namespace DalvaNex
                 Temperature dt;
                 if (Operations.DoTemperatureRequest(dc, out dt))
                 {
-                    tbx.Text = dt.Celsius.ToString();
+                    // The box is bound in the view's temperature unit.
+                    tbx.Text = dt.GetValueInUnit(ViewOptions.Instance.TemperatureUnits).ToString();
                     lblErrorOpenWeatherAPI.Visible = false;
                 }
                 else
@@ -1422,6 +1426,8 @@ namespace DalvaNex
 		/// </summary>
 		public void StartCalculation(DateTime calcdate)
 		{
+			if (opthread != null)
+				return;
 			UpdateDayTemperature(edtTday, false);
 			_calcDate = calcdate;
 			if (this.UseExternalWorkplans && File.Exists(openFileDialog1.FileName))
@@ -1442,7 +1448,7 @@ namespace DalvaNex
 			double leakmarkv;
 			double.TryParse(edtLeakMarkV.Text, out leakmarkv);
 			double tdaycelsius;
-			double.TryParse(edtTday.Text, out tdaycelsius);
+			tdaycelsius = _grid.CapacityOptions.DayTemperature.Celsius;
 			StreamWriter sw = CreateLogFile();
 			// The day temperature is always passed in Celsius here, whatever unit the bound text
 			// box shows.
