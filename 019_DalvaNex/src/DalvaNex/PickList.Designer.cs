@@ -26,7 +26,7 @@ namespace DalvaNex
 
         private void frmPickList_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.FormOwnerClosing) return;
+            if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown) return;
             if (e.Cancel || Modal) return;
             Hide();
             e.Cancel = true;
