@@ -222,7 +222,7 @@ namespace DalvaNex
 			{
 				slist = new List<PointD>();
 				startm = 0;
-				endSegm += partLen;
+				endSegm = partLen;
 				do
 				{
 					slist.Add(current);
@@ -564,8 +564,8 @@ namespace DalvaNex
 			double pa1 = p1.bara;
 			double pa2 = p2.bara;
 			// The mean absolute pressure over the pipe, normalised to 273.15 K. Example: 2 and 1
-			// bara give (3 + 2/3) × 2/3 ≈ 2.44.
-			double f = (pa1+pa2==0)?0:((pa1 + pa2 + (pa1 * pa2) / (pa1 + pa2)) * 2 / 3)*(273.15/t.Kelvin);
+			// bara give (3 - 2/3) × 2/3 ≈ 1.56.
+			double f = (pa1+pa2==0)?0:((pa1 + pa2 - (pa1 * pa2) / (pa1 + pa2)) * 2 / 3)*(273.15/t.Kelvin);
 			return Math.PI * _material.diameter.m * _material.diameter.m / 4 * _length.m *f;
 		}
 
@@ -641,7 +641,7 @@ namespace DalvaNex
 			if (Coordinates.Count > 0)
 			{
 				if (Coordinates.First().CS != pt.CS)
-					pt.ToCS(Coordinates.First().CS);
+					pt = pt.ToCS(Coordinates.First().CS);
 				if (Coordinates.Last().Equals(pt))
 					return; //skip adding identical point
 			}
