@@ -29,7 +29,13 @@ namespace DalvaNex {
         /// </summary>
         public void Add(knp n) { _nodes.Add(n); }
         
-        public bool Remove(knp n) { return _nodes.Remove(n); }
+        public bool Remove(knp n)
+        {
+            if (!_nodes.Remove(n)) return false;
+            QuadTreeNode q = quadNodes.Find(x => x.n == n && !x.removed);
+            if (q != null && !_nodes.Contains(n)) q.removed = true;
+            return true;
+        }
         
         public void CopyTo(knp[] nn, int i) { _nodes.CopyTo(nn, i); }
         
@@ -233,7 +239,7 @@ namespace DalvaNex {
         int Query(int i, RectangleD r)
         {
             PointD rp = quadNodes[i].n.pt;
-            if (r.Contains(rp))
+            if (r.Contains(rp) && !quadNodes[i].removed)
                 return i;
             int te;
             RectangleD re;
@@ -293,7 +299,7 @@ namespace DalvaNex {
         {
             knp rn = quadNodes[i].n;
             PointD rp = rn.pt;
-            if (r.Contains(rp))
+            if (r.Contains(rp) && !quadNodes[i].removed)
                 kl.Add(rn);
             RectangleD re;
             QuadTreeNode Qi = quadNodes[i];
@@ -337,7 +343,7 @@ namespace DalvaNex {
         {
             knp rn = quadNodes[i].n;
             PointD rp = rn.pt;
-            if (rp.InPoly(poly))
+            if (rp.InPoly(poly) && !quadNodes[i].removed)
                 kl.Add(rn);
             QuadTreeNode Qi = quadNodes[i];
             if (Qi.n00 >= 0)
@@ -364,6 +370,7 @@ namespace DalvaNex {
         public int n01 = -1;
         public int n10 = -1;
         public int n11 = -1;
+        public bool removed;
         public QuadTreeNode(knp n) { this.n = n; }
     }
 }
