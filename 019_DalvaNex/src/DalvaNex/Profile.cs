@@ -120,13 +120,13 @@ namespace DalvaNex
                 else
                 {
                     // A YearTV whose count differs from the number of days is read cyclically. The
-                    // index is day plus hour, so consecutive days overlap by 23 entries.
+                    // index is day times 24 plus hour, so each day reads its own 24 entries.
                     if (YearTV != null)
                     {
                         int deb_hr_2 = 0;
                         day.Hours.ForEach(hour =>
                         {
-                            termperature = YearTV[(deb_dag + deb_hr_2) % YearTV.Count].Temperature;
+                            termperature = YearTV[(deb_dag * 24 + deb_hr_2) % YearTV.Count].Temperature;
                             deb_hr_2++;
                             sfhr.Add(new Tuple<double, double>(termperature.Celsius, hour.Sf(termperature)));
                         });
