@@ -158,6 +158,11 @@ namespace DalvaNex
         private static bool ReadLine(StreamReader sr, ref string line)
         {
             line = sr.ReadLine();
+            if (line == null)
+            {
+                line = "";
+                return false;
+            }
             _lineNr++;
             if (line.Length != 64)
             {
@@ -412,10 +417,10 @@ namespace DalvaNex
                     break;
                 ProfileValue p = new ProfileValue();
 
-                // All three values are read from the same field, columns 2 to 11.
+                // The three values are read from consecutive 10-character fields starting at column 2.
                 p.rer = GetDoublePart(2, 10, line);
-                p.tst = GetDoublePart(2, 10, line);
-                p.top = GetDoublePart(2, 10, line);
+                p.tst = GetDoublePart(12, 10, line);
+                p.top = GetDoublePart(22, 10, line);
                 // The date must match yyyyMMddHHmm exactly; otherwise ParseExact throws, and the
                 // whole import fails through the catch in ReadFile.
                 p.dateUTC = DateTime.ParseExact(GetStringPart(32, 12, line), dateTimeFormat, null);
