@@ -143,11 +143,19 @@ namespace DalvaNex
             if (ValvePositionFlowTable.Count < 2) return 0;
 
             int i = 0;
-            // Searches the first column here, unlike InterpolateVpQr, and returns the inverse of
+            // Searches the second column, as InterpolateVpQr does, and returns the inverse of
             // the row slope ratio between the bracketing rows.
-            while (ValvePositionFlowTable[i][0] < Qr)
+            while (i < ValvePositionFlowTable.Count && ValvePositionFlowTable[i][1] < Qr)
             {
                 i++;
+            }
+            if (i == 0)
+            {
+                return ValvePositionFlowTable[0][0] / ValvePositionFlowTable[0][1];
+            }
+            if (i == ValvePositionFlowTable.Count)
+            {
+                return (1 - ValvePositionFlowTable.Last()[0]) / (1 - ValvePositionFlowTable.Last()[1]);
             }
             return (ValvePositionFlowTable[i][0] - ValvePositionFlowTable[i - 1][0]) / (ValvePositionFlowTable[i][1] - ValvePositionFlowTable[i - 1][1]);
         }
