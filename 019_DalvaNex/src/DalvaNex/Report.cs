@@ -1020,7 +1020,7 @@ namespace DalvaNex
         /// </summary>
         private static string AddCellValue(string value)
         {
-            return string.Format("<Cell><Data ss:Type=\"String\">{0}</Data></Cell>", value);
+            return string.Format("<Cell><Data ss:Type=\"String\">{0}</Data></Cell>", System.Security.SecurityElement.Escape(value));
         }
 
         private static string AddCellValue(string styleID, string value)
@@ -1087,7 +1087,7 @@ namespace DalvaNex
                 // only a line break and tabs.
                 if (!string.IsNullOrEmpty(_textNode))
                 {
-                    sw.Write(_textNode);
+                    sw.Write(System.Security.SecurityElement.Escape(_textNode));
                 }
                 else
                 {
