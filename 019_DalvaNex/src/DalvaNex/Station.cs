@@ -761,7 +761,7 @@ namespace DalvaNex
                         // sees the already updated kk1 value, so the order of these two lines
                         // matters.
                         kk1[c] += (1 - kk1[c] - kk0[c]) * compData[c].FailOpenDay;
-                        kk0[c] += (1 - kk1[c] - kk0[c]) * compData[c].FailOpenDay;
+                        kk0[c] += (1 - kk1[c] - kk0[c]) * compData[c].FailCloseDay;
                     }
                     //Line calculations
                     if (compData[4].Used) {//Variable regulator
@@ -811,10 +811,10 @@ namespace DalvaNex
             double Tdag = climate.Tday(TimeSpan.FromDays(d)).Celsius;
             Array.Clear(Ptt, 0, Ptt.Length);
             for (int i = 0; i < px; i++) {
-                double Temp = -dx + i * 1; //temperature from which will be jumped
+                double Temp = -dx + i * 1; //temperature to which will be jumped
                 for (int k = 0; k < px; k++) {
-                    //temperature to which jump will be done
-                    Ptt[i] += Pwt[k] * CML.NormDist(Temp, Tdag + (Temp - Tdag) * alfa, sigma);
+                    //temperature from which jump will be done
+                    Ptt[i] += Pwt[k] * CML.NormDist(Temp, Tdag + ((-dx + k * 1) - Tdag) * alfa, sigma);
                 }
             }
             // Rescales the result so the total probability stays the same after the transition. If
