@@ -47,6 +47,8 @@ namespace DalvaNex
                 return;
             if (lsdt.Count == 0)
                 return;
+            if (!lsdd.Any(sdd => sdd.InDesign))
+                return;
 
             // CleanupStack holds the station states that a network run temporarily changes, so it
             // starts empty for this design run.
@@ -106,8 +108,8 @@ namespace DalvaNex
                         //merge fase
                         int Merges = 0;
                         // Merging repeats until it yields a configuration that is not yet among
-                        // the results.
-                        while (TabuConfiguration(lsdd)) //bij een tabu configuratie is er meer mee te doen
+                        // the results, or until more than 1000 merges have been made.
+                        while (TabuConfiguration(lsdd) && Merges <= 1000) //bij een tabu configuratie is er meer mee te doen
                                                         //pak 2 verschillende van de beste 25%, of maak een partij van het nog onbekende                    
                         {
                             List<StationDesignResult> Parents;
@@ -132,8 +134,8 @@ namespace DalvaNex
                             // For the first 100 merges the parents are split by position; after
                             // that each station takes its type from a random parent.
                             MergeStationDesignData(lsdd, Parents[indA].Design, Parents[indB].Design, r, Merges++ < 100);
-                            // After 1000 merges a random configuration is also assigned; the loop
-                            // still only stops once it is not tabu.
+                            // After 1000 merges a random configuration is also assigned and the
+                            // loop stops, even when that configuration is tabu.
                             if (Merges > 1000)  //deze toekenning moet onder normale omstandigheden niet voorkomen.
                             {
                                 foreach (var sdd in lsdd)
@@ -208,7 +210,7 @@ namespace DalvaNex
                     }
                 }
             }
-            foreach (StationDesignData sdd in lsdd)
+            foreach (StationDesignData sdd in lsdd.Where(sdd => sdd.InDesign))
             {
                 // The chosen design is applied and calculated once more, so the network shows the
                 // end result.
@@ -320,7 +322,7 @@ namespace DalvaNex
             }
 
             // This lowered set is the first candidate that each combination below has to beat.
-            lsdtResult = lsdd.Select(x => x.Sdt).ToList();
+            lsdtResult = lsdd.Where(x => x.InDesign).Select(x => x.Sdt).ToList();
 
             int Tries = 0;
             // For example 4 types and 3 stations in the design give 64 combinations; a double
@@ -332,7 +334,7 @@ namespace DalvaNex
                 Tries++;
                 StationDesignStatus = string.Format("Checking configuration {0} of {1}.", Tries, Total);
                 // Zip is lazy; ToList forces the assignment of each type to its station.
-                lsdlsdt.Zip(lsdd, (a, b) => b.Sdt = a).ToList();
+                lsdlsdt.Zip(lsdd.Where(x => x.InDesign), (a, b) => b.Sdt = a).ToList();
                 //eerst check ik of hij kleiner is dan de vorige set; alleen dan wordt hij doorgerekend.
                 //this is gaat relatief snel en heeft een aanzienlijke toegevoegde waarde.
                 if (((onprice && (lsdlsdt.Sum(x => x.Price) < lsdtResult.Sum(x => x.Price))) ||
@@ -342,7 +344,7 @@ namespace DalvaNex
             }
 
             StationDesignStatus = "Calculating end result.";
-            lsdtResult.Zip(lsdd, (a, b) => b.Sdt = a).ToList();
+            lsdtResult.Zip(lsdd.Where(x => x.InDesign), (a, b) => b.Sdt = a).ToList();
             CalcCheck(g, sg, lsdd, lsdt, Tdesign, Tnminone, Qnminone, out minloc);
 
             foreach (StationDesignData sdd in lsdd)     //en zet alles weer terug
@@ -649,6 +651,7 @@ namespace DalvaNex
 
             foreach (knp n in st.Parent.qt)
                 dist.Add(n, double.MaxValue);
+            dist[st.node] = 0;
             prio.Push(new Tuple<knp, double>(st.node, 0));
             visited.Add(st.node);
             while (visited.Count > 0)
@@ -661,7 +664,7 @@ namespace DalvaNex
                     // adds 1000.
                     double d = dist[i.Item1] + n.length.m / n.diameter.m;
                     knp k = i.Item1 == n.knp1 ? n.knp2 : n.knp1;
-                    if (d < dist[k] && visited.Contains(i.Item1))
+                    if (d < dist[k])
                     {
                         prio.Push(new Tuple<knp, double>(k, d));
                         visited.Add(k);
