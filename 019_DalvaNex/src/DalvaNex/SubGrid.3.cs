@@ -36,6 +36,11 @@ namespace DalvaNex
         // The same list instance is yielded each time and then changed in place; a caller that
         // keeps results must copy them.
         yield return rl;
+        if (n == 0)
+        {
+          yield break;
+        }
+
         for (var a = 0; a < n; a++)
         {
           if (!rl[a].Equals(ll.Last()))
@@ -636,9 +641,9 @@ namespace DalvaNex
           lk.Remove(k0);
         }
 
-        // Only pipes in Design state and below the largest size can grow. The max-diameter pass
-        // set the rest InService, which keeps them out.
-        lp.RemoveAll(pp => pp.material == mdl || pp.state != Pipeline.eState.Design);
+        // Only pipes in the design list and below the largest size can grow; other pipes in the
+        // branch keep their diameter.
+        lp.RemoveAll(pp => pp.material == mdl || !_designPipelines.Contains(pp));
 
         // order pipes in the branch on correction-dP * L
         if (lp.Count > 0)
