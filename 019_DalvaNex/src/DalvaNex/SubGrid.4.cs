@@ -115,7 +115,7 @@ namespace DalvaNex {
          // Order matters: feed counts are reset first, then consumers, profile consumers and pipes
          // add onto them, so a missing reset would sum onto the previous run.
          IEnumerable<Station> stations = SelectStations(usePolyFence, insideSelection);
-         ResetStationFeed(stations);
+         ResetStationFeed(Stations);
          IEnumerable<ProfileConsumer> profileConsumers = SelectProfileConsumers(usePolyFence, insideSelection);
          UpdateStationFeedFromProfileConsumer(profileConsumers);
          IEnumerable<Consumer> consumers = SelectConsumers(usePolyFence, insideSelection);
@@ -217,7 +217,7 @@ namespace DalvaNex {
       }
 
       private IEnumerable<Station> SelectStations(bool usePolyFence, bool insideSelection) {
-         // Only non-compressor stations get their feed count reset and returned.
+         // Only non-compressor stations are returned.
          IEnumerable<Station> stations = GetStations();
          if (usePolyFence == true) {
             if (insideSelection == true) {
