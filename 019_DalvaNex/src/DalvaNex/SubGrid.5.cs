@@ -85,7 +85,7 @@ namespace DalvaNex
                         ll[t] += accu[t, j];
                     }
                     // normalize over a year
-                    ll[t] *= dt.TotalMinutes * 52.0 / (CMLSettings.LastWeek - CMLSettings.FirstWeek);
+                    ll[t] *= dt.TotalMinutes * 52.0 / (CMLSettings.LastWeek - CMLSettings.FirstWeek + 1);
                 }
                 m.ML = ll.Sum();
                 int index = 0;
@@ -293,7 +293,7 @@ namespace DalvaNex
                 if ( m != null )
                 {
                     m.CML += t;
-                    m.ML += faildur;
+                    m.ML += faildur * nReservations;
                 }
             }
             finally
