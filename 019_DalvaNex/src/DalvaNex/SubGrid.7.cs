@@ -677,7 +677,7 @@ namespace DalvaNex
                     // result; it is drawn in its parent's colour.
                     if (p.remainingPressure1.Pa <= -1e9)
                     {
-                        LinesToDXF(sw, LAYER + "_L", p.Coordinates.Select(v => v.P).ToArray(), p.Parent.color, false, ref handle);
+                        LinesToDXF(sw, LAYER + "_L", p.Coordinates.Select(v => c2n(v.P)).ToArray(), p.Parent.color, false, ref handle);
 
                     }
                     else
@@ -692,13 +692,13 @@ namespace DalvaNex
                         int i = 0;
                         foreach (Color c in colors)
                         {
-                            LinesToDXF(sw, LAYER + "_L", coords[i++], c, false, ref handle);
+                            LinesToDXF(sw, LAYER + "_L", coords[i++].Select(q => c2n(q)).ToArray(), c, false, ref handle);
                         }
                     }
                 }
                 else
                 {
-                    LinesToDXF(sw, LAYER + "_L", p.Coordinates.Select(v => v.P).ToArray(), p.ThemeColor, false, ref handle);
+                    LinesToDXF(sw, LAYER + "_L", p.Coordinates.Select(v => c2n(v.P)).ToArray(), p.ThemeColor, false, ref handle);
                 }
                 if (DalvaNex.Properties.Settings.Default.ShowPipeLabel)
                 {
@@ -706,7 +706,7 @@ namespace DalvaNex
                     // the pipe length, so short pipes stay unlabelled.
                     if (g2.MeasureString(p.Code, font).ToWorld().Width < p.length.mm)
                     {
-                        TextToDXF(sw, LAYER + "_TL", p.Code, tz, p.Centre, p.CentreDirection, ContentAlignment.TopCenter, ref handle);
+                        TextToDXF(sw, LAYER + "_TL", p.Code, tz, c2n(p.Centre), p.CentreDirection, ContentAlignment.TopCenter, ref handle);
                     }
                 }
                 if (ViewInterface.ShowPipeResultsText)
@@ -718,7 +718,7 @@ namespace DalvaNex
                         if (!(g2.MeasureString(tx, font).ToWorld().Width > 0.3f * p.length.mm))
                         {
                             double ang = 0;
-                            PointD pp = p.FirstNode(ref ang);
+                            PointD pp = c2n(p.FirstNode(ref ang));
                             // Text placement flips by direction so labels sit inward from each
                             // pipe end.
                             if (Math.Abs(ang) < Math.PI / 2)
@@ -731,7 +731,7 @@ namespace DalvaNex
                             }
 
                             tx = p.ThemeString2;
-                            pp = p.LastNode(ref ang);
+                            pp = c2n(p.LastNode(ref ang));
                             if (Math.Abs(ang) < Math.PI / 2)
                             {
                                 TextToDXF(sw, LAYER, tx + "  ", tz, pp, ang, ContentAlignment.BottomRight, ref handle);
@@ -747,13 +747,13 @@ namespace DalvaNex
                         string tx = p.ThemeString;
                         if (!(g2.MeasureString(tx, font).ToWorld().Width > p.length.mm))
                         {
-                            TextToDXF(sw, LAYER, tx, tz, p.Centre, p.CentreDirection, ContentAlignment.BottomCenter, ref handle);
+                            TextToDXF(sw, LAYER, tx, tz, c2n(p.Centre), p.CentreDirection, ContentAlignment.BottomCenter, ref handle);
                         }
                     }
                 }
             }
             // Point objects are filtered by the export rectangle and converted to the target
-            // coordinate system; pipelines are written without conversion.
+            // coordinate system, as the pipelines above are.
             foreach (Station ss in Stations.Where(ss => r.Contains(ss.Position.P)))
             {
                 StationToDXF(sw, LAYER + "_S", sz, c2n(ss.Position.P), ss.ThemeColor, ref handle);
