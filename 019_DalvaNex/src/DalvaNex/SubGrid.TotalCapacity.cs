@@ -297,7 +297,7 @@ EindeIteraties:
 							// the high bound, i.e. it no longer needs all its capacity.
 							if (s.node.Restdruk > phighlim ) {
 								s.Limited = Station.eStationLimited.open;
-								s.node.TotaalVerbruik.m3h += (regulated ? s.regulator.QmaxR(s.pin,s.p).m3h : s.Qmax(s.calculatedPin,regulated).m3h);
+								s.node.TotaalVerbruik.m3h += (regulated ? s.regulator.QmaxR(s.calculatedPin,s.p).m3h : s.Qmax(s.calculatedPin,regulated).m3h);
 								s.node.Restdruk.Pa = phighlim.Pa;
 								if (LogFile != null) LogFile.WriteLine(string.Format(Messages.SubGrid28, iterlimit, s.Code, s.Limited));
 								limViol = true;
@@ -569,8 +569,8 @@ EindeIteraties:
 			
 			// Ends with a normal capacity run at the lower temperature so the grid keeps a usable
 			// result after the outage runs.
-			CapV4(CMLSettings.CapacitySettings, null, Sinks, true, false, DateTime.MinValue, CMLSettings.LowerTemperature);
-			ValidCalculationResults = true;
+			int capResult = CapV4(CMLSettings.CapacitySettings, null, Sinks, true, false, DateTime.MinValue, CMLSettings.LowerTemperature);
+			ValidCalculationResults = (capResult == 0);
 			
 			Parent.CMLInfo = string.Format(Messages.CMLInfo03, Municipality, NomPresId);
 			if (LogFile != null)
