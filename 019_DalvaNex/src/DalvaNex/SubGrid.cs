@@ -456,13 +456,15 @@ namespace DalvaNex {
                         minPa = -101325;
                         loc = p.knp2.pt;
                     }
-                    else if (p.remainingPressure1.Pa < minPa) {
-                        minPa = p.remainingPressure1.Pa;
-                        loc = p.knp1.pt;
-                    }
-                    else if (p.remainingPressure2.Pa < minPa) {
-                        minPa = p.remainingPressure2.Pa;
-                        loc = p.knp2.pt;
+                    else {
+                        if (p.remainingPressure1.Pa < minPa) {
+                            minPa = p.remainingPressure1.Pa;
+                            loc = p.knp1.pt;
+                        }
+                        if (p.remainingPressure2.Pa < minPa) {
+                            minPa = p.remainingPressure2.Pa;
+                            loc = p.knp2.pt;
+                        }
                     }
                 }
             return new Pressure() { Pa = minPa };
@@ -490,6 +492,11 @@ namespace DalvaNex {
             foreach (StationDesignData sdd in lsdd) sdd.Sdt = lsdt.Last();
             if (!CalcCheck(g, sg, lsdd, lsdt, Tdesign, Tnminone, Qnminone, out loc)) {
                 StationDesignStatus = "No solution.";
+                foreach (StationDesignData sdd in lsdd) {
+                    sdd.St.qmax.m3h = sdd.oldqmax;
+                    sdd.St.qmin.m3h = sdd.oldqmin;
+                }
+                StationDesignCleanup();
                 return;
             }
             StationDesignResults.Clear();
