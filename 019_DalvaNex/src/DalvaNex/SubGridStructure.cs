@@ -328,20 +328,20 @@ namespace DalvaNex
         #region EAN code (aansluit-ID generator)
         /// <summary>
         /// Orders codes by their leading integer first and then by the rest of the text, so "10"
-        /// sorts after "9". A code with no leading digits counts as 0. int.TryParse fails on very
-        /// long digit runs, so those also count as 0.
+        /// sorts after "9". A code with no leading digits counts as 0. decimal.TryParse fails on
+        /// digit runs beyond its range, so those also count as 0.
         /// </summary>
         private class SemiNumericComparer : IComparer<string>
         {
             public int Compare(string s1, string s2)
             {
                 // First, compare the integer part of the strings as numbers
-                int a = 0, an = 0, b = 0, bn = 0;
+                decimal a = 0, an = 0, b = 0, bn = 0;
                 Regex regex = new Regex(@"^\d+");
                 Match ma = regex.Match(s1);
                 Match mb = regex.Match(s2);
-                if (int.TryParse(ma.Value, out an)) a = an;
-                if (int.TryParse(mb.Value, out bn)) b = bn;
+                if (decimal.TryParse(ma.Value, out an)) a = an;
+                if (decimal.TryParse(mb.Value, out bn)) b = bn;
                 int compare = a.CompareTo(b);
 
                 // If they have the same number, base the comparison on the rest of the string
@@ -660,10 +660,10 @@ namespace DalvaNex
             // for each pipeline find the consumers that are contained within the bounding box of the pipe
             foreach (Pipeline l in Pipelines)
             {
-                // Design pipes are not skipped here, unlike in NodesFromPipelines. Their knp1 and
-                // knp2 would then be null.
-                if (l.state == Pipeline.eState.OutOfService  )
-                    continue; // skip state "Outofservice" pipeline		
+                // Design pipes are skipped here, as in NodesFromPipelines, because their knp1 and
+                // knp2 are null.
+                if (l.state == Pipeline.eState.OutOfService || l.state == Pipeline.eState.Design)
+                    continue; // skip state "Outofservice" en "Design" pipeline		
                 if (!capaOptions.UseProjected && l.state == Pipeline.eState.Projected)
                     continue;
 
@@ -749,6 +749,8 @@ namespace DalvaNex
             {
                 foreach (Station s in Stations)
                 {
+                    if (s.node == null)
+                        continue;
                     if (s.Limited == Station.eStationLimited.limitedMax)
                         s.node.TotaalVerbruik.m3h -=   s.calculatedQmax.m3h;
                     if (s.Limited == Station.eStationLimited.limitedMin)
