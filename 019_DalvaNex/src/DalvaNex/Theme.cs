@@ -304,9 +304,9 @@ namespace DalvaNex
                 else if (v >= MaxValue) return Colors.MinColor;
                 else
                 {
-                    // When reversed, the distance is taken from MaxValue, so low values fall near
-                    // the top of the scale. GetColor(int) reverses the index once more.
-                    iv = Colors.MinIndex + (int)(((MaxValue - v) / (MaxValue - MinValue)) * (NumberOfColors - 1));
+                    // The distance is taken from MinValue as usual; GetColor(int) reverses the
+                    // index, so low values fall near the top of the scale.
+                    iv = Colors.MinIndex + (int)(((v - MinValue) / (MaxValue - MinValue)) * (NumberOfColors - 1));
                     return GetColor(iv);
                 }
             }
