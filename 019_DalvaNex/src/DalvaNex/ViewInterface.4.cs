@@ -137,10 +137,10 @@ namespace DalvaNex
                     break;
 
                 case Theme.eThemeCategory.ENumberOfConsumers:
-                    if (ActiveSubgrid == null)
+                    if (ActiveSubgrid == null || !ActiveSubgrid.qt.Any())
                         break;
-                    // Min and Max on qt require at least one entry; there is no empty check here
-                    // as there is for the other groups.
+                    // Min and Max on qt require at least one entry; with no entries the limits
+                    // are left as they were.
                     th.ValueTypeMin = (object)ActiveSubgrid.qt.Min(knp2 => knp2.nc);
                     th.ValueTypeMax = (object)ActiveSubgrid.qt.Max(knp1 => knp1.nc);
                     break;
