@@ -1175,10 +1175,9 @@ namespace DalvaNex
                     {
                         Pipeline pipe = (Pipeline)SelectedItm;
                         GeoPointD splitPnt;
-                        // Cursor.Position is in screen coordinates, but here it is passed to
-                        // ToWorldCoordinates without being converted to picture box coordinates
-                        // first.
-                        pipe.DistanceEndNode(new GeoPointD(ToWorldCoordinates((PointD)Cursor.Position), Conversion.DisplayCoordinateSystem), out splitPnt);
+                        // Cursor.Position is in screen coordinates, so it is converted to picture
+                        // box coordinates before being passed to ToWorldCoordinates.
+                        pipe.DistanceEndNode(new GeoPointD(ToWorldCoordinates((PointD)MyPictureBox.PointToClient(Cursor.Position)), Conversion.DisplayCoordinateSystem), out splitPnt);
                         _ptStart = ToScreenCoordinates(splitPnt.P);
                         Cursor.Position = MyPictureBox.PointToScreen((Point)_ptStart);
                         MyPictureBox.Cursor = MouseCursors.MovePipeline(pipe, _ptStart, drawSnapped);
