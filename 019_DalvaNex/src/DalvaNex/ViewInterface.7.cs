@@ -177,9 +177,8 @@ namespace DalvaNex
           break;
         case eMouseMode.moveObject:
           {
-            // When snap mode is on, the stored snap point is used even if the cursor has not
-            // snapped.
-            PointD snapped = SnapMode ? _snapPointWorld : ToWorldCoordinates(pt);
+            // When snap mode is on and the cursor has snapped, the stored snap point is used.
+            PointD snapped = CurrentSnapPointWorld(pt);
             if (SelectedItm is Pipeline)
             {
               // Pipes move by an offset rather than to a point: the new position is the old
@@ -397,6 +396,7 @@ namespace DalvaNex
           }
           else if (Control.ModifierKeys == Keys.Alt && !_fenceClosed && Fence.Count > 2 && PointExt.Distance(ToScreenCoordinates(Fence[0].P), pt) < _snapTolerance)
           {
+            _snapPointWorld = Fence[0].P;
             _snapPointScreen = ToScreenCoordinates(Fence[0].P);
             _snapped = eSnap.Snapped;
             Cursor.Position = MyPictureBox.PointToScreen(_snapPointScreen);
