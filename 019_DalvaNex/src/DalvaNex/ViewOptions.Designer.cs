@@ -318,6 +318,8 @@ namespace DalvaNex
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.PreserveWhitespace = true;
+                try
+                {
                 doc.Load(FilePath);
                 using (XmlReader reader = XmlReader.Create(FilePath, XmlImport.Settings))
                 {
@@ -331,6 +333,8 @@ namespace DalvaNex
                     temperatureUnitsSettings.ReadXML(node.ChildNodes[5]);
                     decimalSettings.ReadXML(node.ChildNodes[6]);
                 }
+                }
+                catch (Exception) { }
             }
         }
 
