@@ -199,8 +199,8 @@ namespace DalvaNex {
                 case eActionDescriptor.ConstructPipeline:   return o == null || o is ConstructPipelineData;
                 // Unlike the build kinds, a split needs an actual bool. False means removal.
                 case eActionDescriptor.SplitPipeline:       return o is bool;
+                case eActionDescriptor.ValveState:          return o is Valve.eState;
                 case eActionDescriptor.BypassState:
-                case eActionDescriptor.ValveState:
                 case eActionDescriptor.ConsumerState:
                 case eActionDescriptor.ProfileConsumerState:        return o is bool;
                 case eActionDescriptor.LeakBuild:           return o is double;
@@ -389,7 +389,7 @@ namespace DalvaNex {
                         Pipeline spl = items.Where(x => x is Pipeline).OrderBy(x => (x as Pipeline).DistanceToPoint(ap)).FirstOrDefault() as Pipeline;
                         // The second end of the bypass is looked up around NodeB in the whole
                         // grid, regardless of the subgrid.
-                        Pipeline spl2 = Parent.MyGrid.SearchItem(bbd.NodeB, 1000.0).Where(x => x is Pipeline).OrderBy(x => (x as Pipeline).DistanceToPoint(ap)).FirstOrDefault() as Pipeline;
+                        Pipeline spl2 = Parent.MyGrid.SearchItem(bbd.NodeB, 1000.0).Where(x => x is Pipeline).OrderBy(x => (x as Pipeline).DistanceToPoint(bbd.NodeB)).FirstOrDefault() as Pipeline;
                         // Both ends of a bypass must lie on pipelines of the same subgrid;
                         // otherwise no bypass is built.
                         if(spl != null && spl2 != null && spl.Parent != spl2.Parent)
@@ -514,8 +514,9 @@ namespace DalvaNex {
                 // an empty list, MatDiam stays null and ToString then fails.
                 if(MatDiam == null)
                     MatDiam = sg.materials.FirstOrDefault();
+                // Without a length the existing one is kept; with none to keep, the parse fails.
                 if(ss.Length < 2)
-                    return true;
+                    return L != null;
                 double l;
                 // Parsing uses the current culture, so the decimal separator depends on the
                 // machine settings.
@@ -554,13 +555,15 @@ namespace DalvaNex {
                 if(!string.IsNullOrWhiteSpace(ss[0]))
                     Id = ss[0];
                 double p;
-                // A number that cannot be read leaves P or Q null while still returning true.
+                // A number that cannot be read makes the parse fail.
                 // GetAsset reads csdata.P.Pa and csdata.Q.m3h without a null check.
-                if(double.TryParse(ss[1], out p))
-                    P = new Pressure { Pa = p };
+                if(!double.TryParse(ss[1], out p))
+                    return false;
+                P = new Pressure { Pa = p };
                 double q;
-                if(double.TryParse(ss[2], out q))
-                    Q = new Flow { m3h = q };
+                if(!double.TryParse(ss[2], out q))
+                    return false;
+                Q = new Flow { m3h = q };
                 return true;
             }
 
@@ -676,8 +679,9 @@ namespace DalvaNex {
                 // then built with a null material.
                 MatDiam = sg.materials.Find(x => x.name == ss[1]);
                 double l;
-                if(double.TryParse(ss[2], out l))
-                    L = new Length { m = l };
+                if(!double.TryParse(ss[2], out l))
+                    return false;
+                L = new Length { m = l };
                 return true;
             }
 
