@@ -24,6 +24,7 @@ namespace DalvaNex
         public Grid MyGrid;
         private Finance MyFinance;
         private bool filtered = true;
+        private bool calculating = false;
         private List<MaterialDiameter> Target = new List<MaterialDiameter>();
         private Finance.Construction Solution = new Finance.Construction();
         public frmFinance()
@@ -60,6 +61,7 @@ namespace DalvaNex
         }
         private void btnUpdate_Click(object sender, EventArgs e)
         {
+            if (calculating) return;
             var p = new List<Pipeline>();
             foreach (SubGrid sg in clbSubGrids.CheckedItems)
             {
@@ -90,6 +92,7 @@ namespace DalvaNex
             }
             if (rbAngles.Checked) System.Windows.Forms.MessageBox.Show(Properties.Messages.frmFinance04);
 
+            calculating = true;
             Cursor = Cursors.WaitCursor;
 
             Thread t = null;
@@ -107,6 +110,7 @@ namespace DalvaNex
                 Application.DoEvents();
             }
 
+            calculating = false;
             Cursor = Cursors.Default;
 
             financeBindingSource.ResetBindings(false);
@@ -131,18 +135,21 @@ namespace DalvaNex
         }
         private void btnGenerate_Click(object sender, EventArgs e)
         {
+            if (calculating) return;
             MyFinance.Generate(MyGrid);
             financeBindingSource.ResetBindings(false);
             tsslComplete.Text = Properties.Messages.frmFinance01;
         }
         private void btnInitialize_Click(object sender, EventArgs e)
         {
+            if (calculating) return;
             MyFinance.Initialize(MyGrid);
             financeBindingSource.ResetBindings(false);
             tsslComplete.Text = Properties.Messages.frmFinance01;
         }
         private void btnImport_Click(object sender, EventArgs e)
         {
+            if (calculating) return;
             if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             // The two dialogs share a file name so a later export defaults to the imported file.
             saveFileDialog1.FileName = openFileDialog1.FileName;
