@@ -475,7 +475,8 @@ namespace DalvaNex
                     if ((CalculationType == GreenPlus.eGreenPlusCalculationType.jump) && (cmbSupplier.SelectedItem != null))
                     {
                         GreenPlusSettings.Supplier = (ProfileConsumer)cmbSupplier.SelectedItem;
-                        if (String.IsNullOrWhiteSpace(edtQbefore.Text))
+                        double qbefore, qafter;
+                        if (String.IsNullOrWhiteSpace(edtQbefore.Text) || !double.TryParse(edtQbefore.Text, out qbefore))
                         {
                             GreenPlusSettings.Qbefore.SetValueInUnit(0.0, ViewOptions.Instance.FlowUnits);
                             edtQbefore.Text = "0";
@@ -485,16 +486,16 @@ namespace DalvaNex
                             // The sign flips because the user enters supplier flow as a positive
                             // number while settings store it negative. Line 458 flips it back for
                             // display.
-                            GreenPlusSettings.Qbefore.SetValueInUnit(-1.0 * Convert.ToDouble(edtQbefore.Text), ViewOptions.Instance.FlowUnits);
+                            GreenPlusSettings.Qbefore.SetValueInUnit(-1.0 * qbefore, ViewOptions.Instance.FlowUnits);
                         }
-                        if (String.IsNullOrWhiteSpace(edtQafter.Text))
+                        if (String.IsNullOrWhiteSpace(edtQafter.Text) || !double.TryParse(edtQafter.Text, out qafter))
                         {
                             GreenPlusSettings.Qafter.SetValueInUnit(0.0, ViewOptions.Instance.FlowUnits);
                             edtQafter.Text = "0";
                         }
                         else
                         {
-                            GreenPlusSettings.Qafter.SetValueInUnit(-1.0 * Convert.ToDouble(edtQafter.Text), ViewOptions.Instance.FlowUnits);
+                            GreenPlusSettings.Qafter.SetValueInUnit(-1.0 * qafter, ViewOptions.Instance.FlowUnits);
                         }
                     }
                     if (SingleHour)
@@ -559,7 +560,7 @@ namespace DalvaNex
                         rbSelection.Checked = true;
                     else
                         rbSingleHour.Checked = true;
-                    if (_fullProfile)
+                    if (!_fullProfile)
                     {
                         udStartHour.Value = GreenPlusSettings.StartHour;
                         udStart.Value = GreenPlusSettings.StartDay;
@@ -787,6 +788,7 @@ namespace DalvaNex
             Series sqin, sfin, spin;
             InitializeSeries(serie, out sqin, out sfin, out spin);
             SubGrid mygrid = io.Parent;
+            if (mygrid.greenPlusResults == null) return;
             if (io is Station)
             {
                 Station ist = (Station)io;
@@ -860,6 +862,7 @@ namespace DalvaNex
             if (serie == 0) io = iioA; else io = iioB;
             if (io == null) return;
             SubGrid mygrid = io.Parent;
+            if (mygrid.greenPlusResults == null) return;
             // Nothing is plotted for a component whose results have no hours. The series then keep
             // their old points.
             int len = mygrid.greenPlusResults.Hours.Count;
