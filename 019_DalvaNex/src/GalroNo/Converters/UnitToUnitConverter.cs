@@ -131,7 +131,7 @@ namespace GalroNo.Converters
         Units.Instance.GCV = GlobalActiveSubGrid.ActiveSubGrid.Gas.Hi;
         Units.Instance.Density = GlobalActiveSubGrid.ActiveSubGrid.Gas.Dens;
       }
-      // Text that does not parse returns 0. Only the first three parameter parts are read here.
+      // Text that does not parse returns 0. Of the fourth parameter part only a leading minus is read here.
       if (double.TryParse((string)value, out double doubleValue))
       {
         var param = ((string)parameter).ToUpperInvariant().Split('|');
@@ -139,28 +139,29 @@ namespace GalroNo.Converters
         var paramType = param[0];
         var paramInputUnitName = param[1].Replace('_', ' ');
         var paramOutputUnitName = param[2].Replace('_', ' ');
+        var sign = param.Length > 3 && param[3].StartsWith("-") ? -1d : 1d;
 
         switch (paramType)
         {
           case "LENGTH":
             // Output and input units are swapped, so the result comes back in the stored unit.
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Length), converter.GetUnitByName(paramInputUnitName, UnitType.Length), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Length), converter.GetUnitByName(paramInputUnitName, UnitType.Length), doubleValue);
           case "DIAMETER":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Diameter), converter.GetUnitByName(paramInputUnitName, UnitType.Diameter), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Diameter), converter.GetUnitByName(paramInputUnitName, UnitType.Diameter), doubleValue);
           case "FLOW":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Flow), converter.GetUnitByName(paramInputUnitName, UnitType.Flow), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Flow), converter.GetUnitByName(paramInputUnitName, UnitType.Flow), doubleValue);
           case "PRESSURE":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Pressure), converter.GetUnitByName(paramInputUnitName, UnitType.Pressure), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Pressure), converter.GetUnitByName(paramInputUnitName, UnitType.Pressure), doubleValue);
           case "PRESSUREGRADIENT":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.PressureGradient), converter.GetUnitByName(paramInputUnitName, UnitType.PressureGradient), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.PressureGradient), converter.GetUnitByName(paramInputUnitName, UnitType.PressureGradient), doubleValue);
           case "TEMPERATURE":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Temperature), converter.GetUnitByName(paramInputUnitName, UnitType.Temperature), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Temperature), converter.GetUnitByName(paramInputUnitName, UnitType.Temperature), doubleValue);
           case "VELOCITY":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Velocity), converter.GetUnitByName(paramInputUnitName, UnitType.Velocity), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Velocity), converter.GetUnitByName(paramInputUnitName, UnitType.Velocity), doubleValue);
           case "ENERGY":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Energy), converter.GetUnitByName(paramInputUnitName, UnitType.Energy), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Energy), converter.GetUnitByName(paramInputUnitName, UnitType.Energy), doubleValue);
           case "VOLUME":
-            return Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Volume), converter.GetUnitByName(paramInputUnitName, UnitType.Volume), doubleValue);
+            return sign * Units.Convert(converter.GetUnitByName(paramOutputUnitName, UnitType.Volume), converter.GetUnitByName(paramInputUnitName, UnitType.Volume), doubleValue);
           default:
             return 0d;
         }
