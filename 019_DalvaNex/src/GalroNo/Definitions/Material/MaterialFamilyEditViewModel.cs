@@ -50,6 +50,6 @@ namespace GalroNo.Definitions.Material
         /// Disables OK until the name differs from the stored one, so saving an unchanged name
         /// never triggers the duplicate check.
         /// </summary>
-        protected override bool OnOkCanExecute() => Name != _family.Name;
+        protected override bool OnOkCanExecute() => !string.IsNullOrWhiteSpace(Name) && Name != _family.Name;
     }
 }
