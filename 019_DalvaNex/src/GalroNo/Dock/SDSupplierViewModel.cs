@@ -50,7 +50,7 @@ namespace GalroNo.Dock
             _subGrid = supplier.Calc.Parent;
             // DefaultLCDefinition is added after the sub-grid's own definitions, so it is always
             // the last entry in the list.
-            List<ILargeCustomerDefinition> largeCustomerDefinitions = new((IEnumerable<ILargeCustomerDefinition>)_subGrid?.LargeCustomerDefinitions)
+            List<ILargeCustomerDefinition> largeCustomerDefinitions = new((IEnumerable<ILargeCustomerDefinition>)_subGrid?.LargeCustomerDefinitions ?? Enumerable.Empty<ILargeCustomerDefinition>())
                 { DefaultLCDefinition };
             LargeCustomerDefinitions = largeCustomerDefinitions;
             Supplier = new SupplierWrapper(supplier, undoRedo, service.UpdateVisuals);
