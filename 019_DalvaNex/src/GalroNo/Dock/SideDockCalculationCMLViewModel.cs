@@ -50,8 +50,9 @@ public class SideDockCalculationCMLViewModel : SideDockCalculationsViewModelBase
     /// </summary>
     public SideDockCalculationCMLViewModel(IIreneService service)
         {
+        var globalActiveSubGrid = GlobalActiveSubGrid.ActiveSubGrid;
         Grid = service.Grid;
-        ActiveSubGrid = GlobalActiveSubGrid.ActiveSubGrid;
+        ActiveSubGrid = globalActiveSubGrid ?? GlobalActiveSubGrid.ActiveSubGrid;
         GlobalActiveSubGrid.ActiveSubGridChanged.OnEventAsync += GlobalActiveSubGrid_ActiveSubGridChanged;
         }
 
