@@ -123,10 +123,10 @@ public class SideDockViewModel : ViewModelBase
     public SideDockViewModel(object propData, DockSide dockSide, UndoRedo undoRedo, IIreneService ireneService)
     {
         DockSide = dockSide == Dock.DockSide.Left ? "left" : "right";
-        SetPropView(propData, undoRedo);
-        // IreneService is assigned after SetPropView, and SetPropView may run at once on the UI
-        // thread, so the first property view model can receive a null service.
+        // IreneService is assigned before SetPropView, because SetPropView may run at once on the
+        // UI thread and the first property view model needs the service.
         IreneService = ireneService;
+        SetPropView(propData, undoRedo);
     }
 
     public void RefreshSideDock(UndoRedo undoRedo)
@@ -308,8 +308,8 @@ public class SideDockViewModel : ViewModelBase
             case "right":
                 DockContentColumn = 1;
                 DockButtonColumn = 0;
-                Column0Width = "10";
-                Column1Width = "25";
+                Column0Width = "25";
+                Column1Width = "auto";
                 DockButtonOpenText = ">";
                 DockButtonCloseText = "<";
                 break;
