@@ -287,6 +287,24 @@ namespace GalroNo.Utilities
             q = q.Replace("LimitedMin", "ZaldeRex.Enums.eStationLimited.limitedMin");
             q = q.Replace("LimitedClosed", "ZaldeRex.Enums.eStationLimited.closed");
 
+            q = q.Replace("Calc.Pupstream.Pa", "Calc.Pin_Pa");
+            q = q.Replace("Calc.Pupstream.hPa", "Calc.Pin_Pa/100");
+            q = q.Replace("Calc.Pupstream.kPa", "Calc.Pin_Pa/1000");
+            q = q.Replace("Calc.Pupstream.MPa", "Calc.Pin_Pa/1000000");
+            q = q.Replace("Calc.Pupstream.mbar", "Calc.Pin_Pa/100");
+            q = q.Replace("Calc.Pupstream.bara", "(Calc.Pin_Pa+101325.0)/100000");
+            q = q.Replace("Calc.Pupstream.bar", "Calc.Pin_Pa/100000");
+            q = q.Replace("Calc.Pupstream.psi", "Calc.Pin_Pa/6894.76");
+
+            q = q.Replace("Calc.Pdownstream.Pa", "Calc.P_Pa");
+            q = q.Replace("Calc.Pdownstream.hPa", "Calc.P_Pa/100");
+            q = q.Replace("Calc.Pdownstream.kPa", "Calc.P_Pa/1000");
+            q = q.Replace("Calc.Pdownstream.MPa", "Calc.P_Pa/1000000");
+            q = q.Replace("Calc.Pdownstream.mbar", "Calc.P_Pa/100");
+            q = q.Replace("Calc.Pdownstream.bara", "(Calc.P_Pa+101325.0)/100000");
+            q = q.Replace("Calc.Pdownstream.bar", "Calc.P_Pa/100000");
+            q = q.Replace("Calc.Pdownstream.psi", "Calc.P_Pa/6894.76");
+
             q = q.Replace("Pupstream.Pa", "Pinnom_Pa");
             q = q.Replace("Pupstream.hPa", "Pinnom_Pa/100");
             q = q.Replace("Pupstream.kPa", "Pinnom_Pa/1000");
@@ -317,24 +335,6 @@ namespace GalroNo.Utilities
             q = q.Replace("Calc.Flow.m3h", "Calc.Q_m3h");
             q = q.Replace("Calc.Flow.m3s", "Calc.Q_m3h/3600");
             q = q.Replace("Calc.Flow.m3y", "Calc.Q_m3h*24.0*365.0");
-
-            q = q.Replace("Calc.Pupstream.Pa", "Calc.Pin_Pa");
-            q = q.Replace("Calc.Pupstream.hPa", "Calc.Pin_Pa/100");
-            q = q.Replace("Calc.Pupstream.kPa", "Calc.Pin_Pa/1000");
-            q = q.Replace("Calc.Pupstream.MPa", "Calc.Pin_Pa/1000000");
-            q = q.Replace("Calc.Pupstream.mbar", "Calc.Pin_Pa/100");
-            q = q.Replace("Calc.Pupstream.bara", "(Calc.Pin_Pa+101325.0)/100000");
-            q = q.Replace("Calc.Pupstream.bar", "Calc.Pin_Pa/100000");
-            q = q.Replace("Calc.Pupstream.psi", "Calc.Pin_Pa/6894.76");
-
-            q = q.Replace("Calc.Pdownstream.Pa", "Calc.P_Pa");
-            q = q.Replace("Calc.Pdownstream.hPa", "Calc.P_Pa/100");
-            q = q.Replace("Calc.Pdownstream.kPa", "Calc.P_Pa/1000");
-            q = q.Replace("Calc.Pdownstream.MPa", "Calc.P_Pa/1000000");
-            q = q.Replace("Calc.Pdownstream.mbar", "Calc.P_Pa/100");
-            q = q.Replace("Calc.Pdownstream.bara", "(Calc.P_Pa+101325.0)/100000");
-            q = q.Replace("Calc.Pdownstream.bar", "Calc.P_Pa/100000");
-            q = q.Replace("Calc.Pdownstream.psi", "Calc.P_Pa/6894.76");
             return q;
         }
 
@@ -404,6 +404,7 @@ namespace GalroNo.Utilities
             q = q.Replace("Qcalc.", "Calc.Flow.");
             q = q.Replace("cState", "Calc.State");
             q = q.Replace("cState", "Calc.State");
+            q = q.Replace("Calc.IsConnected", "Connected");
             q = q.Replace("Connected", "Calc.IsConnected");
             q = q.Replace("CdefName", "ConsumerDef");
             q = q.Replace("ProfileName", "ProfileDef");
