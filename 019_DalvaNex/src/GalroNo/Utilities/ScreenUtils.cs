@@ -148,11 +148,11 @@ namespace GalroNo.Utilities
             var assetsScreen = GetScreenForDialog().WorkingArea;
             int diff = Math.Abs(mainScreen.Top - assetsScreen.Top);
             // The result is offset by MARGIN (scaled) from the top of the target screen. The pixel
-            // difference is scaled only when the target lies above the main screen.
+            // difference is scaled whether the target lies above or below the main screen.
             return (GetPrimaryScreenScale() * MARGIN)
                 + (mainScreen.Top > assetsScreen.Top
                 ? (mainScreen.Top - (GetPrimaryScreenScale() * diff))
-                : mainScreen.Top + diff);
+                : mainScreen.Top + (GetPrimaryScreenScale() * diff));
         }
 
         public static double GetLeftSecondScreen()
@@ -164,7 +164,7 @@ namespace GalroNo.Utilities
             return (GetPrimaryScreenScale() * MARGIN)
                 + (mainScreen.Left > assetsScreen.Left
                 ? (mainScreen.Left - (GetPrimaryScreenScale() * diff))
-                : mainScreen.Left + diff);
+                : mainScreen.Left + (GetPrimaryScreenScale() * diff));
         }
     }
 }
