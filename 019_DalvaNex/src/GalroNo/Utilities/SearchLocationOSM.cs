@@ -66,11 +66,11 @@ namespace GalroNo.Utilities
         }
 
         protected override Uri CreateRequest(string queryString)
-            => new Uri(String.Format(searchUrl, queryString.Replace(' ', '+')));
+            => new Uri(String.Format(searchUrl, Uri.EscapeDataString(queryString)));
 
         protected override HttpClient GetHttpClient(HttpClientHandler httpClientHandler)
         {
-            HttpClient client = new HttpClient(httpClientHandler);
+            HttpClient client = new HttpClient(httpClientHandler, disposeHandler: false);
             string userAgent = GetUserAgent();
             // Nominatim's usage policy requires an identifying User-Agent header.
             client.DefaultRequestHeaders.Add("User-Agent", userAgent);
