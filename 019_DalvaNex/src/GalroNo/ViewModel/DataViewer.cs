@@ -135,12 +135,14 @@ public class MyStation : NotifyPropertyChanges
     }
 
     /// <summary>
-    /// Only the state texts are raised here. Energy is not refreshed when the flow changes.
+    /// The state texts, the regulator name and the energy are raised here.
     /// </summary>
     public void StationChanged(object? sender, PropertyChangedEventArgs e)
     {
         RaisePropertyChanged(nameof(StateString));
         RaisePropertyChanged(nameof(CalcStateString));
+        RaisePropertyChanged(nameof(RegulatorName));
+        RaisePropertyChanged(nameof(Energy));
     }
 }
 
