@@ -29,7 +29,7 @@ namespace GalroNo.ViewModel
         {
             string Extension = System.IO.Path.GetExtension(_fileName);
             bool FileOkay = false;
-            switch(Extension)
+            switch(Extension?.ToLowerInvariant())
             {
                 case ".dwg":
                     FileOkay = DWGImport.IsFileOk(_fileName);
