@@ -33,12 +33,12 @@ namespace GalroNo.Wrapper {
             set { SetValueAndAccept<TimeSpan>(value); }
         }
         /// <summary>
-        /// The property name differs from the model member, so this reads the DownTime original
-        /// only if the base lookup uses the caller name. Keep this in mind before renaming.
+        /// The property name differs from the model member, so this passes "DownTime" explicitly
+        /// to read the DownTime original. Keep this in mind before renaming.
         /// </summary>
         public TimeSpan DownTimeRateOriginalValue {
 
-            get { return (TimeSpan)GetOriginalValue<TimeSpan>(); }
+            get { return (TimeSpan)GetOriginalValue<TimeSpan>("DownTime"); }
         }
         public bool DownTimeRateIsChanged {
 
