@@ -204,7 +204,7 @@ namespace GalroNo.Wrapper
         /// <summary>
         /// Gets the original maximum output energy of <see cref="IStation"/>.
         /// </summary>
-        public double Emax_kWOriginalValue => GetOriginalValue<double>(nameof(Emin_kW));
+        public double Emax_kWOriginalValue => -1.0 * GetOriginalValue<double>(nameof(Emin_kW));
         /// <summary>
         /// Gets a value indicating whether the maximum output energy of <see cref="IStation"/> was changed.
         /// </summary>
@@ -235,7 +235,7 @@ namespace GalroNo.Wrapper
         /// <summary>
         /// Gets the original minimum output energy of <see cref="IStation"/>.
         /// </summary>
-        public double Emin_kWOriginalValue => GetOriginalValue<double>(nameof(Emax_kW));
+        public double Emin_kWOriginalValue => -1.0 * GetOriginalValue<double>(nameof(Emax_kW));
         /// <summary>
         /// Gets a value indicating whether the minimum output energy of <see cref="IStation"/> was changed.
         /// </summary>
@@ -262,7 +262,7 @@ namespace GalroNo.Wrapper
         /// <summary>
         /// Gets the original maximum output flowrate of <see cref="IStation"/>.
         /// </summary>
-        public double Qmax_m3hOriginalValue => GetOriginalValue<double>(nameof(Qmin_m3h));
+        public double Qmax_m3hOriginalValue => -1.0 * GetOriginalValue<double>(nameof(Qmin_m3h));
         /// <summary>
         /// Gets a value indicating whether the maximum output flowrate of <see cref="IStation"/> was changed.
         /// </summary>
@@ -288,7 +288,7 @@ namespace GalroNo.Wrapper
         /// <summary>
         /// Gets the original minimum output flowrate of <see cref="IStation"/>.
         /// </summary>
-        public double Qmin_m3hOriginalValue => GetOriginalValue<double>(nameof(Qmax_m3h));
+        public double Qmin_m3hOriginalValue => -1.0 * GetOriginalValue<double>(nameof(Qmax_m3h));
         /// <summary>
         /// Gets a value indicating whether the minimum output flowrate of <see cref="IStation"/> was changed.
         /// </summary>
