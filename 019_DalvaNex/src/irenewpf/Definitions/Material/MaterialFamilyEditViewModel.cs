@@ -55,9 +55,8 @@ namespace irenewpf.Definitions.Material
 
         protected override bool OnOkCanExecute()
         {
-            // OK is enabled only when the name differs from the current one, including when it is
-            // blank.
-            return (Name != _family.Name);
+            // OK is enabled only when the name is not blank and differs from the current one.
+            return !string.IsNullOrWhiteSpace(Name) && (Name != _family.Name);
         }
 
         #endregion
