@@ -83,11 +83,21 @@ public static class FenceUtils
             // Only families whose name is not already in the destination are added. In the
             // renaming path, clashing names were already given suffixes, so all source families
             // pass. In the Transporter path, families kept a name that exists in the destination
-            // stay behind.
-            foreach (var materialFamily in source.Families.Where(mf => !destination.Families.Any(x => x.Name.Equals(mf.Name, sc))))
+            // stay behind, and the source materials that refer to them move to the destination
+            // family of that name.
+            foreach (var materialFamily in source.Families)
             {
-                materialFamily.Idx = ++maxIdx;
-                destination.Families.Add(materialFamily);
+                var destinationFamily = destination.Families.FirstOrDefault(x => x.Name.Equals(materialFamily.Name, sc));
+                if (destinationFamily == null)
+                {
+                    materialFamily.Idx = ++maxIdx;
+                    destination.Families.Add(materialFamily);
+                    continue;
+                }
+                foreach (var material in source.Materials.Where(m => m.Family == materialFamily))
+                {
+                    material.Family = destinationFamily;
+                }
             }
         }
 
