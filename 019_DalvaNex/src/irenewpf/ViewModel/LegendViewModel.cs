@@ -125,8 +125,8 @@ namespace irenewpf.ViewModel
             _theme.RefreshLegend();
             // Assigning through the backing fields here avoids the setters, which would write back
             // into the theme and trigger a full theme refresh.
-            SetProperty(ref _minValueLegenda, _theme.MinValueLegenda);
-            SetProperty(ref _maxValueLegenda, _theme.MaxValueLegenda);
+            SetProperty(ref _minValueLegenda, _theme.MinValueLegenda, nameof(MinValueLegenda));
+            SetProperty(ref _maxValueLegenda, _theme.MaxValueLegenda, nameof(MaxValueLegenda));
             this.UpdateLegend();
         }
         #endregion public methods
