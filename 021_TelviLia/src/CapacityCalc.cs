@@ -1114,11 +1114,12 @@ namespace TelviLia
                         station.Calc.Node.Qtot_m3h -= station.Qmin_m3h;
                 }
             }
-            // The three consumer kinds run at once and all add to knp.Qtot_m3h. This relies on
-            // those additions not racing on the same nodes.
+            // The three consumer kinds run one at a time, since all add to knp.Qtot_m3h and
+            // may share nodes, and the profile pass also adds nodes to the tree.
             Parallel.Invoke(new ParallelOptions
             {
-                CancellationToken = cancellationToken
+                CancellationToken = cancellationToken,
+                MaxDegreeOfParallelism = 1
             }, () =>
             {
                 AddConsumers(qt, subGrid, settings, progress, cancellationToken);
@@ -1547,6 +1548,7 @@ namespace TelviLia
             public IList<Pipe> PipesB = new List<Pipe>(3);
             public Pipe pr;
             public double dq;
+            public int idx;
         }
 
         /// <summary>
@@ -1645,6 +1647,7 @@ namespace TelviLia
                 node.n = c++;
                 hcSolverData._nodes.Add(new Node()
                 {
+                    idx = node.n,
                     IsPressureNode = node.ns > 0,
                     q = node.Qtot_m3h,
                     p = hcSolverData._settings.UseHeight ? Pcorr2(node.P_Pa, node.Height_m, hcSolverData) : ToBara2(node.P_Pa)
@@ -2148,8 +2151,8 @@ namespace TelviLia
             public void FillStationData(IList<IStation> stations, Node A, Node B, HCSolverData hcSolverData)
             {
                 // Finds regulator stations at the mesh ends, using the solver node index.
-                stA = stations.FirstOrDefault(s => s.Calc.IsConnected && s.Calc.Node.n == hcSolverData._nodes.IndexOf(A) && s.Calc.State == Enums.eStationLimited.Normal && s.Regulator != null);
-                stB = stations.FirstOrDefault(s => s.Calc.IsConnected && s.Calc.Node.n == hcSolverData._nodes.IndexOf(B) && s.Calc.State == Enums.eStationLimited.Normal && s.Regulator != null);
+                stA = stations.FirstOrDefault(s => s.Calc.IsConnected && s.Calc.Node.n == A.idx && s.Calc.State == Enums.eStationLimited.Normal && s.Regulator != null);
+                stB = stations.FirstOrDefault(s => s.Calc.IsConnected && s.Calc.Node.n == B.idx && s.Calc.State == Enums.eStationLimited.Normal && s.Regulator != null);
 
                 if(stA != null || stB != null)
                 {
