@@ -95,7 +95,7 @@ public static class EnergyTools
                 if (sc.Emax_kW == 0)
                 {
                     sc.Emax_kW = Units.Convert(units.ECubicMetersPerHour, units.EKiloWatt, sc.Qmax_m3h);
-                    // Ebase_kW is recalculated only from the Emax_kW check, so a definition with
+                    // In this branch Ebase_kW is recalculated without its own check, so a definition with
                     // Emax_kW zero but a nonzero Ebase_kW has its base energy overwritten from
                     // Qbase_m3h.
                     sc.Ebase_kW = Units.Convert(units.ECubicMetersPerHour, units.EKiloWatt, sc.Qbase_m3h);
@@ -103,7 +103,10 @@ public static class EnergyTools
                 else
                 {
                     sc.Qmax_m3h = Units.Convert(units.EKiloWatt, units.ECubicMetersPerHour, sc.Emax_kW);
-                    sc.Qbase_m3h = Units.Convert(units.EKiloWatt, units.ECubicMetersPerHour, sc.Ebase_kW);
+                    if (sc.Ebase_kW == 0)
+                        sc.Ebase_kW = Units.Convert(units.ECubicMetersPerHour, units.EKiloWatt, sc.Qbase_m3h);
+                    else
+                        sc.Qbase_m3h = Units.Convert(units.EKiloWatt, units.ECubicMetersPerHour, sc.Ebase_kW);
                 }
             }
             else
