@@ -727,7 +727,7 @@ namespace TelviLia
 					// to the before-flow and the bisection range is seeded. The range runs from
 					// the supplier's current Pmax down to the subgrid minimal pressure, and the
 					// search starts at their midpoint.
-					if ((supplier.Qpeak_m3h == Qafter_m3h) && (Pmin2 < P_P2(MinCalcP_Pa(supplierSubGrid))))
+					if ((supplier.Qpeak_m3h == Qafter_m3h) && (Pmin2 < P_P2(supplierSubGrid.MinimalPressure_Pa)))
 					{
 						supplier.Qpeak_m3h = Qbefore_m3h;
 						PmaxHigh_Pa = supplier.Pmax_Pa;
@@ -1374,9 +1374,9 @@ namespace TelviLia
 						lock (_bufferLock)
 							hr.Equilibrium = false;
 						// Converts the buffered volume into a pressure shift over the buffer's
-						// geometric volume, with a 1e-5 bar-to-Pa factor. The same shift is added
+						// geometric volume, with a 1e5 bar-to-Pa factor. The same shift is added
 						// to every pipe, station and consumer pressure in that buffer.
-						double p = Qbuffer[iT] / buffer[0] * 1e-5;
+						double p = Qbuffer[iT] / buffer[0] * 1e5;
 						foreach (var p1 in hr.HourlyData.MainResults!.Where(kv => kv.Key.Calc.Node1 is not null && kv.Key.Calc.Node1.buffer == buffer))
 						{
 							p1.Value.P1_Pa += p;
@@ -1649,7 +1649,7 @@ namespace TelviLia
 			// The mean-pressure term is guarded against a zero sum so that two zero absolute
 			// pressures give a volume of 0 instead of a division by zero. The factor 273.15 / (t +
 			// 273.15) scales the volume to 0 °C. At 15 °C that factor is 273.15 / 288.15 ≈ 0.948.
-			double Pmbara = ((p1bara + p2bara) == 0) ? 0 : ((p1bara + p2bara) + (p1bara * p2bara) / (p1bara + p2bara)) * (2.0 / 3.0) * (273.15 / (t_Celsius + 273.15));
+			double Pmbara = ((p1bara + p2bara) == 0) ? 0 : ((p1bara + p2bara) - (p1bara * p2bara) / (p1bara + p2bara)) * (2.0 / 3.0) * (273.15 / (t_Celsius + 273.15));
 
 			// The geometric pipe volume π/4·D²·L is multiplied by the temperature-scaled pressure
 			// term. For D = 0.1 m and L = 100 m the geometric part is 0.785 m³.
