@@ -339,7 +339,7 @@ namespace TelviLia
         {
             // This holds the best distance seen in any earlier subgrid. A subgrid wins only if its
             // closest object is strictly nearer, so on a tie the earlier subgrid is kept.
-            var initialDistance = double.MaxValue;
+            var initialDistance = tolMM;
             ISubGrid? result = null;
 
             // tolMM is not reset per subgrid. It shrinks to the smallest distance found so far
@@ -402,9 +402,8 @@ namespace TelviLia
                     }
                 }
 
-                // If no object lies within the input tolerance, tolMM keeps its input value. The
-                // first subgrid is then chosen whenever that value is below double.MaxValue. With
-                // no subgrids at all, null is returned.
+                // If no object lies within the input tolerance, tolMM keeps its input value and no
+                // subgrid is chosen. With no subgrids at all, null is returned.
                 if (tolMM < initialDistance)
                 {
                     result = subgrid;
@@ -562,7 +561,7 @@ namespace TelviLia
                     }
 
                     // When no pipe is within the tolerance, tolMM stays at its input value and
-                    // still falls below double.MaxValue, so the first subgrid is taken.
+                    // the subgrid is not taken.
                     if (tolMM < initialDistance)
                     {
                         result = subgrid;
@@ -573,9 +572,9 @@ namespace TelviLia
                 return result;
             }
 
-            // Starting at double.MaxValue guarantees that any finite distance or tolerance counts
-            // as an improvement in the first subgrid.
-            var initialDistance = double.MaxValue;
+            // Starting at the tolerance means only an object strictly within it counts as an
+            // improvement.
+            var initialDistance = tolMM;
             ISubGrid? result = null;
 
             // The action type decides which object kind is searched. Only stations, valves,
