@@ -57,14 +57,22 @@ namespace TelviLia.ImportExport
                 // Each result's comment and time stamp are overwritten with the export values, the
                 // comment taking the municipality or, when that is blank or whitespace, the
                 // NomPresId. The previous values are held in resultComment and resultts.
-                subGridResult.Comment = string.IsNullOrWhiteSpace(subGrid.Municipality) ? subGrid.NomPresId : subGrid.Municipality;
-                subGridResult.TimeStamp = timeStamp;
+                try
+                {
+                    subGridResult.Comment = string.IsNullOrWhiteSpace(subGrid.Municipality) ? subGrid.NomPresId : subGrid.Municipality;
+                    subGridResult.TimeStamp = timeStamp;
 
 
-                // Each sub grid adds one empty CapacityResult element, so the output has as many
-                // of them as the list has entries, including none for an empty list.
-                writer.WriteStartElement("CapacityResult");
-                writer.WriteEndElement();
+                    // Each sub grid adds one empty CapacityResult element, so the output has as many
+                    // of them as the list has entries, including none for an empty list.
+                    writer.WriteStartElement("CapacityResult");
+                    writer.WriteEndElement();
+                }
+                finally
+                {
+                    subGridResult.Comment = resultComment;
+                    subGridResult.TimeStamp = resultts;
+                }
             }
 
             writer.WriteEndElement();
