@@ -605,9 +605,11 @@ namespace TelviLia
 				{
 				var consumer = (INodeConsumer)buildObject.Initiator.Asset;
 				buildObject.OldActionData = consumer.Q_m3h;
-				// Closing a consumer means zero demand. The previous demand is saved so Unbuild
-				// can restore it.
-				consumer.Q_m3h = 0.0;
+				// Closing a consumer means zero demand, and reopening restores the demand saved by
+				// the latest close. The previous demand is saved so Unbuild can restore it.
+				var isOpening = buildObject.Initiator.ActionData is true;
+				var closeBuo = isOpening ? operationsGrid.BuildUnbuildStack.FirstOrDefault( o => o.Initiator.Asset == buildObject.Initiator.Asset && o.Initiator.Ad == eActionDescriptor.SetConsumerState && o.Initiator.ActionData is not true ) : null;
+				consumer.Q_m3h = isOpening ? ( closeBuo != null ? (double)closeBuo.OldActionData : consumer.Q_m3h ) : 0.0;
 				}
 
 			void RebuildStackForWorkplan( IGrid grid, IWorkplan workPlan )
@@ -702,9 +704,9 @@ namespace TelviLia
 			void SaveAndUpdateProfileConsumerState( BuildUnbuildObject buildObject )
 				{
 				var consumer = (IProfileConsumer)buildObject.Initiator.Asset;
-				// The previous State is saved and ConnectionState is set.
+				// The previous ConnectionState is saved and ConnectionState is set.
 				// RestoreProfileConsumerState writes that saved value back to ConnectionState.
-				buildObject.OldActionData = consumer.State;
+				buildObject.OldActionData = consumer.ConnectionState;
 				consumer.ConnectionState = (eConnectionState)buildObject.Initiator.ActionData;
 				}
 
@@ -1404,6 +1406,19 @@ namespace TelviLia
 					}
 				}
 
+			void AddOrRemovePipeline( BuildUnbuildObject buo )
+				{
+				var pipeline = (IPipeline)buo.Initiator.Asset;
+				if( buo.Initiator.ActionData != null )
+					{
+					buo.Initiator.Parent.Parent.Pipelines.Remove( pipeline );
+					}
+				else
+					{
+					buo.Initiator.Parent.Parent.Pipelines.Add( pipeline );
+					}
+				}
+
 			// Pop throws on an empty stack, so callers check Count first.
 			var topBuo = operationsGrid.BuildUnbuildStack.Pop();
 			switch( topBuo.Initiator.Ad )
@@ -1472,6 +1487,10 @@ namespace TelviLia
 
 				case eActionDescriptor.ConstructStation:
 					AddOrRemoveStation( topBuo );
+					break;
+
+				case eActionDescriptor.ConstructPipeline:
+					AddOrRemovePipeline( topBuo );
 					break;
 
 				case eActionDescriptor.AbortOperation:
