@@ -938,6 +938,7 @@ namespace TelviLia
                     if (action.Ad == eActionDescriptor.ConstructPipeline &&
                         action.ActionData != null &&
                         action.ActionData is WorkplanAction.ConstructPipelineData &&
+                        wp.Parent != null &&
                         !wp.Parent.Materials.Contains((action.ActionData as WorkplanAction.ConstructPipelineData).MatDiam))
                     {
                         errors?.Enqueue(new GridError(GridErrorLevel.Warning, action.Position, string.Format(Messages.WpCheck09, action.Ad, wp.Code)));
@@ -946,6 +947,7 @@ namespace TelviLia
                     if (action.Ad == eActionDescriptor.BypassBuild &&
                         action.ActionData != null &&
                         action.ActionData is WorkplanAction.BypassBuildData &&
+                        wp.Parent != null &&
                         !wp.Parent.Materials.Contains((action.ActionData as WorkplanAction.BypassBuildData).MatDiam))
                     {
                         errors?.Enqueue(new GridError(GridErrorLevel.Warning, action.Position, string.Format(Messages.WpCheck10, action.Ad, wp.Code)));
