@@ -21,8 +21,9 @@ namespace TelviLia
                 using (var xw = XmlWriter.Create(ms, XmlExport.Settings))
                 {
                     TelviLia.SaveWithoutResults(grid, xw, XSDVersion.version53);
-                    // The hash is taken while the writer is still open. Any output the writer
-                    // still holds in its buffer is not in the stream yet.
+                    // The hash is taken while the writer is still open. The writer is flushed
+                    // first so that all of its output is in the stream.
+                    xw.Flush();
                     return CalculateHash(ms);
                 }
             }
@@ -35,6 +36,7 @@ namespace TelviLia
                 using (var xw = XmlWriter.Create(ms, XmlExport.Settings))
                 {
                     TelviLia.WriteSubGridForHash(subGrid, xw, XSDVersion.version53, grid);
+                    xw.Flush();
                     return CalculateHash(ms);
                 }
             }
