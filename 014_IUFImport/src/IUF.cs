@@ -237,8 +237,12 @@ namespace IUFImport
           subGrid.MinimalPressure_Pa = subGrid.NominalPressure_Pa * 0.4;
           _schematical = GetIntPart(42, 2, line) == 1;
           // Moves to the line after the header so that ReadRGK starts on the first line following
-          // it.
+          // it; an RGB record there is skipped.
           ReadLine(sr, ref line);
+          if (line != null && line.StartsWith("08RGB"))
+          {
+            ReadLine(sr, ref line);
+          }
           return;
         }
       }
