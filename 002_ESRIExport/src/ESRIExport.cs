@@ -219,21 +219,21 @@ namespace ESRIExport
                     station.Idx.ToString(),
                     station.Code,
                     station.Name,
-                    station.Pinnom_Pa.ToString(),
+                    station.Pinnom_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
-                    station.Pset_Pa.ToString(),
+                    station.Pset_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
                     StateToString(station.State),
-                    station.Qmax_m3h.ToString(),
+                    station.Qmax_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Qmin_m3h.ToString(),
+                    station.Qmin_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Calc.Q_m3h.ToString(),
+                    station.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Calc.Pin_Pa.ToString(),
+                    station.Calc.Pin_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
                     (station.Regulator?.Name ?? "Geen"),
-                    (station.Vp_ref / 100d).ToString(),
+                    (station.Vp_ref / 100d).ToString(CultureInfo.InvariantCulture),
                     LimitedStateToString(station.Calc.State)
                 };
 
@@ -325,11 +325,11 @@ namespace ESRIExport
                     consumer.Code,
                     consumer.Name,
                     consumer.LargeCustomerDefinition.Name,
-                    consumer.E_kW.ToString(),
+                    consumer.E_kW.ToString(CultureInfo.InvariantCulture),
                     EnergyUnit,
-                    consumer.Calc.Q_m3h.ToString(),
+                    consumer.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    consumer.Calc.P_Pa.ToString(),
+                    consumer.Calc.P_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit
                 };
 
@@ -366,7 +366,7 @@ namespace ESRIExport
                 {
                     heightNode.Code,
                     heightNode.Name,
-                    heightNode.H_m.ToString(),
+                    heightNode.H_m.ToString(CultureInfo.InvariantCulture),
                     LengthUnit
                 };
 
@@ -427,18 +427,18 @@ namespace ESRIExport
                 pConsumer.Code,
                 pConsumer.Name,
                 pConsumer.FlowProfile.Name,
-                pConsumer.Qsyc_m3y.ToString(),
+                pConsumer.Qsyc_m3y.ToString(CultureInfo.InvariantCulture),
                 FlowUnitm3y,
-                pConsumer.Qpeak_m3h.ToString(),
+                pConsumer.Qpeak_m3h.ToString(CultureInfo.InvariantCulture),
                 FlowUnit,
-                pConsumer.Calc.Q_m3h.ToString(),
+                pConsumer.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                 FlowUnit,
                 pConsumer.Timestamp.ToString(),
                 pConsumer.PipelineId ?? string.Empty,
                 ConnectionToString(pConsumer.Connection),
                 pConsumer.LargeCustomerDefinition.Name,
                 pConsumer.Calc.IsConnected.ToString(),
-                pConsumer.Calc.P_Pa.ToString(),
+                pConsumer.Calc.P_Pa.ToString(CultureInfo.InvariantCulture),
                 PressureUnit
                 };
 
