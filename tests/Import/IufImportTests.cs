@@ -83,6 +83,25 @@ namespace Tests.Import
         }
 
         [Fact]
+        public void RgbRecordAfterRgaIsSkipped()
+        {
+            string file = WriteIuf();
+            try
+            {
+                var lines = File.ReadAllLines(file).ToList();
+                lines.Insert(1, Rec("08RGB", ""));
+                File.WriteAllLines(file, lines);
+
+                var sub = Assert.Single(IUF.ReadFile(file, new Log()).SubGrids);
+                Assert.Equal("PE 110", Assert.Single(sub.Pipelines).Material.Name);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void BrokenRecordIsReportedWithItsLine()
         {
             string file = WriteIuf(Rec("03", "01", (12, "L1")).Substring(1));
