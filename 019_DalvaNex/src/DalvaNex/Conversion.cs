@@ -517,6 +517,7 @@ namespace DalvaNex
             _delegateMatrix[0, 3] = WGS84ToEPSG3857;
 
             _delegateMatrix[3, 0] = EPSG3857ToWGS84;
+            _delegateMatrix[3, 3] = NoConversion;
 
             // Pairs between the national grid and web-map coordinates always pass through WGS84,
             // so the error of the approximate national-grid formulas is carried over.
