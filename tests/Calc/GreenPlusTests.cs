@@ -28,5 +28,13 @@ namespace Tests.Calc
             Assert.Equal(new[] { start, start.AddHours(1), start.AddHours(2) }, sg.GreenResults.Hours.Select(h => h.TimeStamp));
             Assert.All(sg.GreenResults.Hours, h => Assert.Equal(-100, h.HourlyData.MainResults.Values.Single().Q_m3h, 3));
         }
+
+        [Fact]
+        public void PipeGasVolumeUsesTheMeanPressureOfItsEnds()
+        {
+            // Both ends at 1 bar gauge, so the mean is 2.01325 bar(a); at 0 °C no temperature scaling.
+            var p1 = CalcGrids.OnePipe().SubGrids[0].Pipelines[0];
+            Assert.Equal(Math.PI / 4 * 0.1 * 0.1 * 1000 * 2.01325, Green.PipeGasVolume(p1, 100000, 100000, 0), 6);
+        }
     }
 }

@@ -145,5 +145,34 @@ namespace Tests.Calc
             Assert.Equal(eStationState.Closed, closing.ActionData);
             Assert.Equal(TimeSpan.FromHours(20), closing.ScheduledAt);
         }
+
+        [Fact]
+        public void ConsumerClosedAndReopenedByAWorkplanGetsItsDemandBack()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            var consumer = sg.Consumers[0];
+            var start = new DateTime(2026, 1, 5);
+            var wp = new Workplan { Parent = sg, Code = "WP1", Name = "Closure", Status = eWorkplanState.Active, StartDate = start, Duration = TimeSpan.FromDays(1), Position = CalcGrids.B };
+            Operations.AddWorkplanActions(wp, consumer, TimeSpan.FromHours(2), TimeSpan.FromHours(4));
+            grid.Workplans.Add(wp);
+            grid.CapacityOptions.DateTime = start.AddHours(5);
+
+            TelviLia.TelviLia.CreateResultDictionary(grid);
+            Operations.CalcGrid(grid, grid.CapacityOptions, null, new ConcurrentQueue<IGridError>(), 2.25, null);
+
+            // Closed at 2:00 and open again at 4:00, so at 5:00 C1 takes its 100 m3/h.
+            Assert.Equal(100, consumer.Q_m3h, 9);
+        }
+
+        [Fact]
+        public void SubGridHashChangesWithTheModel()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            string hash = GridTools.GetHashForSubGrid(grid, sg);
+            sg.Pipelines[0].Length_m = 2000;
+            Assert.NotEqual(hash, GridTools.GetHashForSubGrid(grid, sg));
+        }
     }
 }

@@ -84,6 +84,27 @@ namespace Tests.ZaldeRexModel
         }
 
         [Fact]
+        public void ConsumerWithoutLargeCustomerDefinitionDeepClones()
+        {
+            var grid = new Grid();
+            var sg = new SubGridBuilder().UseDefaults().Build();
+            sg.Parent = grid;
+            grid.SubGrids.Add(sg);
+            sg.Add(new Consumer { Idx = 1, Code = "C1", Position = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992), Q_m3h = 5 });
+
+            var c1 = ((Grid)grid.DeepClone()).SubGrids.Single().Consumers.Single();
+            Assert.Equal(5, c1.Q_m3h);
+            Assert.Null(c1.LargeCustomerDefinition);
+        }
+
+        [Fact]
+        public void IreneColorReadsAHashPrefixedHexString()
+        {
+            var c = ZaldeRex.Model.IreneColor.FromHexString("#FF33B5E5");
+            Assert.Equal(new byte[] { 0xFF, 0x33, 0xB5, 0xE5 }, new[] { c.A, c.R, c.G, c.B });
+        }
+
+        [Fact]
         public void QuadTreeJoinsPointsWithinToleranceOnly()
         {
             // Tolerance 1000 mm: a box of 2 x 2 m around the point.
