@@ -38,9 +38,8 @@ public class HeightNodeVisual : IreneDrawingVisual, IIreneObjectInfo
     static HeightNodeVisual()
     {
         var dw = Application.Current.TryFindResource("draw_altitude");
-        if (dw is DrawingImage drawImage)
+        if (dw is DrawingImage { Drawing: GeometryDrawing drawing })
         {
-            var drawing = (GeometryDrawing)drawImage.Drawing;
             _geometry = drawing.Geometry;
         }
         else
