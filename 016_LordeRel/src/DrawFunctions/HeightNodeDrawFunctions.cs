@@ -96,12 +96,10 @@ namespace LordeRel.DrawFunctions
         {
             UpdateDrawingPen();
             //draw_altitude
-            DrawingImage drawingImage = (DrawingImage)Application.Current.TryFindResource("draw_altitude");
-            if (drawingImage != null)
+            // A resource that is not a DrawingImage holding a GeometryDrawing uses the built-in shape.
+            if (Application.Current.TryFindResource("draw_altitude") is DrawingImage { Drawing: GeometryDrawing drawing })
             {
-                // The cast gives null if the drawing is not a GeometryDrawing, and the next line
-                // would then throw.
-                _geometry = (drawingImage.Drawing as GeometryDrawing).Geometry;
+                _geometry = drawing.Geometry;
             }
             else
             {
