@@ -37,8 +37,7 @@ namespace LordeRel
 		private static double _sizeStation = 28.00d;
 
 		/// <summary>
-		/// Held in canvas units; the SizeCompressor property converts to and from this with
-		/// CSToEPSG3857, unlike the station size.
+		/// Compressor size in the same design units as the station size; GetSize divides by 28.
 		/// </summary>
 		private static double _sizeCompressor = 28.0d;
 
@@ -276,14 +275,13 @@ namespace LordeRel
 
 		public static double SizeCompressor
 		{
-			// Getter and setter both convert, so a value written here reads back unchanged while
-			// _sizeCompressor holds canvas units.
-			get { return _sizeCompressor / Transformations.CSToEPSG3857; }
+			// Stored as given, like SizeStation; GetSize uses it directly.
+			get { return _sizeCompressor; }
 			set
 			{
-				if (_sizeCompressor != (value * Transformations.CSToEPSG3857))
+				if (_sizeCompressor != value)
 				{
-					_sizeCompressor = value * Transformations.CSToEPSG3857;
+					_sizeCompressor = value;
 					VisualChanged?.Invoke();
 				}
 			}
