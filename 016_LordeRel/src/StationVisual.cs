@@ -121,12 +121,11 @@ namespace LordeRel
 		static StationVisual()
 		{
 			UpdatePens();
-			// Assumes the resource, if present, is a DrawingImage wrapping a single
-			// GeometryDrawing; any other shape makes these casts throw.
-			DrawingImage di0 = (DrawingImage)Application.Current.TryFindResource("draw_station");
-			if (di0 != null)
+			// A resource that is not a DrawingImage wrapping a single GeometryDrawing uses the
+			// rounded-square fallback.
+			if (Application.Current.TryFindResource("draw_station") is DrawingImage { Drawing: GeometryDrawing station })
 			{
-				_geometryStation = ((GeometryDrawing)di0.Drawing).Geometry;
+				_geometryStation = station.Geometry;
 			}
 			else
 			{
@@ -135,10 +134,9 @@ namespace LordeRel
 			// The shared geometry is frozen so it can be cloned per visual.
 			_geometryStation.Freeze();
 
-			di0 = (DrawingImage)Application.Current.TryFindResource("draw_compressor");
-			if (di0 != null)
+			if (Application.Current.TryFindResource("draw_compressor") is DrawingImage { Drawing: GeometryDrawing compressor })
 			{
-				_geometryCompressor = ((GeometryDrawing)di0.Drawing).Geometry;
+				_geometryCompressor = compressor.Geometry;
 			}
 			else
 			{
