@@ -98,8 +98,8 @@ namespace LordeRel
 		public static Pen HiLitePen(SolidColorBrush brush, double scale = 1.0)
 		{
 			// Half opacity lets the symbol under the highlight stay visible; the brush is changed
-			// by this initializer, so a caller's brush is altered too.
-			Pen p = new Pen(brush, PenSizeStationCanvas() * scale * IreneDraw.HiLitePaddingFactor * ZoomScale)
+			// by this initializer, so a caller's brush is altered too. A frozen brush is copied first.
+			Pen p = new Pen(brush.IsFrozen ? brush.Clone() : brush, PenSizeStationCanvas() * scale * IreneDraw.HiLitePaddingFactor * ZoomScale)
 			{
 				Brush = { Opacity = 0.5 }
 			};
