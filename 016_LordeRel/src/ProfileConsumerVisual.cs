@@ -332,8 +332,8 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
 
         // A themed geometry from application resources wins over the built-in polygon;
         // Application.Current must exist before this type is first touched.
-        if(Application.Current.TryFindResource("draw_nodeconsumer") is DrawingImage image)
-            _geometry = ((GeometryDrawing)image.Drawing).Geometry;
+        if(Application.Current.TryFindResource("draw_nodeconsumer") is DrawingImage { Drawing: GeometryDrawing drawing })
+            _geometry = drawing.Geometry;
         else
             _geometry = DrawUtils.CreateGeometry(_profileConsumerShape, true, true, false);
 
@@ -341,8 +341,8 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
         // geometry.
         _geometry.Freeze();
 
-        if (Application.Current.TryFindResource("draw_supplier") is DrawingImage image2)
-            _geometrySupplier = ((GeometryDrawing)image2.Drawing).Geometry;
+        if (Application.Current.TryFindResource("draw_supplier") is DrawingImage { Drawing: GeometryDrawing drawing2 })
+            _geometrySupplier = drawing2.Geometry;
         else
             _geometrySupplier = DrawUtils.CreateGeometry(_profileConsumerShape, true, true, false);
         
