@@ -75,15 +75,15 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
     static Pen HiLitePen(SolidColorBrush brush, double scale = 1)
     {
         // The brush is assigned to the pen and then set to half opacity, so the caller's brush is
-        // changed as well, not a copy.
-        var pen = new Pen(brush, _highLitePen.Thickness * scale) { Brush = { Opacity = 0.5 } };
+        // changed as well, not a copy; a frozen brush is copied first.
+        var pen = new Pen(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness * scale) { Brush = { Opacity = 0.5 } };
         pen.Freeze();
         return pen;
     }
 
     static Pen HiLitePenSupplier(SolidColorBrush brush, double scale = 1)
     {
-        var pen = new Pen(brush, _highLitePenSupplier.Thickness * scale) { Brush = { Opacity = 0.5 } };
+        var pen = new Pen(brush.IsFrozen ? brush.Clone() : brush, _highLitePenSupplier.Thickness * scale) { Brush = { Opacity = 0.5 } };
         pen.Freeze();
         return pen;
     }
