@@ -145,9 +145,14 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
         set
         {
             // Only a change of colour counts; a brush with the same colour but different opacity
-            // is ignored, and an accepted brush is forced to the shared opacity.
+            // is ignored, and an accepted brush is forced to the shared opacity; a frozen brush is
+            // copied first.
             if (!_brushActiveProfileConsumer.Color.Equals(value.Color))
             {
+                if (value.IsFrozen)
+                {
+                    value = value.Clone();
+                }
                 value.Opacity = OPACITY;
                 _brushActiveProfileConsumer = value;
                 UpdateActivePenProfileConsumer();
