@@ -76,12 +76,10 @@ namespace LordeRel.DrawFunctions
         private static Geometry CreateGeometry()
         {
             Geometry gm;
-            DrawingImage resource = (DrawingImage)Application.Current.TryFindResource("draw_valve");
-            if (resource is not null)
+            // A resource that is not a DrawingImage holding a GeometryDrawing falls back.
+            if (Application.Current.TryFindResource("draw_valve") is DrawingImage { Drawing: GeometryDrawing drawing })
             {
-                // A hard cast: a resource whose Drawing is not a GeometryDrawing throws here
-                // instead of falling back.
-                gm = ((GeometryDrawing)resource.Drawing).Geometry;
+                gm = drawing.Geometry;
 
                 if (gm.Transform is not null)
                 {
