@@ -104,9 +104,8 @@ public class NoteVisual : IreneDrawingVisual, IIreneObjectInfo {
     /// <returns>The drawing pen</returns>
     public static Pen MarkerPen(SolidColorBrush brush) {
         // Marker pens take the highlight thickness, so they are as wide as the highlight outline.
-        Pen markerPen = new(brush, _highLitePen.Thickness);
-        // Opacity is set on the brush passed in, before freezing; the caller's brush must not
-        // already be frozen.
+        Pen markerPen = new(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness);
+        // Opacity is set on the brush passed in, before freezing; a frozen brush is copied first.
         markerPen.Brush.Opacity = 0.5;
         markerPen.Freeze();
         return markerPen;
