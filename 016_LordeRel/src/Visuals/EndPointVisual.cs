@@ -113,7 +113,7 @@ namespace LordeRel.Visuals
 
         private Pen GetPen(SolidColorBrush brush, double scale)
         {
-            Pen pen = new Pen(brush, EndPointVisual.PenSize * scale);
+            Pen pen = new Pen(brush, scale);
             pen.Freeze();
             return pen;
         }
