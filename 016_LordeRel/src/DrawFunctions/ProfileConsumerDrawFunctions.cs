@@ -74,13 +74,10 @@ namespace LordeRel.DrawFunctions
             _connectionPen.Freeze();
 
             // TryFindResource returns null when the key is absent, which selects the built-in
-            // shape. A resource of another type makes the cast throw instead.
-            DrawingImage resource = (DrawingImage)Application.Current.TryFindResource("draw_nodeconsumer");
-            if (resource is not null)
+            // shape, as does a resource that is not a DrawingImage holding a GeometryDrawing.
+            if (Application.Current.TryFindResource("draw_nodeconsumer") is DrawingImage { Drawing: GeometryDrawing consumer })
             {
-                // Assumes the DrawingImage holds a single GeometryDrawing; any other Drawing gives
-                // null here and Freeze below then throws.
-                _geometry = (resource.Drawing as GeometryDrawing).Geometry;
+                _geometry = consumer.Geometry;
             }
             else
             {
@@ -90,10 +87,9 @@ namespace LordeRel.DrawFunctions
             // copying.
             _geometry.Freeze();
 
-            resource = (DrawingImage)Application.Current.TryFindResource("draw_supplier");
-            if (resource is not null)
+            if (Application.Current.TryFindResource("draw_supplier") is DrawingImage { Drawing: GeometryDrawing supplier })
             {
-                _geometrySupplier = (resource.Drawing as GeometryDrawing).Geometry;
+                _geometrySupplier = supplier.Geometry;
             }
             else
             {
