@@ -47,11 +47,10 @@ namespace LordeRel.DrawFunctions
         /// </summary>
         static StationDrawFunctions()
         {
-            DrawingImage resource = (DrawingImage)Application.Current.TryFindResource("draw_station");
-            if (resource is not null)
+            // A resource that is not a DrawingImage holding a GeometryDrawing uses the fallback.
+            if (Application.Current.TryFindResource("draw_station") is DrawingImage { Drawing: GeometryDrawing station })
             {
-                // Assumes a GeometryDrawing; otherwise this yields null and Freeze throws.
-                GeometryStation = (resource.Drawing as GeometryDrawing).Geometry;
+                GeometryStation = station.Geometry;
             }
             else
             {
@@ -59,10 +58,9 @@ namespace LordeRel.DrawFunctions
             }
             GeometryStation.Freeze();
 
-            resource = (DrawingImage)Application.Current.TryFindResource("draw_compressor");
-            if (resource is not null)
+            if (Application.Current.TryFindResource("draw_compressor") is DrawingImage { Drawing: GeometryDrawing compressor })
             {
-                GeometryCompressor = (resource.Drawing as GeometryDrawing).Geometry;
+                GeometryCompressor = compressor.Geometry;
             }
             else
             {
