@@ -190,11 +190,10 @@ namespace LordeRel
         {
             (new Pen(Brushes.Blue, _penSizeFlowDirection)).Freeze();
             // A resource named draw_flowdirection_open takes precedence; the built-in arrow shape
-            // is used only when the resource is absent.
-            var resourceresult = (DrawingImage)Application.Current.TryFindResource("draw_flowdirection_open");
+            // is used when the resource is absent or not a DrawingImage holding a GeometryDrawing.
             Geometry localgeometry;
-            if (resourceresult != null)
-                localgeometry = (resourceresult.Drawing as GeometryDrawing).Geometry;
+            if (Application.Current.TryFindResource("draw_flowdirection_open") is DrawingImage { Drawing: GeometryDrawing drawing })
+                localgeometry = drawing.Geometry;
             else
                 localgeometry = DrawUtils.CreateGeometry(_shape, false, true, true);
             // The arrow is scaled into the same units as the projected coordinates before it is
