@@ -252,13 +252,12 @@ namespace LordeRel.DrawFunctions
         #endregion
         public static Geometry CreateGeometry()
         {
-            DrawingImage drawingImage = (DrawingImage)Application.Current.TryFindResource("draw_flowdirection_open");
             Geometry geometry;
-            if (drawingImage != null)
+            if (Application.Current.TryFindResource("draw_flowdirection_open") is DrawingImage { Drawing: GeometryDrawing drawing })
             {
                 // When the resource exists, its geometry gets the transform set and is frozen by
                 // the static constructor.
-                geometry = (drawingImage.Drawing as GeometryDrawing).Geometry;
+                geometry = drawing.Geometry;
             }
             else
             {
