@@ -97,12 +97,11 @@ namespace LordeRel.DrawFunctions
         {
             Geometry geometry;
             //draw_pin
-            DrawingImage drawingImage = (DrawingImage)Application.Current.TryFindResource("draw_pin");
-            if (drawingImage != null)
+            if (Application.Current.TryFindResource("draw_pin") is DrawingImage { Drawing: GeometryDrawing drawing })
             {
                 // The drawing is cloned so the rotation set below does not change the shared
                 // application resource.
-                var gD = (drawingImage.Drawing as GeometryDrawing).Clone();
+                var gD = drawing.Clone();
                 TransformGroup tGroup = new();
                 // The pin drawing is rotated 45 degrees about (10.5, 13.7) in display coordinates.
                 tGroup.Children.Add(DrawUtils.Rotate(45, new GeoPointD(10.5, 13.7, DrawUtils.CSdisplay)));
