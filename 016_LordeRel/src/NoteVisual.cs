@@ -53,10 +53,9 @@ public class NoteVisual : IreneDrawingVisual, IIreneObjectInfo {
     private static Geometry CreateGeometry() {
         // This needs a running Application with the "draw_pin" resource; otherwise a simple
         // two-point pole shape is used.
-        DrawingImage? geometryRes = Application.Current.TryFindResource("draw_pin") as DrawingImage;
-        if (geometryRes != null) {
+        if (Application.Current.TryFindResource("draw_pin") is DrawingImage { Drawing: GeometryDrawing geometryRes }) {
             // The resource is cloned so the rotation below does not alter the shared resource.
-            GeometryDrawing drawing = (geometryRes.Drawing as GeometryDrawing).Clone();
+            GeometryDrawing drawing = geometryRes.Clone();
             TransformGroup transform = new();
             transform.Children.Add(DrawUtils.Rotate(45d, new GeoPointD(10.5, 13.7, DrawUtils.CSdisplay)));
             drawing.Geometry.Transform = transform;
