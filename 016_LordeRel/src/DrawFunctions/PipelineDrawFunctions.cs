@@ -164,7 +164,7 @@ namespace LordeRel.DrawFunctions
             Point location = Transformations.WorldToDevicePoint(middleOfLine) + offset;
 
             var geometry = _geometry.Clone();
-            geometry.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, location);
+            geometry.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, location, geometry.Transform);
             geometry.Freeze();
             return geometry;
         }
