@@ -163,5 +163,19 @@ namespace Tests
             Assert.Equal(DalvaNex.Station.eStationLimited.limitedMin, s2.Limited);
             Assert.Equal(DalvaNex.Station.eStationLimited.open, s1.Limited);
         }
+
+        /// <summary>
+        /// With temperature tails (the default) the CML temperature intervals cover every
+        /// temperature, so each row of the interpolation matrix sums to 1: the last interval ended
+        /// one step above the upper temperature, and rows above it lost their share.
+        /// </summary>
+        [Fact]
+        public void CmlTemperatureIntervalsCoverEveryTemperature()
+        {
+            double[,] vs = CML.InterpolationMatrix(new CML.Settings());
+            for (int i = 0; i < CML.DistributionLength; i++)
+                Assert.Equal(1, Enumerable.Range(0, vs.GetLength(1)).Sum(j => vs[i, j]), 6);
+        }
+
     }
 }
