@@ -177,5 +177,16 @@ namespace Tests
                 Assert.Equal(1, Enumerable.Range(0, vs.GetLength(1)).Sum(j => vs[i, j]), 6);
         }
 
+        /// <summary>
+        /// A subgrid whose minimal pressure equals its nominal pressure takes that pressure as the
+        /// mean: it gave NaN, which the calculations took as the compressibility.
+        /// </summary>
+        [Fact]
+        public void CompressibilityOfAnEqualPressureRangeIsANumber()
+        {
+            var gas = Gas.FromDefaultGas();
+            gas.CalculateCompressibility(new Pressure { bar = 4 }, new Pressure { bar = 4 });
+            Assert.Equal(1 - 0.0021 * new Pressure { bar = 4 }.bara, gas.compressibility, 9);
+        }
     }
 }
