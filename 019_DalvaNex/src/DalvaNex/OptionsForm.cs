@@ -731,7 +731,7 @@ namespace DalvaNex
           {
             pen = new Pen(_profileConsumerClr, (float)(2 * profileConsumerLineSizeUpDown.Value));
             g.DrawPolygon(pen, consumerPoints);
-
+            brush = new SolidBrush(pen.Color);
             break;
           }
         case "heightnode":
