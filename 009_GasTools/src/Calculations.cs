@@ -64,7 +64,8 @@ namespace GasTools
         private static double PressureMean(double pmax, double pmin)
         {
             // Mean pressure over the section, 2/3·(pmax³−pmin³)/(pmax²−pmin²). For example, pmax=2
-            // and pmin=1 give 2/3·7/3 ≈ 1.556. Equal pressures divide zero by zero and give NaN.
+            // and pmin=1 give 2/3·7/3 ≈ 1.556. Equal pressures give that pressure as the mean.
+            if (pmax == pmin) return pmax;
             return 2.0 / 3.0 * (Math.Pow(pmax, 3) - Math.Pow(pmin, 3)) / (Math.Pow(pmax, 2) - Math.Pow(pmin, 2));
         }
     }
