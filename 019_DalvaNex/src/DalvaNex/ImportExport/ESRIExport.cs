@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using ConversionLibrary;
@@ -15,6 +16,8 @@ namespace DalvaNex.ImportExport
     /// Writes one set of shapefiles (.shp plus .prj) per object kind and sub-grid into a single
     /// folder. Files are named "&lt;Municipality&gt;_&lt;NomPresId&gt;_&lt;kind&gt;". Two sub-grids
     /// with the same municipality and presid would write to the same file names.
+    /// Numbers are written with the invariant culture, so the DBF holds a decimal point on any
+    /// machine.
     /// </summary>
     public static class ESRIExport
     {
@@ -92,17 +95,17 @@ namespace DalvaNex.ImportExport
                     pl.Code,
                     pl.Name,
                     pl.material.name,
-                    pl.length.GetValueInUnit(opt.LengthUnits).ToString(),
+                    pl.length.GetValueInUnit(opt.LengthUnits).ToString(CultureInfo.InvariantCulture),
                     Length.UnitString(opt.LengthUnits),
                     pl.StateToStr,
                     pl.year.ToString(),
-                    pl.flowAbs.GetValueInUnit(opt.FlowUnits).ToString(),
+                    pl.flowAbs.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    pl.remainingPressure1.GetValueInUnit(opt.PressureUnits).ToString(),
+                    pl.remainingPressure1.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
-                    pl.remainingPressure2.GetValueInUnit(opt.PressureUnits).ToString(),
+                    pl.remainingPressure2.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
-                    pl.speedAbs.GetValueInUnit(opt.SpeedUnits).ToString(),
+                    pl.speedAbs.GetValueInUnit(opt.SpeedUnits).ToString(CultureInfo.InvariantCulture),
                     Velocity.UnitString(opt.SpeedUnits)
                 };
 
@@ -160,23 +163,23 @@ namespace DalvaNex.ImportExport
                     st.Idx.ToString(),
                     st.Code,
                     st.Name,
-                    st.pin.GetValueInUnit(opt.PressureUnits).ToString(),
+                    st.pin.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
-                    st.p.GetValueInUnit(opt.PressureUnits).ToString(),
+                    st.p.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
                     st.StateToStr,
-                    st.qmax.GetValueInUnit(opt.FlowUnits).ToString(), 
+                    st.qmax.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture), 
                     Flow.UnitString(opt.FlowUnits),
-                    st.qmin.GetValueInUnit(opt.FlowUnits).ToString(),
+                    st.qmin.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    st.calculatedCapacity.GetValueInUnit(opt.FlowUnits).ToString(),
+                    st.calculatedCapacity.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    st.calculatedPin.GetValueInUnit(opt.PressureUnits).ToString(),
+                    st.calculatedPin.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
                     st.RegulatorBrand,
-                    st.Vp_refProc.ToString(),
+                    st.Vp_refProc.ToString(CultureInfo.InvariantCulture),
                     st.LimitedString,
-                    st.FeedCount.ToString()
+                    st.FeedCount.ToString(CultureInfo.InvariantCulture)
                 };
 
                 // the coordinates of the feed, transformed to the target coordinate system
@@ -279,11 +282,11 @@ namespace DalvaNex.ImportExport
                     c.Code,
                     c.Name,
                     c.definitionName,
-                    c.q.GetValueInUnit(opt.FlowUnits).ToString(),
+                    c.q.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    c.Qcalc.GetValueInUnit(opt.FlowUnits).ToString(),
+                    c.Qcalc.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    c.P.GetValueInUnit(opt.PressureUnits).ToString(),
+                    c.P.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits),
                     c.NearestFeed
                 };
@@ -336,7 +339,7 @@ namespace DalvaNex.ImportExport
                     hn.Idx.ToString(),
                     hn.Code,
                     hn.Name,
-                    hn.height.GetValueInUnit(opt.LengthUnits).ToString(),
+                    hn.height.GetValueInUnit(opt.LengthUnits).ToString(CultureInfo.InvariantCulture),
                     Length.UnitString(opt.LengthUnits),
                 };
 
@@ -388,11 +391,11 @@ namespace DalvaNex.ImportExport
                     c.eanAsText,
                     c.Name,
                     c.ProfileName,
-                    c.syc.GetValueInUnit(opt.FlowUnits).ToString(),
+                    c.syc.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    c.PeakConsumption.GetValueInUnit(opt.FlowUnits).ToString(),
+                    c.PeakConsumption.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
-                    c.Qcalc.GetValueInUnit(opt.FlowUnits).ToString(),
+                    c.Qcalc.GetValueInUnit(opt.FlowUnits).ToString(CultureInfo.InvariantCulture),
                     Flow.UnitString(opt.FlowUnits),
                     c.timeStamp.ToString(),
                     c.pipelineId ?? string.Empty,
@@ -400,7 +403,7 @@ namespace DalvaNex.ImportExport
                     c.CdefName,
                     c.Connected.ToString(),
                     c.NearestFeed,
-                    c.P.GetValueInUnit(opt.PressureUnits).ToString(),
+                    c.P.GetValueInUnit(opt.PressureUnits).ToString(CultureInfo.InvariantCulture),
                     Pressure.UnitString(opt.PressureUnits)
                 };
 
