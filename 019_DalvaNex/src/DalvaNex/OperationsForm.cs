@@ -769,8 +769,9 @@ namespace DalvaNex
 			int numd = ((ActiveWorkplan.EndDate - TimeSpan.FromSeconds(1) - ActiveWorkplan.StartDate.Date).Days + 1);
 			// Converts the mouse x into a time offset. The fraction of the day-area width is
 			// scaled to the number of days. Example: x = 311 on an 800 px panel with 3 days gives
-			// 236 / 710 * 3 ≈ 1.0 day.
-			TimeSpan ats = TimeSpan.FromDays((double)(e.X - v0) / (pbPlan.Width - vm - v0) * numd);
+			// 236 / 710 * 3 ≈ 1.0 day from midnight of the start date; the start's time of day is
+			// taken off, as ScheduledAt counts from the start.
+			TimeSpan ats = TimeSpan.FromDays((double)(e.X - v0) / (pbPlan.Width - vm - v0) * numd) - (ActiveWorkplan.StartDate - ActiveWorkplan.StartDate.Date);
             // Picks the action on the clicked row whose scheduled time is nearest to the click.
             // Duration() makes the distance absolute, so actions before and after the click
             // compete equally.
