@@ -479,13 +479,18 @@ namespace DalvaNex
                     yearTemperature.YearTemperatureValues.Add(ReadRGJRecord(line));
                     ReadLine(sr, ref line);
                 }
-                else return;
+                else
+                {
+                    if (yearTemperature.YearTemperatureValues.Count > 0)
+                        subGrid.Add(((object)yearTemperature), false);
+                    return;
+                }
             }
             subGrid.Add(((object)yearTemperature), false);
             // Rewinding puts the reader back at the start so that the profile pass (TGP) can scan
             // the file again; it also resets the line counter. It runs only when the stream ends
             // while still inside RGJ records. If a non-RGJ line stops the loop first, the method
-            // returns early: the year temperature is not added and there is no rewind.
+            // adds the values read so far and returns early, without a rewind.
             RewindFile(sr);    //rewind for entering the temperature in profile
         }
 
