@@ -201,8 +201,10 @@ namespace DalvaNex
                         _schematical = GetIntPart(42, 2, line) == 1;
 
                         // This consumes the line after RGA so that ReadRGK starts with a line in
-                        // hand.
+                        // hand; an RGB record there is skipped.
                         ReadLine(sr, ref line);//inlezen template
+                        if (line.StartsWith("08RGB"))
+                            ReadLine(sr, ref line);
 
                         // Only the first RGA record is used. Lines before it are skipped,
                         // including lines of the wrong length.
