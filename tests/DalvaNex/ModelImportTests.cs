@@ -96,5 +96,44 @@ namespace Tests
             Assert.Equal(1500, station.qmax.m3h, 6);
             Assert.Equal(155000, station.OriginalPosition.X, 6);
         }
+
+        /// <summary>
+        /// An RGB record after RGA, a flow profile and year temperatures followed by the pipelines:
+        /// the RGB record stopped every later reader, the profile's three values all came from its
+        /// first field, and the temperatures were dropped.
+        /// </summary>
+        [Fact]
+        public void IufRgbProfileAndYearTemperaturesAreRead()
+        {
+            string iuf = Path.Combine(_dir, "net.iuf");
+            File.WriteAllLines(iuf, new[]
+            {
+                Record("08RGA", "  ", 14, "Testdorp", 24, "100MBAR", 32, " 0", 34, "100", 42, " 0"),
+                Record("08RGB", "  "),
+                Record("08RGK", "  ", 14, "Aardgas", 22, "0.644", 34, "0.0000110", 52, "25"),
+                Record("08RGM", "  ", 14, "PE", 24, "110", 34, "100", 44, "0.01"),
+                Record("08RGP", "  ", 5, "Flow A"),
+                Record("  ", "01", 2, "1", 12, "2", 22, "3", 32, "202401010000"),
+                Record("08RGJ", "  ", 5, "4.5", 15, "202401010000"),
+                Record("08RGJ", "  ", 5, "5.5", 15, "202401010100"),
+                Record("03TGL", "00", 14, "PE", 24, "110", 32, " 0", 38, "1990"),
+                Record("03", "01", 12, "L1"),
+                Coordinates("01", 155000000, 463000000, 155300000, 463400000),
+                Record("99END", "  "),
+            });
+            string xml = Path.Combine(_dir, "net.xml");
+            ReadIUFFile.ConvertIUFtoXML(new[] { "-i", iuf, "-o", xml });
+            Form1.mainXMLfile?.Close();
+
+            var grid = new Grid();
+            using (var reader = XmlReader.Create(xml, XmlImport.Settings))
+                XmlImport.ReadGrid(reader, grid);
+            var sg = grid.SubGrids.Single();
+            Assert.Equal(25, sg.minimalPressure.mbar, 6);
+            Assert.Equal("L1", sg.Pipelines.Single().Code);
+            var value = sg.DebietProfiles.Single().profileValues.Single();
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, new[] { value.rer, value.tst, value.top });
+            Assert.Equal(new[] { 4.5, 5.5 }, sg.yearTemperatures.Single().YearTemperatureValues.Select(v => v.Temperature.Celsius));
+        }
     }
 }
