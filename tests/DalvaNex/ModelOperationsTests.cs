@@ -54,6 +54,25 @@ namespace Tests
         }
 
         /// <summary>
+        /// A consumer disconnected by a workplan gets its demand back when the plan connects it
+        /// again (it stayed at zero).
+        /// </summary>
+        [Fact]
+        public void ConsumerStateActionsDisconnectAndReconnectTheDemand()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            var wp = new Workplan { MyGrid = grid };
+            grid.Workplans.Add(wp);
+            Consumer c1 = sg.Consumers.Single(c => c.Code == "C1");
+            foreach (bool connected in new[] { false, true })
+            {
+                Operations.Build(grid, new WorkplanAction(wp, c1.Position) { Asset = c1, Ad = WorkplanAction.eActionDescriptor.ConsumerState, ActionData = connected });
+                Assert.Equal(connected ? 60 : 0, c1.q.m3h, 6);
+            }
+        }
+
+        /// <summary>
         /// An operations calculation the licence refuses puts back the station capacities it scaled.
         /// </summary>
         [Fact]
