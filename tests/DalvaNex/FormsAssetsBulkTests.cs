@@ -60,6 +60,16 @@ namespace Tests
         }
 
         /// <summary>
+        /// Converting a pipe's two small customers on a pipe of two 300 m legs places them at a third
+        /// and two thirds of its length (the second was put at its end).
+        /// </summary>
+        [Fact]
+        public void ConvertedSmallCustomersLieEvenlyAlongThePipe()
+        {
+            RunAlone(ConvertSmallCustomers);
+        }
+
+        /// <summary>
         /// Runs body with flow units, then with energy units chosen, and puts the choice back.
         /// </summary>
         internal static void InFlowAndEnergyUnits(Action body)
@@ -246,6 +256,27 @@ namespace Tests
             // File > Save, then File > Open
             double[] read = flows(ModelFileTests.SavedAndOpened(grid, out _).SubGrids.Single());
             Assert.Equal(set.Select(v => v.ToString("G12")), read.Select(v => v.ToString("G12")));
+        }
+
+        static void ConvertSmallCustomers()
+        {
+            SubGrid sg;
+            Grid grid = OneSubGrid(out sg);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            var pipe = new Pipeline { Parent = sg, material = new MaterialDiameter { name = "PE 110", materialFamily = new MaterialFamily { name = "PE" } } };
+            foreach (double x in new[] { 0, 300, 600 })
+                pipe.AddCoordinate(ModelCalculationTests.At(x, 0));
+            var definition = new SmallCustomerDefinition { name = "W1" };
+            definition.qmax.m3h = 2;
+            pipe.AddSmallCustomer(new SmallCustomer { smallCustomerDefinition = definition, count = 2 });
+            sg.Pipelines.Add(pipe);
+
+            InAssetsWindow(grid, (form, field) =>
+            {
+                ((DataGridView)field("dgvPipelines")).Rows[0].Selected = true;
+                Click(form, "btnConvertLC_Click");
+            });
+            Assert.Equal(new[] { 200.0, 400.0 }, sg.ProfileConsumers.Select(pc => Math.Round(pc.OriginalPosition.X)));
         }
 
         static void ApplyBulkProfileConsumerDefinition()
