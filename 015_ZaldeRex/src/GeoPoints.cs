@@ -116,6 +116,10 @@ namespace ZaldeRex
         /// -1 marks a child slot with no node.
         /// </summary>
         internal int n00 = -1, n01 = -1, n10 = -1, n11 = -1;
+        /// <summary>
+        /// Set when the node was removed from the tree's node list; searches pass over it.
+        /// </summary>
+        internal bool removed;
         internal QuadTreeNode(knp n)
         {
             this.n = n;

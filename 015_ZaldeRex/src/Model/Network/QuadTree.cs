@@ -48,7 +48,16 @@ namespace ZaldeRex
         /// </summary>
         public void Add(knp n) => _nodes.Add(n);
 
-        public bool Remove(knp n) => _nodes.Remove(n);
+        /// <summary>
+        /// A node removed from the list is also left out of the spatial tree's searches.
+        /// </summary>
+        public bool Remove(knp n)
+        {
+            if (!_nodes.Remove(n)) return false;
+            QuadTreeNode q = quadNodes.Find(x => x.n == n && !x.removed);
+            if (q != null && !_nodes.Contains(n)) q.removed = true;
+            return true;
+        }
 
         public void CopyTo(knp[] nn, int i) => _nodes.CopyTo(nn, i);
 
@@ -155,7 +164,7 @@ namespace ZaldeRex
             return found;
         }
 
-        public IList<knp> FindAll(IList<GeoPointD> poly) => quadNodes.Select(q => q.n).Where(n => GeoUtils.InPoly(n.pt, poly)).ToList();
+        public IList<knp> FindAll(IList<GeoPointD> poly) => quadNodes.Where(q => !q.removed).Select(q => q.n).Where(n => GeoUtils.InPoly(n.pt, poly)).ToList();
 
         Rect ToleranceBox(GeoPointD p)
         {
@@ -171,7 +180,7 @@ namespace ZaldeRex
         {
             QuadTreeNode q = quadNodes[i];
             Point rp = q.n.pt.Point;
-            if (r.Contains(rp))
+            if (r.Contains(rp) && !q.removed)
                 return i;
             foreach (var (child, quadrant) in Children(q, rp))
             {
@@ -186,7 +195,7 @@ namespace ZaldeRex
         {
             QuadTreeNode q = quadNodes[i];
             Point rp = q.n.pt.Point;
-            if (r.Contains(rp))
+            if (r.Contains(rp) && !q.removed)
                 found.Add(q.n);
             foreach (var (child, quadrant) in Children(q, rp))
             {
@@ -226,7 +235,7 @@ namespace ZaldeRex
                 map[n] = c;
                 clone._nodes.Add(c);
             }
-            clone.quadNodes = quadNodes.Select(q => new QuadTreeNode(map[q.n]) { n00 = q.n00, n01 = q.n01, n10 = q.n10, n11 = q.n11 }).ToList();
+            clone.quadNodes = quadNodes.Select(q => new QuadTreeNode(q.removed ? q.n : map[q.n]) { n00 = q.n00, n01 = q.n01, n10 = q.n10, n11 = q.n11, removed = q.removed }).ToList();
             return clone;
         }
     }
