@@ -80,6 +80,12 @@ namespace DalvaNex
             if (!CalcCheck(g, sg, lsdd, lsdt, Tdesign, Tnminone, Qnminone, out minloc))
             {
                 StationDesignStatus = "No solution.";
+                foreach (StationDesignData sdd in lsdd)
+                {
+                    sdd.St.qmax.m3h = sdd.oldqmax;
+                    sdd.St.qmin.m3h = sdd.oldqmin;
+                }
+                StationDesignCleanup();
                 return;
             }
 
@@ -300,6 +306,12 @@ namespace DalvaNex
             if (!CalcCheck(g, sg, lsdd, lsdt, Tdesign, Tnminone, Qnminone, out minloc))
             {
                 StationDesignStatus = "No solution.";
+                foreach (StationDesignData sdd in lsdd)
+                {
+                    sdd.St.qmax.m3h = sdd.oldqmax;
+                    sdd.St.qmin.m3h = sdd.oldqmin;
+                }
+                StationDesignCleanup();
                 return;
             }
             // The all-largest check is dropped from the results; only its calculated capacities
