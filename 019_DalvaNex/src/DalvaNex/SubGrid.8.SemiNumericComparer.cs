@@ -18,7 +18,7 @@ namespace DalvaNex
             public int Compare(string s1, string s2)
             {
                 if (IsNumeric(s1) && IsNumeric(s2))
-                    return (int) (Convert.ToInt64(s1) - Convert.ToInt64(s2));
+                    return Convert.ToInt64(s1).CompareTo(Convert.ToInt64(s2));
 
                 // Numbers sort before text; text compares case-insensitively.
                 if (IsNumeric(s1) && !IsNumeric(s2))
