@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DalvaNex;
 using DalvaNex.Validators;
@@ -26,6 +27,26 @@ namespace Tests
             Assert.Equal(2, errors.Count);
             Assert.Contains(errors, e => e.Location == loose.Position && e.Severity == GridErrorLevel.Warning);
             Assert.Contains(errors, e => e.Location.IsInvalid && e.Severity == GridErrorLevel.Error);
+        }
+
+        /// <summary>
+        /// A workplan action that closes a valve, with the valve state the program itself stores,
+        /// passes the workplan check.
+        /// </summary>
+        [Fact]
+        public void WorkplanCheckAcceptsAValveStateAction()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            sg.Add(new Valve { Code = "V1", OriginalPosition = ModelCalculationTests.At(1000, 0) }, false);
+            var wp = new Workplan { MyGrid = grid, Parent = sg, Name = "WP1" };
+            grid.Workplans.Add(wp);
+            wp.Actions.Add(new WorkplanAction(wp, ModelCalculationTests.At(1000, 0)) { Ad = WorkplanAction.eActionDescriptor.ValveState, ActionData = Valve.eState.Closed });
+            var errors = new List<GridError>();
+
+            Operations.CheckWorkplans(grid, true, errors);
+
+            Assert.Empty(errors);
         }
     }
 }
