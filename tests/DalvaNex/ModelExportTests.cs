@@ -69,6 +69,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ReportKeepsNamesWithAnAmpersandOrAngleBrackets()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            sg.Municipality = "Dorp & Stad";
+            sg.Pipelines[0].Code = "L<1>";
+            string file = Path.GetTempFileName();
+            try
+            {
+                new Report { FileName = file, ExportMains = true }.Export(sg);
+
+                var cells = System.Xml.Linq.XDocument.Load(file).Descendants().Where(d => d.Name.LocalName == "Data").Select(d => d.Value).ToList();
+                Assert.Contains("Dorp & Stad", cells);
+                Assert.Contains("L<1>", cells);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void PdfHoldsTheMapPictureOnItsPage()
         {
             SubGrid sg;
