@@ -188,5 +188,30 @@ namespace Tests
             gas.CalculateCompressibility(new Pressure { bar = 4 }, new Pressure { bar = 4 });
             Assert.Equal(1 - 0.0021 * new Pressure { bar = 4 }.bara, gas.compressibility, 9);
         }
+
+        [Fact]
+        public void ChoosingNoElementsGivesOneEmptyList()
+        {
+            Assert.Single(SubGrid.Perm(new List<int> { 1, 2 }, 0).Take(2));
+        }
+
+        /// <summary>
+        /// A pipe in Design state has no nodes; an automatically connected profile consumer beside
+        /// it is left unconnected.
+        /// </summary>
+        [Fact]
+        public void AProfileConsumerBesideADesignPipeIsLeftUnconnected()
+        {
+            SubGrid sg;
+            var grid = SmallGrid(out sg);
+            sg.Pipelines.Single(p => p.Code == "L2").state = Pipeline.eState.Design;
+            var pc = new ProfileConsumer { Code = "P1", OriginalPosition = At(1200, 1), state = ProfileConsumer.eConnectionState.Automatic };
+            sg.Add(pc, false);
+            Call(sg, "InitializeQuadtree", grid.CapacityOptions);
+
+            sg.AddProfileConsumers(grid.CapacityOptions.DayTemperature, DateTime.MinValue, grid.CapacityOptions);
+
+            Assert.False(pc.Autoconnected);
+        }
     }
 }
