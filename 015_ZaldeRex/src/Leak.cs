@@ -46,21 +46,14 @@ namespace ZaldeRex
             if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe0.Idx, out clone.Pipe0))
                 clone.Pipe0 = ((Pipeline)Pipe0).DeepCloneWithoutResult(subGridCloneDictionaries);
 
-            // Pipe1's presence in the dictionary decides how Pipe2 and Pipe3 are handled, so the
-            // four pipes are treated as either all cloned together or all taken from the
-            // dictionary. Pipe1 to Pipe3 must be non-null whenever Pipe0 is set.
+            // Pipe1 to Pipe3 are each reused if already cloned, and cloned otherwise. They must
+            // be non-null whenever Pipe0 is set.
             if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe1.Idx, out clone.Pipe1))
-            {
                 clone.Pipe1 = ((Pipeline)Pipe1).DeepCloneWithoutResult(subGridCloneDictionaries);
-                // Clones made here are not added to PipelineDict.
+            if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe2.Idx, out clone.Pipe2))
                 clone.Pipe2 = ((Pipeline)Pipe2).DeepCloneWithoutResult(subGridCloneDictionaries);
+            if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe3.Idx, out clone.Pipe3))
                 clone.Pipe3 = ((Pipeline)Pipe3).DeepCloneWithoutResult(subGridCloneDictionaries);
-            }
-            else
-            {
-                clone.Pipe2 = subGridCloneDictionaries.GetPipeline(Pipe2.Idx);
-                clone.Pipe3 = subGridCloneDictionaries.GetPipeline(Pipe3.Idx);
-            }
         }
     }
 }
