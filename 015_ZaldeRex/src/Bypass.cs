@@ -39,28 +39,19 @@ public class Bypass : BaseIreneObject {
 		if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe0.Idx, out clone.Pipe0)) {
 			clone.Pipe0 = (Pipe0 as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
 		}
-		// Pipe1 decides for the whole group: if it was already copied, Pipe3 to Pipe12 are looked
-		// up as well; otherwise all six are copied anew.
-		if (!subGridCloneDictionaries.PipelineDict.TryGetValue(Pipe1.Idx, out clone.Pipe1)) {
-			clone.Pipe1  = DeepCloneWithoutResult(Pipe1, subGridCloneDictionaries);
-			clone.Pipe3  = DeepCloneWithoutResult(Pipe3, subGridCloneDictionaries);
-			clone.Pipe01 = DeepCloneWithoutResult(Pipe01, subGridCloneDictionaries);
-			clone.Pipe02 = DeepCloneWithoutResult(Pipe02, subGridCloneDictionaries);
-			clone.Pipe11 = DeepCloneWithoutResult(Pipe11, subGridCloneDictionaries);
-			clone.Pipe12 = DeepCloneWithoutResult(Pipe12, subGridCloneDictionaries);
-		} else {
-			clone.Pipe3 = subGridCloneDictionaries.GetPipeline(Pipe3.Idx);
-			clone.Pipe01 = subGridCloneDictionaries.GetPipeline(Pipe01.Idx);
-			clone.Pipe02 = subGridCloneDictionaries.GetPipeline(Pipe02.Idx);
-			clone.Pipe11 = subGridCloneDictionaries.GetPipeline(Pipe11.Idx);
-			clone.Pipe12 = subGridCloneDictionaries.GetPipeline(Pipe12.Idx);
-		}
+		// Pipe1 to Pipe12 are each reused if already copied, and copied otherwise.
+		clone.Pipe1  = DeepCloneWithoutResult(Pipe1, subGridCloneDictionaries);
+		clone.Pipe3  = DeepCloneWithoutResult(Pipe3, subGridCloneDictionaries);
+		clone.Pipe01 = DeepCloneWithoutResult(Pipe01, subGridCloneDictionaries);
+		clone.Pipe02 = DeepCloneWithoutResult(Pipe02, subGridCloneDictionaries);
+		clone.Pipe11 = DeepCloneWithoutResult(Pipe11, subGridCloneDictionaries);
+		clone.Pipe12 = DeepCloneWithoutResult(Pipe12, subGridCloneDictionaries);
 	}
 
 	/// <summary>
-	/// Deep clone pipe without results.
+	/// Deep clone pipe without results, or the copy already made for this sub-network.
 	/// </summary>
 	private static IPipeline DeepCloneWithoutResult(IPipeline pipe, SubGridDictionaries subGridCloneDictionaries) {
-		return (pipe as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
+		return subGridCloneDictionaries.PipelineDict.TryGetValue(pipe.Idx, out var copy) ? copy : (pipe as Pipeline)!.DeepCloneWithoutResult(subGridCloneDictionaries);
 	}
 }
