@@ -102,12 +102,11 @@ namespace LordeRel
 		private static Geometry CreateGeometry()
 		{
 			Geometry shape;
-			// The resource, if present, must be a DrawingImage wrapping a GeometryDrawing,
-			// otherwise the casts throw.
-			DrawingImage di0 = (DrawingImage)Application.Current.TryFindResource("draw_valve");
-			if (di0 != null)
+			// A resource that is not a DrawingImage wrapping a GeometryDrawing uses the built-in
+			// shape.
+			if (Application.Current.TryFindResource("draw_valve") is DrawingImage { Drawing: GeometryDrawing valve })
 			{
-				shape = ((GeometryDrawing)di0.Drawing).Geometry;
+				shape = valve.Geometry;
 			}
 			else
 			{
