@@ -182,9 +182,9 @@ namespace LordeRel
             _drawingPenTriangle.Freeze();
             _drawingPenWorker = new Pen(_brushWorker, _penSize);
             _drawingPenWorker.Freeze();
-            if (Application.Current.TryFindResource("draw_workplanTriangle") is DrawingImage drawingImg)
+            if (Application.Current.TryFindResource("draw_workplanTriangle") is DrawingImage { Drawing: GeometryDrawing triangle })
             {
-                _geometryTriangle = (drawingImg.Drawing as GeometryDrawing).Geometry;
+                _geometryTriangle = triangle.Geometry;
                 // The resource geometry is scaled by CSToEPSG3857. The fallback shape is not
                 // scaled this way.
                 _geometryTriangle.Transform = DrawUtils.Scale(Transformations.CSToEPSG3857);
@@ -195,9 +195,9 @@ namespace LordeRel
             }
             // The worker has no fallback. When the resource is missing, the worker geometry stays
             // null and no worker is drawn.
-            if (Application.Current.TryFindResource("draw_workplanWorker") is DrawingImage drawingWorker)
+            if (Application.Current.TryFindResource("draw_workplanWorker") is DrawingImage { Drawing: GeometryDrawing worker })
             {
-                _geometryWorker = (drawingWorker.Drawing as GeometryDrawing).Geometry;
+                _geometryWorker = worker.Geometry;
             }
         }
         public WorkplanVisual(IWorkplan workplan)
