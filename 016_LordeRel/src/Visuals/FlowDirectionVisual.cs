@@ -22,12 +22,11 @@ public class FlowDirectionVisual : DrawingVisual
     {
         _drawingPen.Freeze();
 
-        // A themed resource replaces the built-in shape when the application defines it; the cast
-        // assumes its drawing is a single GeometryDrawing.
-        DrawingImage? flow = (DrawingImage)Application.Current.TryFindResource("draw_flowdirection_open");
-        if (flow is not null)
+        // A themed resource replaces the built-in shape when the application defines it as a
+        // DrawingImage wrapping a single GeometryDrawing.
+        if (Application.Current.TryFindResource("draw_flowdirection_open") is DrawingImage { Drawing: GeometryDrawing flow })
         {
-            _geometry = (flow.Drawing as GeometryDrawing).Geometry;
+            _geometry = flow.Geometry;
         }
         else
         {
