@@ -474,7 +474,7 @@ namespace LordeRel
             // The shared frozen geometry is cloned because its Transform cannot be set while it is
             // frozen.
             var geo = _geometry.Clone();
-            geo.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, tp);
+            geo.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, tp, geo.Transform);
             geo.Freeze();
             return geo;
         }
