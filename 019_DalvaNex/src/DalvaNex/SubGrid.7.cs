@@ -93,6 +93,8 @@ namespace DalvaNex
             public Pipe pr;
 
             public double dq;
+
+            public int idx;
         }
 
         private class Pipe

@@ -65,8 +65,8 @@ namespace DalvaNex
             public void FillStationData(SubGrid sg, Node A, Node B) {
                 // Only unlimited stations with a regulator set the loop pressure; limited stations
                 // are ignored here.
-                stA = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(A) && s.Limited== Station.eStationLimited.open && s.regulator != null);
-                stB = sg.Stations.Find(s => s.node != null && s.node.n == sg.Nodes.IndexOf(B) && s.Limited== Station.eStationLimited.open && s.regulator != null);
+                stA = sg.Stations.Find(s => s.node != null && s.node.n == A.idx && s.Limited== Station.eStationLimited.open && s.regulator != null);
+                stB = sg.Stations.Find(s => s.node != null && s.node.n == B.idx && s.Limited== Station.eStationLimited.open && s.regulator != null);
                 // nA and nB stay null when neither end has such a station, and CalcPP then returns
                 // the pressure it was given.
                 if ((stA != null) || (stB != null)) {

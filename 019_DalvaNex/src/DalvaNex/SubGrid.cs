@@ -142,13 +142,13 @@ namespace DalvaNex {
                 hc_gas = 370.950027457441 * capaOptions.GasTemperature.Kelvin / selectedGas.DichtheidNormaalCondities / 9.81;
                 foreach (knp k in qt) {
                     k.n = n++;
-                    Nodes.Add(new Node() { IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = Pcorr2(k.Restdruk, k.Hoogte, hc_gas, hc_air, capaOptions) });
+                    Nodes.Add(new Node() { idx = k.n, IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = Pcorr2(k.Restdruk, k.Hoogte, hc_gas, hc_air, capaOptions) });
                 }
             }
             else {
                 foreach (knp k in qt) {
                     k.n = n++;
-                    Nodes.Add(new Node() { IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = k.Restdruk.Pa2 * 1e-10 });
+                    Nodes.Add(new Node() { idx = k.n, IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = k.Restdruk.Pa2 * 1e-10 });
                 }
             }                
             // This filter must stay identical to the one in ExtractCalculatedValuesPipelines,
