@@ -114,25 +114,25 @@ namespace ESRIExport
 
             foreach (var pipeline in pipeLines)
             {
-                // Values are formatted with the current culture, so the decimal separator in the
-                // DBF depends on the machine running the export.
+                // Numeric values are formatted with the invariant culture, so the decimal separator
+                // in the DBF does not depend on the machine running the export.
                 IList<string> fieldData = new List<string>
                 {
                      pipeline.Idx.ToString(),
                      pipeline.Code,
                      pipeline.Name,
                      pipeline.Material.Name,
-                     pipeline.Length_m.ToString(),
+                     pipeline.Length_m.ToString(CultureInfo.InvariantCulture),
                      LengthUnit,
                      StateToString(pipeline.State),
                      pipeline.Year.ToString(),
-                     Math.Abs(pipeline.Calc.Q_m3h).ToString(),
+                     Math.Abs(pipeline.Calc.Q_m3h).ToString(CultureInfo.InvariantCulture),
                      FlowUnit,
-                     pipeline.Calc.P1_Pa.ToString(),
+                     pipeline.Calc.P1_Pa.ToString(CultureInfo.InvariantCulture),
                      PressureUnit,
-                     pipeline.Calc.P2_Pa.ToString(),
+                     pipeline.Calc.P2_Pa.ToString(CultureInfo.InvariantCulture),
                      PressureUnit,
-                     (Math.Abs(pipeline.Calc.Speed_ms)).ToString(),
+                     (Math.Abs(pipeline.Calc.Speed_ms)).ToString(CultureInfo.InvariantCulture),
                      SpeedUnit
                  };
 
@@ -219,21 +219,21 @@ namespace ESRIExport
                     station.Idx.ToString(),
                     station.Code,
                     station.Name,
-                    station.Pinnom_Pa.ToString(),
+                    station.Pinnom_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
-                    station.Pset_Pa.ToString(),
+                    station.Pset_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
                     StateToString(station.State),
-                    station.Qmax_m3h.ToString(),
+                    station.Qmax_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Qmin_m3h.ToString(),
+                    station.Qmin_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Calc.Q_m3h.ToString(),
+                    station.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    station.Calc.Pin_Pa.ToString(),
+                    station.Calc.Pin_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit,
                     (station.Regulator?.Name ?? "Geen"),
-                    (station.Vp_ref / 100d).ToString(),
+                    (station.Vp_ref / 100d).ToString(CultureInfo.InvariantCulture),
                     LimitedStateToString(station.Calc.State)
                 };
 
@@ -325,11 +325,11 @@ namespace ESRIExport
                     consumer.Code,
                     consumer.Name,
                     consumer.LargeCustomerDefinition.Name,
-                    consumer.E_kW.ToString(),
+                    consumer.E_kW.ToString(CultureInfo.InvariantCulture),
                     EnergyUnit,
-                    consumer.Calc.Q_m3h.ToString(),
+                    consumer.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                     FlowUnit,
-                    consumer.Calc.P_Pa.ToString(),
+                    consumer.Calc.P_Pa.ToString(CultureInfo.InvariantCulture),
                     PressureUnit
                 };
 
@@ -366,7 +366,7 @@ namespace ESRIExport
                 {
                     heightNode.Code,
                     heightNode.Name,
-                    heightNode.H_m.ToString(),
+                    heightNode.H_m.ToString(CultureInfo.InvariantCulture),
                     LengthUnit
                 };
 
@@ -427,18 +427,18 @@ namespace ESRIExport
                 pConsumer.Code,
                 pConsumer.Name,
                 pConsumer.FlowProfile.Name,
-                pConsumer.Qsyc_m3y.ToString(),
+                pConsumer.Qsyc_m3y.ToString(CultureInfo.InvariantCulture),
                 FlowUnitm3y,
-                pConsumer.Qpeak_m3h.ToString(),
+                pConsumer.Qpeak_m3h.ToString(CultureInfo.InvariantCulture),
                 FlowUnit,
-                pConsumer.Calc.Q_m3h.ToString(),
+                pConsumer.Calc.Q_m3h.ToString(CultureInfo.InvariantCulture),
                 FlowUnit,
                 pConsumer.Timestamp.ToString(),
                 pConsumer.PipelineId ?? string.Empty,
                 ConnectionToString(pConsumer.Connection),
                 pConsumer.LargeCustomerDefinition.Name,
                 pConsumer.Calc.IsConnected.ToString(),
-                pConsumer.Calc.P_Pa.ToString(),
+                pConsumer.Calc.P_Pa.ToString(CultureInfo.InvariantCulture),
                 PressureUnit
                 };
 

@@ -237,8 +237,12 @@ namespace IUFImport
           subGrid.MinimalPressure_Pa = subGrid.NominalPressure_Pa * 0.4;
           _schematical = GetIntPart(42, 2, line) == 1;
           // Moves to the line after the header so that ReadRGK starts on the first line following
-          // it.
+          // it; an RGB record there is skipped.
           ReadLine(sr, ref line);
+          if (line != null && line.StartsWith("08RGB"))
+          {
+            ReadLine(sr, ref line);
+          }
           return;
         }
       }
@@ -560,13 +564,13 @@ namespace IUFImport
           break;
         }
 
-        // All three profile values come from the same 10-character field.
+        // The three profile values come from consecutive 10-character fields.
         fp.ProfileValues.Add(
           new ProfileValue
           {
             rer = GetDoublePart(2, 10, line),
-            tst = GetDoublePart(2, 10, line),
-            top = GetDoublePart(2, 10, line),
+            tst = GetDoublePart(12, 10, line),
+            top = GetDoublePart(22, 10, line),
             dateUTC = DateTime.ParseExact(GetstringPart(32, 12, line), fmt, null)
           });
 
@@ -634,11 +638,15 @@ namespace IUFImport
         }
         else
         {
+          if (yt.YearTemperatureValues.Count > 0)
+          {
+            subGrid.YearTemperatures.Add(yt);
+          }
           return;
         }
       }
-      // The temperature set is added only when the file ends inside the RGJ section; a non-RGJ
-      // line returns before this point and the collected values are dropped.
+      // This point is reached only when the file ends inside the RGJ section; a non-RGJ line adds
+      // the collected values and returns earlier.
       subGrid.YearTemperatures.Add(yt);
 
       // ReadRGJ rewinds only when the stream runs out while still on RGJ records; an early return

@@ -53,10 +53,9 @@ public class NoteVisual : IreneDrawingVisual, IIreneObjectInfo {
     private static Geometry CreateGeometry() {
         // This needs a running Application with the "draw_pin" resource; otherwise a simple
         // two-point pole shape is used.
-        DrawingImage? geometryRes = Application.Current.TryFindResource("draw_pin") as DrawingImage;
-        if (geometryRes != null) {
+        if (Application.Current.TryFindResource("draw_pin") is DrawingImage { Drawing: GeometryDrawing geometryRes }) {
             // The resource is cloned so the rotation below does not alter the shared resource.
-            GeometryDrawing drawing = (geometryRes.Drawing as GeometryDrawing).Clone();
+            GeometryDrawing drawing = geometryRes.Clone();
             TransformGroup transform = new();
             transform.Children.Add(DrawUtils.Rotate(45d, new GeoPointD(10.5, 13.7, DrawUtils.CSdisplay)));
             drawing.Geometry.Transform = transform;
@@ -104,9 +103,8 @@ public class NoteVisual : IreneDrawingVisual, IIreneObjectInfo {
     /// <returns>The drawing pen</returns>
     public static Pen MarkerPen(SolidColorBrush brush) {
         // Marker pens take the highlight thickness, so they are as wide as the highlight outline.
-        Pen markerPen = new(brush, _highLitePen.Thickness);
-        // Opacity is set on the brush passed in, before freezing; the caller's brush must not
-        // already be frozen.
+        Pen markerPen = new(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness);
+        // Opacity is set on the brush passed in, before freezing; a frozen brush is copied first.
         markerPen.Brush.Opacity = 0.5;
         markerPen.Freeze();
         return markerPen;

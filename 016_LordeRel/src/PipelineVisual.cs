@@ -190,11 +190,10 @@ namespace LordeRel
         {
             (new Pen(Brushes.Blue, _penSizeFlowDirection)).Freeze();
             // A resource named draw_flowdirection_open takes precedence; the built-in arrow shape
-            // is used only when the resource is absent.
-            var resourceresult = (DrawingImage)Application.Current.TryFindResource("draw_flowdirection_open");
+            // is used when the resource is absent or not a DrawingImage holding a GeometryDrawing.
             Geometry localgeometry;
-            if (resourceresult != null)
-                localgeometry = (resourceresult.Drawing as GeometryDrawing).Geometry;
+            if (Application.Current.TryFindResource("draw_flowdirection_open") is DrawingImage { Drawing: GeometryDrawing drawing })
+                localgeometry = drawing.Geometry;
             else
                 localgeometry = DrawUtils.CreateGeometry(_shape, false, true, true);
             // The arrow is scaled into the same units as the projected coordinates before it is
@@ -467,7 +466,7 @@ namespace LordeRel
             angle = 360 - angle;
             // A positive flow turns the arrow around by 180 degrees; zero or negative flow keeps
             // the mirrored angle.
-            if (pipeline.Calc.Q_m3h > 0)
+            if (pipeline.Calc != null && pipeline.Calc.Q_m3h > 0)
             {
                 angle = 180 + angle;
             }
@@ -475,7 +474,7 @@ namespace LordeRel
             // The shared frozen geometry is cloned because its Transform cannot be set while it is
             // frozen.
             var geo = _geometry.Clone();
-            geo.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, tp);
+            geo.Transform = DrawUtils.RotateScaleMove(angle, scaleFactor, tp, geo.Transform);
             geo.Freeze();
             return geo;
         }

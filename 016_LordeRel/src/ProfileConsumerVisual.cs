@@ -75,15 +75,15 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
     static Pen HiLitePen(SolidColorBrush brush, double scale = 1)
     {
         // The brush is assigned to the pen and then set to half opacity, so the caller's brush is
-        // changed as well, not a copy.
-        var pen = new Pen(brush, _highLitePen.Thickness * scale) { Brush = { Opacity = 0.5 } };
+        // changed as well, not a copy; a frozen brush is copied first.
+        var pen = new Pen(brush.IsFrozen ? brush.Clone() : brush, _highLitePen.Thickness * scale) { Brush = { Opacity = 0.5 } };
         pen.Freeze();
         return pen;
     }
 
     static Pen HiLitePenSupplier(SolidColorBrush brush, double scale = 1)
     {
-        var pen = new Pen(brush, _highLitePenSupplier.Thickness * scale) { Brush = { Opacity = 0.5 } };
+        var pen = new Pen(brush.IsFrozen ? brush.Clone() : brush, _highLitePenSupplier.Thickness * scale) { Brush = { Opacity = 0.5 } };
         pen.Freeze();
         return pen;
     }
@@ -145,9 +145,14 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
         set
         {
             // Only a change of colour counts; a brush with the same colour but different opacity
-            // is ignored, and an accepted brush is forced to the shared opacity.
+            // is ignored, and an accepted brush is forced to the shared opacity; a frozen brush is
+            // copied first.
             if (!_brushActiveProfileConsumer.Color.Equals(value.Color))
             {
+                if (value.IsFrozen)
+                {
+                    value = value.Clone();
+                }
                 value.Opacity = OPACITY;
                 _brushActiveProfileConsumer = value;
                 UpdateActivePenProfileConsumer();
@@ -332,8 +337,8 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
 
         // A themed geometry from application resources wins over the built-in polygon;
         // Application.Current must exist before this type is first touched.
-        if(Application.Current.TryFindResource("draw_nodeconsumer") is DrawingImage image)
-            _geometry = ((GeometryDrawing)image.Drawing).Geometry;
+        if(Application.Current.TryFindResource("draw_nodeconsumer") is DrawingImage { Drawing: GeometryDrawing drawing })
+            _geometry = drawing.Geometry;
         else
             _geometry = DrawUtils.CreateGeometry(_profileConsumerShape, true, true, false);
 
@@ -341,8 +346,8 @@ public class ProfileConsumerVisual : IreneDrawingVisual, IIreneObjectInfo
         // geometry.
         _geometry.Freeze();
 
-        if (Application.Current.TryFindResource("draw_supplier") is DrawingImage image2)
-            _geometrySupplier = ((GeometryDrawing)image2.Drawing).Geometry;
+        if (Application.Current.TryFindResource("draw_supplier") is DrawingImage { Drawing: GeometryDrawing drawing2 })
+            _geometrySupplier = drawing2.Geometry;
         else
             _geometrySupplier = DrawUtils.CreateGeometry(_profileConsumerShape, true, true, false);
         

@@ -37,8 +37,7 @@ namespace LordeRel
 		private static double _sizeStation = 28.00d;
 
 		/// <summary>
-		/// Held in canvas units; the SizeCompressor property converts to and from this with
-		/// CSToEPSG3857, unlike the station size.
+		/// Compressor size in the same design units as the station size; GetSize divides by 28.
 		/// </summary>
 		private static double _sizeCompressor = 28.0d;
 
@@ -99,8 +98,8 @@ namespace LordeRel
 		public static Pen HiLitePen(SolidColorBrush brush, double scale = 1.0)
 		{
 			// Half opacity lets the symbol under the highlight stay visible; the brush is changed
-			// by this initializer, so a caller's brush is altered too.
-			Pen p = new Pen(brush, PenSizeStationCanvas() * scale * IreneDraw.HiLitePaddingFactor * ZoomScale)
+			// by this initializer, so a caller's brush is altered too. A frozen brush is copied first.
+			Pen p = new Pen(brush.IsFrozen ? brush.Clone() : brush, PenSizeStationCanvas() * scale * IreneDraw.HiLitePaddingFactor * ZoomScale)
 			{
 				Brush = { Opacity = 0.5 }
 			};
@@ -122,12 +121,11 @@ namespace LordeRel
 		static StationVisual()
 		{
 			UpdatePens();
-			// Assumes the resource, if present, is a DrawingImage wrapping a single
-			// GeometryDrawing; any other shape makes these casts throw.
-			DrawingImage di0 = (DrawingImage)Application.Current.TryFindResource("draw_station");
-			if (di0 != null)
+			// A resource that is not a DrawingImage wrapping a single GeometryDrawing uses the
+			// rounded-square fallback.
+			if (Application.Current.TryFindResource("draw_station") is DrawingImage { Drawing: GeometryDrawing station })
 			{
-				_geometryStation = ((GeometryDrawing)di0.Drawing).Geometry;
+				_geometryStation = station.Geometry;
 			}
 			else
 			{
@@ -136,10 +134,9 @@ namespace LordeRel
 			// The shared geometry is frozen so it can be cloned per visual.
 			_geometryStation.Freeze();
 
-			di0 = (DrawingImage)Application.Current.TryFindResource("draw_compressor");
-			if (di0 != null)
+			if (Application.Current.TryFindResource("draw_compressor") is DrawingImage { Drawing: GeometryDrawing compressor })
 			{
-				_geometryCompressor = ((GeometryDrawing)di0.Drawing).Geometry;
+				_geometryCompressor = compressor.Geometry;
 			}
 			else
 			{
@@ -276,14 +273,13 @@ namespace LordeRel
 
 		public static double SizeCompressor
 		{
-			// Getter and setter both convert, so a value written here reads back unchanged while
-			// _sizeCompressor holds canvas units.
-			get { return _sizeCompressor / Transformations.CSToEPSG3857; }
+			// Stored as given, like SizeStation; GetSize uses it directly.
+			get { return _sizeCompressor; }
 			set
 			{
-				if (_sizeCompressor != (value * Transformations.CSToEPSG3857))
+				if (_sizeCompressor != value)
 				{
-					_sizeCompressor = value * Transformations.CSToEPSG3857;
+					_sizeCompressor = value;
 					VisualChanged?.Invoke();
 				}
 			}
@@ -343,7 +339,10 @@ namespace LordeRel
 			// outline.
 			_pixelBounds.Inflate(0.5 * LineThickness, 0.5 * LineThickness);
 			g.Freeze();
+			Point bitmapOrigin = Transformations.WorldToDevicePoint(bitmapLocation);
+			dc.PushTransform(new TranslateTransform(-bitmapOrigin.X, -bitmapOrigin.Y));
 			dc.DrawGeometry(null, p, g);
+			dc.Pop();
 			_visible = true;
 		}
 

@@ -163,5 +163,55 @@ namespace Tests
             Assert.Equal(DalvaNex.Station.eStationLimited.limitedMin, s2.Limited);
             Assert.Equal(DalvaNex.Station.eStationLimited.open, s1.Limited);
         }
+
+        /// <summary>
+        /// With temperature tails (the default) the CML temperature intervals cover every
+        /// temperature, so each row of the interpolation matrix sums to 1: the last interval ended
+        /// one step above the upper temperature, and rows above it lost their share.
+        /// </summary>
+        [Fact]
+        public void CmlTemperatureIntervalsCoverEveryTemperature()
+        {
+            double[,] vs = CML.InterpolationMatrix(new CML.Settings());
+            for (int i = 0; i < CML.DistributionLength; i++)
+                Assert.Equal(1, Enumerable.Range(0, vs.GetLength(1)).Sum(j => vs[i, j]), 6);
+        }
+
+        /// <summary>
+        /// A subgrid whose minimal pressure equals its nominal pressure takes that pressure as the
+        /// mean: it gave NaN, which the calculations took as the compressibility.
+        /// </summary>
+        [Fact]
+        public void CompressibilityOfAnEqualPressureRangeIsANumber()
+        {
+            var gas = Gas.FromDefaultGas();
+            gas.CalculateCompressibility(new Pressure { bar = 4 }, new Pressure { bar = 4 });
+            Assert.Equal(1 - 0.0021 * new Pressure { bar = 4 }.bara, gas.compressibility, 9);
+        }
+
+        [Fact]
+        public void ChoosingNoElementsGivesOneEmptyList()
+        {
+            Assert.Single(SubGrid.Perm(new List<int> { 1, 2 }, 0).Take(2));
+        }
+
+        /// <summary>
+        /// A pipe in Design state has no nodes; an automatically connected profile consumer beside
+        /// it is left unconnected.
+        /// </summary>
+        [Fact]
+        public void AProfileConsumerBesideADesignPipeIsLeftUnconnected()
+        {
+            SubGrid sg;
+            var grid = SmallGrid(out sg);
+            sg.Pipelines.Single(p => p.Code == "L2").state = Pipeline.eState.Design;
+            var pc = new ProfileConsumer { Code = "P1", OriginalPosition = At(1200, 1), state = ProfileConsumer.eConnectionState.Automatic };
+            sg.Add(pc, false);
+            Call(sg, "InitializeQuadtree", grid.CapacityOptions);
+
+            sg.AddProfileConsumers(grid.CapacityOptions.DayTemperature, DateTime.MinValue, grid.CapacityOptions);
+
+            Assert.False(pc.Autoconnected);
+        }
     }
 }

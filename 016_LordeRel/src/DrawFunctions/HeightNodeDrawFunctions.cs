@@ -96,12 +96,10 @@ namespace LordeRel.DrawFunctions
         {
             UpdateDrawingPen();
             //draw_altitude
-            DrawingImage drawingImage = (DrawingImage)Application.Current.TryFindResource("draw_altitude");
-            if (drawingImage != null)
+            // A resource that is not a DrawingImage holding a GeometryDrawing uses the built-in shape.
+            if (Application.Current.TryFindResource("draw_altitude") is DrawingImage { Drawing: GeometryDrawing drawing })
             {
-                // The cast gives null if the drawing is not a GeometryDrawing, and the next line
-                // would then throw.
-                _geometry = (drawingImage.Drawing as GeometryDrawing).Geometry;
+                _geometry = drawing.Geometry;
             }
             else
             {
@@ -153,13 +151,12 @@ namespace LordeRel.DrawFunctions
         }
         public static void DrawOnDrawingContext(DrawingContext dc, HeightNodeVisual heightNodeVisual, Vector offset, SolidColorBrush brush, double scale, double opacity)
         {
-            // This brush, and therefore the brush and opacity arguments, is not used: drawing uses
-            // the cached _drawingPen brush.
+            // This brush, built from the brush and opacity arguments, is used for drawing.
             var b = RenderCache.GetBrush(brush.Color, opacity);
             double scaleFactor = _size / _designSize;
             // The thickness is divided by scaleFactor here and again inside the overload, so it is
             // divided by Size / 28 twice.
-            Pen nodePen = RenderCache.GetPen(_drawingPen.Brush, _drawingPen.Thickness / scaleFactor);
+            Pen nodePen = RenderCache.GetPen(b, _drawingPen.Thickness / scaleFactor);
             DrawOnDrawingContext(dc, heightNodeVisual, offset, nodePen, scale);
         }
     }

@@ -47,11 +47,10 @@ namespace LordeRel.DrawFunctions
         /// </summary>
         static StationDrawFunctions()
         {
-            DrawingImage resource = (DrawingImage)Application.Current.TryFindResource("draw_station");
-            if (resource is not null)
+            // A resource that is not a DrawingImage holding a GeometryDrawing uses the fallback.
+            if (Application.Current.TryFindResource("draw_station") is DrawingImage { Drawing: GeometryDrawing station })
             {
-                // Assumes a GeometryDrawing; otherwise this yields null and Freeze throws.
-                GeometryStation = (resource.Drawing as GeometryDrawing).Geometry;
+                GeometryStation = station.Geometry;
             }
             else
             {
@@ -59,10 +58,9 @@ namespace LordeRel.DrawFunctions
             }
             GeometryStation.Freeze();
 
-            resource = (DrawingImage)Application.Current.TryFindResource("draw_compressor");
-            if (resource is not null)
+            if (Application.Current.TryFindResource("draw_compressor") is DrawingImage { Drawing: GeometryDrawing compressor })
             {
-                GeometryCompressor = (resource.Drawing as GeometryDrawing).Geometry;
+                GeometryCompressor = compressor.Geometry;
             }
             else
             {
@@ -272,16 +270,15 @@ namespace LordeRel.DrawFunctions
         /// </summary>
         public static double SizeCompressor
         {
-            // The field is stored in EPSG:3857-scaled units and the getter divides back out;
-            // GetSize uses the stored value directly, unlike SizeStation.
-            get { return _sizeCompressor / IreneTransformations.Transformations.CSToEPSG3857; }
+            // The field is stored in the same units as SizeStation; GetSize uses it directly.
+            get { return _sizeCompressor; }
             set
             {
-                // The comparison is done in stored units, so the multiplied value is compared
+                // The comparison is done in stored units, so the value is compared
                 // exactly with the field.
-                if (_sizeCompressor != value * IreneTransformations.Transformations.CSToEPSG3857)
+                if (_sizeCompressor != value)
                 {
-                    _sizeCompressor = value * IreneTransformations.Transformations.CSToEPSG3857;
+                    _sizeCompressor = value;
                     VisualChanged?.Invoke();
                 }
             }

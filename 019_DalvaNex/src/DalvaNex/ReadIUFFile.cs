@@ -158,6 +158,11 @@ namespace DalvaNex
         private static bool ReadLine(StreamReader sr, ref string line)
         {
             line = sr.ReadLine();
+            if (line == null)
+            {
+                line = "";
+                return false;
+            }
             _lineNr++;
             if (line.Length != 64)
             {
@@ -196,8 +201,10 @@ namespace DalvaNex
                         _schematical = GetIntPart(42, 2, line) == 1;
 
                         // This consumes the line after RGA so that ReadRGK starts with a line in
-                        // hand.
+                        // hand; an RGB record there is skipped.
                         ReadLine(sr, ref line);//inlezen template
+                        if (line.StartsWith("08RGB"))
+                            ReadLine(sr, ref line);
 
                         // Only the first RGA record is used. Lines before it are skipped,
                         // including lines of the wrong length.
@@ -412,10 +419,10 @@ namespace DalvaNex
                     break;
                 ProfileValue p = new ProfileValue();
 
-                // All three values are read from the same field, columns 2 to 11.
+                // The three values are read from consecutive 10-character fields starting at column 2.
                 p.rer = GetDoublePart(2, 10, line);
-                p.tst = GetDoublePart(2, 10, line);
-                p.top = GetDoublePart(2, 10, line);
+                p.tst = GetDoublePart(12, 10, line);
+                p.top = GetDoublePart(22, 10, line);
                 // The date must match yyyyMMddHHmm exactly; otherwise ParseExact throws, and the
                 // whole import fails through the catch in ReadFile.
                 p.dateUTC = DateTime.ParseExact(GetStringPart(32, 12, line), dateTimeFormat, null);
@@ -474,13 +481,18 @@ namespace DalvaNex
                     yearTemperature.YearTemperatureValues.Add(ReadRGJRecord(line));
                     ReadLine(sr, ref line);
                 }
-                else return;
+                else
+                {
+                    if (yearTemperature.YearTemperatureValues.Count > 0)
+                        subGrid.Add(((object)yearTemperature), false);
+                    return;
+                }
             }
             subGrid.Add(((object)yearTemperature), false);
             // Rewinding puts the reader back at the start so that the profile pass (TGP) can scan
             // the file again; it also resets the line counter. It runs only when the stream ends
             // while still inside RGJ records. If a non-RGJ line stops the loop first, the method
-            // returns early: the year temperature is not added and there is no rewind.
+            // adds the values read so far and returns early, without a rewind.
             RewindFile(sr);    //rewind for entering the temperature in profile
         }
 

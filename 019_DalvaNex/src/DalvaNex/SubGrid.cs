@@ -142,13 +142,13 @@ namespace DalvaNex {
                 hc_gas = 370.950027457441 * capaOptions.GasTemperature.Kelvin / selectedGas.DichtheidNormaalCondities / 9.81;
                 foreach (knp k in qt) {
                     k.n = n++;
-                    Nodes.Add(new Node() { IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = Pcorr2(k.Restdruk, k.Hoogte, hc_gas, hc_air, capaOptions) });
+                    Nodes.Add(new Node() { idx = k.n, IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = Pcorr2(k.Restdruk, k.Hoogte, hc_gas, hc_air, capaOptions) });
                 }
             }
             else {
                 foreach (knp k in qt) {
                     k.n = n++;
-                    Nodes.Add(new Node() { IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = k.Restdruk.Pa2 * 1e-10 });
+                    Nodes.Add(new Node() { idx = k.n, IsPressureNode = k.ns > 0, q = k.TotaalVerbruik.m3h, p = k.Restdruk.Pa2 * 1e-10 });
                 }
             }                
             // This filter must stay identical to the one in ExtractCalculatedValuesPipelines,
@@ -456,13 +456,15 @@ namespace DalvaNex {
                         minPa = -101325;
                         loc = p.knp2.pt;
                     }
-                    else if (p.remainingPressure1.Pa < minPa) {
-                        minPa = p.remainingPressure1.Pa;
-                        loc = p.knp1.pt;
-                    }
-                    else if (p.remainingPressure2.Pa < minPa) {
-                        minPa = p.remainingPressure2.Pa;
-                        loc = p.knp2.pt;
+                    else {
+                        if (p.remainingPressure1.Pa < minPa) {
+                            minPa = p.remainingPressure1.Pa;
+                            loc = p.knp1.pt;
+                        }
+                        if (p.remainingPressure2.Pa < minPa) {
+                            minPa = p.remainingPressure2.Pa;
+                            loc = p.knp2.pt;
+                        }
                     }
                 }
             return new Pressure() { Pa = minPa };
@@ -490,6 +492,11 @@ namespace DalvaNex {
             foreach (StationDesignData sdd in lsdd) sdd.Sdt = lsdt.Last();
             if (!CalcCheck(g, sg, lsdd, lsdt, Tdesign, Tnminone, Qnminone, out loc)) {
                 StationDesignStatus = "No solution.";
+                foreach (StationDesignData sdd in lsdd) {
+                    sdd.St.qmax.m3h = sdd.oldqmax;
+                    sdd.St.qmin.m3h = sdd.oldqmin;
+                }
+                StationDesignCleanup();
                 return;
             }
             StationDesignResults.Clear();
