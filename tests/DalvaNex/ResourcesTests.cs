@@ -168,7 +168,7 @@ namespace Tests
                 Assert.True(parts.Length % 2 == 0 && parts.All(p => p.Length > 0), name + " is not a filter");
                 return parts.Length / 2;
             };
-            // Form1.4.cs SaveFileAs: 1-2 .irene, 3 template, 4-7 images, 8 PDF, 9 DXF
+            // Form1.Files.cs SaveFileAs: 1-2 .irene, 3 template, 4-7 images, 8 PDF, 9 DXF
             Assert.Equal(new[] { 1, 1, 1, 4, 1, 1 },
                 new[] { "FileDialog011", "FileDialog02", "FileDialog03", "FileDialog05", "FileDialog08", "FileDialog04" }.Select(pairs).ToArray());
             Assert.EndsWith("*.dxf", messages.GetString("FileDialog04"));
