@@ -93,8 +93,7 @@ namespace DalvaNex
 
         private DialogResult DoSaveChanges()
         {
-            var result = MessageBox.Show(Message.Form138, Message.MessageboxCaptionSave, MessageBoxButtons.YesNoCancel);
-            return result;
+            return MessageBox.Show(Message.Form138, Message.MessageboxCaptionSave, MessageBoxButtons.YesNoCancel);
         }
 
         /// <summary>

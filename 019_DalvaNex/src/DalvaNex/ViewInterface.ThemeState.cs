@@ -369,8 +369,7 @@ namespace DalvaNex
 
         public static IEnumerable<Theme> ActiveThemes()
         {
-            IEnumerable<Theme> result = Themes.Where(theme => theme.State == Theme.eState.Active);
-            return result;
+            return Themes.Where(theme => theme.State == Theme.eState.Active);
         }
 
         public static void UpdateTheme(Theme th)
