@@ -325,13 +325,13 @@ namespace DalvaNex
             // SelectedValue are therefore the enum values themselves, which
             // UpdateBackgroundOptions casts back.
             comboBoxMapMode.DataSource = Enum.GetValues(typeof(DynamicMap.eMapModes));
-			comboBoxMapMode.SelectedItem = (DynamicMap.eMapModes)bo.MapMode;
+			comboBoxMapMode.SelectedItem = bo.MapMode;
             comboBoxDynamicMode.DataSource = Enum.GetValues(typeof(DynamicMap.eDynamicModes));
-			comboBoxDynamicMode.SelectedItem = (DynamicMap.eDynamicModes)bo.DynamicMode;
+			comboBoxDynamicMode.SelectedItem = bo.DynamicMode;
             comboBoxMapProvider.DataSource = Enum.GetValues(typeof(DynamicMap.eMapProviders));
-			comboBoxMapProvider.SelectedItem = (DynamicMap.eMapProviders)bo.MapProvider;
+			comboBoxMapProvider.SelectedItem = bo.MapProvider;
             comboBoxMapCS.DataSource = Enum.GetValues(typeof(Conversion.eCoordinateSystem));
-            comboBoxMapCS.SelectedItem = (Conversion.eCoordinateSystem)bo.MapCS;
+            comboBoxMapCS.SelectedItem = bo.MapCS;
             
             // Without the online maps licence the user cannot change the mode, dynamic mode or
             // provider, and the form shows the fixed values that UpdateBackgroundOptions will

@@ -826,9 +826,9 @@ namespace DalvaNex
             if (o is bool || o is Station.eStationState || o is Valve.eState || o is Pipeline.eState)
             {
                 if (o is bool) o = !((bool)o);
-                else if (o is Station.eStationState) o = (Station.eStationState)((Station.eStationState)o == Station.eStationState.closed ? Station.eStationState.open : Station.eStationState.closed);
-                else if (o is Valve.eState) o = (Valve.eState)((Valve.eState)o == Valve.eState.Closed ? Valve.eState.Opened : Valve.eState.Closed);
-                else if (o is Pipeline.eState) o = (Pipeline.eState)((Pipeline.eState)o == Pipeline.eState.InService ? Pipeline.eState.OutOfService : Pipeline.eState.InService);
+                else if (o is Station.eStationState) o = (Station.eStationState)o == Station.eStationState.closed ? Station.eStationState.open : Station.eStationState.closed;
+                else if (o is Valve.eState) o = (Valve.eState)o == Valve.eState.Closed ? Valve.eState.Opened : Valve.eState.Closed;
+                else if (o is Pipeline.eState) o = (Pipeline.eState)o == Pipeline.eState.InService ? Pipeline.eState.OutOfService : Pipeline.eState.InService;
                 _selectedAction.ActionData = o;
                 _selectedAction = null;
                 workplanBindingSource.ResetBindings(false);

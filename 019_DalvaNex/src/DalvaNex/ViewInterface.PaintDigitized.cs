@@ -362,7 +362,7 @@ namespace DalvaNex
 
             // The shared text brush is recoloured for each status, and its original colour is
             // restored after the loop so that later text keeps its colour.
-            Color side = (drawSettings.TextBrush as SolidBrush).Color;
+            Color side = drawSettings.TextBrush.Color;
             Color plane = Color.FromArgb(127, Color.Yellow);
 
             using (SolidBrush bt = new SolidBrush(plane))
@@ -378,13 +378,13 @@ namespace DalvaNex
                     switch (workplan.Status)
                     {
                         case Workplan.eWorkplanState.wsProposed:
-                            (drawSettings.TextBrush as SolidBrush).Color = Color.Green;
+                            drawSettings.TextBrush.Color = Color.Green;
                             break;
                         case Workplan.eWorkplanState.wsObsolete:
-                            (drawSettings.TextBrush as SolidBrush).Color = Color.Brown;
+                            drawSettings.TextBrush.Color = Color.Brown;
                             break;
                         default:
-                            (drawSettings.TextBrush as SolidBrush).Color = Color.Black;
+                            drawSettings.TextBrush.Color = Color.Black;
                             break;
                     }
 
@@ -403,7 +403,7 @@ namespace DalvaNex
 
                     PaintText(gText, workplan.Code, drawSettings.Font, drawSettings.TextBrush, ToScreenCoordinates(workplan.Position.P), ContentAlignment.MiddleCenter);
                 }
-                (drawSettings.TextBrush as SolidBrush).Color = side;
+                drawSettings.TextBrush.Color = side;
             }
         }
 

@@ -745,7 +745,7 @@ namespace DalvaNex
         {
             SubGrid sg = station.Parent;
 
-            StationResult res = (StationResult)sg.SavedResults.StationResults[station];
+            StationResult res = sg.SavedResults.StationResults[station];
             return res.StationState == Station.eStationState.closed;
         }
 

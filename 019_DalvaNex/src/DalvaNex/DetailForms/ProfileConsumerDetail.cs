@@ -103,7 +103,7 @@ namespace DalvaNex.DetailForms
 
             // The dialog edits a clone. The original changes only in UpdateOriginal, so Cancel or
             // closing leaves it as it was.
-            ProfileConsumer = profileConsumer.Clone() as ProfileConsumer;
+            ProfileConsumer = profileConsumer.Clone();
 
             // A timestamp never set (DateTime.MinValue) lies below the picker's range: the picker shows today instead.
             timeStampDateTimePicker.DataBindings["Value"].Format += (s, e) => { if (e.Value is DateTime && (DateTime)e.Value < DateTimePicker.MinimumDateTime) e.Value = DateTime.Now; };
