@@ -458,8 +458,8 @@ namespace DalvaNex
 				}
 				p = (io1 as Pipeline).NearestPoint(p, out dist);
 				pe = (io2 as Pipeline).NearestPoint(pe, out dist);
-                destio = new DalvaNex.IreneObjects.Bypass() { OriginalPosition = p, Parent = sb, pB = pe, L = new Length() {m = 5}};
-				arg = new WorkplanAction.BypassBuildData() { NodeB = (destio as DalvaNex.IreneObjects.Bypass).pB, L = new Length() { m = 5 }, MatDiam = (io1 as Pipeline).material };
+                destio = new DalvaNex.IreneObjects.Bypass() { OriginalPosition = p, Parent = sb, pB = pe, L = new Length() {m = defaultbypasslengthM}};
+				arg = new WorkplanAction.BypassBuildData() { NodeB = (destio as DalvaNex.IreneObjects.Bypass).pB, L = new Length() { m = defaultbypasslengthM }, MatDiam = (io1 as Pipeline).material };
 				break;
 			case WorkplanAction.eActionDescriptor.SplitPipeline:
                 io = _grid.SearchItem(p, ViewInterface.MouseTolerance(4.24)).Where(x => x is Pipeline).OrderBy(x => (x as Pipeline).DistanceToPoint(p)).FirstOrDefault();
