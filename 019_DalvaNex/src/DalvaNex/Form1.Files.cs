@@ -137,9 +137,9 @@ namespace DalvaNex
             MRUList.Clear();
             try
             {
-                 string result0 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                 string setupDataLocation = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
-                StreamReader sr = new StreamReader(result0 + "\\IreneRecent.txt");
+                StreamReader sr = new StreamReader(setupDataLocation + "\\IreneRecent.txt");
                 string line;               
                 while ((line = sr.ReadLine()) != null)
                 {
