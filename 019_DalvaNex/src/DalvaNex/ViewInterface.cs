@@ -729,7 +729,7 @@ namespace DalvaNex {
 
             pipeLines = pipeLines.FindAll( item => item.Bounds.Width > widthThreshold || item.Bounds.Height > widthThreshold );
 
-            bool myBooIsActiveSubgrid = MyGrid.ActiveSubGrid == subGrid;
+            bool isActiveSubGrid = MyGrid.ActiveSubGrid == subGrid;
 
             var pipeTheme = ActivePipeTheme();
 
@@ -746,14 +746,14 @@ namespace DalvaNex {
                 drawSettings.DrawingColor = pipe.ThemeColor;
                 // Pipelines outside the active subgrid are drawn in a transparent version of their
                 // theme colour.
-                if ( !myBooIsActiveSubgrid ) {
+                if ( !isActiveSubGrid ) {
                     drawSettings.DrawingColor = drawSettings.TransparentColorFromColor( drawSettings.DrawingColor );
                 }
 
                 if ( pipeTheme.ThemeCategory == Theme.eThemeCategory.LPressure ) {
-                    PaintPipelinePressure( gWorld, pipe, myBooIsActiveSubgrid );
+                    PaintPipelinePressure( gWorld, pipe, isActiveSubGrid );
                 } else if ( pipeTheme.ThemeCategory == Theme.eThemeCategory.LPT ) {
-                    PaintPipelineLPT( gWorld, pipe, myBooIsActiveSubgrid );
+                    PaintPipelineLPT( gWorld, pipe, isActiveSubGrid );
                 } else {
                     PaintPipeline( gWorld, pipe );
                 }
@@ -801,7 +801,7 @@ namespace DalvaNex {
                             PaintText( gText,
                                        "   " + sText,
                                        drawSettings.Font,
-                                       ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                       ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                        pt,
                                        directionRad,
                                        ContentAlignment.TopRight );
@@ -809,7 +809,7 @@ namespace DalvaNex {
                             PaintText( gText,
                                        sText + "   ",
                                        drawSettings.Font,
-                                       ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                       ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                        pt,
                                        directionRad,
                                        ContentAlignment.TopLeft );
@@ -823,7 +823,7 @@ namespace DalvaNex {
                             PaintText( gText,
                                        sText + "   ",
                                        drawSettings.Font,
-                                       ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                       ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                        pt,
                                        directionRad,
                                        ContentAlignment.TopLeft );
@@ -831,7 +831,7 @@ namespace DalvaNex {
                             PaintText( gText,
                                        "   " + sText,
                                        drawSettings.Font,
-                                       ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                       ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                        pt,
                                        directionRad,
                                        ContentAlignment.TopRight );
@@ -851,7 +851,7 @@ namespace DalvaNex {
                             PaintText( gText,
                                        pipe.ThemeString,
                                        drawSettings.Font,
-                                       ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                       ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                        ToScreenCoordinates( pipe.Centre ),
                                        pipe.CentreDirection,
                                        ContentAlignment.TopCenter );
@@ -867,7 +867,7 @@ namespace DalvaNex {
                         PaintText( gText,
                                    pipe.Label,
                                    drawSettings.Font,
-                                   ( myBooIsActiveSubgrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
+                                   ( isActiveSubGrid ? drawSettings.TextBrush : drawSettings.TextBrushInactive ),
                                    ToScreenCoordinates( pipe.Centre ),
                                    pipe.CentreDirection,
                                    ContentAlignment.BottomCenter );
