@@ -144,19 +144,19 @@ namespace DalvaNex.GridViewForms
                 // they are adjacent.
                 pipelines.Sort((a, b) => a.Code.CompareTo(b.Code));
                 Pipeline temp;
-                int temp2 = 0;
+                int codeNumber = 0;
                 // Blank codes are numbered before the duplicate scan. Otherwise all blanks would
                 // be equal neighbours: the first would stay blank and the rest would get "*nnnnn "
                 // with an empty suffix.
                 foreach (Pipeline p in pipelines.Where(x => String.IsNullOrWhiteSpace(x.Code)))
                 {
-                    // temp2 is stepped past any "*nnnnn" code already present among the selected
+                    // codeNumber is stepped past any "*nnnnn" code already present among the selected
                     // pipelines. It is shared with the duplicate loop and only ever increases, so
                     // numbers do not repeat within one run. For example, three blanks get *00001
                     // to *00003 and the first duplicate starts at *00004.
                     do
                     {
-                        temp = new Pipeline() { Code = "*" + (++temp2).ToString("00000") };
+                        temp = new Pipeline() { Code = "*" + (++codeNumber).ToString("00000") };
                     } while (pipelines.BinarySearch(temp, new Pipeline.IdxComparer()) >= 0);
                     p.BeginEdit();
                     p.Code = temp.Code;
@@ -179,7 +179,7 @@ namespace DalvaNex.GridViewForms
                     {
                         // A renamed duplicate keeps its old code as a suffix after the new number,
                         // for example "*00004 A".
-                        temp = new Pipeline() { Code = "*" + (++temp2).ToString("00000") + " " + p.Code };
+                        temp = new Pipeline() { Code = "*" + (++codeNumber).ToString("00000") + " " + p.Code };
                     } while (pipelines.BinarySearch(temp, new Pipeline.IdxComparer()) >= 0);
                     p.BeginEdit();
                     p.Code = temp.Code;
