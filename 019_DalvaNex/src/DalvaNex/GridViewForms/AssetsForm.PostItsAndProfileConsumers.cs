@@ -38,16 +38,16 @@ namespace DalvaNex.GridViewForms
                 Pipeline pipeline = (Pipeline)((DataRowView)row.DataBoundItem).Row["This"];
                 if (pipeline.consumers.Count > 0)
                 {
-                    // Capacity counts whole consumers only, summed over every small-customer type
+                    // The count takes whole consumers only, summed over every small-customer type
                     // on this pipe. All types take their positions from the same segment list
                     // through one shared segmentSplit.
-                    int consumersCapaciy = (Int32)pipeline.consumers.Sum(s => Math.Floor(s.count));
+                    int consumerCount = (Int32)pipeline.consumers.Sum(s => Math.Floor(s.count));
                     int segmentSplit = 0;
                     // One more segment than there are consumers is requested, and segmentSplit is
                     // incremented before each use. Consumers therefore take the starts of segments
                     // 1..N, and the start of segment 0 is never used. With 3 consumers the list is
                     // asked for 4 segments.
-                    List<PointD[]> positions = pipeline.LineSegments(consumersCapaciy + 1);
+                    List<PointD[]> positions = pipeline.LineSegments(consumerCount + 1);
                     foreach (SmallCustomer sc in pipeline.consumers)
                     {
                         // Small-customer types are matched to large-customer definitions by name.
