@@ -424,10 +424,10 @@ namespace DalvaNex.GridViewForms
                     foreach (DataGridViewRow dgsr in dgvStations.SelectedRows)
                     {
                         DataRow dr = (dgsr.DataBoundItem as DataRowView).Row;
-                        Station j = (Station)dr["This"];
+                        Station station = (Station)dr["This"];
                         // Each station is recorded for undo before it is removed.
-                        UndoRedo.Instance.InsertInUndoRedoForDelete(j);
-                        subGrid.Stations.Remove(j);
+                        UndoRedo.Instance.InsertInUndoRedoForDelete(station);
+                        subGrid.Stations.Remove(station);
                         count++;
                     }
                     // When more than one station was deleted, a bulk entry with the count is
@@ -486,45 +486,45 @@ namespace DalvaNex.GridViewForms
                 foreach (DataGridViewRow dgsr in grid.SelectedRows)
                 {
                     DataRow dr = (dgsr.DataBoundItem as DataRowView).Row;
-                    Station j = (Station)dr["This"];
-                    if (j != null)
+                    Station station = (Station)dr["This"];
+                    if (station != null)
                     {
-                        j.BeginEdit();
+                        station.BeginEdit();
                         if (chkStationName.Checked)
                         {
-                            j.Name = bulkStation.Name;
+                            station.Name = bulkStation.Name;
                         }
                         if (chkStationPout.Checked)
                         {
-                            j.p.Pa = bulkStation.P.Pa;
+                            station.p.Pa = bulkStation.P.Pa;
                         }
                         if (chkStationPin.Checked)
                         {
-                            j.pin.Pa = bulkStation.Pin.Pa;
+                            station.pin.Pa = bulkStation.Pin.Pa;
                         }
                         if (chkStationQmax.Checked)
                         {
-                            j.qmax.m3h = bulkStation.Qmax.m3h;
-                            j.Qmax_E = bulkStation.Qmax_E;
+                            station.qmax.m3h = bulkStation.Qmax.m3h;
+                            station.Qmax_E = bulkStation.Qmax_E;
                         }
                         if (chkStationQmin.Checked)
                         {
-                            j.qmin.m3h = bulkStation.Qmin.m3h;
-                            j.Qmin_E = bulkStation.Qmin_E;
+                            station.qmin.m3h = bulkStation.Qmin.m3h;
+                            station.Qmin_E = bulkStation.Qmin_E;
                         }
                         if (chkStationReferenceValve.Checked)
                         {
-                            j.Vp_refProc = bulkStation.Vp_refProc;
+                            station.Vp_refProc = bulkStation.Vp_refProc;
                         }
                         if (chkStationRegulator.Checked)
                         {
-                            j.regulator = bulkStation.Regulator;
+                            station.regulator = bulkStation.Regulator;
                         }
                         if (chkStationState.Checked)
                         {
-                            j.State = bulkStation.State;
+                            station.State = bulkStation.State;
                         }
-                        j.EndEdit();
+                        station.EndEdit();
                         count++;
                     }
                 }
