@@ -840,7 +840,7 @@ namespace DalvaNex.GridViewForms
                 if (sender == btnSelectMarkedValves)
                     SelectValves();
                 if (sender == btnSelectMarkedConsumers)
-                    SelectConsumerss();
+                    SelectConsumers();
                 if (sender == btnSelectMarkedProfileConsumers)
                     SelectProfileConsumers();
                 if (sender == btnSelectMarkedHeights)

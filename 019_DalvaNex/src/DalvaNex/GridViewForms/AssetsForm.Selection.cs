@@ -32,7 +32,7 @@ namespace DalvaNex.GridViewForms {
             dgvValves.SelectionChanged += dgvValves_SelectionChanged;
         }
 
-        private void SelectConsumerss() {
+        private void SelectConsumers() {
             dgvConsumers.SelectionChanged -= dgvConsumers_SelectionChanged;
             SelectObjects(dgvConsumers);
             dgvConsumers_SelectionChanged(null, null);
