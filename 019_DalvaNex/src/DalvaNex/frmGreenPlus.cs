@@ -930,10 +930,10 @@ namespace DalvaNex
                         flowdur[ii] = Math.Abs(hr.HourlyData.MainResults[pl].Q.m3h);
                         // For a pipeline the duration curve uses the lower of the two end
                         // pressures in each hour.
-                        Pressure p1 = hr.HourlyData.MainResults[pl].P1 > hr.HourlyData.MainResults[pl].P2 ? hr.HourlyData.MainResults[pl].P2 : hr.HourlyData.MainResults[pl].P1;
-                        if (p1.mbar > 0.0)
+                        Pressure pmin = hr.HourlyData.MainResults[pl].P1 > hr.HourlyData.MainResults[pl].P2 ? hr.HourlyData.MainResults[pl].P2 : hr.HourlyData.MainResults[pl].P1;
+                        if (pmin.mbar > 0.0)
                         {
-                            pregdur[ii] = p1.GetValueInUnit(ViewOptions.Instance.PressureUnits);
+                            pregdur[ii] = pmin.GetValueInUnit(ViewOptions.Instance.PressureUnits);
                         }
                         else pregdur[ii] = 0.0;
                         ii++;
