@@ -115,13 +115,13 @@ namespace DalvaNex.GridViewForms
                 {
                     LargeCustomerDefinition selectedItem = (LargeCustomerDefinition)selectedRow.DataBoundItem;
 
-                    bool inNodeUse = !this.SelectedSubGrid.Consumers.Exists(nodeConsumer => nodeConsumer.largeCustomerDefinition == selectedItem);
-                    bool inProfileUse = !this.SelectedSubGrid.ProfileConsumers.Exists(prof => prof.Cdef != null && prof.Cdef == selectedItem);
+                    bool notInNodeUse = !this.SelectedSubGrid.Consumers.Exists(nodeConsumer => nodeConsumer.largeCustomerDefinition == selectedItem);
+                    bool notInProfileUse = !this.SelectedSubGrid.ProfileConsumers.Exists(prof => prof.Cdef != null && prof.Cdef == selectedItem);
 
                     // Both flags are true only when no consumer and no profile consumer of the
                     // selected sub-network refers to the definition. Only such rows are removed,
                     // and rows still in use are skipped without notice.
-                    if (inNodeUse && inProfileUse)
+                    if (notInNodeUse && notInProfileUse)
                     {
                         this.largeCustomerDefinitionBindingSource.Remove(selectedItem);
                     }
