@@ -93,8 +93,7 @@ namespace DalvaNex
 
         private DialogResult DoSaveChanges()
         {
-            var result = MessageBox.Show(Message.Form138, Message.MessageboxCaptionSave, MessageBoxButtons.YesNoCancel);
-            return result;
+            return MessageBox.Show(Message.Form138, Message.MessageboxCaptionSave, MessageBoxButtons.YesNoCancel);
         }
 
         /// <summary>
@@ -138,9 +137,9 @@ namespace DalvaNex
             MRUList.Clear();
             try
             {
-                 string result0 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                 string setupDataLocation = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
-                StreamReader sr = new StreamReader(result0 + "\\IreneRecent.txt");
+                StreamReader sr = new StreamReader(setupDataLocation + "\\IreneRecent.txt");
                 string line;               
                 while ((line = sr.ReadLine()) != null)
                 {

@@ -458,8 +458,8 @@ namespace DalvaNex
 				}
 				p = (io1 as Pipeline).NearestPoint(p, out dist);
 				pe = (io2 as Pipeline).NearestPoint(pe, out dist);
-                destio = new DalvaNex.IreneObjects.Bypass() { OriginalPosition = p, Parent = sb, pB = pe, L = new Length() {m = 5}};
-				arg = new WorkplanAction.BypassBuildData() { NodeB = (destio as DalvaNex.IreneObjects.Bypass).pB, L = new Length() { m = 5 }, MatDiam = (io1 as Pipeline).material };
+                destio = new DalvaNex.IreneObjects.Bypass() { OriginalPosition = p, Parent = sb, pB = pe, L = new Length() {m = defaultbypasslengthM}};
+				arg = new WorkplanAction.BypassBuildData() { NodeB = (destio as DalvaNex.IreneObjects.Bypass).pB, L = new Length() { m = defaultbypasslengthM }, MatDiam = (io1 as Pipeline).material };
 				break;
 			case WorkplanAction.eActionDescriptor.SplitPipeline:
                 io = _grid.SearchItem(p, ViewInterface.MouseTolerance(4.24)).Where(x => x is Pipeline).OrderBy(x => (x as Pipeline).DistanceToPoint(p)).FirstOrDefault();
@@ -826,9 +826,9 @@ namespace DalvaNex
             if (o is bool || o is Station.eStationState || o is Valve.eState || o is Pipeline.eState)
             {
                 if (o is bool) o = !((bool)o);
-                else if (o is Station.eStationState) o = (Station.eStationState)((Station.eStationState)o == Station.eStationState.closed ? Station.eStationState.open : Station.eStationState.closed);
-                else if (o is Valve.eState) o = (Valve.eState)((Valve.eState)o == Valve.eState.Closed ? Valve.eState.Opened : Valve.eState.Closed);
-                else if (o is Pipeline.eState) o = (Pipeline.eState)((Pipeline.eState)o == Pipeline.eState.InService ? Pipeline.eState.OutOfService : Pipeline.eState.InService);
+                else if (o is Station.eStationState) o = (Station.eStationState)o == Station.eStationState.closed ? Station.eStationState.open : Station.eStationState.closed;
+                else if (o is Valve.eState) o = (Valve.eState)o == Valve.eState.Closed ? Valve.eState.Opened : Valve.eState.Closed;
+                else if (o is Pipeline.eState) o = (Pipeline.eState)o == Pipeline.eState.InService ? Pipeline.eState.OutOfService : Pipeline.eState.InService;
                 _selectedAction.ActionData = o;
                 _selectedAction = null;
                 workplanBindingSource.ResetBindings(false);

@@ -38,16 +38,16 @@ namespace DalvaNex.GridViewForms
                 Pipeline pipeline = (Pipeline)((DataRowView)row.DataBoundItem).Row["This"];
                 if (pipeline.consumers.Count > 0)
                 {
-                    // Capacity counts whole consumers only, summed over every small-customer type
+                    // The count takes whole consumers only, summed over every small-customer type
                     // on this pipe. All types take their positions from the same segment list
                     // through one shared segmentSplit.
-                    int consumersCapaciy = (Int32)pipeline.consumers.Sum(s => Math.Floor(s.count));
+                    int consumerCount = (Int32)pipeline.consumers.Sum(s => Math.Floor(s.count));
                     int segmentSplit = 0;
                     // One more segment than there are consumers is requested, and segmentSplit is
                     // incremented before each use. Consumers therefore take the starts of segments
                     // 1..N, and the start of segment 0 is never used. With 3 consumers the list is
                     // asked for 4 segments.
-                    List<PointD[]> positions = pipeline.LineSegments(consumersCapaciy + 1);
+                    List<PointD[]> positions = pipeline.LineSegments(consumerCount + 1);
                     foreach (SmallCustomer sc in pipeline.consumers)
                     {
                         // Small-customer types are matched to large-customer definitions by name.
@@ -144,19 +144,19 @@ namespace DalvaNex.GridViewForms
                 // they are adjacent.
                 pipelines.Sort((a, b) => a.Code.CompareTo(b.Code));
                 Pipeline temp;
-                int temp2 = 0;
+                int codeNumber = 0;
                 // Blank codes are numbered before the duplicate scan. Otherwise all blanks would
                 // be equal neighbours: the first would stay blank and the rest would get "*nnnnn "
                 // with an empty suffix.
                 foreach (Pipeline p in pipelines.Where(x => String.IsNullOrWhiteSpace(x.Code)))
                 {
-                    // temp2 is stepped past any "*nnnnn" code already present among the selected
+                    // codeNumber is stepped past any "*nnnnn" code already present among the selected
                     // pipelines. It is shared with the duplicate loop and only ever increases, so
                     // numbers do not repeat within one run. For example, three blanks get *00001
                     // to *00003 and the first duplicate starts at *00004.
                     do
                     {
-                        temp = new Pipeline() { Code = "*" + (++temp2).ToString("00000") };
+                        temp = new Pipeline() { Code = "*" + (++codeNumber).ToString("00000") };
                     } while (pipelines.BinarySearch(temp, new Pipeline.IdxComparer()) >= 0);
                     p.BeginEdit();
                     p.Code = temp.Code;
@@ -179,7 +179,7 @@ namespace DalvaNex.GridViewForms
                     {
                         // A renamed duplicate keeps its old code as a suffix after the new number,
                         // for example "*00004 A".
-                        temp = new Pipeline() { Code = "*" + (++temp2).ToString("00000") + " " + p.Code };
+                        temp = new Pipeline() { Code = "*" + (++codeNumber).ToString("00000") + " " + p.Code };
                     } while (pipelines.BinarySearch(temp, new Pipeline.IdxComparer()) >= 0);
                     p.BeginEdit();
                     p.Code = temp.Code;
