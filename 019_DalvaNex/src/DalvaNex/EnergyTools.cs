@@ -17,30 +17,30 @@ namespace DalvaNex
             // All conversions use the heating value of the selected gas, so it must be set before
             // calling. The factory converts from its first scale to its second; syc and SYC_E are
             // yearly amounts.
-            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWatt, EnergyScale.CubicMetersPerHour, subGrid.selectedGas.Hi);
-            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWattHourPerYear, EnergyScale.CubicMetersPerYear, subGrid.selectedGas.Hi);
-            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerHour, EnergyScale.KiloWatt, subGrid.selectedGas.Hi);
-            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerYear, EnergyScale.KiloWattHourPerYear, subGrid.selectedGas.Hi);
+            var convertorKwToM3H = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWatt, EnergyScale.CubicMetersPerHour, subGrid.selectedGas.Hi);
+            var convertorKwToM3S = EnergyConverterFactory.CreateConvertor(EnergyScale.KiloWattHourPerYear, EnergyScale.CubicMetersPerYear, subGrid.selectedGas.Hi);
+            var convertorM3HtoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerHour, EnergyScale.KiloWatt, subGrid.selectedGas.Hi);
+            var convertorM3StoKw = EnergyConverterFactory.CreateConvertor(EnergyScale.CubicMetersPerYear, EnergyScale.KiloWattHourPerYear, subGrid.selectedGas.Hi);
 
             foreach (ProfileConsumer profile in subGrid.ProfileConsumers)
             {
                 //Check for the energy values if it is not loaded then update from the m3
                 if (profile.Peak_E == 0)
                 {
-                    profile.Peak_E = convertorKwToM3H.Convert(profile.PeakConsumption.m3h);
+                    profile.Peak_E = convertorM3HtoKw.Convert(profile.PeakConsumption.m3h);
                 }
                 else
                 {
-                    profile.PeakConsumption.m3h = convertorM3HtoKw.Convert(profile.Peak_E);
+                    profile.PeakConsumption.m3h = convertorKwToM3H.Convert(profile.Peak_E);
                 }
 
                 if (profile.SYC_E == 0)
                 {
-                    profile.SYC_E = convertorKwToM3S.Convert(profile.syc.m3y);
+                    profile.SYC_E = convertorM3StoKw.Convert(profile.syc.m3y);
                 }
                 else
                 {
-                    profile.syc.m3y = convertorM3StoKw.Convert(profile.SYC_E);
+                    profile.syc.m3y = convertorKwToM3S.Convert(profile.SYC_E);
                 }
             }
 
@@ -48,20 +48,20 @@ namespace DalvaNex
             {
                 if (station.Qmax_E == 0)
                 {
-                    station.Qmax_E = convertorKwToM3H.Convert(station.qmax.m3h);
+                    station.Qmax_E = convertorM3HtoKw.Convert(station.qmax.m3h);
                 }
                 else
                 {
-                    station.qmax.m3h = convertorM3HtoKw.Convert(station.Qmax_E);
+                    station.qmax.m3h = convertorKwToM3H.Convert(station.Qmax_E);
                 }
 
                 if (station.Qmin_E == 0)
                 {
-                    station.Qmin_E = convertorKwToM3H.Convert(station.qmin.m3h);
+                    station.Qmin_E = convertorM3HtoKw.Convert(station.qmin.m3h);
                 }
                 else
                 {
-                    station.qmin.m3h = convertorM3HtoKw.Convert(station.Qmin_E);
+                    station.qmin.m3h = convertorKwToM3H.Convert(station.Qmin_E);
                 }
             }
 
@@ -69,11 +69,11 @@ namespace DalvaNex
             {
                 if (consumer.Q_E == 0)
                 {
-                    consumer.Q_E = convertorKwToM3H.Convert(consumer.q.m3h);
+                    consumer.Q_E = convertorM3HtoKw.Convert(consumer.q.m3h);
                 }
                 else
                 {
-                    consumer.q.m3h = convertorM3HtoKw.Convert(consumer.Q_E);
+                    consumer.q.m3h = convertorKwToM3H.Convert(consumer.Q_E);
                 }
             }
 
@@ -83,13 +83,13 @@ namespace DalvaNex
                 // is taken from Qbase_E even when Qbase_E is zero.
                 if (def.Qmax_E == 0)
                 {
-                    def.Qmax_E = convertorKwToM3H.Convert(def.qmax.m3h);
-                    def.Qbase_E = convertorKwToM3H.Convert(def.qbase.m3h);
+                    def.Qmax_E = convertorM3HtoKw.Convert(def.qmax.m3h);
+                    def.Qbase_E = convertorM3HtoKw.Convert(def.qbase.m3h);
                 }
                 else
                 {
-                    def.qmax.m3h = convertorM3HtoKw.Convert(def.Qmax_E);
-                    def.qbase.m3h = convertorM3HtoKw.Convert(def.Qbase_E);
+                    def.qmax.m3h = convertorKwToM3H.Convert(def.Qmax_E);
+                    def.qbase.m3h = convertorKwToM3H.Convert(def.Qbase_E);
                 }
             }
         }
