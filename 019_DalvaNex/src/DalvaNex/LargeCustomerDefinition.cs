@@ -79,8 +79,7 @@ namespace DalvaNex
 		{
 			// Shallow copy: the Temperature objects, the settings items and Parent are shared with
 			// the original.
-			LargeCustomerDefinition ret = (LargeCustomerDefinition) MemberwiseClone();
-			return ret;
+			return (LargeCustomerDefinition) MemberwiseClone();
 		}
 		
 		public void CopyTo(LargeCustomerDefinition destination)

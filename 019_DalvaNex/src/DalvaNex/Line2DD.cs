@@ -22,8 +22,7 @@ namespace DalvaNex
         /// <returns></returns>
         public double Xdistance()
         {
-            double res = this._endPt.X - this._startPt.X;
-            return res;
+            return this._endPt.X - this._startPt.X;
         }
         /// <summary>
         /// Расстояние между точками по У
@@ -31,8 +30,7 @@ namespace DalvaNex
         /// <returns></returns>
         public double Ydistance()
         {
-            double res = this._endPt.Y - this._startPt.Y;
-            return res;
+            return this._endPt.Y - this._startPt.Y;
         }
         /// <summary>
         /// Пересечение прямых

@@ -20,8 +20,7 @@ namespace DalvaNex
 		public MaterialFamily Clone()
 		{
 			// All fields are value types or strings, so a shallow copy is independent.
-			MaterialFamily ret = (MaterialFamily) MemberwiseClone();
-			return ret;
+			return (MaterialFamily) MemberwiseClone();
 		}
 		
 		public void CopyTo(MaterialFamily destination)
