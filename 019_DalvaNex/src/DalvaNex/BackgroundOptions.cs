@@ -94,22 +94,22 @@ namespace DalvaNex
         private IntSettingsItem _mapModeSetting = new IntSettingsItem()
         {
             Name = "MapMode",
-            MinValue = (int)Enum.GetValues(typeof(DynamicMap.eMapModes)).Cast<int>().First(),
-            MaxValue = (int)Enum.GetValues(typeof(DynamicMap.eMapModes)).Cast<int>().Last()
+            MinValue = Enum.GetValues(typeof(DynamicMap.eMapModes)).Cast<int>().First(),
+            MaxValue = Enum.GetValues(typeof(DynamicMap.eMapModes)).Cast<int>().Last()
         };
 
         private IntSettingsItem _dynamicModeSetting = new IntSettingsItem()
         {
             Name = "DynamicMode",
-            MinValue = (int)Enum.GetValues(typeof(DynamicMap.eDynamicModes)).Cast<int>().First(),
-            MaxValue = (int)Enum.GetValues(typeof(DynamicMap.eDynamicModes)).Cast<int>().Last()
+            MinValue = Enum.GetValues(typeof(DynamicMap.eDynamicModes)).Cast<int>().First(),
+            MaxValue = Enum.GetValues(typeof(DynamicMap.eDynamicModes)).Cast<int>().Last()
         };
 
         private IntSettingsItem _mapProviderSetting = new IntSettingsItem()
         {
             Name = "MapProvider",
-            MinValue = (int)Enum.GetValues(typeof(DynamicMap.eMapProviders)).Cast<int>().First(),
-            MaxValue = (int)Enum.GetValues(typeof(DynamicMap.eMapProviders)).Cast<int>().Last()
+            MinValue = Enum.GetValues(typeof(DynamicMap.eMapProviders)).Cast<int>().First(),
+            MaxValue = Enum.GetValues(typeof(DynamicMap.eMapProviders)).Cast<int>().Last()
         };
 
         /// <summary>
@@ -118,8 +118,8 @@ namespace DalvaNex
         public IntSettingsItem MapCSSetting { get; } = new IntSettingsItem()
         {
             Name = "MapCS",
-            MinValue = (int)Enum.GetValues(typeof(Conversion.eCoordinateSystem)).Cast<int>().Min(),
-            MaxValue = (int)Enum.GetValues(typeof(Conversion.eCoordinateSystem)).Cast<int>().Max()
+            MinValue = Enum.GetValues(typeof(Conversion.eCoordinateSystem)).Cast<int>().Min(),
+            MaxValue = Enum.GetValues(typeof(Conversion.eCoordinateSystem)).Cast<int>().Max()
         };
 
         public IntSettingsItem MapModeSetting
@@ -156,7 +156,7 @@ namespace DalvaNex
             {
                 // Only a real change applies the singleGIS rule, so setting the same mode again
                 // leaves MapCS alone.
-                if ((int)_mapModeSetting.Value != (int)value)
+                if (_mapModeSetting.Value != (int)value)
                 {
                     _mapModeSetting.Value = (int)value;
                     // Local GIS is supported only in EPSG3857
@@ -178,7 +178,7 @@ namespace DalvaNex
             }
             set
             {
-                if ((int)_dynamicModeSetting.Value != (int)value) _dynamicModeSetting.Value = (int)value;
+                if (_dynamicModeSetting.Value != (int)value) _dynamicModeSetting.Value = (int)value;
             }
         }
 
@@ -190,7 +190,7 @@ namespace DalvaNex
             }
             set
             {
-                if ((int)_mapProviderSetting.Value != (int)value) _mapProviderSetting.Value = (int)value;
+                if (_mapProviderSetting.Value != (int)value) _mapProviderSetting.Value = (int)value;
             }
         }
 
@@ -206,7 +206,7 @@ namespace DalvaNex
             }
             set
             {
-                if ((int)MapCSSetting.Value != (int)value)
+                if (MapCSSetting.Value != (int)value)
                 {
                     MapCSSetting.Value = (int)value;
                     OnMapModeChanged();
