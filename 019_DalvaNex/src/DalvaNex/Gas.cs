@@ -22,7 +22,7 @@ namespace DalvaNex
                 // needs: DichtheidNormaalCondities is the density given at TRef and PRef, so it is
                 // scaled by TRef/273.15 and by 101325/PRef. With TRef 288.15 K and PRef 101325 Pa,
                 // a density of 0.8 gives 0.8 * 288.15 / 273.15 ≈ 0.844.
-                return DichtheidNormaalCondities * this.TRef.Kelvin / 273.15 * 101325 / this.PRef.PaAbs;
+                return DichtheidNormaalCondities * this.TRef.Kelvin / 273.15 * Pressure.atm / this.PRef.PaAbs;
             }
         }
 
