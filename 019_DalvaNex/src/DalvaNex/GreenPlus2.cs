@@ -777,7 +777,7 @@ namespace DalvaNex
 
             ProfileConsumer Supplier = grd.GreenPlusSettings.Supplier;
 
-            var synsave = Supplier.syc.Clone();
+            var sycsave = Supplier.syc.Clone();
             var peaksave = Supplier.PeakConsumption.Clone();
             var pmaxsave = Supplier.Pmax.Clone();
 
@@ -999,7 +999,7 @@ namespace DalvaNex
             // afterwards, so these restores do not change it.
             var b = Supplier.Parent.ValidCalculationResults;
 
-            Supplier.syc.m3h = synsave.m3h;
+            Supplier.syc.m3h = sycsave.m3h;
             Supplier.PeakConsumption.m3h = peaksave.m3h;
             Supplier.Pmax.Pa = pmaxsave.Pa;
 
