@@ -534,7 +534,7 @@ namespace DalvaNex
 
 			// Calculate resistance
 			z = Math.Pow(4 / Math.PI, 2) * g.DichtheidBedrijfsCondities
-				* 101325 * (t.Kelvin / 273.15)
+				* Pressure.atm * (t.Kelvin / 273.15)
 				* lambda * g.compressibility * length.m
 			/ Math.Pow(diameter.m, 5);
 
@@ -547,7 +547,7 @@ namespace DalvaNex
 			double minpRest = Math.Min(knp1.Restdruk.Pa, knp2.Restdruk.Pa);
 			// At an absolute pressure of zero or below, the pressure correction would divide by
 			// zero or flip sign, so 0 is returned.
-			if (minpRest <= -101325) return 0;		// Avoid problems when p_rest = 0 bar
+			if (minpRest <= -Pressure.atm) return 0;		// Avoid problems when p_rest = 0 bar
 
 			double area = 0.25 * Math.PI * material.diameter.m * material.diameter.m;
 			if (area == 0) return 0;
@@ -556,7 +556,7 @@ namespace DalvaNex
 			// becomes 1 × 1.055 / 2 ≈ 0.53 m/s.
 			return flow.m3s / area   // normal velocity
 				* (t.Kelvin / 273.15)						// temperature correction
-				/ (1 + minpRest / 101325);					// pressure correction
+				/ (1 + minpRest / Pressure.atm);					// pressure correction
 		}
 
 		public double CalculateGasVolume(Pressure p1, Pressure p2, Temperature t)

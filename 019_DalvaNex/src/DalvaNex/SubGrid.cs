@@ -98,17 +98,17 @@ namespace DalvaNex {
             // height, using separate air and gas scale heights (hc_air, hc_gas). This lets all
             // nodes be compared in one squared-pressure space. Returns absolute pressure squared
             // times 1e-10, the same unit the solver keeps in Node.p.
-            two = 101325 * (((two / 101325 + 1 - dh / hc_air) / (1 - dh / hc_gas) - 1));
-            return Math.Pow(two + 101325, 2) * 1e-10;
+            two = Pressure.atm * (((two / Pressure.atm + 1 - dh / hc_air) / (1 - dh / hc_gas) - 1));
+            return Math.Pow(two + Pressure.atm, 2) * 1e-10;
         }
 
         // inverse of above
         double Ploc(double Pcorr2, Length h, double hc_gas, double hc_air, CapacityOptions capaOptions) {
             // Undoes the 1e-10 scaling and the absolute offset first, then reverses the height
             // correction, so the result is a gauge pressure in Pa at height h.
-            double Psq = Math.Sqrt(Pcorr2 * 1e10) - 101325;
+            double Psq = Math.Sqrt(Pcorr2 * 1e10) - Pressure.atm;
             double dh = h.m - capaOptions.RefHeight.m;
-            Psq = 101325 * ((Psq / 101325 + 1) * (1 - dh / hc_gas) - 1 + dh / hc_air);
+            Psq = Pressure.atm * ((Psq / Pressure.atm + 1) * (1 - dh / hc_gas) - 1 + dh / hc_air);
             return Psq;
         }
 
@@ -252,7 +252,7 @@ namespace DalvaNex {
             // refinement step.
             double f = Math.Pow(-0.8685 * Math.Log((1.964 * Math.Log(q) - 3.8215) / q + p.h /3.71/p.d),-2);
             f = Math.Pow(-2 * Math.Log10(2.51 / q / Math.Sqrt(f) + p.h /3.71/p.d),-2);
-            double w = Math.Pow(4 / Math.PI, 2) * selectedGas.DichtheidNormaalCondities * 101325 * (Parent.CapacityOptions.GasTemperature.Celsius / 273.15 + 1) * f * selectedGas.compressibility * p.l / Math.Pow(p.d, 5);
+            double w = Math.Pow(4 / Math.PI, 2) * selectedGas.DichtheidNormaalCondities * Pressure.atm * (Parent.CapacityOptions.GasTemperature.Celsius / 273.15 + 1) * f * selectedGas.compressibility * p.l / Math.Pow(p.d, 5);
             // Scales the resistance to squared-pressure units ×1e-10 with flow in m³/h, so that
             // Δp² = w·|q|·q.
             return w * 1e-10 / 3600 / 3600;
@@ -449,11 +449,11 @@ namespace DalvaNex {
                     if (p.remainingPressure1.Pa == -1e9) {
                         // An unreached node is reported as absolute zero (-101325 Pa gauge), so it
                         // always counts as the lowest pressure.
-                        minPa = -101325;
+                        minPa = -Pressure.atm;
                         loc = p.knp1.pt;
                     }
                     else if (p.remainingPressure2.Pa == -1e9) {
-                        minPa = -101325;
+                        minPa = -Pressure.atm;
                         loc = p.knp2.pt;
                     }
                     else {

@@ -1060,10 +1060,10 @@ namespace DalvaNex
 			// A zero reference pressure is replaced by 1 atm so the rescale below does not give
 			// zero density.
 			if (gas.PRef.PaAbs == 0)
-				gas.PRef.PaAbs = 101325; //1 atm
+				gas.PRef.PaAbs = Pressure.atm; //1 atm
 			// Rescales density from the file's reference to 273.15 K and 101325 Pa; with RefT
 			// 288.15 K and 1 atm, 1.0 becomes about 0.948.
-			gas.DichtheidNormaalCondities = gas.DichtheidNormaalCondities * 273.15 / gas.TRef.Kelvin * gas.PRef.PaAbs / 101325;
+			gas.DichtheidNormaalCondities = gas.DichtheidNormaalCondities * 273.15 / gas.TRef.Kelvin * gas.PRef.PaAbs / Pressure.atm;
 			return gas;
 		}
 
