@@ -219,7 +219,7 @@ namespace DalvaNex
             Gas result = new Gas();
             result.Name = GetStringPart(14, 8, line);
             // The density field is a relative value, scaled by 1.293.
-            result.DichtheidNormaalCondities = GetDoublePart(22, 10, line) * 1.293;
+            result.DichtheidNormaalCondities = GetDoublePart(22, 10, line) * Gas.sm_air;
             result.DynamischeViscositeit = GetDoublePart(34, 12, line);
             if (_bar)
                 subGrid.minimalPressure.bar = GetDoublePart(52, 10, line);

@@ -138,7 +138,7 @@ namespace DalvaNex {
             if (capaOptions.UseHeight) {
                 // Scale heights R·T/(ρ·g). The air value uses a normal density of 1.293 kg/m³; the
                 // gas value uses the density of the selected gas at gas temperature.
-                hc_air = 370.950027457441 * Ta.Kelvin / 1.293 / 9.81;
+                hc_air = 370.950027457441 * Ta.Kelvin / Gas.sm_air / 9.81;
                 hc_gas = 370.950027457441 * capaOptions.GasTemperature.Kelvin / selectedGas.DichtheidNormaalCondities / 9.81;
                 foreach (knp k in qt) {
                     k.n = n++;

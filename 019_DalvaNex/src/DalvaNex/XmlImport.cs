@@ -1041,7 +1041,7 @@ namespace DalvaNex
 			{
 				id = 0,
 				Name = xe["Id"].InnerXml,
-				DichtheidNormaalCondities = XmlConvert.ToDouble(xe["Dens"].InnerXml) * 1.293, //dichtheid t.o.v. lucht, 
+				DichtheidNormaalCondities = XmlConvert.ToDouble(xe["Dens"].InnerXml) * Gas.sm_air, //dichtheid t.o.v. lucht, 
 				DynamischeViscositeit = XmlConvert.ToDouble(xe["Visc"].InnerXml),
 				compressibility = XmlConvert.ToDouble(xe["Z"].InnerXml)
 			};
