@@ -1174,10 +1174,10 @@ namespace DalvaNex
 			}
 			if (ex["Profile"] != null)
 			{   
-                int prodileIdx = XmlConvert.ToInt32(ex["Profile"].InnerXml);
+                int profileIdx = XmlConvert.ToInt32(ex["Profile"].InnerXml);
 				// First throws when no pressure profile has that idx, so profiles must be read
 				// before stations.
-				station.PressureProfile = pressureProfiles.Where(p => p.idx == prodileIdx).First();
+				station.PressureProfile = pressureProfiles.Where(p => p.idx == profileIdx).First();
 			}
 
 			// Copies the inlet pressure that GetRegulatorFromXML set, so the calculated inlet
