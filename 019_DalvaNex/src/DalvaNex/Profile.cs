@@ -78,14 +78,14 @@ namespace DalvaNex
         public List<Tuple<double,double>> SfHr()
         {
             System.Collections.Generic.List<Tuple<double, double>> sfhr = new System.Collections.Generic.List<Tuple<double, double>>(Days.Count * 24);
-            var termperature = Parent.Parent.CapacityOptions.DayTemperature;
+            var temperature = Parent.Parent.CapacityOptions.DayTemperature;
             int deb_dag = 0;
             Days.ForEach(day =>
             {
                 deb_dag++;
                 day.Hours.ForEach(hour =>
                 {
-                    sfhr.Add(new Tuple<double, double>(termperature.Celsius, hour.Sf(termperature)));
+                    sfhr.Add(new Tuple<double, double>(temperature.Celsius, hour.Sf(temperature)));
                 });
             });
             return sfhr;
@@ -102,7 +102,7 @@ namespace DalvaNex
                 return SfHr();
             }
             List<Tuple<double,double>> sfhr = new List<Tuple<double, double>>(Days.Count * 24);
-            Temperature termperature;
+            Temperature temperature;
             var defaultTemperature = Parent.Parent.CapacityOptions.DayTemperature;
             int deb_dag = 0;
             Days.ForEach(day =>
@@ -111,11 +111,11 @@ namespace DalvaNex
                 {
                     // Samples the climate at the middle of each day, spread over 364 days. For
                     // example, with 365 days, day 0 is at about 0.499 days.
-                    termperature = Climate.Tday(TimeSpan.FromDays(364 * (deb_dag + 0.5) / Days.Count));
+                    temperature = Climate.Tday(TimeSpan.FromDays(364 * (deb_dag + 0.5) / Days.Count));
                 } else
                 if (YearTV!=null && YearTV.Count==Days.Count)
                 {
-                    termperature = YearTV[deb_dag].Temperature;
+                    temperature = YearTV[deb_dag].Temperature;
                 }
                 else
                 {
@@ -126,21 +126,21 @@ namespace DalvaNex
                         int deb_hr_2 = 0;
                         day.Hours.ForEach(hour =>
                         {
-                            termperature = YearTV[(deb_dag * 24 + deb_hr_2) % YearTV.Count].Temperature;
+                            temperature = YearTV[(deb_dag * 24 + deb_hr_2) % YearTV.Count].Temperature;
                             deb_hr_2++;
-                            sfhr.Add(new Tuple<double, double>(termperature.Celsius, hour.Sf(termperature)));
+                            sfhr.Add(new Tuple<double, double>(temperature.Celsius, hour.Sf(temperature)));
                         });
                         // Each branch advances deb_dag itself and returns early, so the shared
                         // hour loop below never runs twice for a day.
                         deb_dag++;
                         return;
                     }
-                    termperature = defaultTemperature;
+                    temperature = defaultTemperature;
                 }
                 deb_dag++;
                 day.Hours.ForEach(hour =>
                 {
-                    sfhr.Add(new Tuple<double, double>(termperature.Celsius, hour.Sf(termperature)));
+                    sfhr.Add(new Tuple<double, double>(temperature.Celsius, hour.Sf(temperature)));
                 });
             });
             return sfhr;
