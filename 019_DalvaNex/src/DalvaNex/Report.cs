@@ -1142,8 +1142,8 @@ namespace DalvaNex
             }
             public static XMLElement XMLTable()
             {
-                XMLElement newRow = new XMLElement() { ElementName = "Table" };
-                return newRow;
+                XMLElement newTable = new XMLElement() { ElementName = "Table" };
+                return newTable;
             }
             #endregion
             #region XMLCell
