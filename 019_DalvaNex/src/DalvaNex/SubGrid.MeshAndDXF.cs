@@ -219,7 +219,7 @@ namespace DalvaNex
                     {
                         // Travel time is length over speed, e.g. 300 m at 0.5 m/s gives 600 s; the
                         // sign of speed gives the flow direction.
-                        b = TimeSpan.FromSeconds((double)p.length.m / p.speed.ms);
+                        b = TimeSpan.FromSeconds(p.length.m / p.speed.ms);
                     }
                     // Positive travel time means gas flows from knp2 to knp1, so the time
                     // propagates only when leaving the settled node at knp2.

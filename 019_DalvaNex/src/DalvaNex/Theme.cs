@@ -169,7 +169,7 @@ namespace DalvaNex
                 {
                     return (int)this.MaxValue;
                 }
-                return (double)this.MaxValue;
+                return this.MaxValue;
             }
             set
             {
@@ -244,7 +244,7 @@ namespace DalvaNex
                 {
                     return (int)this.MinValue;
                 }
-                return (double)this.MinValue;
+                return this.MinValue;
             }
             set
             {
