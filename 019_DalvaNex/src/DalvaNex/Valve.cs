@@ -155,7 +155,7 @@ namespace DalvaNex
         }
         static public IreneObject ToBase(IreneObject obj)
         {
-            return (IreneObject)obj;
+            return obj;
         }
 
         public string ToolTip()
