@@ -444,8 +444,7 @@ namespace DalvaNex
               rf.Size = sfl;
           }
         }
-        Rectangle ret = new Rectangle((int)rf.Right + 5, (int)rf.Top, 30, (int)rf.Height);
-        return ret;
+        return new Rectangle((int)rf.Right + 5, (int)rf.Top, 30, (int)rf.Height);
       }
       catch (Exception)
       {

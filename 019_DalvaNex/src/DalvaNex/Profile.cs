@@ -221,8 +221,7 @@ namespace DalvaNex
         /// </summary>
         public double Sf(DateTime dt, Temperature t)
         {
-            var f = this.Consumption(dt, t, new Flow(), new Flow { m3h = 1 }).m3h;
-            return f;
+            return this.Consumption(dt, t, new Flow(), new Flow { m3h = 1 }).m3h;
         }
 
 

@@ -521,8 +521,7 @@ namespace DalvaNex {
             IEnumerable<double> profileConsumersMaxList = ProfileConsumers.Where(x => x.IsSupplier()).Select(x => x.Qcalc.m3h * -1.0);
             double profileConsumersMax = profileConsumersMaxList.DefaultIfEmpty().Max();
             double maxValue = Math.Max(stationsMax, (Math.Max(consumersMax, profileConsumersMax)));
-            Flow f = new Flow { m3h = maxValue };
-            return f;
+            return new Flow { m3h = maxValue };
          }
       }
 
