@@ -376,7 +376,7 @@ EindeIteraties:
 			
 			// Only the first year temperature set is searched; a missing date keeps the default
 			// temperature.
-			YearTemperatureValue value = yearTemperatures[0].FindByUCT(dt);
+			YearTemperatureValue value = yearTemperatures[0].FindByUTC(dt);
 			if (value != null)
 				clone.Kelvin = value.Temperature.Kelvin;
 			return clone;

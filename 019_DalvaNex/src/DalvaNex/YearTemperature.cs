@@ -46,7 +46,7 @@ namespace DalvaNex
             destination._yearTemperatureValues = this._yearTemperatureValues;
         }
 
-        public YearTemperatureValue FindByUCT(DateTime dt)
+        public YearTemperatureValue FindByUTC(DateTime dt)
         {
             // Matches the first value within 29 minutes either side, so an hourly series yields at
             // most one hit. Returns null when none matches.
