@@ -92,14 +92,14 @@ namespace DalvaNex {
             return iter;
         }
         double Pcorr2(Pressure p, Length h, double hc_gas, double hc_air, CapacityOptions capaOptions) {
-            double two = p.Pa;
+            double p_Pa = p.Pa;
             double dh = h.m - capaOptions.RefHeight.m;
             // Converts the gauge pressure at height h into an equivalent pressure at the reference
             // height, using separate air and gas scale heights (hc_air, hc_gas). This lets all
             // nodes be compared in one squared-pressure space. Returns absolute pressure squared
             // times 1e-10, the same unit the solver keeps in Node.p.
-            two = Pressure.atm * (((two / Pressure.atm + 1 - dh / hc_air) / (1 - dh / hc_gas) - 1));
-            return Math.Pow(two + Pressure.atm, 2) * 1e-10;
+            p_Pa = Pressure.atm * (((p_Pa / Pressure.atm + 1 - dh / hc_air) / (1 - dh / hc_gas) - 1));
+            return Math.Pow(p_Pa + Pressure.atm, 2) * 1e-10;
         }
 
         // inverse of above
