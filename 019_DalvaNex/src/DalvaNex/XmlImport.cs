@@ -1315,9 +1315,9 @@ namespace DalvaNex
 				}
 			}
 
-			XmlElement xmlLenght = xe["L"];
+			XmlElement xmlLength = xe["L"];
 			// Without an L element the length is computed from the trajectory.
-			pipeline.length.m = (xmlLenght == null) ? pipeline.CalculateLength().m : XmlConvert.ToDouble(xe["L"].InnerXml);
+			pipeline.length.m = (xmlLength == null) ? pipeline.CalculateLength().m : XmlConvert.ToDouble(xe["L"].InnerXml);
 
 			if(xe["State"] != null)
 			{
