@@ -55,9 +55,9 @@ namespace DalvaNex
 
         public List<CapacityResult> N1Result = new List<CapacityResult>();
         private Pressure _maxPressurelossPressureLimit = new Pressure();
-        private Length _maxPressurlossLengthLimit = new Length();
+        private Length _maxPressurelossLengthLimit = new Length();
         private Pressure _minPressurelossPressureLimit = new Pressure();
-        private Length _minPressurlossLengthLimit = new Length();
+        private Length _minPressurelossLengthLimit = new Length();
 
         public readonly List<double[]> Buffers = new List<double[]>();
 

@@ -447,22 +447,22 @@ namespace DalvaNex {
       public double MaxPressureLossPerUnitLimit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          // Stored as a pressure over a length; e.g. 50 Pa per 1 km read back in Pa and m gives 50
          // / 1000 = 0.05.
-         return _maxPressurelossPressureLimit.GetValueInUnit(punit) / _maxPressurlossLengthLimit.GetValueInUnit(lunit);
+         return _maxPressurelossPressureLimit.GetValueInUnit(punit) / _maxPressurelossLengthLimit.GetValueInUnit(lunit);
       }
       public void MaxPressureLossPerUnitLimit(double value, Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          _maxPressurelossPressureLimit.SetValueInUnit(value, punit);
          // The length is fixed at one unit, so the given value means pressure per one lunit.
-         _maxPressurlossLengthLimit.SetValueInUnit(1.0, lunit);
+         _maxPressurelossLengthLimit.SetValueInUnit(1.0, lunit);
       }
       public double maxPressureLossPerUnit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          return Pipelines.Max(pipe => pipe.PressureLossInUnit(punit, lunit));
       }
       public double MinPressureLossPerUnitLimit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
-         return _minPressurelossPressureLimit.GetValueInUnit(punit) / _minPressurlossLengthLimit.GetValueInUnit(lunit);
+         return _minPressurelossPressureLimit.GetValueInUnit(punit) / _minPressurelossLengthLimit.GetValueInUnit(lunit);
       }
       public void MinPressureLossPerUnitLimit(double value, Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          _minPressurelossPressureLimit.SetValueInUnit(value, punit);
-         _minPressurlossLengthLimit.SetValueInUnit(1.0, lunit);
+         _minPressurelossLengthLimit.SetValueInUnit(1.0, lunit);
       }
       public double minPressureLossPerUnit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          return Pipelines.Min(pipe => pipe.PressureLossInUnit(punit, lunit));
