@@ -977,8 +977,7 @@ namespace DalvaNex
       // definitions by name. The result is lazy, so it reflects the list at the moment of
       // enumeration.
       LargeCustomerDefinition[] LCdefLeegC = {Parent.LCdefProfileConsumer};
-      var LargeCustDefSubs = LCdefLeegC.Concat(_largeCustomerDefinitions.OrderBy(lc => lc.name));
-      return LargeCustDefSubs;
+      return LCdefLeegC.Concat(_largeCustomerDefinitions.OrderBy(lc => lc.name));
     }
     #endregion
     #region public List<Regulator> regulators

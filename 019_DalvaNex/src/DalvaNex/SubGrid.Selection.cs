@@ -271,16 +271,13 @@ namespace DalvaNex {
 
       }
       public IEnumerable<Station> GetCompressors() {
-         IEnumerable<Station> compressors = _stations.Where(cs => cs.IsCompressor());
-         return compressors;
+         return _stations.Where(cs => cs.IsCompressor());
       }
       public IEnumerable<Station> GetStations() {
-         IEnumerable<Station> stations = _stations.Where(s => s.IsCompressor() == false);
-         return stations;
+         return _stations.Where(s => s.IsCompressor() == false);
       }
       public IEnumerable<ProfileConsumer> GetSuppliers() {
-         IEnumerable<ProfileConsumer> stations = _profileConsumers.Where(s => s.IsSupplier() == true);
-         return stations;
+         return _profileConsumers.Where(s => s.IsSupplier() == true);
       }
 
       public List<Consumer> Consumers { get { return _consumers; } }
