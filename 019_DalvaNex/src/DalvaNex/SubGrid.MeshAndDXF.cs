@@ -55,9 +55,9 @@ namespace DalvaNex
 
         public List<CapacityResult> N1Result = new List<CapacityResult>();
         private Pressure _maxPressurelossPressureLimit = new Pressure();
-        private Length _maxPressurlossLengthLimit = new Length();
+        private Length _maxPressurelossLengthLimit = new Length();
         private Pressure _minPressurelossPressureLimit = new Pressure();
-        private Length _minPressurlossLengthLimit = new Length();
+        private Length _minPressurelossLengthLimit = new Length();
 
         public readonly List<double[]> Buffers = new List<double[]>();
 
@@ -219,7 +219,7 @@ namespace DalvaNex
                     {
                         // Travel time is length over speed, e.g. 300 m at 0.5 m/s gives 600 s; the
                         // sign of speed gives the flow direction.
-                        b = TimeSpan.FromSeconds((double)p.length.m / p.speed.ms);
+                        b = TimeSpan.FromSeconds(p.length.m / p.speed.ms);
                     }
                     // Positive travel time means gas flows from knp2 to knp1, so the time
                     // propagates only when leaving the settled node at knp2.

@@ -271,16 +271,13 @@ namespace DalvaNex {
 
       }
       public IEnumerable<Station> GetCompressors() {
-         IEnumerable<Station> compressors = _stations.Where(cs => cs.IsCompressor());
-         return compressors;
+         return _stations.Where(cs => cs.IsCompressor());
       }
       public IEnumerable<Station> GetStations() {
-         IEnumerable<Station> stations = _stations.Where(s => s.IsCompressor() == false);
-         return stations;
+         return _stations.Where(s => s.IsCompressor() == false);
       }
       public IEnumerable<ProfileConsumer> GetSuppliers() {
-         IEnumerable<ProfileConsumer> stations = _profileConsumers.Where(s => s.IsSupplier() == true);
-         return stations;
+         return _profileConsumers.Where(s => s.IsSupplier() == true);
       }
 
       public List<Consumer> Consumers { get { return _consumers; } }
@@ -447,22 +444,22 @@ namespace DalvaNex {
       public double MaxPressureLossPerUnitLimit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          // Stored as a pressure over a length; e.g. 50 Pa per 1 km read back in Pa and m gives 50
          // / 1000 = 0.05.
-         return _maxPressurelossPressureLimit.GetValueInUnit(punit) / _maxPressurlossLengthLimit.GetValueInUnit(lunit);
+         return _maxPressurelossPressureLimit.GetValueInUnit(punit) / _maxPressurelossLengthLimit.GetValueInUnit(lunit);
       }
       public void MaxPressureLossPerUnitLimit(double value, Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          _maxPressurelossPressureLimit.SetValueInUnit(value, punit);
          // The length is fixed at one unit, so the given value means pressure per one lunit.
-         _maxPressurlossLengthLimit.SetValueInUnit(1.0, lunit);
+         _maxPressurelossLengthLimit.SetValueInUnit(1.0, lunit);
       }
       public double maxPressureLossPerUnit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          return Pipelines.Max(pipe => pipe.PressureLossInUnit(punit, lunit));
       }
       public double MinPressureLossPerUnitLimit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
-         return _minPressurelossPressureLimit.GetValueInUnit(punit) / _minPressurlossLengthLimit.GetValueInUnit(lunit);
+         return _minPressurelossPressureLimit.GetValueInUnit(punit) / _minPressurelossLengthLimit.GetValueInUnit(lunit);
       }
       public void MinPressureLossPerUnitLimit(double value, Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          _minPressurelossPressureLimit.SetValueInUnit(value, punit);
-         _minPressurlossLengthLimit.SetValueInUnit(1.0, lunit);
+         _minPressurelossLengthLimit.SetValueInUnit(1.0, lunit);
       }
       public double minPressureLossPerUnit(Pressure.ePressureUnit punit, Length.eLengthUnit lunit) {
          return Pipelines.Min(pipe => pipe.PressureLossInUnit(punit, lunit));
@@ -521,8 +518,7 @@ namespace DalvaNex {
             IEnumerable<double> profileConsumersMaxList = ProfileConsumers.Where(x => x.IsSupplier()).Select(x => x.Qcalc.m3h * -1.0);
             double profileConsumersMax = profileConsumersMaxList.DefaultIfEmpty().Max();
             double maxValue = Math.Max(stationsMax, (Math.Max(consumersMax, profileConsumersMax)));
-            Flow f = new Flow { m3h = maxValue };
-            return f;
+            return new Flow { m3h = maxValue };
          }
       }
 

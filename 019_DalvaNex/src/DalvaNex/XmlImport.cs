@@ -1041,7 +1041,7 @@ namespace DalvaNex
 			{
 				id = 0,
 				Name = xe["Id"].InnerXml,
-				DichtheidNormaalCondities = XmlConvert.ToDouble(xe["Dens"].InnerXml) * 1.293, //dichtheid t.o.v. lucht, 
+				DichtheidNormaalCondities = XmlConvert.ToDouble(xe["Dens"].InnerXml) * Gas.sm_air, //dichtheid t.o.v. lucht, 
 				DynamischeViscositeit = XmlConvert.ToDouble(xe["Visc"].InnerXml),
 				compressibility = XmlConvert.ToDouble(xe["Z"].InnerXml)
 			};
@@ -1060,10 +1060,10 @@ namespace DalvaNex
 			// A zero reference pressure is replaced by 1 atm so the rescale below does not give
 			// zero density.
 			if (gas.PRef.PaAbs == 0)
-				gas.PRef.PaAbs = 101325; //1 atm
+				gas.PRef.PaAbs = Pressure.atm; //1 atm
 			// Rescales density from the file's reference to 273.15 K and 101325 Pa; with RefT
 			// 288.15 K and 1 atm, 1.0 becomes about 0.948.
-			gas.DichtheidNormaalCondities = gas.DichtheidNormaalCondities * 273.15 / gas.TRef.Kelvin * gas.PRef.PaAbs / 101325;
+			gas.DichtheidNormaalCondities = gas.DichtheidNormaalCondities * 273.15 / gas.TRef.Kelvin * gas.PRef.PaAbs / Pressure.atm;
 			return gas;
 		}
 
@@ -1174,10 +1174,10 @@ namespace DalvaNex
 			}
 			if (ex["Profile"] != null)
 			{   
-                int prodileIdx = XmlConvert.ToInt32(ex["Profile"].InnerXml);
+                int profileIdx = XmlConvert.ToInt32(ex["Profile"].InnerXml);
 				// First throws when no pressure profile has that idx, so profiles must be read
 				// before stations.
-				station.PressureProfile = pressureProfiles.Where(p => p.idx == prodileIdx).First();
+				station.PressureProfile = pressureProfiles.Where(p => p.idx == profileIdx).First();
 			}
 
 			// Copies the inlet pressure that GetRegulatorFromXML set, so the calculated inlet
@@ -1315,9 +1315,9 @@ namespace DalvaNex
 				}
 			}
 
-			XmlElement xmlLenght = xe["L"];
+			XmlElement xmlLength = xe["L"];
 			// Without an L element the length is computed from the trajectory.
-			pipeline.length.m = (xmlLenght == null) ? pipeline.CalculateLength().m : XmlConvert.ToDouble(xe["L"].InnerXml);
+			pipeline.length.m = (xmlLength == null) ? pipeline.CalculateLength().m : XmlConvert.ToDouble(xe["L"].InnerXml);
 
 			if(xe["State"] != null)
 			{
