@@ -671,7 +671,7 @@ namespace ZaldeRex
                     this.RemoveStation(st);
                     break;
                 case INodeConsumer nc:
-                    this.RemoveNodeNonsumer(nc);
+                    this.RemoveNodeConsumer(nc);
                     break;
                 case IProfileConsumer pc:
                     this.RemoveProfileConsumer(pc);
@@ -809,7 +809,7 @@ namespace ZaldeRex
             this._stationResults.Remove(station);
         }
 
-        private void RemoveNodeNonsumer(INodeConsumer consumer)
+        private void RemoveNodeConsumer(INodeConsumer consumer)
         {
             this._nodeConsumerResults.Remove(consumer);
         }
