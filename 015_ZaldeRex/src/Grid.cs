@@ -28,7 +28,7 @@ namespace ZaldeRex
             // cloned sub-grids only see gases that are already in the destination when this runs.
             DeepCloneSubGrids(destinationGrid);
             DeepCloneGases(destinationGrid);
-            DeepCLonePostIts(destinationGrid);
+            DeepClonePostIts(destinationGrid);
             // Must follow DeepCloneSubGrids, because each stack entry is matched to a cloned
             // workplan; with no cloned workplans, no entry is copied.
             DeepCloneBuildUnbuildStack(destinationGrid);
@@ -96,7 +96,7 @@ namespace ZaldeRex
             }
         }
 
-        private void DeepCLonePostIts(IGrid destinationGrid)
+        private void DeepClonePostIts(IGrid destinationGrid)
         {
             foreach (var postit in _postIts.Cast<PostIt>())
             {
