@@ -56,7 +56,7 @@ namespace ZaldeRex
             ProfileConsumer clone = (ProfileConsumer)MemberwiseClone();
             SetFlowProfileClone(clone, subGridCloneDictionaries);
             SetPressureProfileClone(clone, subGridCloneDictionaries);
-            SetLArgeCustomerDefinitionClone(clone, subGridCloneDictionaries);
+            SetLargeCustomerDefinitionClone(clone, subGridCloneDictionaries);
             // Results belong to the source network's last calculation and are dropped from the
             // clone.
             clone._calc = null;
@@ -83,7 +83,7 @@ namespace ZaldeRex
             }
         }
 
-        private void SetLArgeCustomerDefinitionClone(ProfileConsumer clone, SubGridDictionaries subGridCloneDictionaries)
+        private void SetLargeCustomerDefinitionClone(ProfileConsumer clone, SubGridDictionaries subGridCloneDictionaries)
         {
             if (_largeCustomerDefinition != null)
             {
