@@ -183,13 +183,13 @@ namespace ZaldeRex
             internal ConstructPipelineData DeepClone(ISubGrid parent, System.Collections.Generic.IDictionary<int, IMaterialFamily> famDict)
             {
                 var constructPipelineDataClone = (ConstructPipelineData)this.MemberwiseClone();
-                this.DeepCloneMaterialDiamater(parent, constructPipelineDataClone, famDict);
+                this.DeepCloneMaterialDiameter(parent, constructPipelineDataClone, famDict);
                 this.DeepCloneTrajectory(constructPipelineDataClone);
                 this.DeepCloneConsumers(parent, constructPipelineDataClone);
                 return constructPipelineDataClone;
             }
 
-            private void DeepCloneMaterialDiamater(ISubGrid parent, ConstructPipelineData constructPipelineDataClone, System.Collections.Generic.IDictionary<int, IMaterialFamily> famDict)
+            private void DeepCloneMaterialDiameter(ISubGrid parent, ConstructPipelineData constructPipelineDataClone, System.Collections.Generic.IDictionary<int, IMaterialFamily> famDict)
             {
                 constructPipelineDataClone.MatDiam = ((MaterialDiameter)MatDiam).DeepClone(famDict);
             }
