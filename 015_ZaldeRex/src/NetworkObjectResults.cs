@@ -830,15 +830,15 @@ namespace ZaldeRex
         private void UpdateStationFeedFromPipelines()
         {
             // Get pipes that have small consumers
-            foreach (var pipelineResult in this._mainResults.Keys.Where(item => item.SmallConsumers.Count > 0))
+            foreach (var pipeline in this._mainResults.Keys.Where(item => item.SmallConsumers.Count > 0))
             {
                 // Get the nodes from the pipeline
-                var pipeNode1 = pipelineResult.Calc.Node1;
-                var pipeNode2 = pipelineResult.Calc.Node2;
+                var pipeNode1 = pipeline.Calc.Node1;
+                var pipeNode2 = pipeline.Calc.Node2;
 
                 // Extract the count and half it to update the feeding Stations FeedCount. All these small consumers are added to this pipe 
                 // at it's center so half the consumers are on one side and half on the other.  
-                var feedCount = pipelineResult.SmallConsumers.Count / 2.0;
+                var feedCount = pipeline.SmallConsumers.Count / 2.0;
 
                 // Store the feeding station from node 1 if there is one.
                 var feedingStation = GetFeedingStation(pipeNode1, this._stationResults);
