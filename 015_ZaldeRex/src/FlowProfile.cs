@@ -92,12 +92,12 @@ namespace ZaldeRex
             }
             // SingleOrDefault throws if two values fall within the tolerance of dt, so values must
             // be at least about an hour apart.
-            var profile =  ProfileValues!.SingleOrDefault(pv => IsWithinTreshold(dt, pv.dateLET));
-            if (profile != null)
+            var profileValue =  ProfileValues!.SingleOrDefault(pv => IsWithinTreshold(dt, pv.dateLET));
+            if (profileValue != null)
             {
-                _mostrecent = profile;
+                _mostrecent = profileValue;
             }
-            return profile;
+            return profileValue;
         }
 
         /// <summary>
