@@ -26,7 +26,7 @@ public sealed class GasBuilder
         _instance.K = 1.4;
         _instance.Hi = 31.65;
         // Reference pressure in pascals and temperature in kelvin, as the suffixes state.
-        _instance.Pref_Pa = 101325;
+        _instance.Pref_Pa = Constants.P0_Pa;
         _instance.Tref_K = 273.1;
         return this;
     }
@@ -45,7 +45,7 @@ public sealed class GasBuilder
         _instance.Cp = 1600;
         _instance.K = 1.4;
         _instance.Hi = 31.65;
-        _instance.Pref_Pa = 101325;
+        _instance.Pref_Pa = Constants.P0_Pa;
         _instance.Tref_K = 273.1;
         return this;
     }
