@@ -102,8 +102,7 @@ namespace ZaldeRex
         /// </summary>
         public IMainResult CreateCopy()
         {
-            var clone = (MainResult)this.MemberwiseClone();
-            return clone;
+            return (MainResult)this.MemberwiseClone();
         }
 
 
@@ -172,8 +171,7 @@ namespace ZaldeRex
         /// </summary>
         public INodeConsumerResult CreateCopy()
         {
-            var clone = (NodeConsumerResult)this.MemberwiseClone();
-            return clone;
+            return (NodeConsumerResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -222,8 +220,7 @@ namespace ZaldeRex
         /// </summary>
         public virtual IProfileConsumerResult CreateCopy()
         {
-            var clone = (ProfileConsumerResult)this.MemberwiseClone();
-            return clone;
+            return (ProfileConsumerResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -303,8 +300,7 @@ namespace ZaldeRex
         /// </summary>
         public IStationResult CreateCopy()
         {
-            var clone = (StationResult)this.MemberwiseClone();
-            return clone;
+            return (StationResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -388,8 +384,7 @@ namespace ZaldeRex
 
         public ISubGridResult CreateCopy()
         {
-            var clone = (SubGridResult)this.MemberwiseClone();
-            return clone;
+            return (SubGridResult)this.MemberwiseClone();
         }
 
         /// <summary>
@@ -401,7 +396,7 @@ namespace ZaldeRex
         public static ISubGridResult CreateCopyFromSubGrid(ISubGrid subGrid)
         {
             // NOTE! Shallow copy.
-            var sgResult = new SubGridResult()
+            return new SubGridResult()
             {
                 Parent = subGrid.Result.Parent,
                 Qtree = subGrid.Result.Qtree,
@@ -412,8 +407,6 @@ namespace ZaldeRex
                 NodeConsumerResults = subGrid.Consumers.ToDictionary(x => x, x => ((NodeConsumerResult)x.Calc).CreateCopy()),
                 ProfileConsumerResults = subGrid.ProfileConsumers.ToDictionary(x => x, x => ((ProfileConsumerResult)x.Calc).CreateCopy())
             };
-
-            return sgResult;
         }
 
         /// <summary>
