@@ -21,8 +21,7 @@ namespace ZaldeRex
         {
             // Parent is not reset here, unlike the other clones, so the copy keeps the source's
             // parent.
-            PostIt clone = (PostIt)MemberwiseClone();
-            return clone;
+            return (PostIt)MemberwiseClone();
         }
 
         /// <summary>

@@ -48,12 +48,11 @@ namespace ZaldeRex
         public ISmallConsumer Clone()
         {
             // Unlike DeepClone, this keeps the same definition object as the source.
-            ISmallConsumer clone = new SmallConsumer()
+            return new SmallConsumer()
             {
                 Count = this.Count,
                 SmallCustomerDefinition = this.SmallCustomerDefinition
             };
-            return clone;
         }
     }
 }
