@@ -54,7 +54,6 @@ namespace ZaldeRex.Green
 
             private void SetStationClones(ISubGrid parentForClone, ErrorCondition clone)
             {
-                ErrorCondition stationClone = clone;
                 List<
                     IStation
                 > cloneStations = new List<IStation>();
@@ -68,11 +67,10 @@ namespace ZaldeRex.Green
                 })
                     where item.station != null
                     select item.station);
-                stationClone._stations = cloneStations;
+                clone._stations = cloneStations;
             }
             private void SetProfileConsumerClones(ISubGrid parentForClone, ErrorCondition clone)
             {
-                ErrorCondition consumerClone = clone;
                 List<
                     IProfileConsumer
                 > cloneConsumers = new List<IProfileConsumer>();
@@ -86,11 +84,10 @@ namespace ZaldeRex.Green
                 })
                     where item.customer != null
                     select item.customer);
-                consumerClone._consumers = cloneConsumers;
+                clone._consumers = cloneConsumers;
             }
             private void SetStationMOPClones(ISubGrid parentForClone, ErrorCondition clone)
             {
-                ErrorCondition stationMOPClone = clone;
                 List<
                     IStation
                 > cloneStationMOPs = new List<IStation>();
@@ -103,12 +100,11 @@ namespace ZaldeRex.Green
                 })
                     where item.station != null
                     select item.station);
-                stationMOPClone._stationMOPs = cloneStationMOPs;
+                clone._stationMOPs = cloneStationMOPs;
             }
 
             private void SetConsumerMOPClones(ISubGrid parentForClone, ErrorCondition clone)
             {
-                ErrorCondition consumerMOPClone = clone;
                 List<
                     IProfileConsumer
                 > cloneConsumerMOPs = new List<IProfileConsumer>();
@@ -121,7 +117,7 @@ namespace ZaldeRex.Green
                 })
                     where item.customer != null
                     select item.customer);
-                consumerMOPClone._customerMOPs = cloneConsumerMOPs;
+                clone._customerMOPs = cloneConsumerMOPs;
             }
             public int Idx
             {
