@@ -102,8 +102,7 @@ namespace ZaldeRex
         /// </summary>
         public IMainResult CreateCopy()
         {
-            var clone = (MainResult)this.MemberwiseClone();
-            return clone;
+            return (MainResult)this.MemberwiseClone();
         }
 
 
@@ -172,8 +171,7 @@ namespace ZaldeRex
         /// </summary>
         public INodeConsumerResult CreateCopy()
         {
-            var clone = (NodeConsumerResult)this.MemberwiseClone();
-            return clone;
+            return (NodeConsumerResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -222,8 +220,7 @@ namespace ZaldeRex
         /// </summary>
         public virtual IProfileConsumerResult CreateCopy()
         {
-            var clone = (ProfileConsumerResult)this.MemberwiseClone();
-            return clone;
+            return (ProfileConsumerResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -303,8 +300,7 @@ namespace ZaldeRex
         /// </summary>
         public IStationResult CreateCopy()
         {
-            var clone = (StationResult)this.MemberwiseClone();
-            return clone;
+            return (StationResult)this.MemberwiseClone();
         }
 
         double _p_Pa;
@@ -388,8 +384,7 @@ namespace ZaldeRex
 
         public ISubGridResult CreateCopy()
         {
-            var clone = (SubGridResult)this.MemberwiseClone();
-            return clone;
+            return (SubGridResult)this.MemberwiseClone();
         }
 
         /// <summary>
@@ -401,7 +396,7 @@ namespace ZaldeRex
         public static ISubGridResult CreateCopyFromSubGrid(ISubGrid subGrid)
         {
             // NOTE! Shallow copy.
-            var sgResult = new SubGridResult()
+            return new SubGridResult()
             {
                 Parent = subGrid.Result.Parent,
                 Qtree = subGrid.Result.Qtree,
@@ -412,8 +407,6 @@ namespace ZaldeRex
                 NodeConsumerResults = subGrid.Consumers.ToDictionary(x => x, x => ((NodeConsumerResult)x.Calc).CreateCopy()),
                 ProfileConsumerResults = subGrid.ProfileConsumers.ToDictionary(x => x, x => ((ProfileConsumerResult)x.Calc).CreateCopy())
             };
-
-            return sgResult;
         }
 
         /// <summary>
@@ -671,7 +664,7 @@ namespace ZaldeRex
                     this.RemoveStation(st);
                     break;
                 case INodeConsumer nc:
-                    this.RemoveNodeNonsumer(nc);
+                    this.RemoveNodeConsumer(nc);
                     break;
                 case IProfileConsumer pc:
                     this.RemoveProfileConsumer(pc);
@@ -809,7 +802,7 @@ namespace ZaldeRex
             this._stationResults.Remove(station);
         }
 
-        private void RemoveNodeNonsumer(INodeConsumer consumer)
+        private void RemoveNodeConsumer(INodeConsumer consumer)
         {
             this._nodeConsumerResults.Remove(consumer);
         }
@@ -830,15 +823,15 @@ namespace ZaldeRex
         private void UpdateStationFeedFromPipelines()
         {
             // Get pipes that have small consumers
-            foreach (var pipelineResult in this._mainResults.Keys.Where(item => item.SmallConsumers.Count > 0))
+            foreach (var pipeline in this._mainResults.Keys.Where(item => item.SmallConsumers.Count > 0))
             {
                 // Get the nodes from the pipeline
-                var pipeNode1 = pipelineResult.Calc.Node1;
-                var pipeNode2 = pipelineResult.Calc.Node2;
+                var pipeNode1 = pipeline.Calc.Node1;
+                var pipeNode2 = pipeline.Calc.Node2;
 
                 // Extract the count and half it to update the feeding Stations FeedCount. All these small consumers are added to this pipe 
                 // at it's center so half the consumers are on one side and half on the other.  
-                var feedCount = pipelineResult.SmallConsumers.Count / 2.0;
+                var feedCount = pipeline.SmallConsumers.Count / 2.0;
 
                 // Store the feeding station from node 1 if there is one.
                 var feedingStation = GetFeedingStation(pipeNode1, this._stationResults);
