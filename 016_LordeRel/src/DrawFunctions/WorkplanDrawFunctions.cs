@@ -258,8 +258,8 @@ namespace LordeRel.DrawFunctions
             scaledBrush.Freeze();
             var devicsScale = 1;
             // Pen width never falls below PEN_STEP_SIZE; PENSIZE 0.2 gives a 0.5 pen.
-            var penSIze = Math.Max(PENSIZE * devicsScale, DratetorVisualDrawFunctions.PEN_STEP_SIZE);
-            var pen = new Pen(scaledBrush, penSIze);
+            var penSize = Math.Max(PENSIZE * devicsScale, DratetorVisualDrawFunctions.PEN_STEP_SIZE);
+            var pen = new Pen(scaledBrush, penSize);
             pen.Freeze();
             DrawOnDrawingContext(dc, workplanVisual, offset, pen, scale);
         }
