@@ -207,12 +207,12 @@ namespace LordeRel.DrawFunctions
         public static void DrawOnDrawingContext(DrawingContext dc,
             WorkplanVisual workplanVisual, Vector offset, Pen pen, double scale)
         {
-            var devicsScale = 1;
+            var deviceScale = 1;
             var thickness = pen.Thickness;
             // Geometry is built in device pixels, so the world position is converted before
             // placing the marker.
             var pixelLocation = IreneTransformations.Transformations.WorldToDevicePoint(workplanVisual.Workplan.Position);
-            var triangleGeometry = TriangleGeometry(workplanVisual.Workplan, pixelLocation, devicsScale);
+            var triangleGeometry = TriangleGeometry(workplanVisual.Workplan, pixelLocation, deviceScale);
             // Bounds are taken before the offset is applied, so they describe the marker at its
             // unshifted pixel location.
             workplanVisual.ComputePixelAndWorldBounds(
@@ -223,7 +223,7 @@ namespace LordeRel.DrawFunctions
             // Freezing after the final transform lets the drawing context hold the geometry
             // without it changing later.
             triangleGeometry.Freeze();
-            var back = BackgroundGeometry(workplanVisual.Workplan, pixelLocation, devicsScale);
+            var back = BackgroundGeometry(workplanVisual.Workplan, pixelLocation, deviceScale);
             back.Transform = DrawUtils.Move(offset, back.Transform);
             back.Freeze();
             // Background is drawn first so the worker and the outlined triangle paint over it.
@@ -233,7 +233,7 @@ namespace LordeRel.DrawFunctions
             if (_geometryWorker != null)
             {
                 var worker = WorkerGeometry(workplanVisual.Workplan, pixelLocation,
-                    devicsScale);
+                    deviceScale);
                 worker.Transform = DrawUtils.Move(offset, worker.Transform);
                 worker.Freeze();
                 dc.DrawGeometry(workplanVisual.IsActive ? _brushWorkerActive : _brushWorkerInActive,
@@ -256,9 +256,9 @@ namespace LordeRel.DrawFunctions
             var scaledBrush = new SolidColorBrush(brush.Color);
             scaledBrush.Opacity = opacity;
             scaledBrush.Freeze();
-            var devicsScale = 1;
+            var deviceScale = 1;
             // Pen width never falls below PEN_STEP_SIZE; PENSIZE 0.2 gives a 0.5 pen.
-            var penSize = Math.Max(PENSIZE * devicsScale, DratetorVisualDrawFunctions.PEN_STEP_SIZE);
+            var penSize = Math.Max(PENSIZE * deviceScale, DratetorVisualDrawFunctions.PEN_STEP_SIZE);
             var pen = new Pen(scaledBrush, penSize);
             pen.Freeze();
             DrawOnDrawingContext(dc, workplanVisual, offset, pen, scale);
