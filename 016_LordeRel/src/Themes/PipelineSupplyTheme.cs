@@ -359,7 +359,7 @@ namespace LordeRel.Themes
                 if (Qout != 0.0)
                 {
                     // Gemiddelde is inkomende delen gedeeld door alle stromen
-                    var num10 = (Qin / Qout);
+                    var nodeSupply = (Qin / Qout);
                     foreach (var p8 in nnp2.lp)
                     {
                         if (p8.Calc.Node1 != p8.Calc.Node2)
@@ -368,7 +368,7 @@ namespace LordeRel.Themes
                             {
                                 // Downstream pipes get the node mix, except the source pipe, which
                                 // stays at 1, and the far node is queued for the walk.
-                                p8.Supply = (p8 == iio) ? 1.0 : num10;
+                                p8.Supply = (p8 == iio) ? 1.0 : nodeSupply;
                                 if (!nodelist.Contains(p8.Calc.Node2))
                                 {
                                     nodelist.Add(p8.Calc.Node2);
@@ -376,7 +376,7 @@ namespace LordeRel.Themes
                             }
                             else if ((p8.Calc.Node2 == nnp2) && (p8.Calc.Q_m3h > 0.0))
                             {
-                                p8.Supply = (p8 == iio) ? 1.0 : num10;
+                                p8.Supply = (p8 == iio) ? 1.0 : nodeSupply;
                                 if (!nodelist.Contains(p8.Calc.Node1))
                                 {
                                     nodelist.Add(p8.Calc.Node1);
@@ -386,7 +386,7 @@ namespace LordeRel.Themes
                             {
                                 // Pipes with no flow still show the mix of this node, but their
                                 // far node is not queued.
-                                p8.Supply = num10;
+                                p8.Supply = nodeSupply;
                             }
                         }
                     }
