@@ -174,8 +174,7 @@ namespace LordeRel.Themes
                 return scale;
             if (Scaling)
             {
-                double scalingPen = GetScalingPen(kv.nc, scale);
-                return scalingPen;
+                return GetScalingPen(kv.nc, scale);
             }
 
             double ratio = 1.0;

@@ -81,8 +81,7 @@ namespace LordeRel.Utilities
             }
 
             // Alpha is always 255 whatever the input alpha.
-            System.Drawing.Color ret = System.Drawing.Color.FromArgb (255, brightnessDecimal, brightnessDecimal, brightnessDecimal);
-            return ret;
+            return System.Drawing.Color.FromArgb (255, brightnessDecimal, brightnessDecimal, brightnessDecimal);
         }
 
     }

@@ -78,18 +78,15 @@ namespace LordeRel.Visuals
 
         public Geometry RouteGeometry(Point start, Point end)
         {
-            Geometry geometry = DrawUtils.Rectangle(start, DrawUtils.GetDistance(start, end), NodeSize);
-            return geometry;
+            return DrawUtils.Rectangle(start, DrawUtils.GetDistance(start, end), NodeSize);
         }
         public Geometry RouteGeometry(Point start, Point end, double scale)
         {
-            Geometry geometry = DrawUtils.Rectangle(start, DrawUtils.GetDistance(start, end), scale * NodeSize);
-            return geometry;
+            return DrawUtils.Rectangle(start, DrawUtils.GetDistance(start, end), scale * NodeSize);
         }
         public Geometry RouteTangentLengthGeometry(Point start, Point end, double scale)
         {
-            Geometry geometry = DrawUtils.RectangleTangentLength(start, DrawUtils.GetDistance(start, end), scale * NodeSize);
-            return geometry;
+            return DrawUtils.RectangleTangentLength(start, DrawUtils.GetDistance(start, end), scale * NodeSize);
         }
         public Geometry StartPointerGeometry(Point location, Point cntrPoint, Point endPoint, double scale)
         {
