@@ -300,7 +300,7 @@ namespace LordeRel.DrawFunctions
         {
             // Clone is needed because the shared geometry is frozen and its Transform cannot be
             // set.
-            Geometry gm = (Geometry)(profileConsumer.IsSupplier ? _geometrySupplier.Clone() : _geometry.Clone());
+            Geometry gm = profileConsumer.IsSupplier ? _geometrySupplier.Clone() : _geometry.Clone();
             // Scale = scale * size / 28; e.g. scale 1, size 20 gives 0.714. The clone's existing
             // Transform is passed on so DrawUtils can combine it.
             gm.Transform = DrawUtils.ScaleAndMoveToLocation(scale * (profileConsumer.IsSupplier ? _sizeProfileSupplier : _sizeProfileConsumer) / _designSizeConsumer, location, gm.Transform);

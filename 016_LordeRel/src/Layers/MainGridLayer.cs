@@ -679,7 +679,7 @@ namespace LordeRel.Layers
         public Theme GetActiveConsumerTheme()
         {
             var layer = GetSubGridLayerForActiveSubGrid();
-            return layer is null ? _selectedConsumerTheme : (Theme)layer.ActiveConsumerTheme;
+            return layer is null ? _selectedConsumerTheme : layer.ActiveConsumerTheme;
         }
 
         internal Theme SelectedStationTheme
@@ -698,7 +698,7 @@ namespace LordeRel.Layers
         public Theme GetActiveStationTheme()
         {
             var layer = GetSubGridLayerForActiveSubGrid();
-            return layer is null ? _selectedStationTheme : (Theme)layer.ActiveStationTheme;
+            return layer is null ? _selectedStationTheme : layer.ActiveStationTheme;
         }
 
         internal EndPointTheme SelectedEndPointTheme
@@ -717,7 +717,7 @@ namespace LordeRel.Layers
         public EndPointTheme GetActiveEndPointTheme()
         {
             var layer = GetSubGridLayerForActiveSubGrid();
-            return layer is null ? _selectedEndPointTheme : (EndPointTheme)layer.ActiveEndPointTheme;
+            return layer is null ? _selectedEndPointTheme : layer.ActiveEndPointTheme;
         }
         #endregion
 
