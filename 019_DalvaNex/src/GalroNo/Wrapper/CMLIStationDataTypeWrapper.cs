@@ -26,12 +26,12 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public double FailRate {
 
-            get { return (double)GetValue<double>(); }
+            get { return GetValue<double>(); }
             set { SetValueAndAccept<double>(value); }
         }
         public double FailRateOriginalValue {
 
-            get { return (double)GetOriginalValue<double>(); }
+            get { return GetOriginalValue<double>(); }
         }
         /// <summary>
         /// The string must match the property name exactly. A mismatch reports a wrong changed flag
@@ -44,12 +44,12 @@ namespace GalroNo.Wrapper {
 
         public TimeSpan DownTime {
 
-            get { return (TimeSpan)GetValue<TimeSpan>(); }
+            get { return GetValue<TimeSpan>(); }
             set { SetValueAndAccept<TimeSpan>(value); }
         }
         public TimeSpan DownTimeOriginalValue {
 
-            get { return (TimeSpan)GetOriginalValue<TimeSpan>(); }
+            get { return GetOriginalValue<TimeSpan>(); }
         }
         public bool DownTimeIsChanged {
 
@@ -62,12 +62,12 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public IComponentDataType[] Components {
 
-            get { return (IComponentDataType[])GetValue<IComponentDataType[]>(); }
+            get { return GetValue<IComponentDataType[]>(); }
             set { SetValueAndAccept<IComponentDataType[]>(value); }
         }
         public IComponentDataType[] ComponentsOriginalValue {
 
-            get { return (IComponentDataType[])GetOriginalValue<IComponentDataType[]>(); }
+            get { return GetOriginalValue<IComponentDataType[]>(); }
         }
         public bool ComponentsIsChanged {
 
@@ -80,12 +80,12 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public IComponentDataType Reg1 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Reg1OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Reg1IsChanged {
 
@@ -94,12 +94,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Mon1 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Mon1OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Mon1IsChanged {
 
@@ -108,12 +108,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Sa11 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Sa11OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Sa11IsChanged {
 
@@ -122,12 +122,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Sa12 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Sa12OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Sa12IsChanged {
 
@@ -136,12 +136,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Reg2 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Reg2OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Reg2IsChanged {
 
@@ -150,12 +150,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Mon2 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Mon2OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Mon2IsChanged {
 
@@ -164,12 +164,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Sa21 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Sa21OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Sa21IsChanged {
 
@@ -178,12 +178,12 @@ namespace GalroNo.Wrapper {
 
         public IComponentDataType Sa22 {
 
-            get { return (IComponentDataType)GetValue<IComponentDataType>(); }
+            get { return GetValue<IComponentDataType>(); }
             set { SetValueAndAccept<IComponentDataType>(value); }
         }
         public IComponentDataType Sa22OriginalValue {
 
-            get { return (IComponentDataType)GetOriginalValue<IComponentDataType>(); }
+            get { return GetOriginalValue<IComponentDataType>(); }
         }
         public bool Sa22IsChanged {
 

@@ -15,12 +15,12 @@ namespace GalroNo.Wrapper {
 
         public double FailRate {
 
-            get { return (double)GetValue<double>(); }
+            get { return GetValue<double>(); }
             set { SetValueAndAccept<double>(value); }
         }
         public double FailRateOriginalValue {
 
-            get { return (double)GetOriginalValue<double>(); }
+            get { return GetOriginalValue<double>(); }
         }
         public bool FailRateIsChanged {
 
@@ -29,7 +29,7 @@ namespace GalroNo.Wrapper {
 
         public TimeSpan DownTime {
 
-            get { return (TimeSpan)GetValue<TimeSpan>(); }
+            get { return GetValue<TimeSpan>(); }
             set { SetValueAndAccept<TimeSpan>(value); }
         }
         /// <summary>
@@ -38,7 +38,7 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public TimeSpan DownTimeRateOriginalValue {
 
-            get { return (TimeSpan)GetOriginalValue<TimeSpan>("DownTime"); }
+            get { return GetOriginalValue<TimeSpan>("DownTime"); }
         }
         public bool DownTimeRateIsChanged {
 
@@ -49,12 +49,12 @@ namespace GalroNo.Wrapper {
 
         public double LeakSize {
 
-            get { return (double)GetValue<double>(); }
+            get { return GetValue<double>(); }
             set { SetValueAndAccept<double>(value); }
         }
         public double LeakSizeOriginalValue {
 
-            get { return (double)GetOriginalValue<double>(); }
+            get { return GetOriginalValue<double>(); }
         }
         public bool LeakSizeRateIsChanged {
 

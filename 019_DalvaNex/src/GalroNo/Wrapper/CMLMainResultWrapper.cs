@@ -20,7 +20,7 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public IPipeline? Idx {
 
-            get { return (IPipeline?)GetValue<IPipeline?>(); }
+            get { return GetValue<IPipeline?>(); }
             set { SetValue<IPipeline?>(value); }
         }
 
@@ -30,7 +30,7 @@ namespace GalroNo.Wrapper {
         /// </summary>
         public double? ML {
 
-            get { return (double?)GetValue<double?>(); }
+            get { return GetValue<double?>(); }
             set { SetValue<double?>(value); }
         }
 
