@@ -292,9 +292,9 @@ namespace GalroNo.Utilities {
       const double dpi = 3.125;
       // Produces a 312 x 756 pixel bitmap at 300 dpi, which is about 100 x 242 device-independent
       // units. That width is what PrintLegenda adds up with bmp.Width.
-      int h = (int)(100 * dpi);
-      int va = (int)(242 * dpi);
-      RenderTargetBitmap bmp = new(h, va, 300, 300, System.Windows.Media.PixelFormats.Pbgra32);
+      int width = (int)(100 * dpi);
+      int height = (int)(242 * dpi);
+      RenderTargetBitmap bmp = new(width, height, 300, 300, System.Windows.Media.PixelFormats.Pbgra32);
       bmp.Render(v);
 
       return bmp;
