@@ -314,11 +314,8 @@ namespace GalroNo.Utilities {
     }
 
     private static string LegendaTitle(Theme th) {
-      string title = th.Name;
-      IList<string> labels = th.LegendaLabels;
-
       // Only the theme name is used as the title.
-      return title;
+      return th.Name;
     }
   }
 }
