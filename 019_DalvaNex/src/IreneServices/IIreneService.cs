@@ -70,7 +70,7 @@ namespace IreneServices
         /// <summary>
         /// A new 18-digit EAN code that no profile consumer of the grid has yet.
         /// </summary>
-        string GenereateEAN();
+        string GenerateEAN();
 
         bool IsUniqueEAN(string code);
     }

@@ -137,7 +137,7 @@ namespace IreneServices
         /// 17 random digits and the GS1 check digit, drawn again while a profile consumer of the
         /// grid has the code.
         /// </summary>
-        public string GenereateEAN()
+        public string GenerateEAN()
         {
             string code;
             do

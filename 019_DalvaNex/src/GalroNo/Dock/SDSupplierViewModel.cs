@@ -34,7 +34,7 @@ namespace GalroNo.Dock
 
         public void GenerateEAN()
         {
-            Supplier.Code = _ireneService.GenereateEAN();
+            Supplier.Code = _ireneService.GenerateEAN();
         }
         #endregion GenerateEAN
         /// <summary>
