@@ -88,8 +88,8 @@ public class SideDockCalculationCapacityViewModel : SideDockCalculationsViewMode
         // Reads the current fence state once here; later changes arrive through the two events
         // below.
         FenceEnabled = MainWindowViewModel.IsFenceEnabled();
-        MainWindowViewModel.FenceEnabled += OnFencEnabled;
-        MainWindowViewModel.FenceDisabled += OnFencDisabled;
+        MainWindowViewModel.FenceEnabled += OnFenceEnabled;
+        MainWindowViewModel.FenceDisabled += OnFenceDisabled;
         }
 
     /// <summary>
@@ -135,8 +135,8 @@ public class SideDockCalculationCapacityViewModel : SideDockCalculationsViewMode
     public override void CleanUpBeforeDestruction()
         {
         Calculated -= _service.RefreshCalculationThemes;
-        MainWindowViewModel.FenceEnabled -= OnFencEnabled;
-        MainWindowViewModel.FenceDisabled -= OnFencDisabled;
+        MainWindowViewModel.FenceEnabled -= OnFenceEnabled;
+        MainWindowViewModel.FenceDisabled -= OnFenceDisabled;
         }
 
     public bool FenceEnabled
@@ -145,9 +145,9 @@ public class SideDockCalculationCapacityViewModel : SideDockCalculationsViewMode
         set => SetProperty(ref _fenceEnabled, value);
         }
 
-    private void OnFencEnabled() => FenceEnabled = true;
+    private void OnFenceEnabled() => FenceEnabled = true;
 
-    private void OnFencDisabled() => FenceEnabled = false;
+    private void OnFenceDisabled() => FenceEnabled = false;
 
     private void ShowCalculationLog()
         {
