@@ -27,7 +27,7 @@ public class SideDockCalculationCMLViewModel : SideDockCalculationsViewModelBase
     private bool _calculationParameterVisibility = true;
     private bool _stationOptionsVisibility = true;
     private bool _cmlOptionsVisibility = true;
-    private bool _performCalculationVisibilty = true;
+    private bool _performCalculationVisibility = true;
 
     /// <summary>
     /// only for DesignMode
@@ -92,8 +92,8 @@ public class SideDockCalculationCMLViewModel : SideDockCalculationsViewModelBase
 
     public bool PerformCalculationVisibility
         {
-        get => _performCalculationVisibilty;
-        set => SetProperty(ref _performCalculationVisibilty, value);
+        get => _performCalculationVisibility;
+        set => SetProperty(ref _performCalculationVisibility, value);
         }
 
     public ICapacityOptions CapacityOptions
