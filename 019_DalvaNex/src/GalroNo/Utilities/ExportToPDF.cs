@@ -36,7 +36,7 @@ namespace GalroNo.Utilities {
     readonly string _calculatorName;
     readonly string _remarks;
 
-    public ExportToPDF(IreneDraw ireneVisual, ICapacityOptions capacityOptions, ISubGrid subGrid, string fileName, string calulatorName, string remarks) {
+    public ExportToPDF(IreneDraw ireneVisual, ICapacityOptions capacityOptions, ISubGrid subGrid, string fileName, string calculatorName, string remarks) {
       // .NET 8 ships only a few text encodings; this registration makes the Windows code pages
       // available to PDFsharp when it encodes fonts and text.
       System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
@@ -52,7 +52,7 @@ namespace GalroNo.Utilities {
         //truncate to 15 characters
         _fileName = "..." + _fileName.Substring(Math.Max(0, _fileName.Length - 12));
       }
-      _calculatorName = calulatorName;
+      _calculatorName = calculatorName;
       _remarks = remarks;
     }
 
