@@ -16,10 +16,10 @@ namespace GalroNo.Utilities
         protected string searchUrl = "https://nominatim.openstreetmap.org/search?q={0}&format=geojson";
         private readonly string _companyName;
 
-        public SearchLocationOSM(string companyMame)
+        public SearchLocationOSM(string companyName)
             : base(Serilog.Log.Logger)
         {
-            _companyName = companyMame;
+            _companyName = companyName;
         }
 
         /// <summary>
