@@ -50,16 +50,16 @@ public class SplitDistanceViewModel : DialogViewModelBase
         set => SetProperty(ref _maxDistance, value);
     }
 
-    public SplitDistanceViewModel(IPipeline orignalPipe, IPipeline newPipe1, IPipeline newPipe2)
+    public SplitDistanceViewModel(IPipeline originalPipe, IPipeline newPipe1, IPipeline newPipe2)
     {
-        _originalPipe = orignalPipe;
+        _originalPipe = originalPipe;
         _newPipe1 = newPipe1;
         _newPipe2 = newPipe2;
         // MaxDistance must be set before Distance1, or the clamp would use the default of 10.
-        MaxDistance = orignalPipe.Length_m;
+        MaxDistance = originalPipe.Length_m;
         // When the pipe runs toward a smaller X, the distances are shown from the other end, so
         // the second new pipe's length seeds Distance1.
-        if (orignalPipe.Coordinates[0].X < orignalPipe.Coordinates[^1].X)
+        if (originalPipe.Coordinates[0].X < originalPipe.Coordinates[^1].X)
             Distance1 = newPipe1.Length_m;
         else
         {

@@ -45,17 +45,17 @@ namespace irenewpf.ViewModel
             set => SetProperty(ref _maxDistance, value);
         }
 
-        public SplitDistanceViewModel(IPipeline orignalPipe, IPipeline newPipe1, IPipeline newPipe2)
+        public SplitDistanceViewModel(IPipeline originalPipe, IPipeline newPipe1, IPipeline newPipe2)
         {
-            _originalPipe = orignalPipe;
+            _originalPipe = originalPipe;
             _newPipe1 = newPipe1;
             _newPipe2 = newPipe2;
 
-            MaxDistance = orignalPipe.Length_m;
+            MaxDistance = originalPipe.Length_m;
 
             // When the pipe runs right to left, newPipe2's length seeds Distance1 and the split
             // distance is measured from the other end.
-            if (orignalPipe.Coordinates[0].X < orignalPipe.Coordinates[orignalPipe.Coordinates.Count - 1].X)
+            if (originalPipe.Coordinates[0].X < originalPipe.Coordinates[originalPipe.Coordinates.Count - 1].X)
             {
                 Distance1 = newPipe1.Length_m;
             }
