@@ -19,8 +19,8 @@ namespace GalroNo.Command
 		{
 			// Expects an IList of IWorkplan. The lazy sequence reflects the list at the time of
 			// enumeration.
-			var auPlans = ((System.Collections.IList)parameter).Cast<IWorkplan>();
-			_wpViewModel.SelectedDefinitions = auPlans;
+			var workplans = ((System.Collections.IList)parameter).Cast<IWorkplan>();
+			_wpViewModel.SelectedDefinitions = workplans;
 		}
 	}
 }
