@@ -36,7 +36,7 @@ namespace GalroNo.Utilities {
     readonly string _calculatorName;
     readonly string _remarks;
 
-    public ExportToPDF(IreneDraw ireneVisual, ICapacityOptions capacityOptions, ISubGrid subGrid, string fileName, string calulatorName, string remarks) {
+    public ExportToPDF(IreneDraw ireneVisual, ICapacityOptions capacityOptions, ISubGrid subGrid, string fileName, string calculatorName, string remarks) {
       // .NET 8 ships only a few text encodings; this registration makes the Windows code pages
       // available to PDFsharp when it encodes fonts and text.
       System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
@@ -52,7 +52,7 @@ namespace GalroNo.Utilities {
         //truncate to 15 characters
         _fileName = "..." + _fileName.Substring(Math.Max(0, _fileName.Length - 12));
       }
-      _calculatorName = calulatorName;
+      _calculatorName = calculatorName;
       _remarks = remarks;
     }
 
@@ -292,9 +292,9 @@ namespace GalroNo.Utilities {
       const double dpi = 3.125;
       // Produces a 312 x 756 pixel bitmap at 300 dpi, which is about 100 x 242 device-independent
       // units. That width is what PrintLegenda adds up with bmp.Width.
-      int h = (int)(100 * dpi);
-      int va = (int)(242 * dpi);
-      RenderTargetBitmap bmp = new(h, va, 300, 300, System.Windows.Media.PixelFormats.Pbgra32);
+      int width = (int)(100 * dpi);
+      int height = (int)(242 * dpi);
+      RenderTargetBitmap bmp = new(width, height, 300, 300, System.Windows.Media.PixelFormats.Pbgra32);
       bmp.Render(v);
 
       return bmp;
@@ -314,11 +314,8 @@ namespace GalroNo.Utilities {
     }
 
     private static string LegendaTitle(Theme th) {
-      string title = th.Name;
-      IList<string> labels = th.LegendaLabels;
-
       // Only the theme name is used as the title.
-      return title;
+      return th.Name;
     }
   }
 }
