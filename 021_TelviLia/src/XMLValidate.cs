@@ -85,13 +85,13 @@ namespace TelviLia
                         // exception; the status is overwritten here, not maxed as in the callback.
                         if (e is XmlSchemaValidationException)
                         {
-                            XmlSchemaValidationException xsve = (XmlSchemaValidationException)e as XmlSchemaValidationException;
+                            XmlSchemaValidationException xsve = (XmlSchemaValidationException)e;
                             errors?.Enqueue(new GridError(GridErrorLevel.error, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate1, xsve.LineNumber)));
                             _errorNr = XMLValidationStatus.XmlSchemaValidationException;
                         }
                         else if (e is XmlException)
                         {
-                            XmlException xsve = (XmlException)e as XmlException;
+                            XmlException xsve = (XmlException)e;
                             errors?.Enqueue(new GridError(GridErrorLevel.error, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate2, xsve.LineNumber, xsve.Message)));
                             _errorNr = XMLValidationStatus.XmlError;
                         }
@@ -158,13 +158,13 @@ namespace TelviLia
                     {
                         if (e is XmlSchemaValidationException)
                         {
-                            XmlSchemaValidationException xsve = (XmlSchemaValidationException)e as XmlSchemaValidationException;
+                            XmlSchemaValidationException xsve = (XmlSchemaValidationException)e;
                             errors?.Enqueue(new GridError(GridErrorLevel.error, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate1, xsve.LineNumber)));
                             _errorNr = XMLValidationStatus.XmlSchemaValidationException;
                         }
                         else if (e is XmlException)
                         {
-                            XmlException xsve = (XmlException)e as XmlException;
+                            XmlException xsve = (XmlException)e;
                             errors?.Enqueue(new GridError(GridErrorLevel.error, GeoPointD.Invalid, string.Format(Properties.Messages.XMLValidate2, xsve.LineNumber, xsve.Message)));
                             _errorNr = XMLValidationStatus.XmlError;
                         }
