@@ -370,11 +370,11 @@ namespace SolreNix
                 // before-and-after values. Pipes outside the design keep their current values.
                 foreach (var pipeline in subGrid.Pipelines)
                 {
-                    pipeline.Calc.OrigionalMaterialDiameter = _originalPipelineValues.ContainsKey((IPipeline)pipeline) ?
-                                                                                _originalPipelineValues[(IPipeline)pipeline].Material :
+                    pipeline.Calc.OrigionalMaterialDiameter = _originalPipelineValues.ContainsKey(pipeline) ?
+                                                                                _originalPipelineValues[pipeline].Material :
                                                                                 pipeline.Material;
-                    pipeline.Calc.OrigionalPipelineState = _originalPipelineValues.ContainsKey((IPipeline)pipeline) ?
-                                                                                _originalPipelineValues[(IPipeline)pipeline].State :
+                    pipeline.Calc.OrigionalPipelineState = _originalPipelineValues.ContainsKey(pipeline) ?
+                                                                                _originalPipelineValues[pipeline].State :
                                                                                 pipeline.State;
                 }
 
