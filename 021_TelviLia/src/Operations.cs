@@ -335,23 +335,20 @@ namespace TelviLia
 				// A false or null flag means a removal action, which gets no new object. The asset
 				// is then taken from a matching earlier action in GetAssets.
 				if( action.ActionData == null || (bool)action.ActionData == false ) return null;
-				var pipeSplit = new Pipesplit { Position = action.Position };
-				return pipeSplit;
+				return new Pipesplit { Position = action.Position };
 				}
 
 			IIreneObject CreateGasBag( IWorkplanAction action, IList< IIreneObject > iol )
 				{
 				if( action.ActionData == null || (bool)action.ActionData == false ) return null;
-				var gasbag = new Gasbag { Position = action.Position, Parent = action.Parent.Parent };
-				return gasbag;
+				return new Gasbag { Position = action.Position, Parent = action.Parent.Parent };
 				}
 
 			IIreneObject CreateLeak( IWorkplanAction action, IList< IIreneObject > iol )
 				{
 				// A leak size of 0 is likewise a removal and creates nothing.
 				if( action.ActionData == null || ( (double)action.ActionData == 0.0 ) ) return null;
-				var leak = new Leak { Position = action.Position, Parent = action.Parent.Parent };
-				return leak;
+				return new Leak { Position = action.Position, Parent = action.Parent.Parent };
 				}
 
 			IIreneObject CreateByPass( IGrid gridToSearch, IWorkplanAction action, IList< IIreneObject > iol )
@@ -1186,8 +1183,7 @@ namespace TelviLia
 				// split. For example, a 4000 mm vector is scaled by 0.25.
 				var vector = pipelineForLeak.Coordinates[ 0 ] - pipelineForLeak.Coordinates[ 1 ];
 				var distance = Conversion.Distance_mm( pipelineForLeak.Coordinates[ 0 ] + vector, pipelineForLeak.Coordinates[ 0 ] );
-				var pt = new GeoPointD( pipelineForLeak.Coordinates[0] + vector * 1000.0 / distance );
-				return pt;
+				return new GeoPointD( pipelineForLeak.Coordinates[0] + vector * 1000.0 / distance );
 				}
 
 			var wp = wa.Parent;
