@@ -1164,7 +1164,7 @@ namespace SolreNix
         {
             // Pressures are gauge values, so atmospheric pressure is added before squaring to work
             // in absolute squared pressure.
-            double ToPa2(double pressure) { return Math.Pow(pressure + 101325, 2); }
+            double ToPa2(double pressure) { return Math.Pow(pressure + Constants.P0_Pa, 2); }
             foreach (var node in subGrid.Result.Qtree)
             {
                 node.lu = null;

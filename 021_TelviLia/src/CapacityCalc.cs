@@ -913,10 +913,10 @@ namespace TelviLia
             double lowpressure_Pa = Math.Min(p1_Pa, p2_Pa);
             // Pressures at or below -101325 Pa are not physical absolute pressures, which covers
             // the -10e6 no-pressure marker.
-            if (lowpressure_Pa <= -101325) return 0;
+            if (lowpressure_Pa <= -Constants.P0_Pa) return 0;
             double area_m2 = Math.PI / 4 * Math.Pow(pp.Material.Diameter_m, 2);
             if (area_m2 == 0) return 0;
-            return pp.Calc.Q_m3h / 3600 / area_m2 * (gasTemperature_Celsius / 273.15 + 1) / (lowpressure_Pa / 101325 + 1);
+            return pp.Calc.Q_m3h / 3600 / area_m2 * (gasTemperature_Celsius / Constants.T0_K + 1) / (lowpressure_Pa / Constants.P0_Pa + 1);
         }
 
         /// <summary>
@@ -970,7 +970,7 @@ namespace TelviLia
         private static bool SetSupplierLimits(ICapacityOptions settings, IList<IProfileConsumer> Suppliers, double pressureAccuracy, int iterations)
         {
             bool anychanged = false;
-            double maxP = -101325;
+            double maxP = -Constants.P0_Pa;
             double qcorr = 0.0000001;
 
             foreach (IProfileConsumer supply in Suppliers.OrderByDescending(ps => ps.Calc.P_Pa))
@@ -1581,8 +1581,8 @@ namespace TelviLia
                 this._gas = gas;
                 this._settings = settings;
                 // Air density 1.293 kg/m3 and g 9.81 m/s2.
-                this.hc_air = hc_fraction * (this._settings.DayTemperature_Celsius + 273.15) / 1.293 / 9.81;
-                this.hc_gas = hc_fraction * (this._settings.GasTemperature_Celsius + 273.15) / this._gas.Dens / 9.81;
+                this.hc_air = hc_fraction * (this._settings.DayTemperature_Celsius + Constants.T0_K) / Constants.SpecificMassAir_kg_m3n / Constants.Gravity_m2_s;
+                this.hc_gas = hc_fraction * (this._settings.GasTemperature_Celsius + Constants.T0_K) / this._gas.Dens / Constants.Gravity_m2_s;
             }
         }
 
@@ -1592,20 +1592,20 @@ namespace TelviLia
         /// </summary>
         private static double Pcorr2(double p_Pa, double h_m, HCSolverData data)
         {
-            return ToBara2(101325 * (((p_Pa / 101325) + 1 - ((h_m - data._settings.RefHeight_m) / data.hc_air)) / (1 - ((h_m - data._settings.RefHeight_m) / data.hc_gas)) - 1));
+            return ToBara2(Constants.P0_Pa * (((p_Pa / Constants.P0_Pa) + 1 - ((h_m - data._settings.RefHeight_m) / data.hc_air)) / (1 - ((h_m - data._settings.RefHeight_m) / data.hc_gas)) - 1));
         }
 
         private static double ToBara2(double p_Pa)
         {
             // Example: 100000 Pa gauge gives (201325)² · 1e-10 ≈ 4.05 bar².
-            return Math.Pow(p_Pa + 101325, 2) * 0.0000000001;
+            return Math.Pow(p_Pa + Constants.P0_Pa, 2) * 0.0000000001;
         }
 
         private static double ToPa(double p_bara2)
         {
             // Inverse of ToBara2. Negative squared values are clamped to 0, which gives -101325
             // Pa.
-            return Math.Sqrt(Math.Max(0, p_bara2) * 10000000000.0) - 101325;
+            return Math.Sqrt(Math.Max(0, p_bara2) * 10000000000.0) - Constants.P0_Pa;
         }
 
         /// <summary>
@@ -1613,7 +1613,7 @@ namespace TelviLia
         /// </summary>
         private static double Ploc(double Pcorr2, double h_m, HCSolverData hcSolverData)
         {
-            return 101325 * ((ToPa(Pcorr2) / 101325 + 1) * (1 - (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_gas) - 1 + (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_air);
+            return Constants.P0_Pa * ((ToPa(Pcorr2) / Constants.P0_Pa + 1) * (1 - (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_gas) - 1 + (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_air);
         }
 
         private static void FillSkeleton(QuadTree qt, ISubGrid subGrid, HCSolverData hcSolverData)
@@ -1795,7 +1795,7 @@ namespace TelviLia
             double rynolds = Math.Max(Math.Abs(q) / 3600 * 4 / Math.PI / p.d * hcSolverData._gas.Dens / hcSolverData._gas.Visc, 100);
             double lambda = Math.Pow(-0.8685 * Math.Log((1.964 * Math.Log(rynolds) - 3.8215) / rynolds + p.h / 3.71 / p.d), -2);
             lambda = Math.Pow(-2 * Math.Log10(2.51 / rynolds / Math.Sqrt(lambda) + p.h / 3.71 / p.d), -2);
-            return Math.Pow(4 / Math.PI, 2) * hcSolverData._gas.Dens * 101325 * (hcSolverData._settings.GasTemperature_Celsius / 273.15 + 1) * lambda * hcSolverData._gas.Z * p.l / Math.Pow(p.d, 5) * 1E-10 / 3600 / 3600;
+            return Math.Pow(4 / Math.PI, 2) * hcSolverData._gas.Dens * Constants.P0_Pa * (hcSolverData._settings.GasTemperature_Celsius / Constants.T0_K + 1) * lambda * hcSolverData._gas.Z * p.l / Math.Pow(p.d, 5) * 1E-10 / 3600 / 3600;
         }
 
         /// <summary>

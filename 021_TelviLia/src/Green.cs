@@ -1649,7 +1649,7 @@ namespace TelviLia
 			// The mean-pressure term is guarded against a zero sum so that two zero absolute
 			// pressures give a volume of 0 instead of a division by zero. The factor 273.15 / (t +
 			// 273.15) scales the volume to 0 °C. At 15 °C that factor is 273.15 / 288.15 ≈ 0.948.
-			double Pmbara = ((p1bara + p2bara) == 0) ? 0 : ((p1bara + p2bara) - (p1bara * p2bara) / (p1bara + p2bara)) * (2.0 / 3.0) * (273.15 / (t_Celsius + 273.15));
+			double Pmbara = ((p1bara + p2bara) == 0) ? 0 : ((p1bara + p2bara) - (p1bara * p2bara) / (p1bara + p2bara)) * (2.0 / 3.0) * (ZaldeRex.Constants.T0_K / (t_Celsius + ZaldeRex.Constants.T0_K));
 
 			// The geometric pipe volume π/4·D²·L is multiplied by the temperature-scaled pressure
 			// term. For D = 0.1 m and L = 100 m the geometric part is 0.785 m³.
@@ -1697,7 +1697,7 @@ namespace TelviLia
 		/// </summary>
 		/// <param name="p_Pa"></param>
 		/// <returns>p_Pa + 101325)^2</returns>
-		public static double P_P2(double p_Pa) => Math.Pow(p_Pa + 101325, 2);
+		public static double P_P2(double p_Pa) => Math.Pow(p_Pa + ZaldeRex.Constants.P0_Pa, 2);
 
 		/// <summary>
 		/// DayTemperature
