@@ -686,9 +686,9 @@ namespace TelviLia
 
 			void SaveAndUpdatePipelineState( BuildUnbuildObject buildObject )
 				{
-				var state = (IPipeline)buildObject.Initiator.Asset;
-				buildObject.OldActionData = state.State;
-				state.State = (ePipelineState)buildObject.Initiator.ActionData;
+				var pipeline = (IPipeline)buildObject.Initiator.Asset;
+				buildObject.OldActionData = pipeline.State;
+				pipeline.State = (ePipelineState)buildObject.Initiator.ActionData;
 				}
 
 			void SaveAndUpdateProfileConsumerDemand( BuildUnbuildObject buildObject )
