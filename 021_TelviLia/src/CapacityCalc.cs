@@ -751,8 +751,8 @@ namespace TelviLia
                         case Enums.eStationLimited.Normal:
                             if (station.Calc.Q_m3h > qmax + offset)
                             {
-                                double state = rlx * station.Calc.Qmax_m3h + (1.0 - rlx) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = rlx * station.Calc.Qmax_m3h + (1.0 - rlx) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 stationchanged = true;
                             }
                             else if (isInitialLoop && station.Calc.Q_m3h < offset && station.Calc.Pin_Pa == -10e6)
@@ -772,14 +772,14 @@ namespace TelviLia
                             }
                             else if (station.Calc.Q_m3h > qmax + offset)
                             {
-                                double state = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 stationchanged = true;
                             }
                             else if (station.Calc.Q_m3h < qmax - offset)
                             {
-                                double state = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 // A capped station only goes back to Normal after the initial
                                 // loops, which avoids early flip-flopping.
                                 if (!isInitialLoop) station.Calc.State = Enums.eStationLimited.Normal;
