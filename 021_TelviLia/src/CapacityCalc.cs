@@ -178,25 +178,25 @@ namespace TelviLia
 
                 foreach (ISubGrid grd in grid.SubGrids)
                 {
-                    foreach (IStation station in grd.Stations.Where(x => x.Calc.State == Enums.eStationLimited.Normal && x.Calc.Pin_Pa == -10e6 && x.Calc.Q_m3h == 0 && x.Calc.Node != null))
+                    foreach (IStation station in grd.Stations.Where(x => x.Calc.State == Enums.eStationLimited.Normal && x.Calc.Pin_Pa == Constants.InvalidPressure && x.Calc.Q_m3h == 0 && x.Calc.Node != null))
                     {
                         // Pipes whose both ends are already marked are left out. The flood only
                         // grows through pipes that still have at least one pressured end.
                         HashSet<IPipeline> relevantpipelines = new HashSet<IPipeline>(station.Calc.Node.lp);
-                        relevantpipelines.RemoveWhere(x => x.Calc.Node1.P_Pa == -10e+6 || x.Calc.Node2.P_Pa == -10e+6);
+                        relevantpipelines.RemoveWhere(x => x.Calc.Node1.P_Pa == Constants.InvalidPressure || x.Calc.Node2.P_Pa == Constants.InvalidPressure);
                         while (relevantpipelines.Count > 0)
                         {
                             // Work-list flood fill. A pipe is added again only while one of its
                             // ends is unmarked, so the loop stops once the region is fully marked.
                             IPipeline p = relevantpipelines.First();
-                            p.Calc.Node1.P_Pa = -10e+6;
-                            p.Calc.Node2.P_Pa = -10e6;
+                            p.Calc.Node1.P_Pa = Constants.InvalidPressure;
+                            p.Calc.Node2.P_Pa = Constants.InvalidPressure;
                             relevantpipelines.Remove(p);
-                            foreach (IPipeline pp in p.Calc.Node1.lp.Where(x => x.Calc.Node1.P_Pa != -10e+6 || x.Calc.Node2.P_Pa != -10e6))
+                            foreach (IPipeline pp in p.Calc.Node1.lp.Where(x => x.Calc.Node1.P_Pa != Constants.InvalidPressure || x.Calc.Node2.P_Pa != Constants.InvalidPressure))
                             {
                                 relevantpipelines.Add(pp);
                             }
-                            foreach (IPipeline pp in p.Calc.Node2.lp.Where(x => x.Calc.Node1.P_Pa != -10e+6 || x.Calc.Node2.P_Pa != -10e6))
+                            foreach (IPipeline pp in p.Calc.Node2.lp.Where(x => x.Calc.Node1.P_Pa != Constants.InvalidPressure || x.Calc.Node2.P_Pa != Constants.InvalidPressure))
                             {
                                 relevantpipelines.Add(pp);
                             }
@@ -315,13 +315,13 @@ namespace TelviLia
                 // pressure, each buffer with no pressured node is looked at on its own.
                 if (result.Buffers.Count > 0)
                 {
-                    if (subGrid.Stations.Any(s => s.Calc.Node != null && s.Calc.Node.P_Pa == -10e+6) || suppliers.Any(pc => pc.Calc.IsConnected && pc.Calc.Node.P_Pa == -10e+6))
+                    if (subGrid.Stations.Any(s => s.Calc.Node != null && s.Calc.Node.P_Pa == Constants.InvalidPressure) || suppliers.Any(pc => pc.Calc.IsConnected && pc.Calc.Node.P_Pa == Constants.InvalidPressure))
                     {
                         foreach (double[] b in result.Buffers)
                         {
                             // A buffer that still has any pressured node is supplied and is
                             // skipped.
-                            if (result.Qtree.Any(n => n.buffer == b && n.P_Pa != -10e+6))
+                            if (result.Qtree.Any(n => n.buffer == b && n.P_Pa != Constants.InvalidPressure))
                                 continue;
                             // Positive net demand in an unsupplied buffer: suppliers that were cut
                             // back are reopened so the buffer gets a source again.
@@ -744,7 +744,7 @@ namespace TelviLia
                     double qmaxtemp = station.Calc.Qmax_m3h;
                     // With no inlet pressure after the initial loops, the last capacity is kept
                     // instead of computing one from the no-pressure marker.
-                    double qmax = isInitialLoop || station.Calc.Pin_Pa != -10e+6 ? station.Qmax(station.Calc.Pin_Pa, settings.UseRegulators, settings.UseExternalPressure) : qmaxtemp;
+                    double qmax = isInitialLoop || station.Calc.Pin_Pa != Constants.InvalidPressure ? station.Qmax(station.Calc.Pin_Pa, settings.UseRegulators, settings.UseExternalPressure) : qmaxtemp;
 
                     switch (station.Calc.State)
                     {
@@ -755,7 +755,7 @@ namespace TelviLia
                                 station.Calc.Qmax_m3h = newQmax;
                                 stationchanged = true;
                             }
-                            else if (isInitialLoop && station.Calc.Q_m3h < offset && station.Calc.Pin_Pa == -10e6)
+                            else if (isInitialLoop && station.Calc.Q_m3h < offset && station.Calc.Pin_Pa == Constants.InvalidPressure)
                             {
                                 station.Calc.State = Enums.eStationLimited.Closed;
                                 closedstations.Add(station);
@@ -764,7 +764,7 @@ namespace TelviLia
                             break;
 
                         case Enums.eStationLimited.UpperCap:
-                            if (isInitialLoop && station.Calc.Pin_Pa == -10e6)
+                            if (isInitialLoop && station.Calc.Pin_Pa == Constants.InvalidPressure)
                             {
                                 station.Calc.State = Enums.eStationLimited.Closed;
                                 closedstations.Add(station);
@@ -844,7 +844,7 @@ namespace TelviLia
 
                 // A limited station on an unpressured node is left as it is. Its flow is not
                 // meaningful.
-                if (station.Calc.Node.P_Pa == -10e+6 & limitstation)
+                if (station.Calc.Node.P_Pa == Constants.InvalidPressure & limitstation)
                     continue;
 
                 if (station.Calc.State == Enums.eStationLimited.Normal)
@@ -931,7 +931,7 @@ namespace TelviLia
 
             foreach (IStation station in stations)
             {
-                if (!station.Calc.IsConnected || station.Calc.Node.P_Pa == -10e+6 || station.Calc.State != Enums.eStationLimited.Normal)
+                if (!station.Calc.IsConnected || station.Calc.Node.P_Pa == Constants.InvalidPressure || station.Calc.State != Enums.eStationLimited.Normal)
                     continue;
 
                 bool isregulator = (settings.UseRegulators && station.Regulator != null);
@@ -975,7 +975,7 @@ namespace TelviLia
 
             foreach (IProfileConsumer supply in Suppliers.OrderByDescending(ps => ps.Calc.P_Pa))
             {
-                if (supply.Calc.P_Pa == -10e+6)
+                if (supply.Calc.P_Pa == Constants.InvalidPressure)
                     continue;
                 switch (supply.Calc.State)
                 {
@@ -983,7 +983,7 @@ namespace TelviLia
                     case Enums.eGreenState.Out_Of_Service:
                         // A turned-off supplier comes back as a pressure source when grid pressure
                         // at its node falls below its set pressure.
-                        if (supply.Calc.ErrorState != Enums.eGreenState.Out_Of_Service && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.ErrorState != Enums.eGreenState.Out_Of_Service && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             supply.Calc.State = Enums.eGreenState.Assumed;
                             supply.Calc.P_Pa = supply.Pset(settings.DateTime, settings.DayTemperature_Celsius);
@@ -1012,17 +1012,17 @@ namespace TelviLia
                         break;
 
                     case Enums.eGreenState.Normal:
-                        if (supply.Calc.ErrorState == Enums.eGreenState.Closed && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Calc.Parent.NominalPressure_Pa)
+                        if (supply.Calc.ErrorState == Enums.eGreenState.Closed && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Calc.Parent.NominalPressure_Pa)
                         {
                             continue;
                         }
 
-                        if (supply.Calc.ErrorState != Enums.eGreenState.Closed && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.ErrorState != Enums.eGreenState.Closed && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             continue;
                         }
 
-                        if (supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             continue;
                         }
@@ -1685,7 +1685,7 @@ namespace TelviLia
             {
                 // Every node starts with no pressure. Only nodes reached by the tree get a value
                 // below.
-                node.P_Pa = -10e+6;
+                node.P_Pa = Constants.InvalidPressure;
             }
 
             ExtractCalculatedValuesPipelines(subgrid.Pipelines, hcSolverData);
@@ -1711,8 +1711,8 @@ namespace TelviLia
                 }
                 else
                 {
-                    pp.Calc.P1_Pa = -10e+6;
-                    pp.Calc.P2_Pa = -10e+6;
+                    pp.Calc.P1_Pa = Constants.InvalidPressure;
+                    pp.Calc.P2_Pa = Constants.InvalidPressure;
                     pp.Calc.Q_m3h = 0;
                 }
                 pp.Calc.dp2 = 10000000000.0 * (ToBara2(pp.Calc.Node2.P_Pa) - ToBara2(pp.Calc.Node1.P_Pa));

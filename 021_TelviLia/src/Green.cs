@@ -1304,7 +1304,7 @@ namespace TelviLia
 				{
 					// −1e7 marks a pressure that was not solved. Any buffer with such a pipe in
 					// any hour is excluded from buffering and reported as a warning.
-					if ((item.Key.Calc.Node1 is not null) && (item.Value.P1_Pa == -1e7))
+					if ((item.Key.Calc.Node1 is not null) && (item.Value.P1_Pa == ZaldeRex.Constants.InvalidPressure))
 						buffersOk[item.Key.Calc.Node1.buffer] = false;
 				}
 			}
@@ -1616,7 +1616,7 @@ namespace TelviLia
 		}
 
 		public static bool MinPressuresOk(ZaldeRex.ISubGrid subgrid)
-			=> subgrid.Result.Qtree.All(n => (n.np == 0) || ((n.P_Pa != -1e7) && (n.P_Pa >= subgrid.MinimalPressure_Pa)));
+			=> subgrid.Result.Qtree.All(n => (n.np == 0) || ((n.P_Pa != ZaldeRex.Constants.InvalidPressure) && (n.P_Pa >= subgrid.MinimalPressure_Pa)));
 
 		/// <summary>
 		/// Uses exact equality of profile consumption and calculated flow, so any deviation counts
@@ -1681,7 +1681,7 @@ namespace TelviLia
 			double r = double.MaxValue;
 			foreach (ZaldeRex.IPipeline p in sg.Pipelines)
 			{
-				if ((p.Calc.P1_Pa != -1e7) && (p.Calc.P2_Pa != -1e7))
+				if ((p.Calc.P1_Pa != ZaldeRex.Constants.InvalidPressure) && (p.Calc.P2_Pa != ZaldeRex.Constants.InvalidPressure))
 				{
 					if (p.Calc.P1_Pa < r)
 						r = p.Calc.P1_Pa;

@@ -297,7 +297,7 @@ namespace TelviLia
 
 								// Exactly -1e7 is never treated as sufficient pressure here, so
 								// such pipes are kept for the pressure test.
-								if (p.Calc.P1_Pa != -1e7 && p.Calc.P2_Pa != -1e7 && p.Calc.P1_Pa > p.Calc.Parent.MinimalPressure_Pa && p.Calc.P2_Pa > p.Calc.Parent.MinimalPressure_Pa)
+								if (p.Calc.P1_Pa != Constants.InvalidPressure && p.Calc.P2_Pa != Constants.InvalidPressure && p.Calc.P1_Pa > p.Calc.Parent.MinimalPressure_Pa && p.Calc.P2_Pa > p.Calc.Parent.MinimalPressure_Pa)
 									result.Value.MainResults.Remove(p);
 							}
 
@@ -479,7 +479,7 @@ namespace TelviLia
 		private static void RemoveSectionsWhereAllPipelinesHasSufficientPressure(HashSet<HashSet<IPipeline>> lhspp)
 		{
 			// Rensa ut de arbetsplaner som inte har tillräckligt lågt tryck i alla rör	
-			lhspp.RemoveWhere(x => x.All(px => px.Calc.P1_Pa != -1e7 && px.Calc.P1_Pa > px.Calc.Parent.MinimalPressure_Pa && px.Calc.P2_Pa != -1e7 && px.Calc.P2_Pa > px.Calc.Parent.MinimalPressure_Pa));
+			lhspp.RemoveWhere(x => x.All(px => px.Calc.P1_Pa != Constants.InvalidPressure && px.Calc.P1_Pa > px.Calc.Parent.MinimalPressure_Pa && px.Calc.P2_Pa != Constants.InvalidPressure && px.Calc.P2_Pa > px.Calc.Parent.MinimalPressure_Pa));
 		}
 
 		private static void RemovePipelinesWithSufficientPressure(HashSet<HashSet<IPipeline>> lhspp)
@@ -487,7 +487,7 @@ namespace TelviLia
 			// Rensa ut de röratsräckor som inte har tillräckligt lågt tryck
 			foreach (HashSet<IPipeline> hsp in lhspp)
 			{
-				hsp.RemoveWhere(px => px.Calc.P1_Pa != -1e7 && px.Calc.P1_Pa > px.Calc.Parent.MinimalPressure_Pa && px.Calc.P2_Pa != -1e7 && px.Calc.P2_Pa > px.Calc.Parent.MinimalPressure_Pa);
+				hsp.RemoveWhere(px => px.Calc.P1_Pa != Constants.InvalidPressure && px.Calc.P1_Pa > px.Calc.Parent.MinimalPressure_Pa && px.Calc.P2_Pa != Constants.InvalidPressure && px.Calc.P2_Pa > px.Calc.Parent.MinimalPressure_Pa);
 			}
 		}
 
