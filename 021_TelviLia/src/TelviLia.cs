@@ -527,7 +527,7 @@ namespace TelviLia
 			int calculation_result = 0;
 			if (workplans && grid.Workplans != null)
 			{
-				calculation_result = Operations.CalcGrid(grid, grid.CapacityOptions, null, errors, 2.25, calculationInfo, itertotalMax, iterInnerMax, iterStationStateMax, 20);
+				calculation_result = Operations.CalcGrid(grid, grid.CapacityOptions, null, errors, Constants.DefaultCapacityFactor, calculationInfo, itertotalMax, iterInnerMax, iterStationStateMax, 20);
 			}
 			else
 			{
