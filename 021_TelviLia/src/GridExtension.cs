@@ -349,56 +349,55 @@ namespace TelviLia
             {
                 foreach (var pipe in subgrid.Pipelines)
                 {
-                    // The name dec holds a distance in millimetres, not a decimal.
-                    double dec = pipe.Coordinates.NearestPoint(pt, out _).Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = pipe.Coordinates.NearestPoint(pt, out _).Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
                 foreach (var station in subgrid.Stations)
                 {
-                    double dec = station.Position.Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = station.Position.Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
                 foreach (var valve in subgrid.Valves)
                 {
-                    double dec = valve.Position.Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = valve.Position.Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
                 foreach (var nodeConsumer in subgrid.Consumers)
                 {
-                    double dec = nodeConsumer.Position.Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = nodeConsumer.Position.Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
                 foreach (var profileConsumer in subgrid.ProfileConsumers)
                 {
-                    double dec = profileConsumer.Position.Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = profileConsumer.Position.Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
                 foreach (var heightNode in subgrid.HeightNodes)
                 {
-                    double dec = heightNode.Position.Distance_mm(pt);
-                    if (dec < tolMM)
+                    double distance_mm = heightNode.Position.Distance_mm(pt);
+                    if (distance_mm < tolMM)
                     {
-                        tolMM = dec;
+                        tolMM = distance_mm;
                     }
                 }
 
@@ -553,10 +552,10 @@ namespace TelviLia
                         // Pipelines are measured to the nearest point along their coordinates, so
                         // an action anywhere along a pipe can match, not only one near an
                         // endpoint.
-                        double dec = pipe.Coordinates.NearestPoint(wa.Position, out _).Distance_mm(wa.Position);
-                        if (dec < tolMM)
+                        double distance_mm = pipe.Coordinates.NearestPoint(wa.Position, out _).Distance_mm(wa.Position);
+                        if (distance_mm < tolMM)
                         {
-                            tolMM = dec;
+                            tolMM = distance_mm;
                         }
                     }
 
@@ -636,10 +635,10 @@ namespace TelviLia
             // unchanged.
             foreach (var item in items)
             {
-                double dec = item.Position.Distance_mm(position);
-                if (dec < tolMM)
+                double distance_mm = item.Position.Distance_mm(position);
+                if (distance_mm < tolMM)
                 {
-                    tolMM = dec;
+                    tolMM = distance_mm;
                 }
             }
 
