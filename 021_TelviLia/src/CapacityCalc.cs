@@ -926,7 +926,7 @@ namespace TelviLia
         /// </summary>
         private static bool CheckLimits(ICapacityOptions settings, IList<IStation> stations, IList<IProfileConsumer> suppliers)
         {
-            bool allok = false;
+            bool anychanged = false;
             const double qcorr = 0.0000001;
 
             foreach (IStation station in stations)
@@ -948,7 +948,7 @@ namespace TelviLia
                     // The Qmin is only moved onto the node here. Q_m3h is set from state after the
                     // next solve.
                     if (!isregulator && station.Qmin_m3h != 0) station.Calc.Node.Qtot_m3h -= station.Qmin_m3h;
-                    allok = true;
+                    anychanged = true;
                 }
             }
             foreach (IProfileConsumer supply in suppliers)
@@ -956,10 +956,10 @@ namespace TelviLia
                 if (supply.Calc.State == Enums.eGreenState.Assumed && supply.Calc.Q_m3h > 0)
                 {
                     supply.Calc.State = Enums.eGreenState.Out_Of_Service;
-                    allok = true;
+                    anychanged = true;
                 }
             }
-            return allok;
+            return anychanged;
         }
 
         /// <summary>
