@@ -239,7 +239,7 @@ namespace TelviLia
             errors?.Enqueue(new GridError(GridErrorLevel.Info, GeoPointD.Invalid, $"    {DateTime.Now:hh:mm:ss}: {message}"));
             progress?.Report(message);
 
-            bool hcSolverSolved = false;
+            bool resolveNeeded = false;
             int initIterCount = 0;
             int iterCountHC = 0;
             int result2;
@@ -297,16 +297,16 @@ namespace TelviLia
                     return 1;
                 }
 
-                hcSolverSolved = false;
+                resolveNeeded = false;
                 if (settings.UseStationLimits || settings.UseRegulators)
                 {
                     // Lower-limit checks only run when every supplier is neither closed nor in
                     // Normal state.
                     if (suppliers.All(su => su.Calc.ErrorState != Enums.eGreenState.Closed && (su.Calc.State != Enums.eGreenState.Normal)))
                     {
-                        hcSolverSolved = CheckLimits(settings, subGrid.Stations, suppliers);
+                        resolveNeeded = CheckLimits(settings, subGrid.Stations, suppliers);
                         // Any state change needs a new solve before other limits are looked at.
-                        if (hcSolverSolved)
+                        if (resolveNeeded)
                             continue;
                     }
                 }
@@ -337,7 +337,7 @@ namespace TelviLia
                                         st.Calc.Node.Qtot_m3h += st.Qmin_m3h;
                                         st.Calc.State = Enums.eStationLimited.Normal;
                                         st.Calc.Node.P_Pa = st.Pset_Pa;
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                                 foreach (IProfileConsumer su in suppliers)
@@ -347,7 +347,7 @@ namespace TelviLia
                                         su.Calc.ErrorState = Enums.eGreenState.Assumed;
 
                                         su.Calc.Node.P_Pa = su.Pset(settings.DateTime, settings.DayTemperature_Celsius);
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                     
                                 }
@@ -363,7 +363,7 @@ namespace TelviLia
                                         station.Calc.Node.Qtot_m3h += station.Calc.Q_m3h;
                                         station.Calc.State = Enums.eStationLimited.Normal;
                                         station.Calc.Node.P_Pa = station.Pset_Pa;
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                                 foreach (IProfileConsumer su in suppliers)
@@ -375,23 +375,23 @@ namespace TelviLia
                                         su.Calc.Node.Qtot_m3h -= su.Consumption(settings.DateTime, settings.DayTemperature_Celsius);
                                         su.Calc.State = Enums.eGreenState.Assumed;
                                         su.Calc.Node.P_Pa = su.Pset(settings.DateTime, settings.DayTemperature_Celsius);
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                             } // else
                         } // foreach buffer
                         // Buffer changes need a new solve before the station and supplier limits
                         // are checked.
-                        if (hcSolverSolved) continue;
+                        if (resolveNeeded) continue;
                     }
                 }
 
                 // Both are always called, using |= rather than a short-circuit, so station and
                 // supplier limits are updated in the same round.
-                hcSolverSolved |= SetStationLimits(settings, subGrid.Stations, pressureAccuracy, errors, initIterCount);
-                hcSolverSolved |= SetSupplierLimits(settings, suppliers, pressureAccuracy, initIterCount);
+                resolveNeeded |= SetStationLimits(settings, subGrid.Stations, pressureAccuracy, errors, initIterCount);
+                resolveNeeded |= SetSupplierLimits(settings, suppliers, pressureAccuracy, initIterCount);
 
-            } while (hcSolverSolved && ++initIterCount < iterStationLimitMax);
+            } while (resolveNeeded && ++initIterCount < iterStationLimitMax);
 
             // Reached only when state changes were still happening at the last allowed round.
             if (initIterCount >= iterStationLimitMax)
