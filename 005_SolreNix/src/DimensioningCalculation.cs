@@ -370,11 +370,11 @@ namespace SolreNix
                 // before-and-after values. Pipes outside the design keep their current values.
                 foreach (var pipeline in subGrid.Pipelines)
                 {
-                    pipeline.Calc.OrigionalMaterialDiameter = _originalPipelineValues.ContainsKey((IPipeline)pipeline) ?
-                                                                                _originalPipelineValues[(IPipeline)pipeline].Material :
+                    pipeline.Calc.OrigionalMaterialDiameter = _originalPipelineValues.ContainsKey(pipeline) ?
+                                                                                _originalPipelineValues[pipeline].Material :
                                                                                 pipeline.Material;
-                    pipeline.Calc.OrigionalPipelineState = _originalPipelineValues.ContainsKey((IPipeline)pipeline) ?
-                                                                                _originalPipelineValues[(IPipeline)pipeline].State :
+                    pipeline.Calc.OrigionalPipelineState = _originalPipelineValues.ContainsKey(pipeline) ?
+                                                                                _originalPipelineValues[pipeline].State :
                                                                                 pipeline.State;
                 }
 
@@ -1164,7 +1164,7 @@ namespace SolreNix
         {
             // Pressures are gauge values, so atmospheric pressure is added before squaring to work
             // in absolute squared pressure.
-            double ToPa2(double pressure) { return Math.Pow(pressure + 101325, 2); }
+            double ToPa2(double pressure) { return Math.Pow(pressure + Constants.P0_Pa, 2); }
             foreach (var node in subGrid.Result.Qtree)
             {
                 node.lu = null;

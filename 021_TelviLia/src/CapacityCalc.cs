@@ -178,25 +178,25 @@ namespace TelviLia
 
                 foreach (ISubGrid grd in grid.SubGrids)
                 {
-                    foreach (IStation station in grd.Stations.Where(x => x.Calc.State == Enums.eStationLimited.Normal && x.Calc.Pin_Pa == -10e6 && x.Calc.Q_m3h == 0 && x.Calc.Node != null))
+                    foreach (IStation station in grd.Stations.Where(x => x.Calc.State == Enums.eStationLimited.Normal && x.Calc.Pin_Pa == Constants.InvalidPressure && x.Calc.Q_m3h == 0 && x.Calc.Node != null))
                     {
                         // Pipes whose both ends are already marked are left out. The flood only
                         // grows through pipes that still have at least one pressured end.
                         HashSet<IPipeline> relevantpipelines = new HashSet<IPipeline>(station.Calc.Node.lp);
-                        relevantpipelines.RemoveWhere(x => x.Calc.Node1.P_Pa == -10e+6 || x.Calc.Node2.P_Pa == -10e+6);
+                        relevantpipelines.RemoveWhere(x => x.Calc.Node1.P_Pa == Constants.InvalidPressure || x.Calc.Node2.P_Pa == Constants.InvalidPressure);
                         while (relevantpipelines.Count > 0)
                         {
                             // Work-list flood fill. A pipe is added again only while one of its
                             // ends is unmarked, so the loop stops once the region is fully marked.
                             IPipeline p = relevantpipelines.First();
-                            p.Calc.Node1.P_Pa = -10e+6;
-                            p.Calc.Node2.P_Pa = -10e6;
+                            p.Calc.Node1.P_Pa = Constants.InvalidPressure;
+                            p.Calc.Node2.P_Pa = Constants.InvalidPressure;
                             relevantpipelines.Remove(p);
-                            foreach (IPipeline pp in p.Calc.Node1.lp.Where(x => x.Calc.Node1.P_Pa != -10e+6 || x.Calc.Node2.P_Pa != -10e6))
+                            foreach (IPipeline pp in p.Calc.Node1.lp.Where(x => x.Calc.Node1.P_Pa != Constants.InvalidPressure || x.Calc.Node2.P_Pa != Constants.InvalidPressure))
                             {
                                 relevantpipelines.Add(pp);
                             }
-                            foreach (IPipeline pp in p.Calc.Node2.lp.Where(x => x.Calc.Node1.P_Pa != -10e+6 || x.Calc.Node2.P_Pa != -10e6))
+                            foreach (IPipeline pp in p.Calc.Node2.lp.Where(x => x.Calc.Node1.P_Pa != Constants.InvalidPressure || x.Calc.Node2.P_Pa != Constants.InvalidPressure))
                             {
                                 relevantpipelines.Add(pp);
                             }
@@ -239,7 +239,7 @@ namespace TelviLia
             errors?.Enqueue(new GridError(GridErrorLevel.Info, GeoPointD.Invalid, $"    {DateTime.Now:hh:mm:ss}: {message}"));
             progress?.Report(message);
 
-            bool hcSolverSolved = false;
+            bool resolveNeeded = false;
             int initIterCount = 0;
             int iterCountHC = 0;
             int result2;
@@ -297,16 +297,16 @@ namespace TelviLia
                     return 1;
                 }
 
-                hcSolverSolved = false;
+                resolveNeeded = false;
                 if (settings.UseStationLimits || settings.UseRegulators)
                 {
                     // Lower-limit checks only run when every supplier is neither closed nor in
                     // Normal state.
                     if (suppliers.All(su => su.Calc.ErrorState != Enums.eGreenState.Closed && (su.Calc.State != Enums.eGreenState.Normal)))
                     {
-                        hcSolverSolved = CheckLimits(settings, subGrid.Stations, suppliers);
+                        resolveNeeded = CheckLimits(settings, subGrid.Stations, suppliers);
                         // Any state change needs a new solve before other limits are looked at.
-                        if (hcSolverSolved)
+                        if (resolveNeeded)
                             continue;
                     }
                 }
@@ -315,13 +315,13 @@ namespace TelviLia
                 // pressure, each buffer with no pressured node is looked at on its own.
                 if (result.Buffers.Count > 0)
                 {
-                    if (subGrid.Stations.Any(s => s.Calc.Node != null && s.Calc.Node.P_Pa == -10e+6) || suppliers.Any(pc => pc.Calc.IsConnected && pc.Calc.Node.P_Pa == -10e+6))
+                    if (subGrid.Stations.Any(s => s.Calc.Node != null && s.Calc.Node.P_Pa == Constants.InvalidPressure) || suppliers.Any(pc => pc.Calc.IsConnected && pc.Calc.Node.P_Pa == Constants.InvalidPressure))
                     {
                         foreach (double[] b in result.Buffers)
                         {
                             // A buffer that still has any pressured node is supplied and is
                             // skipped.
-                            if (result.Qtree.Any(n => n.buffer == b && n.P_Pa != -10e+6))
+                            if (result.Qtree.Any(n => n.buffer == b && n.P_Pa != Constants.InvalidPressure))
                                 continue;
                             // Positive net demand in an unsupplied buffer: suppliers that were cut
                             // back are reopened so the buffer gets a source again.
@@ -337,7 +337,7 @@ namespace TelviLia
                                         st.Calc.Node.Qtot_m3h += st.Qmin_m3h;
                                         st.Calc.State = Enums.eStationLimited.Normal;
                                         st.Calc.Node.P_Pa = st.Pset_Pa;
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                                 foreach (IProfileConsumer su in suppliers)
@@ -347,7 +347,7 @@ namespace TelviLia
                                         su.Calc.ErrorState = Enums.eGreenState.Assumed;
 
                                         su.Calc.Node.P_Pa = su.Pset(settings.DateTime, settings.DayTemperature_Celsius);
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                     
                                 }
@@ -363,7 +363,7 @@ namespace TelviLia
                                         station.Calc.Node.Qtot_m3h += station.Calc.Q_m3h;
                                         station.Calc.State = Enums.eStationLimited.Normal;
                                         station.Calc.Node.P_Pa = station.Pset_Pa;
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                                 foreach (IProfileConsumer su in suppliers)
@@ -375,23 +375,23 @@ namespace TelviLia
                                         su.Calc.Node.Qtot_m3h -= su.Consumption(settings.DateTime, settings.DayTemperature_Celsius);
                                         su.Calc.State = Enums.eGreenState.Assumed;
                                         su.Calc.Node.P_Pa = su.Pset(settings.DateTime, settings.DayTemperature_Celsius);
-                                        hcSolverSolved = true;
+                                        resolveNeeded = true;
                                     }
                                 }
                             } // else
                         } // foreach buffer
                         // Buffer changes need a new solve before the station and supplier limits
                         // are checked.
-                        if (hcSolverSolved) continue;
+                        if (resolveNeeded) continue;
                     }
                 }
 
                 // Both are always called, using |= rather than a short-circuit, so station and
                 // supplier limits are updated in the same round.
-                hcSolverSolved |= SetStationLimits(settings, subGrid.Stations, pressureAccuracy, errors, initIterCount);
-                hcSolverSolved |= SetSupplierLimits(settings, suppliers, pressureAccuracy, initIterCount);
+                resolveNeeded |= SetStationLimits(settings, subGrid.Stations, pressureAccuracy, errors, initIterCount);
+                resolveNeeded |= SetSupplierLimits(settings, suppliers, pressureAccuracy, initIterCount);
 
-            } while (hcSolverSolved && ++initIterCount < iterStationLimitMax);
+            } while (resolveNeeded && ++initIterCount < iterStationLimitMax);
 
             // Reached only when state changes were still happening at the last allowed round.
             if (initIterCount >= iterStationLimitMax)
@@ -744,18 +744,18 @@ namespace TelviLia
                     double qmaxtemp = station.Calc.Qmax_m3h;
                     // With no inlet pressure after the initial loops, the last capacity is kept
                     // instead of computing one from the no-pressure marker.
-                    double qmax = isInitialLoop || station.Calc.Pin_Pa != -10e+6 ? station.Qmax(station.Calc.Pin_Pa, settings.UseRegulators, settings.UseExternalPressure) : qmaxtemp;
+                    double qmax = isInitialLoop || station.Calc.Pin_Pa != Constants.InvalidPressure ? station.Qmax(station.Calc.Pin_Pa, settings.UseRegulators, settings.UseExternalPressure) : qmaxtemp;
 
                     switch (station.Calc.State)
                     {
                         case Enums.eStationLimited.Normal:
                             if (station.Calc.Q_m3h > qmax + offset)
                             {
-                                double state = rlx * station.Calc.Qmax_m3h + (1.0 - rlx) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = rlx * station.Calc.Qmax_m3h + (1.0 - rlx) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 stationchanged = true;
                             }
-                            else if (isInitialLoop && station.Calc.Q_m3h < offset && station.Calc.Pin_Pa == -10e6)
+                            else if (isInitialLoop && station.Calc.Q_m3h < offset && station.Calc.Pin_Pa == Constants.InvalidPressure)
                             {
                                 station.Calc.State = Enums.eStationLimited.Closed;
                                 closedstations.Add(station);
@@ -764,7 +764,7 @@ namespace TelviLia
                             break;
 
                         case Enums.eStationLimited.UpperCap:
-                            if (isInitialLoop && station.Calc.Pin_Pa == -10e6)
+                            if (isInitialLoop && station.Calc.Pin_Pa == Constants.InvalidPressure)
                             {
                                 station.Calc.State = Enums.eStationLimited.Closed;
                                 closedstations.Add(station);
@@ -772,14 +772,14 @@ namespace TelviLia
                             }
                             else if (station.Calc.Q_m3h > qmax + offset)
                             {
-                                double state = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 stationchanged = true;
                             }
                             else if (station.Calc.Q_m3h < qmax - offset)
                             {
-                                double state = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
-                                station.Calc.Qmax_m3h = state;
+                                double newQmax = corr * station.Calc.Qmax_m3h + (1.0 - corr) * qmax;
+                                station.Calc.Qmax_m3h = newQmax;
                                 // A capped station only goes back to Normal after the initial
                                 // loops, which avoids early flip-flopping.
                                 if (!isInitialLoop) station.Calc.State = Enums.eStationLimited.Normal;
@@ -844,7 +844,7 @@ namespace TelviLia
 
                 // A limited station on an unpressured node is left as it is. Its flow is not
                 // meaningful.
-                if (station.Calc.Node.P_Pa == -10e+6 & limitstation)
+                if (station.Calc.Node.P_Pa == Constants.InvalidPressure & limitstation)
                     continue;
 
                 if (station.Calc.State == Enums.eStationLimited.Normal)
@@ -913,10 +913,10 @@ namespace TelviLia
             double lowpressure_Pa = Math.Min(p1_Pa, p2_Pa);
             // Pressures at or below -101325 Pa are not physical absolute pressures, which covers
             // the -10e6 no-pressure marker.
-            if (lowpressure_Pa <= -101325) return 0;
+            if (lowpressure_Pa <= -Constants.P0_Pa) return 0;
             double area_m2 = Math.PI / 4 * Math.Pow(pp.Material.Diameter_m, 2);
             if (area_m2 == 0) return 0;
-            return pp.Calc.Q_m3h / 3600 / area_m2 * (gasTemperature_Celsius / 273.15 + 1) / (lowpressure_Pa / 101325 + 1);
+            return pp.Calc.Q_m3h / 3600 / area_m2 * (gasTemperature_Celsius / Constants.T0_K + 1) / (lowpressure_Pa / Constants.P0_Pa + 1);
         }
 
         /// <summary>
@@ -926,12 +926,12 @@ namespace TelviLia
         /// </summary>
         private static bool CheckLimits(ICapacityOptions settings, IList<IStation> stations, IList<IProfileConsumer> suppliers)
         {
-            bool allok = false;
+            bool anychanged = false;
             const double qcorr = 0.0000001;
 
             foreach (IStation station in stations)
             {
-                if (!station.Calc.IsConnected || station.Calc.Node.P_Pa == -10e+6 || station.Calc.State != Enums.eStationLimited.Normal)
+                if (!station.Calc.IsConnected || station.Calc.Node.P_Pa == Constants.InvalidPressure || station.Calc.State != Enums.eStationLimited.Normal)
                     continue;
 
                 bool isregulator = (settings.UseRegulators && station.Regulator != null);
@@ -948,7 +948,7 @@ namespace TelviLia
                     // The Qmin is only moved onto the node here. Q_m3h is set from state after the
                     // next solve.
                     if (!isregulator && station.Qmin_m3h != 0) station.Calc.Node.Qtot_m3h -= station.Qmin_m3h;
-                    allok = true;
+                    anychanged = true;
                 }
             }
             foreach (IProfileConsumer supply in suppliers)
@@ -956,10 +956,10 @@ namespace TelviLia
                 if (supply.Calc.State == Enums.eGreenState.Assumed && supply.Calc.Q_m3h > 0)
                 {
                     supply.Calc.State = Enums.eGreenState.Out_Of_Service;
-                    allok = true;
+                    anychanged = true;
                 }
             }
-            return allok;
+            return anychanged;
         }
 
         /// <summary>
@@ -970,12 +970,12 @@ namespace TelviLia
         private static bool SetSupplierLimits(ICapacityOptions settings, IList<IProfileConsumer> Suppliers, double pressureAccuracy, int iterations)
         {
             bool anychanged = false;
-            double maxP = -101325;
+            double maxP = -Constants.P0_Pa;
             double qcorr = 0.0000001;
 
             foreach (IProfileConsumer supply in Suppliers.OrderByDescending(ps => ps.Calc.P_Pa))
             {
-                if (supply.Calc.P_Pa == -10e+6)
+                if (supply.Calc.P_Pa == Constants.InvalidPressure)
                     continue;
                 switch (supply.Calc.State)
                 {
@@ -983,7 +983,7 @@ namespace TelviLia
                     case Enums.eGreenState.Out_Of_Service:
                         // A turned-off supplier comes back as a pressure source when grid pressure
                         // at its node falls below its set pressure.
-                        if (supply.Calc.ErrorState != Enums.eGreenState.Out_Of_Service && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.ErrorState != Enums.eGreenState.Out_Of_Service && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             supply.Calc.State = Enums.eGreenState.Assumed;
                             supply.Calc.P_Pa = supply.Pset(settings.DateTime, settings.DayTemperature_Celsius);
@@ -1012,17 +1012,17 @@ namespace TelviLia
                         break;
 
                     case Enums.eGreenState.Normal:
-                        if (supply.Calc.ErrorState == Enums.eGreenState.Closed && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Calc.Parent.NominalPressure_Pa)
+                        if (supply.Calc.ErrorState == Enums.eGreenState.Closed && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Calc.Parent.NominalPressure_Pa)
                         {
                             continue;
                         }
 
-                        if (supply.Calc.ErrorState != Enums.eGreenState.Closed && supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.ErrorState != Enums.eGreenState.Closed && supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             continue;
                         }
 
-                        if (supply.Calc.P_Pa != -10e+6 && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
+                        if (supply.Calc.P_Pa != Constants.InvalidPressure && supply.Calc.P_Pa + pressureAccuracy < supply.Pset(settings.DateTime, settings.DayTemperature_Celsius))
                         {
                             continue;
                         }
@@ -1581,8 +1581,8 @@ namespace TelviLia
                 this._gas = gas;
                 this._settings = settings;
                 // Air density 1.293 kg/m3 and g 9.81 m/s2.
-                this.hc_air = hc_fraction * (this._settings.DayTemperature_Celsius + 273.15) / 1.293 / 9.81;
-                this.hc_gas = hc_fraction * (this._settings.GasTemperature_Celsius + 273.15) / this._gas.Dens / 9.81;
+                this.hc_air = hc_fraction * (this._settings.DayTemperature_Celsius + Constants.T0_K) / Constants.SpecificMassAir_kg_m3n / Constants.Gravity_m2_s;
+                this.hc_gas = hc_fraction * (this._settings.GasTemperature_Celsius + Constants.T0_K) / this._gas.Dens / Constants.Gravity_m2_s;
             }
         }
 
@@ -1592,20 +1592,20 @@ namespace TelviLia
         /// </summary>
         private static double Pcorr2(double p_Pa, double h_m, HCSolverData data)
         {
-            return ToBara2(101325 * (((p_Pa / 101325) + 1 - ((h_m - data._settings.RefHeight_m) / data.hc_air)) / (1 - ((h_m - data._settings.RefHeight_m) / data.hc_gas)) - 1));
+            return ToBara2(Constants.P0_Pa * (((p_Pa / Constants.P0_Pa) + 1 - ((h_m - data._settings.RefHeight_m) / data.hc_air)) / (1 - ((h_m - data._settings.RefHeight_m) / data.hc_gas)) - 1));
         }
 
         private static double ToBara2(double p_Pa)
         {
             // Example: 100000 Pa gauge gives (201325)² · 1e-10 ≈ 4.05 bar².
-            return Math.Pow(p_Pa + 101325, 2) * 0.0000000001;
+            return Math.Pow(p_Pa + Constants.P0_Pa, 2) * 0.0000000001;
         }
 
         private static double ToPa(double p_bara2)
         {
             // Inverse of ToBara2. Negative squared values are clamped to 0, which gives -101325
             // Pa.
-            return Math.Sqrt(Math.Max(0, p_bara2) * 10000000000.0) - 101325;
+            return Math.Sqrt(Math.Max(0, p_bara2) * 10000000000.0) - Constants.P0_Pa;
         }
 
         /// <summary>
@@ -1613,7 +1613,7 @@ namespace TelviLia
         /// </summary>
         private static double Ploc(double Pcorr2, double h_m, HCSolverData hcSolverData)
         {
-            return 101325 * ((ToPa(Pcorr2) / 101325 + 1) * (1 - (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_gas) - 1 + (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_air);
+            return Constants.P0_Pa * ((ToPa(Pcorr2) / Constants.P0_Pa + 1) * (1 - (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_gas) - 1 + (h_m - hcSolverData._settings.RefHeight_m) / hcSolverData.hc_air);
         }
 
         private static void FillSkeleton(QuadTree qt, ISubGrid subGrid, HCSolverData hcSolverData)
@@ -1685,7 +1685,7 @@ namespace TelviLia
             {
                 // Every node starts with no pressure. Only nodes reached by the tree get a value
                 // below.
-                node.P_Pa = -10e+6;
+                node.P_Pa = Constants.InvalidPressure;
             }
 
             ExtractCalculatedValuesPipelines(subgrid.Pipelines, hcSolverData);
@@ -1711,8 +1711,8 @@ namespace TelviLia
                 }
                 else
                 {
-                    pp.Calc.P1_Pa = -10e+6;
-                    pp.Calc.P2_Pa = -10e+6;
+                    pp.Calc.P1_Pa = Constants.InvalidPressure;
+                    pp.Calc.P2_Pa = Constants.InvalidPressure;
                     pp.Calc.Q_m3h = 0;
                 }
                 pp.Calc.dp2 = 10000000000.0 * (ToBara2(pp.Calc.Node2.P_Pa) - ToBara2(pp.Calc.Node1.P_Pa));
@@ -1795,7 +1795,7 @@ namespace TelviLia
             double rynolds = Math.Max(Math.Abs(q) / 3600 * 4 / Math.PI / p.d * hcSolverData._gas.Dens / hcSolverData._gas.Visc, 100);
             double lambda = Math.Pow(-0.8685 * Math.Log((1.964 * Math.Log(rynolds) - 3.8215) / rynolds + p.h / 3.71 / p.d), -2);
             lambda = Math.Pow(-2 * Math.Log10(2.51 / rynolds / Math.Sqrt(lambda) + p.h / 3.71 / p.d), -2);
-            return Math.Pow(4 / Math.PI, 2) * hcSolverData._gas.Dens * 101325 * (hcSolverData._settings.GasTemperature_Celsius / 273.15 + 1) * lambda * hcSolverData._gas.Z * p.l / Math.Pow(p.d, 5) * 1E-10 / 3600 / 3600;
+            return Math.Pow(4 / Math.PI, 2) * hcSolverData._gas.Dens * Constants.P0_Pa * (hcSolverData._settings.GasTemperature_Celsius / Constants.T0_K + 1) * lambda * hcSolverData._gas.Z * p.l / Math.Pow(p.d, 5) * 1E-10 / 3600 / 3600;
         }
 
         /// <summary>
