@@ -42,8 +42,7 @@ namespace GasTools
                 V = V * (P2 / P);
             } while (Math.Abs(P2 / P - 1) >0.001);
             // z = PV/RT from the converged molar volume.
-            double z = P * V / 8.314 / T;
-            return z;
+            return P * V / 8.314 / T;
         }
 
         /// <summary>
