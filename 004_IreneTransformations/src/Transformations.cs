@@ -265,8 +265,7 @@ public class Transformations {
 		var b = WorldToDevicePoint(bounds.BottomRight);
 		// Rect normalises its two corners. The y flip makes the world TopLeft the lower corner on
 		// screen, yet the result still has positive size.
-		var nbounds = new Rect(a - vectOffset, b - vectOffset);
-		return nbounds;
+		return new Rect(a - vectOffset, b - vectOffset);
 	}
 	/// <summary>
 	/// Converts rectangle from _worldBounds to device pixels
@@ -275,14 +274,12 @@ public class Transformations {
 	public static Rect WorldToDeviceRect(GeoRectangleD bounds) {
 		var a = WorldToDevicePoint(bounds.TopLeft);
 		var b = WorldToDevicePoint(bounds.BottomRight);
-		var nbounds = new Rect(a, b);
-		return nbounds;
+		return new Rect(a, b);
 	}
 	public static Rect DeviceToWorldRect(Rect bounds) {
 		var a = DeviceToWorldPoint(bounds.TopLeft);
 		var b = DeviceToWorldPoint(bounds.BottomRight);
-		var nbounds = new Rect(a, b);
-		return nbounds;
+		return new Rect(a, b);
 	}
 	/// <summary>
 	/// Transforms a rectangle by a (inverse) matrix
@@ -290,8 +287,7 @@ public class Transformations {
 	public static Rect TransformRect(Rect bounds, Matrix matrix) {
 		var a = matrix.Transform(bounds.TopLeft);
 		var b = matrix.Transform(bounds.BottomRight);
-		var nbounds = new Rect(a, b);
-		return nbounds;
+		return new Rect(a, b);
 	}
 	/// <summary>
 	/// Converts a world rectangle into a worldgeorectangle. Usefull if a topleft display point should be converted into geocoordinates
@@ -419,8 +415,7 @@ public class Transformations {
 		double translateX = toRect.X - fromRect.X * scaleX;
 		double translateY = toRect.Y - fromRect.Y * scaleY;
 
-		Matrix matrix = new Matrix(scaleX, 0, 0, scaleY, translateX, translateY);
-		return matrix;
+		return new Matrix(scaleX, 0, 0, scaleY, translateX, translateY);
 	}
 	#endregion
 }
