@@ -175,11 +175,11 @@ namespace Dratetor.Transformations
         /// </summary>
         public void DeviceToWorldPoint(Point[] points)
         {
-            DeviceToWorldInpDrawUnitsPoint(points);
+            DeviceToWorldInDrawUnitsPoint(points);
             WorldPointInDrawUnitsToWorldPoint(points);
         }
 
-        public void DeviceToWorldInpDrawUnitsPoint(Point[] points)
+        public void DeviceToWorldInDrawUnitsPoint(Point[] points)
         {
             DeviceToWorldInDrawUnitsMatrix.Transform(points);
         }
