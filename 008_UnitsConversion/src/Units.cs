@@ -1555,7 +1555,7 @@ namespace UnitsConversion
             /// <summary>
             ///     Scale field.
             /// </summary>
-            private double c;
+            private double _scale;
 
             /// <summary>
             ///     Scale factor.
@@ -1564,8 +1564,8 @@ namespace UnitsConversion
             {
                 // The readonly getter lets Scale be read on readonly instances without a defensive
                 // copy.
-                readonly get => c;
-                set => c = value;
+                readonly get => _scale;
+                set => _scale = value;
             }
 
             /// <summary>
