@@ -263,9 +263,9 @@ namespace TileServer
                 var worldIndexElement = XElement.Load(worldIndexFile);
                 var worldFileElements = worldIndexElement.Descendants(WorldFileElementName);
 
-                foreach (var extensionFileElement in worldFileElements)
+                foreach (var worldFileElement in worldFileElements)
                 {
-                    var worldFile = new WorldFile(path, extensionFileElement, cs);
+                    var worldFile = new WorldFile(path, worldFileElement, cs);
                     if (worldFile.IsWorldInfoFileRead)
                     {
                         worldFiles.Add(worldFile);
