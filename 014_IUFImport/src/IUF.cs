@@ -390,8 +390,7 @@ namespace IUFImport
       var isLargeConsumption = GetstringPart(12, 1, line) == "G";
       var value = GetDoublePart(22, 9, line);
       var connectionPoint = GetstringPart(31, 20, line);
-      Consumption cons = new(typeCode, isLargeConsumption, value, connectionPoint);
-      return cons;
+      return new(typeCode, isLargeConsumption, value, connectionPoint);
     }
 
     private static void ReadRGV(SubGrid subGrid, StreamReader sr, ref string? line)
