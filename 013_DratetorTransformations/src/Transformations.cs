@@ -190,16 +190,16 @@ namespace Dratetor.Transformations
         /// </summary>
         private Rect DeviceToWorldRect(Rect bounds)
         {
-            var tr = DeviceToWorldPoint(bounds.TopLeft);
-            var bl = DeviceToWorldPoint(bounds.BottomRight);
-            return new(tr, bl);
+            var topLeft = DeviceToWorldPoint(bounds.TopLeft);
+            var bottomRight = DeviceToWorldPoint(bounds.BottomRight);
+            return new(topLeft, bottomRight);
         }
 
         private Rect DeviceToWorldInDrawUnitsRect(Rect bounds)
         {
-            var tr = DeviceToWorldInDrawUnitsPoint(bounds.TopLeft);
-            var bl = DeviceToWorldInDrawUnitsPoint(bounds.BottomRight);
-            return new(tr, bl);
+            var topLeft = DeviceToWorldInDrawUnitsPoint(bounds.TopLeft);
+            var bottomRight = DeviceToWorldInDrawUnitsPoint(bounds.BottomRight);
+            return new(topLeft, bottomRight);
         }
 
         #endregion /Device to World
