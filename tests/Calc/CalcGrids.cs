@@ -5,7 +5,7 @@ using ZaldeRex.Enums;
 namespace Tests.Calc
 {
     /// <summary>
-    /// Small grids for the calculation tests, built with 015's builders: one 100 mbar sub grid, fed
+    /// Small grids for the calculation tests, built with ZaldeRex's builders: one 100 mbar sub grid, fed
     /// by station S1 in a, pipeline P1 (a to b, 1000 m, 100 mm) and consumer C1 in b.
     /// </summary>
     internal static class CalcGrids

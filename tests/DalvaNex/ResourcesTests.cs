@@ -32,7 +32,7 @@ namespace Tests
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "DalvaNex.sln")))
                 dir = dir.Parent;
             Assert.NotNull(dir);
-            return Path.Combine(dir.FullName, "019_DalvaNex", "src", "DalvaNex");
+            return Path.Combine(dir.FullName, "DalvaNex");
         }
 
         /// <summary>The top-level arguments of the call whose '(' is at <paramref name="open"/>.</summary>
