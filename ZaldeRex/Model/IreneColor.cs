@@ -82,7 +82,10 @@ namespace ZaldeRex.Model {
         /// </summary>
         public Int32 ToInt32() => BitConverter.ToInt32(this.GetBytes(), 0);
 
-        public String ToHexString() => "#" + BitConverter.ToString(this.GetBytes(), 0).Replace("-", string.Empty);
+        /// <summary>
+        /// Writes #AARRGGBB, the form FromHexString reads.
+        /// </summary>
+        public String ToHexString() => "#" + ToInt32().ToString("X8");
 
         /// <summary>
         /// Returns a fresh array on each call, so callers may change it freely. On little-endian

@@ -102,6 +102,7 @@ namespace Tests.ZaldeRexModel
         {
             var c = ZaldeRex.Model.IreneColor.FromHexString("#FF33B5E5");
             Assert.Equal(new byte[] { 0xFF, 0x33, 0xB5, 0xE5 }, new[] { c.A, c.R, c.G, c.B });
+            Assert.Equal("#FF33B5E5", c.ToHexString());
         }
 
         [Fact]
