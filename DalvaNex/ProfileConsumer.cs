@@ -147,7 +147,9 @@ namespace DalvaNex
             {
                 if (_syc == value)
                     return;
+                _syc.PropertyChanged -= ProfileConsumerCalculationValuesChanged;
                 _syc = value;
+                _syc.PropertyChanged += ProfileConsumerCalculationValuesChanged;
                 OnCalculationPropertyChanged("syc");
             }
         }
@@ -165,7 +167,9 @@ namespace DalvaNex
             {
                 if (_peakConsumption == value)
                     return;
+                _peakConsumption.PropertyChanged -= ProfileConsumerCalculationValuesChanged;
                 _peakConsumption = value;
+                _peakConsumption.PropertyChanged += ProfileConsumerCalculationValuesChanged;
                 OnCalculationPropertyChanged("peakconsumption");
             }
         }
@@ -368,8 +372,8 @@ namespace DalvaNex
 
         /// <summary>
         /// Subscribes to the inner Flow and Pressure objects, so editing m3h or Pa in place is
-        /// still reported as a calculation change. Those objects must therefore be changed in place
-        /// and not replaced, or the subscription is lost.
+        /// still reported as a calculation change. The syc and PeakConsumption setters move the
+        /// subscription to a new Flow; pmax must be changed in place, or its subscription is lost.
         /// </summary>
         public ProfileConsumer()
         {
