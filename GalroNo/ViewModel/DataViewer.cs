@@ -19,13 +19,14 @@ public class MyPipeline : NotifyPropertyChanges
     public MyPipeline(IPipeline pipeline)
     {
         _pipeline = pipeline;
-        ((Pipeline)_pipeline).PropertyChanged += PipelineChanged;
-        ((MainResult)_pipeline.Calc).PropertyChanged += PipelineChanged;
+        PropertyChangedEventManager.AddHandler((Pipeline)_pipeline, PipelineChanged, string.Empty);
+        PropertyChangedEventManager.AddHandler((MainResult)_pipeline.Calc, PipelineChanged, string.Empty);
     }
 
     /// <summary>
-    /// The handlers are removed in the finalizer. While the pipeline and its result still hold
-    /// these handlers, they keep this proxy reachable.
+    /// The pipeline and its result hold the handlers only weakly, through the
+    /// PropertyChangedEventManager, so they do not keep this proxy reachable; the manager drops
+    /// them once the proxy is collected.
     /// </summary>
     ~MyPipeline()
     {
@@ -75,8 +76,8 @@ public class MyProfileConsumer : NotifyPropertyChanges
     public MyProfileConsumer(IProfileConsumer profileConsumer)
     {
         _profileConsumer = profileConsumer;
-        ((ProfileConsumer)_profileConsumer).PropertyChanged += ProfileConsumerChanged;
-        ((ProfileConsumerResult)_profileConsumer.Calc).PropertyChanged += ProfileConsumerChanged;
+        PropertyChangedEventManager.AddHandler((ProfileConsumer)_profileConsumer, ProfileConsumerChanged, string.Empty);
+        PropertyChangedEventManager.AddHandler((ProfileConsumerResult)_profileConsumer.Calc, ProfileConsumerChanged, string.Empty);
     }
 
     ~MyProfileConsumer()
@@ -106,8 +107,8 @@ public class MyStation : NotifyPropertyChanges
     public MyStation(IStation station)
     {
         _station = station;
-        ((Station)_station).PropertyChanged += StationChanged;
-        ((StationResult)_station.Calc).PropertyChanged += StationChanged;
+        PropertyChangedEventManager.AddHandler((Station)_station, StationChanged, string.Empty);
+        PropertyChangedEventManager.AddHandler((StationResult)_station.Calc, StationChanged, string.Empty);
     }
 
     ~MyStation()
@@ -156,7 +157,7 @@ public class MyValve : NotifyPropertyChanges
     public MyValve(IValve valve)
     {
         _valve = valve;
-        ((Valve)_valve).PropertyChanged += ValveChanged;
+        PropertyChangedEventManager.AddHandler((Valve)_valve, ValveChanged, string.Empty);
     }
 
     ~MyValve()
