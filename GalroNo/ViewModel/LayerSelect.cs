@@ -2,9 +2,10 @@ using System.Runtime.CompilerServices;
 
 namespace GalroNo.ViewModel
 {
-    public class LayerSelect
+    public class LayerSelect : ZaldeRex.NotifyPropertyChanges
     {
         public ZaldeRex.ISubGrid Layer;
+        private bool _selected;
         /// <summary>
         /// Wraps one sub-grid read from the drawing so the dialog can bind a selection flag to it.
         /// </summary>
@@ -13,7 +14,7 @@ namespace GalroNo.ViewModel
             Layer = subGrid;
             Selected = selected;
         }
-        public bool Selected { get; set; }
+        public bool Selected { get => _selected; set => SetProperty(ref _selected, value); }
         public string LayerName { get { return Layer.NomPresId; } }
     }
 }
