@@ -99,8 +99,8 @@ public static class PredefinedBounds
       new(new GeoPointD(-1097610.18, 5034491.86, eCoordinateSystem.WGS84_Web_Mercator),
           new GeoPointD(1155496.31, 6720955.50, eCoordinateSystem.WGS84_Web_Mercator)),
       // North West European seas
-      new(new GeoPointD(-1903155.81, -1430561.28, eCoordinateSystem.WGS84_Web_Mercator),
-          new GeoPointD(-1792243.80, 3879386.79, eCoordinateSystem.WGS84_Web_Mercator)),
+      new(new GeoPointD(-1792243.80, 3879386.79, eCoordinateSystem.WGS84_Web_Mercator),
+          new GeoPointD(4472817.14, 18990863.52, eCoordinateSystem.WGS84_Web_Mercator)),
       // European Seas 
       new(new GeoPointD(-1064214.32, 4147585.55, eCoordinateSystem.WGS84_Web_Mercator),
           new GeoPointD(3516582.70, 11474461.21, eCoordinateSystem.WGS84_Web_Mercator)),
