@@ -145,8 +145,8 @@ namespace LordeRel.Themes
         {
             if (consumerVisual.Consumer.IsConsumer)
             {
-                // This passes Q_m3h to a scale whose limits are in m3/y.
-                double value = ((Consumer)consumerVisual.Consumer).Q_m3h;
+                // Q_m3h is taken to m3/y, the unit of the scale's limits.
+                double value = Units.Convert(_converter.CubicMetersPerHour, _converter.CubicMetersPerYear, ((Consumer)consumerVisual.Consumer).Q_m3h);
                 scale = GetSizeScale(consumerVisual.Consumer) * scale;
                 consumerVisual.DrawOnBitmap(dc, bitmapLocation, GetColorBrush(value), scale);
             }
