@@ -43,13 +43,13 @@ namespace LordeRel
             Rect intersectionRect = Rect.Intersect(this.PixelBounds, target.PixelBounds);
             if (intersectionRect.IsEmpty)
                 return false;
-            foreach (Point p in this.DeviceCoordinates)
+            foreach (Point p in this.DeviceCoordinates ?? System.Array.Empty<Point>())
             {
                 if (target.DeviceCoordinates == null || intersectionRect.Contains(p))
                     return true;
             }
 
-            foreach (Point p in target.DeviceCoordinates)
+            foreach (Point p in target.DeviceCoordinates ?? System.Array.Empty<Point>())
             {
                 if (this.DeviceCoordinates == null || intersectionRect.Contains(p))
                     return true;
