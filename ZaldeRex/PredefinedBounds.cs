@@ -64,7 +64,7 @@ public static class PredefinedBounds
         new GeoRectangleD( new GeoPointD( 356222.37, 6577190.19, eCoordinateSystem.EPSG3857 ), new GeoPointD( 803726.73, 7113543.39, eCoordinateSystem.EPSG3857 ) ),
         new GeoRectangleD( new GeoPointD( 345152.4, 6545311.66, eCoordinateSystem.EPSG3857 ), new GeoPointD( 843682.19, 7099832.05, eCoordinateSystem.EPSG3857 ) ),
         new GeoRectangleD( new GeoPointD( -1097610.18, 5034491.86, eCoordinateSystem.EPSG3857 ), new GeoPointD( 1155496.31, 6720955.5, eCoordinateSystem.EPSG3857 ) ),
-        new GeoRectangleD( new GeoPointD( -1903155.8, -1430561.28, eCoordinateSystem.EPSG3857 ), new GeoPointD( -1792243.8, 3879386.79, eCoordinateSystem.EPSG3857 ) ),
+        new GeoRectangleD( new GeoPointD( -1792243.8, 3879386.79, eCoordinateSystem.EPSG3857 ), new GeoPointD( 4472817.14, 18990863.52, eCoordinateSystem.EPSG3857 ) ),
         new GeoRectangleD( new GeoPointD( -1064214.32, 4147585.55, eCoordinateSystem.EPSG3857 ), new GeoPointD( 3516582.7, 11474461.21, eCoordinateSystem.EPSG3857 ) ),
         new GeoRectangleD( new GeoPointD( -20026376.44, -15538711.64, eCoordinateSystem.EPSG3857 ), new GeoPointD( 20026376.34, 18807214.3, eCoordinateSystem.EPSG3857 ) )
     ];
