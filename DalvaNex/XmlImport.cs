@@ -2226,14 +2226,14 @@ namespace DalvaNex
 				greenPlusResult.Comment = xn["Comment"].InnerText;
 			}
 
-			if (xn["Hours"] != null)
+			foreach (XmlNode hoursXn in xn.SelectNodes("Hours"))
 			{
-				GreenPlus.HourlyResult hr = GetGreenPlusHourlyResultFromXML(xn["Hours"], sg);
+				GreenPlus.HourlyResult hr = GetGreenPlusHourlyResultFromXML(hoursXn, sg);
 				greenPlusResult.Hours.Add(hr);
 			}
-			if (xn["ErrorConditions"] != null)
+			foreach (XmlNode errorConditionsXn in xn.SelectNodes("ErrorConditions"))
 			{
-				GreenPlus.ErrorResult cer = GetGreenPlusErrorResultFromXML(xn["ErrorConditions"], sg);
+				GreenPlus.ErrorResult cer = GetGreenPlusErrorResultFromXML(errorConditionsXn, sg);
 				greenPlusResult.ErrorConditionData.Add(cer);
 			}
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -108,6 +109,43 @@ namespace Tests
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromSeconds(20)), "the grid file was not read within 20 s");
             Assert.Equal(new[] { "L1", "L2" }, back.SubGrids.Single().Pipelines.Select(p => p.Code).OrderBy(c => c));
+        }
+
+        /// <summary>
+        /// Green+ results saved with the grid: every hour and every error condition reads back,
+        /// not only the first of each.
+        /// </summary>
+        [Fact]
+        public void SavedGreenResultsReadBackWithEveryHourAndErrorCondition()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            var error = new GreenPlus.ErrorCondition { Id = "E1" };
+            error.Stations.Add(sg.Stations[0]);
+            sg.ErrorConditions.Add(error);
+            sg.ValidCalculationResults = true;
+            sg.greenPlusResults = new GreenPlus.Results { TimeStamp = new DateTime(2024, 1, 1) };
+            Func<CapacityResult> data = () => new CapacityResult
+            {
+                Parent = sg,
+                MainResults = new Dictionary<Pipeline, MainResult>(),
+                StationResults = new Dictionary<Station, StationResult>(),
+                NodeConsumerResults = new Dictionary<Consumer, NodeConsumerResult>(),
+                ProfileConsumerResults = new Dictionary<ProfileConsumer, ProfileConsumerResult>(),
+            };
+            foreach (int t in new[] { -5, 0, 5 })
+            {
+                sg.greenPlusResults.Hours.Add(new GreenPlus.HourlyResult { Temp = new Temperature { Celsius = t }, HourlyData = data() });
+                sg.greenPlusResults.ErrorConditionData.Add(new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = t }, ErrorConditionData = error, HourlyData = data() });
+            }
+            string file = Path.Combine(_dir, "green.xml");
+            new XMLExport(file, grid, true);
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+
+            var results = Read(file).SubGrids.Single().greenPlusResults;
+            Assert.Equal(new[] { -5.0, 0, 5 }, results.Hours.Select(h => h.Temp.Celsius));
+            Assert.Equal(new[] { -5.0, 0, 5 }, results.ErrorConditionData.Select(e => e.Temp.Celsius));
         }
 
         [Fact]
