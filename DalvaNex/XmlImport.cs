@@ -797,11 +797,12 @@ namespace DalvaNex
 		private static void ReadConnectionResults(XmlElement xe, SubGrid subGrid)
 		{
 			string code;
+			// Sorted by EAN for the binary search below, also when no capacity results with
+			// ProfileCustomers were read before in this subgrid.
+			subGrid.ProfileConsumers.Sort(new ProfileConsumer.ComparerByEan());
 			foreach (XmlElement profileCustomerXe in xe.SelectNodes("ProfileCust"))
 			{
 				code = profileCustomerXe["EAN"].InnerXml;
-				// Relies on ProfileConsumers already being sorted by EAN, which happens only if
-				// capacity results with ProfileCustomers were read earlier in this subgrid.
 				int i = subGrid.ProfileConsumers.BinarySearch(new ProfileConsumer { Code = code }, new ProfileConsumer.ComparerByEan());
 				ProfileConsumer p = i < 0 ? null : subGrid.ProfileConsumers[i];
 				// The first unknown EAN ends the whole loop, so later connections in the file are

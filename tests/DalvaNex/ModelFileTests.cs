@@ -112,6 +112,34 @@ namespace Tests
         }
 
         /// <summary>
+        /// Results that hold the profile customers' connections but no capacity results, as
+        /// TelviLia's XmlExport writes them once its capacity results are out of date: every
+        /// connection is read, though the profile customers are not in EAN order.
+        /// </summary>
+        [Fact]
+        public void ConnectionsWithoutCapacityResultsReadBackForEveryProfileCustomer()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            string connections = "";
+            foreach (string code in new[] { "P3", "P1", "P2" })
+            {
+                sg.Add(new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = code, Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] }, false);
+                connections += "<ProfileCust><EAN>" + code + "</EAN><Position srsName=\"urn:opengis:def:crs:EPSG::28992\"><gml:pos>900 0</gml:pos></Position><Automatic>true</Automatic></ProfileCust>";
+            }
+            string file = Path.Combine(_dir, "connections.xml");
+            new XMLExport(file, grid, false);
+            Form1.mainXMLfile?.Close();
+            Form1.mainXMLfile = null;
+            File.WriteAllText(file, File.ReadAllText(file).Replace("</SubGrid>",
+                "<Results><Connections><Timestamp>2024-01-01T00:00:00.000</Timestamp><Comment />" + connections + "</Connections></Results></SubGrid>"));
+
+            var back = Read(file).SubGrids.Single();
+            Assert.Equal(new[] { "P1", "P2", "P3" }, back.ProfileConsumers.Where(pc => pc.Autoconnected).Select(pc => pc.Code).OrderBy(c => c));
+        }
+
+        /// <summary>
         /// Green+ results saved with the grid: every hour and every error condition reads back,
         /// not only the first of each.
         /// </summary>
