@@ -797,11 +797,12 @@ namespace DalvaNex
 		private static void ReadConnectionResults(XmlElement xe, SubGrid subGrid)
 		{
 			string code;
+			// Sorted by EAN for the binary search below, also when no capacity results with
+			// ProfileCustomers were read before in this subgrid.
+			subGrid.ProfileConsumers.Sort(new ProfileConsumer.ComparerByEan());
 			foreach (XmlElement profileCustomerXe in xe.SelectNodes("ProfileCust"))
 			{
 				code = profileCustomerXe["EAN"].InnerXml;
-				// Relies on ProfileConsumers already being sorted by EAN, which happens only if
-				// capacity results with ProfileCustomers were read earlier in this subgrid.
 				int i = subGrid.ProfileConsumers.BinarySearch(new ProfileConsumer { Code = code }, new ProfileConsumer.ComparerByEan());
 				ProfileConsumer p = i < 0 ? null : subGrid.ProfileConsumers[i];
 				// The first unknown EAN ends the whole loop, so later connections in the file are
@@ -2226,14 +2227,14 @@ namespace DalvaNex
 				greenPlusResult.Comment = xn["Comment"].InnerText;
 			}
 
-			if (xn["Hours"] != null)
+			foreach (XmlNode hoursXn in xn.SelectNodes("Hours"))
 			{
-				GreenPlus.HourlyResult hr = GetGreenPlusHourlyResultFromXML(xn["Hours"], sg);
+				GreenPlus.HourlyResult hr = GetGreenPlusHourlyResultFromXML(hoursXn, sg);
 				greenPlusResult.Hours.Add(hr);
 			}
-			if (xn["ErrorConditions"] != null)
+			foreach (XmlNode errorConditionsXn in xn.SelectNodes("ErrorConditions"))
 			{
-				GreenPlus.ErrorResult cer = GetGreenPlusErrorResultFromXML(xn["ErrorConditions"], sg);
+				GreenPlus.ErrorResult cer = GetGreenPlusErrorResultFromXML(errorConditionsXn, sg);
 				greenPlusResult.ErrorConditionData.Add(cer);
 			}
 		}
