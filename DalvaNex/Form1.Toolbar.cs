@@ -512,9 +512,9 @@ namespace DalvaNex
 
 			if (sender == tsmiOpSplitPipeline) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.SplitPipeline);
 			if (sender == tsmiOpConstructStation) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructStation);
-			if (sender == tsmiOpConstructValve) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructStation);
-			if (sender == tsmiOpConstructConsumer) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructStation);
-			if (sender == tsmiOpConstructProfileConsumer) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructStation);
+			if (sender == tsmiOpConstructValve) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructValve);
+			if (sender == tsmiOpConstructConsumer) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructConsumer);
+			if (sender == tsmiOpConstructProfileConsumer) MyOperationsForm.AddAction(bPt, WorkplanAction.eActionDescriptor.ConstructProfileConsumer);
 			if (sender == tsmiOpConstructPipeline)
 				MyOperationsForm.AddAction(aPt, WorkplanAction.eActionDescriptor.ConstructPipeline, bPt);
 			if (sender == tsmiOpBypass)

@@ -13,8 +13,9 @@ namespace Tests
 {
     /// <summary>
     /// Operations: a workplan action built into the grid changes its pipelines, and unbuilding it
-    /// puts them back; the operations form opens, lists the plans and closes; the operations and CML
-    /// windows show the licence's refusal of their calculation as a warning.
+    /// puts them back; the operations form opens, lists the plans and closes; the map's construct
+    /// items add their own kind of action; the operations and CML windows show the licence's
+    /// refusal of their calculation as a warning.
     /// </summary>
     [Collection("Windows")]
     public class ModelOperationsTests
@@ -147,6 +148,41 @@ namespace Tests
                 Application.ThreadException -= record;
                 Form1.MainXMLFileName = mainFile;
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The construct items of the map's operations menu add an action that builds their own
+        /// object to the chosen plan (the valve, consumer and profile consumer items added a
+        /// station).
+        /// </summary>
+        [Fact]
+        public void ConstructItemsOfTheOperationsMenuAddTheirOwnAction()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            using (var main = new Form1())
+            {
+                ViewInterface.MyGrid = grid;
+                object item = typeof(Form1).GetField("operationsToolStripMenuItem", flags).GetValue(main);
+                typeof(Form1).GetMethod("calculateToolStripMenuItem_Click", flags).Invoke(main, new[] { item, EventArgs.Empty });
+                var form = (OperationsForm)typeof(Form1).GetField("MyOperationsForm", flags).GetValue(main);
+                // a plan of the subgrid, chosen in the form
+                var wp = new Workplan { MyGrid = grid, Parent = sg, Code = "WP1" };
+                grid.Workplans.Add(wp);
+                var plans = (BindingSource)typeof(OperationsForm).GetField("workplanBindingSource", flags).GetValue(form);
+                plans.ResetBindings(false);
+                plans.Position = grid.Workplans.IndexOf(wp);
+
+                foreach (var construct in new[] { "Valve", "Consumer", "ProfileConsumer" })
+                {
+                    typeof(Form1).GetMethod("tsmiOperations_Click", flags).Invoke(main, new[] { typeof(Form1).GetField("tsmiOpConstruct" + construct, flags).GetValue(main), EventArgs.Empty });
+                    Assert.Equal("Construct" + construct, wp.Actions.Last().Ad.ToString());
+                }
+
+                typeof(Form1).GetMethod("tsbtnOpClose_Click", flags).Invoke(main, new object[] { null, EventArgs.Empty });
             }
         }
 
