@@ -98,6 +98,12 @@ namespace DalvaNex
         private Properties.Settings settings = Properties.Settings.Default;
 
         /// <summary>
+        /// The default gas of the settings file, with the lock flags of its values. LoadFromFile
+        /// reads it and SaveToFile writes it.
+        /// </summary>
+        public Gas DefaultGas { get; } = Gas.FromDefaultGas();
+
+        /// <summary>
         /// The Name and the Min/Max bounds belong to the settings item. The defaults set in the
         /// constructor fall inside them, for example accuracy 0.01 within 0.00001 to 1.0.
         /// </summary>
@@ -257,9 +263,9 @@ namespace DalvaNex
                     // The reader is closed when the using block ends.
                     XmlNode node = document.ReadNode(reader);
 
-                    // The gas read from the file replaces the application-wide default gas. It is
-                    // not held on this object.
-                    Gas g = Gas.FromDefaultGas();
+                    // The gas read from the file, lock flags included, is held in DefaultGas and
+                    // replaces the application-wide default gas.
+                    Gas g = DefaultGas;
                     g.ReadFromNode(node.ChildNodes[0]);
                     Gas.CopyToDefaultGas(g);
 
@@ -326,7 +332,7 @@ namespace DalvaNex
                 writer.WriteStartElement("Capacity");
 
                 writer.WriteStartElement("DefaultGas");
-                Gas g = Gas.FromDefaultGas();
+                Gas g = DefaultGas;
                 g.SaveToFile(writer);
                 writer.WriteEndElement(); // DefaultGas
 

@@ -543,9 +543,10 @@ namespace DalvaNex
             SetCheckBox(checkBoxReadOnlyCalcUseAltitudes, opt.UseAltitudesSettings);
             SetCheckBox(checkBoxReadOnlyCalcUseProjected, opt.UseProjectedSettings);
 
-            // The default gas is only used here for its lock flags. gasBindingSource is given no
-            // instance in the shown code.
-            var gas = Gas.FromDefaultGas();
+            // The default gas tab edits the gas of the options file, its values and lock flags,
+            // so SaveAll writes them with the options.
+            var gas = opt.DefaultGas;
+            gasBindingSource.DataSource = gas;
             SetCheckBox(checkBoxReadOnlyDefaultGasCompressibility, gas.CompressibilitySettings);
             SetCheckBox(checkBoxReadOnlyDefaultGasName, gas.NameSettings);
             SetCheckBox(checkBoxReadOnlyDefaultGasDensity, gas.DensitySettings);
@@ -796,7 +797,7 @@ namespace DalvaNex
             GetCheckBox(checkBoxReadOnlyCalcUseAltitudes, opt.UseAltitudesSettings);
             GetCheckBox(checkBoxReadOnlyCalcUseProjected, opt.UseProjectedSettings);
 
-            var gas = Gas.FromDefaultGas();
+            var gas = opt.DefaultGas;
             GetCheckBox(checkBoxReadOnlyDefaultGasCompressibility, gas.CompressibilitySettings);
             GetCheckBox(checkBoxReadOnlyDefaultGasName, gas.NameSettings);
             GetCheckBox(checkBoxReadOnlyDefaultGasDensity, gas.DensitySettings);

@@ -96,7 +96,7 @@ namespace DalvaNex
 
     private void SetDefaultGas()
     {
-      Gas gas = Gas.FromDefaultGas();
+      Gas gas = _capacityOptions.DefaultGas;
       gasBindingSource.DataSource = gas;
       EnableControl(nameTextBox, gas.NameSettings);
       EnableControl(textBox5, gas.CompressibilitySettings);

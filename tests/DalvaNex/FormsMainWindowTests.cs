@@ -23,7 +23,8 @@ namespace Tests
     /// <summary>
     /// The main window and the windows and controls written for it: Form1 builds its menus and
     /// tool strips, a detail dialog writes what is entered into its object, the map colour menu
-    /// keeps one choice, and the GreenPlus particle film is written as a GIF.
+    /// keeps one choice, the company settings keep their default gas, and the GreenPlus particle
+    /// film is written as a GIF.
     /// </summary>
     [Collection("Windows")]
     public class FormsMainWindowTests
@@ -201,6 +202,56 @@ namespace Tests
                 // Clicking the chosen item again keeps it chosen.
                 grey.PerformClick();
                 Assert.True(grey.Checked);
+            }
+        }
+
+        /// <summary>
+        /// A lock and a density set on the default gas tab of the company settings are written with
+        /// the calculation settings: the settings opened again show them and the options lock the
+        /// density (both went to a gas that was dropped, so the lock came back unticked and the
+        /// density was lost).
+        /// </summary>
+        [Fact]
+        public void DefaultGasLockAndDensitySetInCompanySettingsAreKept()
+        {
+            // the company settings in a folder of the test's own (Settings is internal to the program)
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(Form1).Assembly.GetType("DalvaNex.Properties.Settings").GetProperty("Default").GetValue(null);
+            object companyDir = settings["CompanySettings"], density = settings["GasDefault_Density"];
+            string dir = Path.Combine(Path.GetTempPath(), "dnx-company-" + System.Guid.NewGuid().ToString("N"));
+            settings["CompanySettings"] = dir;
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            try
+            {
+                using (var form = new CompanySettingsForm())
+                {
+                    form.Show();
+                    Control box = form.Controls.Find("dichtheidTextBox", true).Single();
+                    // on the default gas tab, chosen
+                    ((TabControl)box.Parent.Parent).SelectedTab = (TabPage)box.Parent;
+                    ((CheckBox)form.Controls.Find("checkBoxReadOnlyDefaultGasDensity", true).Single()).Checked = true;
+                    box.Text = (0.9).ToString();
+                    box.DataBindings[0].WriteValue();
+                    // what OK does for the calculation settings (the whole of it also writes the folders)
+                    typeof(CompanySettingsForm).GetMethod("UpdateCapacitySettings", flags).Invoke(form, null);
+                    var options = (BindingSource)typeof(CompanySettingsForm).GetField("capacityOptionsBindingSource", flags).GetValue(form);
+                    ((CapacityOptions)options.DataSource).SaveToFile();
+                }
+                using (var form = new CompanySettingsForm())
+                {
+                    Assert.True(((CheckBox)form.Controls.Find("checkBoxReadOnlyDefaultGasDensity", true).Single()).Checked);
+                    Assert.Equal((0.9).ToString(), form.Controls.Find("dichtheidTextBox", true).Single().Text);
+                }
+                using (var options = new OptionsForm(new Grid()))
+                    Assert.False(options.Controls.Find("dichtheidTextBox", true).Single().Enabled);
+            }
+            finally
+            {
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
+                // The settings opened again saved them with the test's folder.
+                settings["CompanySettings"] = companyDir;
+                settings["GasDefault_Density"] = density;
+                settings.Save();
             }
         }
 
