@@ -3251,9 +3251,13 @@ namespace DalvaNex
                         }
 
                         writer.WriteStartElement("Trajectory");
+                        // The srsName of the first point goes once onto Trajectory, and every point
+                        // follows as a gml:pos in that coordinate system.
+                        if (constructpipelinedata.Trajectory.Count > 0)
+                            writer.WriteAttributeString("srsName", Conversion.XMLCoordinateSystem(constructpipelinedata.Trajectory[0].CS));
                         foreach (GeoPointD p in constructpipelinedata.Trajectory)
                         {
-                            WriteGeoPoint(writer, p);
+                            writer.WriteElementString("gml", "pos", null, CoordinatesToString(new[] { p }, constructpipelinedata.Trajectory[0].CS));
                         }
                         writer.WriteEndElement();
 

@@ -326,11 +326,14 @@ namespace TelviLia
                             writer.WriteEndElement();
                         }
                         writer.WriteStartElement("Trajectory");
-                        // Points are written one after another inside Trajectory. An empty
-                        // trajectory gives an empty element.
+                        // Points are written one after another inside Trajectory, as gml:pos in the
+                        // coordinate system of the first point, whose srsName goes once onto
+                        // Trajectory. An empty trajectory gives an empty element.
+                        if (d6.Trajectory.Count > 0)
+                            writer.WriteAttributeString("srsName", Conversion.XMLCoordinateSystem(d6.Trajectory[0].CS));
                         foreach (var point in d6.Trajectory)
                         {
-                            XmlExport.WriteGeoPoint(writer, point);
+                            writer.WriteElementString("gml", "pos", null, XmlExport.CoordinatesToString(new[] { point }, d6.Trajectory[0].CS));
                         }
                         writer.WriteEndElement();
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DalvaNex;
+using DalvaNex.GeoObjects;
 using Xunit;
 
 namespace Tests
@@ -88,6 +89,35 @@ namespace Tests
             {
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// A planned pipeline of two legs saves each point of its trajectory (the second point
+        /// made the writer throw, so the work plan was not saved).
+        /// </summary>
+        [Fact]
+        public void WorkplanPipelineToBuildKeepsEveryPointOfItsTrajectory()
+        {
+            var action = new WorkplanAction(null, ModelCalculationTests.At(0, 0)) { Ad = WorkplanAction.eActionDescriptor.ConstructPipeline };
+            var dataType = typeof(WorkplanAction).GetNestedType("ConstructPipelineData", System.Reflection.BindingFlags.NonPublic);
+            action.ActionData = Activator.CreateInstance(dataType, true);
+            Action<string, object> set = (name, value) => dataType.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(action.ActionData, value);
+            set("MatDiam", ModelCalculationTests.PE110());
+            set("L", new Length { m = 200 });
+            set("Trajectory", new System.Collections.Generic.List<GeoPointD> { ModelCalculationTests.At(100, 0), ModelCalculationTests.At(100, 100) });
+            set("Consumers", new System.Collections.Generic.List<Tuple<SmallCustomerDefinition, double>>());
+
+            var text = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("Action");
+                writer.WriteAttributeString("xmlns", "gml", null, "http://www.opengis.net/gml");
+                XMLExport.WriteWorkplanAction(writer, action);
+                writer.WriteEndElement();
+            }
+            var trajectory = System.Xml.Linq.XElement.Parse(text.ToString()).Element("ConstructPipeline").Element("Trajectory");
+            Assert.Equal("urn:opengis:def:crs:EPSG::28992", (string)trajectory.Attribute("srsName"));
+            Assert.Equal(new[] { "100 0", "100 100" }, trajectory.Elements().Select(e => e.Value));
         }
 
         [Fact]
