@@ -1852,7 +1852,7 @@ namespace DalvaNex
             // Pmax
             if (profileConsumer.Pmax != null && profileConsumer.Pmax.Pa > 0)
             {
-                writer.WriteElementString("Pmax", profileConsumer.Pmax.Pa.ToString());
+                writer.WriteElementString("Pmax", XmlConvert.ToString(profileConsumer.Pmax.Pa));
             }
 
 

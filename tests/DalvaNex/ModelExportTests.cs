@@ -120,6 +120,35 @@ namespace Tests
             Assert.Equal(new[] { "100 0", "100 100" }, trajectory.Elements().Select(e => e.Value));
         }
 
+        /// <summary>
+        /// A profile consumer's maximum pressure saved where a comma is the decimal separator
+        /// reads back as set (it was written "150000,5", which the file cannot hold as a number).
+        /// </summary>
+        [Fact]
+        public void ProfileConsumerPmaxSavedUnderACommaLocaleReadsBack()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+            pc.Pmax.Pa = 150000.5;
+            sg.Add(pc, false);
+
+            string xml;
+            Grid read;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+            try
+            {
+                read = ModelFileTests.SavedAndOpened(grid, out xml);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(150000.5, read.SubGrids.Single().ProfileConsumers.Single().Pmax.Pa);
+        }
+
         [Fact]
         public void PdfHoldsTheMapPictureOnItsPage()
         {
