@@ -2693,7 +2693,7 @@ namespace DalvaNex
         public static void WriteGreenPlusErrorResult(XmlWriter writer, GreenPlus.ErrorResult errorResult)
         {
             // Temp
-            writer.WriteElementString("Temp", errorResult.Temp.Celsius.ToString());
+            writer.WriteElementString("Temp", XmlConvert.ToString(errorResult.Temp.Celsius));
 
             // ERRORSET
             writer.WriteElementString("ErrorSet", errorResult.ErrorConditionData.Idx.ToString());

@@ -149,6 +149,36 @@ namespace Tests
             Assert.Equal(150000.5, read.SubGrids.Single().ProfileConsumers.Single().Pmax.Pa);
         }
 
+        /// <summary>
+        /// The temperature of a GreenPlus error result saved where a comma is the decimal
+        /// separator is a number the reader takes (it was written "-2,5").
+        /// </summary>
+        [Fact]
+        public void GreenPlusErrorResultTemperatureSavedUnderACommaLocaleIsAnXmlNumber()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            var errorResult = new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = -2.5 }, ErrorConditionData = new GreenPlus.ErrorCondition { Idx = 1 }, HourlyData = sg.GetCapacityResult() };
+
+            var text = new StringWriter();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+            try
+            {
+                using (var writer = System.Xml.XmlWriter.Create(text))
+                {
+                    writer.WriteStartElement("ErrorConditions");
+                    XMLExport.WriteGreenPlusErrorResult(writer, errorResult);
+                    writer.WriteEndElement();
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(-2.5, System.Xml.XmlConvert.ToDouble(System.Xml.Linq.XElement.Parse(text.ToString()).Element("Temp").Value));
+        }
+
         [Fact]
         public void PdfHoldsTheMapPictureOnItsPage()
         {
