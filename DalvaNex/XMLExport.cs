@@ -2678,7 +2678,7 @@ namespace DalvaNex
                 writer.WriteEndElement();
 
                 // state only when deviating from normal
-                if (profileConsumer.cState != GreenPlus.eState.supplying)
+                if (profileConsumerResult.Cs != GreenPlus.eState.supplying)
                 {
                     writer.WriteStartElement("State");
                     writer.WriteValue(profileConsumerResult.Cs.ToString());

@@ -150,6 +150,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// An hour in which a profile consumer was not supplied saves that state, also while the
+        /// consumer is supplied now (the state was left out by the consumer's present state).
+        /// </summary>
+        [Fact]
+        public void HourlyResultSavesTheProfileConsumerStateOfItsHour()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0] };
+            sg.Add(pc, false);
+            var hour = sg.GetCapacityResult();
+            hour.ProfileConsumerResults[pc].Cs = GreenPlus.eState.notSupplying;
+
+            var text = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("HourlyData");
+                XMLExport.WriteHourlyData(writer, hour);
+                writer.WriteEndElement();
+            }
+            var saved = System.Xml.Linq.XElement.Parse(text.ToString()).Element("ProfileCustomers").Element("ProfileCust");
+            Assert.Equal("notSupplying", (string)saved.Element("State"));
+        }
+
+        /// <summary>
         /// The temperature of a GreenPlus error result saved where a comma is the decimal
         /// separator is a number the reader takes (it was written "-2,5").
         /// </summary>
