@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -827,7 +828,7 @@ namespace DalvaNex
         public static void WritePostIt(XmlWriter writer, PostIt postIt)
         {
             // The timestamp has millisecond precision and no time-zone marker.
-            writer.WriteElementString("TimeStamp", postIt.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("TimeStamp", postIt.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteElementString("ShortText", postIt.ShortText);
             writer.WriteElementString("FullText", postIt.FullText);
 
@@ -986,7 +987,7 @@ namespace DalvaNex
             writer.WriteElementString("Municipality", subGrid.Municipality);
 
             // Timestamp
-            writer.WriteElementString("Timestamp", subGrid.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", subGrid.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // Info 
             writer.WriteElementString("Info", subGrid.Info);
@@ -1233,7 +1234,7 @@ namespace DalvaNex
         public static void WriteProfileValue(XmlWriter writer, ProfileValue profileValue)
         {
             // UTC timestamps are written with millisecond precision and no zone marker.
-            writer.WriteElementString("UTC", profileValue.dateUTC.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("UTC", profileValue.dateUTC.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // rer
             writer.WriteStartElement("RER");
@@ -1338,7 +1339,7 @@ namespace DalvaNex
 
         public static void WriteYearTemperatureValue(XmlWriter writer, YearTemperatureValue yearTemperatureValue)
         {
-            writer.WriteElementString("UTC", yearTemperatureValue.UTC.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("UTC", yearTemperatureValue.UTC.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // temperature
             writer.WriteStartElement("T");
@@ -1807,7 +1808,7 @@ namespace DalvaNex
             writer.WriteElementString("Name", profileConsumer.Name);
 
             // timeStap
-            writer.WriteElementString("Timestamp", profileConsumer.timeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", profileConsumer.timeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // reference to profile
             writer.WriteStartElement("ProfileIdx");
@@ -2085,7 +2086,7 @@ namespace DalvaNex
         public static void WriteCapacityResults(XmlWriter writer, SubGrid subGrid)
         {
             // timeStamp
-            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // comment
             writer.WriteElementString("Comment", string.Empty);
@@ -2262,7 +2263,7 @@ namespace DalvaNex
         {
 
             // timeStamp
-            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             // comment
             writer.WriteElementString("Comment", string.Empty);
@@ -2304,7 +2305,7 @@ namespace DalvaNex
             writer.WriteStartElement("Timestamp");
                 // Result timestamps have whole seconds, unlike the model timestamps, which keep
                 // milliseconds.
-                writer.WriteValue(profileResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss"));
+                writer.WriteValue(profileResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
 
             // comment
@@ -2475,7 +2476,7 @@ namespace DalvaNex
         public static void WriteGreenPlusResults(XmlWriter writer, GreenPlus.Results greenPlusResults)
         {
             // timestamp
-            writer.WriteElementString("Timestamp", greenPlusResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss"));
+            writer.WriteElementString("Timestamp", greenPlusResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
 
             // comment
             if (!string.IsNullOrWhiteSpace(greenPlusResults.Comment))
@@ -2553,7 +2554,7 @@ namespace DalvaNex
 
             // timestamp
             writer.WriteStartElement("Timestamp");
-            writer.WriteValue(capacityResult.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss"));
+            writer.WriteValue(capacityResult.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
 
             // comment

@@ -150,6 +150,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// A grid saved where the time separator is a point, as in Finnish, opens again (its
+        /// timestamps were written "00.00.00", which the reader refuses).
+        /// </summary>
+        [Fact]
+        public void GridSavedUnderAFinnishLocaleOpens()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+
+            string xml;
+            Grid read;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            try
+            {
+                read = ModelFileTests.SavedAndOpened(grid, out xml);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "L1", "L2" }, read.SubGrids.Single().Pipelines.Select(p => p.Code).OrderBy(c => c));
+        }
+
+        /// <summary>
         /// An hour in which a profile consumer was not supplied saves that state, also while the
         /// consumer is supplied now (the state was left out by the consumer's present state).
         /// </summary>
