@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DalvaNex;
+using DalvaNex.GeoObjects;
 using Xunit;
 
 namespace Tests
@@ -88,6 +89,144 @@ namespace Tests
             {
                 File.Delete(file);
             }
+        }
+
+        /// <summary>
+        /// A planned pipeline of two legs saves each point of its trajectory (the second point
+        /// made the writer throw, so the work plan was not saved).
+        /// </summary>
+        [Fact]
+        public void WorkplanPipelineToBuildKeepsEveryPointOfItsTrajectory()
+        {
+            var action = new WorkplanAction(null, ModelCalculationTests.At(0, 0)) { Ad = WorkplanAction.eActionDescriptor.ConstructPipeline };
+            var dataType = typeof(WorkplanAction).GetNestedType("ConstructPipelineData", System.Reflection.BindingFlags.NonPublic);
+            action.ActionData = Activator.CreateInstance(dataType, true);
+            Action<string, object> set = (name, value) => dataType.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(action.ActionData, value);
+            set("MatDiam", ModelCalculationTests.PE110());
+            set("L", new Length { m = 200 });
+            set("Trajectory", new System.Collections.Generic.List<GeoPointD> { ModelCalculationTests.At(100, 0), ModelCalculationTests.At(100, 100) });
+            set("Consumers", new System.Collections.Generic.List<Tuple<SmallCustomerDefinition, double>>());
+
+            var text = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("Action");
+                writer.WriteAttributeString("xmlns", "gml", null, "http://www.opengis.net/gml");
+                XMLExport.WriteWorkplanAction(writer, action);
+                writer.WriteEndElement();
+            }
+            var trajectory = System.Xml.Linq.XElement.Parse(text.ToString()).Element("ConstructPipeline").Element("Trajectory");
+            Assert.Equal("urn:opengis:def:crs:EPSG::28992", (string)trajectory.Attribute("srsName"));
+            Assert.Equal(new[] { "100 0", "100 100" }, trajectory.Elements().Select(e => e.Value));
+        }
+
+        /// <summary>
+        /// A profile consumer's maximum pressure saved where a comma is the decimal separator
+        /// reads back as set (it was written "150000,5", which the file cannot hold as a number).
+        /// </summary>
+        [Fact]
+        public void ProfileConsumerPmaxSavedUnderACommaLocaleReadsBack()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+            sg.Add(new DebietProfile { name = "Flow A" }, false);
+            var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0], Profile = sg.DebietProfiles[0] };
+            pc.Pmax.Pa = 150000.5;
+            sg.Add(pc, false);
+
+            string xml;
+            Grid read;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+            try
+            {
+                read = ModelFileTests.SavedAndOpened(grid, out xml);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(150000.5, read.SubGrids.Single().ProfileConsumers.Single().Pmax.Pa);
+        }
+
+        /// <summary>
+        /// A grid saved where the time separator is a point, as in Finnish, opens again (its
+        /// timestamps were written "00.00.00", which the reader refuses).
+        /// </summary>
+        [Fact]
+        public void GridSavedUnderAFinnishLocaleOpens()
+        {
+            SubGrid sg;
+            var grid = ModelCalculationTests.SmallGrid(out sg);
+
+            string xml;
+            Grid read;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+            try
+            {
+                read = ModelFileTests.SavedAndOpened(grid, out xml);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "L1", "L2" }, read.SubGrids.Single().Pipelines.Select(p => p.Code).OrderBy(c => c));
+        }
+
+        /// <summary>
+        /// An hour in which a profile consumer was not supplied saves that state, also while the
+        /// consumer is supplied now (the state was left out by the consumer's present state).
+        /// </summary>
+        [Fact]
+        public void HourlyResultSavesTheProfileConsumerStateOfItsHour()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            var pc = new ProfileConsumer(ModelCalculationTests.At(900, 0)) { Code = "P1", Cdef = sg.largeCustomerDefinitions[0] };
+            sg.Add(pc, false);
+            var hour = sg.GetCapacityResult();
+            hour.ProfileConsumerResults[pc].Cs = GreenPlus.eState.notSupplying;
+
+            var text = new StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                writer.WriteStartElement("HourlyData");
+                XMLExport.WriteHourlyData(writer, hour);
+                writer.WriteEndElement();
+            }
+            var saved = System.Xml.Linq.XElement.Parse(text.ToString()).Element("ProfileCustomers").Element("ProfileCust");
+            Assert.Equal("notSupplying", (string)saved.Element("State"));
+        }
+
+        /// <summary>
+        /// The temperature of a GreenPlus error result saved where a comma is the decimal
+        /// separator is a number the reader takes (it was written "-2,5").
+        /// </summary>
+        [Fact]
+        public void GreenPlusErrorResultTemperatureSavedUnderACommaLocaleIsAnXmlNumber()
+        {
+            SubGrid sg;
+            ModelCalculationTests.SmallGrid(out sg);
+            var errorResult = new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = -2.5 }, ErrorConditionData = new GreenPlus.ErrorCondition { Idx = 1 }, HourlyData = sg.GetCapacityResult() };
+
+            var text = new StringWriter();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+            try
+            {
+                using (var writer = System.Xml.XmlWriter.Create(text))
+                {
+                    writer.WriteStartElement("ErrorConditions");
+                    XMLExport.WriteGreenPlusErrorResult(writer, errorResult);
+                    writer.WriteEndElement();
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(-2.5, System.Xml.XmlConvert.ToDouble(System.Xml.Linq.XElement.Parse(text.ToString()).Element("Temp").Value));
         }
 
         [Fact]
