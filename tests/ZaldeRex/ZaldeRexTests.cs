@@ -143,5 +143,18 @@ namespace Tests.ZaldeRexModel
             Assert.Equal(10, mid.X, 9);
             Assert.Equal(5, mid.Y, 9);
         }
+
+        [Fact]
+        public void TemperatureChancesDeepCloneCopiesEveryHour()
+        {
+            var chances = ZaldeRex.Model.IreneGreen.TemperatureChancesBuilder.CreateDefault().Build();
+            var clone = chances.DeepClone();
+            Assert.Equal(chances.Name, clone.Name);
+            Assert.Equal(24, clone.Count);
+            // The clone's hours are its own: changing one leaves the original as it was.
+            clone.Chances[8].Mean_Celsius = 30;
+            Assert.Equal(30, clone.GetMean_Celsius(8));
+            Assert.Equal(11.21089814, chances.GetMean_Celsius(8), 8);
+        }
     }
 }

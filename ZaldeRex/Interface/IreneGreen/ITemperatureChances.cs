@@ -6,7 +6,7 @@ namespace ZaldeRex.Interface.IreneGreen {
     /// missing.
     /// </summary>
     public interface ITemperatureChances {
-        IHourTemperatureChance DeepClone();
+        ITemperatureChances DeepClone();
         string Name { get; set; }
         ConcurrentDictionary<int, IHourTemperatureChance> Chances { get; }
         double GetMean_Celsius(int hour);

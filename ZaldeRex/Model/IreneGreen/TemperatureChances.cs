@@ -22,11 +22,11 @@ namespace ZaldeRex.Model.IreneGreen {
         public string Name { get => _name; set => SetProperty(ref _name, value); }
 
         /// <summary>
-        /// The cast targets HourTemperatureChance while this object is a TemperatureChances, so
-        /// this call throws InvalidCastException.
+        /// The clone gets the name and its own dictionary with a copy of each hour's chance, so
+        /// changes to the clone leave this object as it is.
         /// </summary>
-        public IHourTemperatureChance DeepClone() {
-            return (HourTemperatureChance)MemberwiseClone();
+        public ITemperatureChances DeepClone() {
+            return new TemperatureChances(_name, new ConcurrentDictionary<int, IHourTemperatureChance>(_chances.ToDictionary(c => c.Key, c => ((HourTemperatureChance)c.Value).DeepClone())));
         }
 
         /// <summary>
