@@ -620,6 +620,27 @@ namespace DalvaNex
                         pl.Parent.Pipelines.Remove(pl);
                     }
                     break;
+                case (WorkplanAction.eActionDescriptor.ConstructValve):
+                    Valve cv = buo.Initiator.Asset as Valve;
+                    if (buo.Initiator.ActionData != null)
+                        cv.Parent.Valves.Add(cv);
+                    else
+                        cv.Parent.Valves.Remove(cv);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructConsumer):
+                    Consumer cc = buo.Initiator.Asset as Consumer;
+                    if (buo.Initiator.ActionData != null)
+                        cc.Parent.Consumers.Add(cc);
+                    else
+                        cc.Parent.Consumers.Remove(cc);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructProfileConsumer):
+                    ProfileConsumer cpc = buo.Initiator.Asset as ProfileConsumer;
+                    if (buo.Initiator.ActionData != null)
+                        cpc.Parent.ProfileConsumers.Add(cpc);
+                    else
+                        cpc.Parent.ProfileConsumers.Remove(cpc);
+                    break;
             }
             if (buou != null)
             {                                                       // Undo actual actions on BuildUnbuildStack up until undo action
@@ -906,6 +927,27 @@ namespace DalvaNex
                         sg.Pipelines.Remove(cpl);
                     else
                         sg.Pipelines.Add(cpl);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructValve):
+                    Valve cv = buo.Initiator.Asset as Valve;
+                    if (buo.Initiator.ActionData != null)
+                        cv.Parent.Valves.Remove(cv);
+                    else
+                        cv.Parent.Valves.Add(cv);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructConsumer):
+                    Consumer cc = buo.Initiator.Asset as Consumer;
+                    if (buo.Initiator.ActionData != null)
+                        cc.Parent.Consumers.Remove(cc);
+                    else
+                        cc.Parent.Consumers.Add(cc);
+                    break;
+                case (WorkplanAction.eActionDescriptor.ConstructProfileConsumer):
+                    ProfileConsumer cpc = buo.Initiator.Asset as ProfileConsumer;
+                    if (buo.Initiator.ActionData != null)
+                        cpc.Parent.ProfileConsumers.Remove(cpc);
+                    else
+                        cpc.Parent.ProfileConsumers.Add(cpc);
                     break;
             }
         }

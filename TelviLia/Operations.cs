@@ -411,7 +411,7 @@ namespace TelviLia
 					return null;
 					}
 
-				var consumer = new Consumer { Position = action.Position, Name = consumerData.Id };
+				var consumer = new Consumer { Position = action.Position, Name = consumerData.Id, LargeCustomerDefinition = consumerData.LCdef, Q_m3h = consumerData.Q_m3h };
 
 				return consumer;
 				}
@@ -428,7 +428,7 @@ namespace TelviLia
 					return null;
 					}
 
-				var consumer = new ProfileConsumer { Position = action.Position, Name = profileConsumerData.Id };
+				var consumer = new ProfileConsumer { Position = action.Position, Name = profileConsumerData.Id, LargeCustomerDefinition = profileConsumerData.LCdef, FlowProfile = profileConsumerData.PCdef, Qpeak_m3h = profileConsumerData.Peak_m3h, Qsyc_m3y = profileConsumerData.SYC_m3y };
 
 				return consumer;
 				}
@@ -794,6 +794,23 @@ namespace TelviLia
 					}
 				}
 
+			void AddOrRemoveValveOrConsumer( WorkplanAction workplanAction )
+				{
+				var container = (SubGrid)workplanAction.Parent.Parent;
+				if( workplanAction.ActionData != null )
+					{
+					// A valve and a consumer take the next index of their own sequence; a profile
+					// consumer has none.
+					if( workplanAction.Asset is IValve valve ) valve.Idx = container.GetNextValveIdx();
+					if( workplanAction.Asset is INodeConsumer consumer ) consumer.Idx = container.GetNextNodeConsumerIdx();
+					container.Add( workplanAction.Asset );
+					}
+				else
+					{
+					container.Remove( workplanAction.Asset );
+					}
+				}
+
 			void RebuildStack( IGrid grid, BuildUnbuildObject buoRemove )
 				{
 				var notNeededWpas = new Stack< WorkplanAction >();
@@ -908,6 +925,12 @@ namespace TelviLia
 
 					case eActionDescriptor.ConstructPipeline:
 						AddOrRemovePipeline( buo );
+						break;
+
+					case eActionDescriptor.ConstructValve:
+					case eActionDescriptor.ConstructConsumer:
+					case eActionDescriptor.ConstructProfileConsumer:
+						AddOrRemoveValveOrConsumer( workplanAction );
 						break;
 
 					case eActionDescriptor.SetProfileConsumerDemand:
@@ -1415,6 +1438,19 @@ namespace TelviLia
 					}
 				}
 
+			void AddOrRemoveValveOrConsumer( BuildUnbuildObject buo )
+				{
+				var container = buo.Initiator.Parent.Parent;
+				if( buo.Initiator.ActionData != null )
+					{
+					container.Remove( buo.Initiator.Asset );
+					}
+				else
+					{
+					container.Add( buo.Initiator.Asset );
+					}
+				}
+
 			// Pop throws on an empty stack, so callers check Count first.
 			var topBuo = operationsGrid.BuildUnbuildStack.Pop();
 			switch( topBuo.Initiator.Ad )
@@ -1487,6 +1523,12 @@ namespace TelviLia
 
 				case eActionDescriptor.ConstructPipeline:
 					AddOrRemovePipeline( topBuo );
+					break;
+
+				case eActionDescriptor.ConstructValve:
+				case eActionDescriptor.ConstructConsumer:
+				case eActionDescriptor.ConstructProfileConsumer:
+					AddOrRemoveValveOrConsumer( topBuo );
 					break;
 
 				case eActionDescriptor.AbortOperation:

@@ -147,6 +147,33 @@ namespace Tests.Calc
         }
 
         [Fact]
+        public void AssetsConstructedByAWorkplanJoinTheSubGridUntilUndone()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            var start = new DateTime(2026, 1, 5);
+            var wp = new Workplan { Parent = sg, Code = "WP1", Name = "Extension", Status = eWorkplanState.Active, StartDate = start, Duration = TimeSpan.FromDays(1), Position = CalcGrids.B };
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.A) { Ad = eActionDescriptor.ConstructValve, ActionData = new WorkplanAction.ConstructValveData { Id = "V2" }, ScheduledAt = TimeSpan.FromHours(2) });
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.B) { Ad = eActionDescriptor.ConstructConsumer, ActionData = new WorkplanAction.ConstructConsumerData { Id = "C2", LCdef = sg.LargeCustomerDefinitions[0], Q_m3h = 50 }, ScheduledAt = TimeSpan.FromHours(2) });
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.B) { Ad = eActionDescriptor.ConstructProfileConsumer, ActionData = new WorkplanAction.ConstructProfileConsumerData { Id = "PC2" }, ScheduledAt = TimeSpan.FromHours(2) });
+            grid.Workplans.Add(wp);
+            grid.CapacityOptions.DateTime = start.AddHours(3);
+
+            TelviLia.TelviLia.CreateResultDictionary(grid);
+            Assert.Equal(0, Operations.CalcGrid(grid, grid.CapacityOptions, null, new ConcurrentQueue<IGridError>(), 2.25, null));
+
+            // C2 takes its 50 m3/h from S1 besides C1's 100.
+            Assert.Equal(150, sg.Stations[0].Calc.Q_m3h, 3);
+            Assert.Equal("V2", sg.Valves.Single().Name);
+            Assert.Equal(new[] { 1, 2 }, sg.Consumers.Select(c => c.Idx));
+            Assert.Equal("PC2", sg.ProfileConsumers.Single().Name);
+            Operations.Build_UndoAll(grid);
+            Assert.Empty(sg.Valves);
+            Assert.Single(sg.Consumers);
+            Assert.Empty(sg.ProfileConsumers);
+        }
+
+        [Fact]
         public void ConsumerClosedAndReopenedByAWorkplanGetsItsDemandBack()
         {
             var grid = CalcGrids.OnePipe();
