@@ -785,7 +785,7 @@ namespace TelviLia
 				var pipeline = (IPipeline)buildObject.Initiator.Asset;
 				if( buildObject.Initiator.ActionData != null )
 					{
-					pipeline.Idx = ( (SubGrid)pipeline.Calc.Parent ).GetNextPipelineIdx();
+					pipeline.Idx = ( (SubGrid)buildObject.Initiator.Parent.Parent ).GetNextPipelineIdx();
 					buildObject.Initiator.Parent.Parent.Pipelines.Add( pipeline );
 					}
 				else

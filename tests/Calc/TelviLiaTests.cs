@@ -174,6 +174,29 @@ namespace Tests.Calc
         }
 
         [Fact]
+        public void PipelineConstructedByAWorkplanIsCalculatedUntilUndone()
+        {
+            var grid = CalcGrids.OnePipe();
+            var sg = grid.SubGrids[0];
+            var start = new DateTime(2026, 1, 5);
+            var wp = new Workplan { Parent = sg, Code = "WP1", Name = "Extension", Status = eWorkplanState.Active, StartDate = start, Duration = TimeSpan.FromDays(1), Position = CalcGrids.B };
+            var end = new GeoPointD(156000, 463500, eCoordinateSystem.EPSG28992);
+            var data = new WorkplanAction.ConstructPipelineData { Id = "P2", MatDiam = sg.Pipelines[0].Material, L_m = 500, Trajectory = new List<GeoPointD> { end }, Consumers = new List<Tuple<ISmallCustomerDefinition, double>>() };
+            wp.Actions.Add(new WorkplanAction(wp, CalcGrids.B) { Ad = eActionDescriptor.ConstructPipeline, ActionData = data, ScheduledAt = TimeSpan.FromHours(2) });
+            grid.Workplans.Add(wp);
+            grid.CapacityOptions.DateTime = start.AddHours(3);
+
+            TelviLia.TelviLia.CreateResultDictionary(grid);
+            Assert.Equal(0, Operations.CalcGrid(grid, grid.CapacityOptions, null, new ConcurrentQueue<IGridError>(), 2.25, null));
+
+            Assert.Equal(new[] { 1, 2 }, sg.Pipelines.Select(p => p.Idx));
+            // P2 joins the calculation network at b.
+            Assert.Same(sg.Pipelines[0].Calc.Node2, sg.Pipelines[1].Calc.Node1);
+            Operations.Build_UndoAll(grid);
+            Assert.Single(sg.Pipelines);
+        }
+
+        [Fact]
         public void ConsumerClosedAndReopenedByAWorkplanGetsItsDemandBack()
         {
             var grid = CalcGrids.OnePipe();
