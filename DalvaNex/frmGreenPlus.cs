@@ -1167,7 +1167,8 @@ namespace DalvaNex
         {
             SetTimeChart();
             Axis ay = chResults.ChartAreas[0].AxisY;
-            // Min and Max throw on an empty sequence, so the Qbuffer series must have points here.
+            // With no points the axis keeps its previous scale.
+            if (chResults.Series["Qbuffer"].Points.Count == 0) return;
             double minQ = chResults.Series["Qbuffer"].Points.Min(dp => dp.YValues[0]);
             double maxQ = chResults.Series["Qbuffer"].Points.Max(dp => dp.YValues[0]);
             // The tick step is a rounded fifth of the range, at least 1. The axis maximum gets one
