@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
 using System.Linq;
@@ -702,9 +703,33 @@ namespace DalvaNex
                 }
                 ssl = null;
             }
+            /// <summary>
+            /// Lets Load make only the types Save writes: the classes above, the model types of
+            /// their fields and the collections that hold them. Any other type in the file is
+            /// refused before an object of it is made.
+            /// </summary>
+            private sealed class DataBinder : SerializationBinder
+            {
+                private static readonly HashSet<Type> Saved = new HashSet<Type>
+                {
+                    typeof(CMLMultiple), typeof(Situation), typeof(FailEvent), typeof(StationSetting), typeof(Runtype), typeof(InspM),
+                    typeof(Temperature), typeof(Pressure), typeof(GeoObjects.GeoPointD), typeof(PointD), typeof(Conversion.eCoordinateSystem),
+                    typeof(List<List<Situation>>), typeof(List<Situation>), typeof(List<StationSetting>), typeof(List<Runtype>),
+                    typeof(List<InspM>), typeof(List<Temperature>), typeof(HashSet<FailEvent>),
+                    EqualityComparer<FailEvent>.Default.GetType(),                      // the comparer of the HashSet
+                    typeof(Type).Assembly.GetType("System.UnitySerializationHolder")    // holds FailEvent.FailObject
+                };
+
+                public override Type BindToType(string assemblyName, string typeName)
+                {
+                    Type type = Type.GetType(typeName + ", " + assemblyName);
+                    if (type == null || !Saved.Contains(type)) throw new SerializationException("Type " + typeName + " is not CML data.");
+                    return type;
+                }
+            }
             internal void Load(string fileName)
             {
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new DataBinder() };
                 using (Stream blob = File.Open(fileName, FileMode.Open))
                 {
                     var cmlm_new = bf.Deserialize(blob) as CMLMultiple;

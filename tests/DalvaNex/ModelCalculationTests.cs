@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using DalvaNex;
 using DalvaNex.GeoObjects;
 using Xunit;
@@ -175,6 +178,25 @@ namespace Tests
             double[,] vs = CML.InterpolationMatrix(new CML.Settings());
             for (int i = 0; i < CML.DistributionLength; i++)
                 Assert.Equal(1, Enumerable.Range(0, vs.GetLength(1)).Sum(j => vs[i, j]), 6);
+        }
+
+        /// <summary>
+        /// A CML data file that holds another type than the simulation data is refused as it is
+        /// read: Load made whatever type the file named.
+        /// </summary>
+        [Fact]
+        public void CmlDataFileOfAnotherTypeIsRefused()
+        {
+            SubGrid sg;
+            SmallGrid(out sg);
+            var cmlm = new CML.CMLMultiple();
+            cmlm.Initialize(sg);
+            string file = Path.GetTempFileName();
+            using (Stream s = File.Create(file)) new BinaryFormatter().Serialize(s, new Version(1, 0));
+
+            MethodInfo load = typeof(CML.CMLMultiple).GetMethod("Load", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.IsType<SerializationException>(Assert.Throws<TargetInvocationException>(() => load.Invoke(cmlm, new object[] { file })).InnerException);
+            File.Delete(file);
         }
 
         /// <summary>
