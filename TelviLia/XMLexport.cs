@@ -3,6 +3,7 @@ using ZaldeRex.CML;
 using ZaldeRex.Enums;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml;
@@ -393,7 +394,7 @@ namespace TelviLia
             {
                 // TimeStamp on notes exists only from version52 on. It is formatted as local text
                 // without a zone offset.
-                writer.WriteElementString("TimeStamp", postIt.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+                writer.WriteElementString("TimeStamp", postIt.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             }
             writer.WriteElementString("ShortText", postIt.ShortText);
             writer.WriteElementString("FullText", postIt.FullText);
@@ -665,7 +666,7 @@ namespace TelviLia
             writer.WriteElementString("Municipality", subGrid.Municipality);
             // The format has no zone designator, so the reader must know whether the value is
             // local or UTC.
-            writer.WriteElementString("Timestamp", subGrid.Timestamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", subGrid.Timestamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteElementString("Info", subGrid.Info);
             // tot en met xsd versie 5.3 is Color een integer, daarna een HEX waarde
             if (xsdVersion <= XSDVersion.version53)
@@ -1283,7 +1284,7 @@ namespace TelviLia
             writer.WriteElementString("Name", profileConsumer.Name);
             // Timestamp, SYC, ESYC and PipelineId are read through a cast to ProfileConsumer, so
             // any other IProfileConsumer implementation throws here.
-            writer.WriteElementString("Timestamp", ((ProfileConsumer)profileConsumer).Timestamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", ((ProfileConsumer)profileConsumer).Timestamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
 
             writer.WriteStartElement("ProfileIdx");
             writer.WriteValue(profileConsumer.FlowProfile.Idx);
@@ -1472,7 +1473,7 @@ namespace TelviLia
 
         private static void WriteYearTemperatureValue(XmlWriter writer, ZaldeRex.Green.IYearTemperatureValue yearTemperatureValue)
         {
-            writer.WriteElementString("UTC", yearTemperatureValue.UTC.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("UTC", yearTemperatureValue.UTC.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteStartElement("T");
             writer.WriteValue(yearTemperatureValue.T_Celsius);
             writer.WriteEndElement();
@@ -1717,7 +1718,7 @@ namespace TelviLia
 
         private static void WriteProfileValue(XmlWriter writer, IProfileValue profileValue)
         {
-            writer.WriteElementString("UTC", profileValue.dateUTC.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("UTC", profileValue.dateUTC.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteStartElement("RER");
             writer.WriteValue(profileValue.rer);
             writer.WriteEndElement();
@@ -1819,7 +1820,7 @@ namespace TelviLia
         /// <param name="subGrid">The subGrid.</param>
         private static void WriteCapacityResults(XmlWriter writer, ISubGrid subGrid)
         {
-            writer.WriteElementString("Timestamp", subGrid.Result.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", subGrid.Result.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteElementString("Comment", subGrid.Result.Comment);
             writer.WriteStartElement("Mains");
             WritePipelineResults(writer, subGrid.Result.ValidMainResults(subGrid.Pipelines));
@@ -1963,7 +1964,7 @@ namespace TelviLia
         {
             // This uses the save time, not a calculation time, so every save changes this
             // timestamp.
-            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff"));
+            writer.WriteElementString("Timestamp", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture));
             writer.WriteElementString("Comment", string.Empty);
             // Only connected consumers are written, and a consumer with a null Calc throws here.
             foreach (var profileConsumer in profileConsumers.Where(pc => pc.Calc.IsConnected))
@@ -2087,7 +2088,7 @@ namespace TelviLia
         private static void WriteGreenPlusResults(XmlWriter writer, ZaldeRex.Green.IResults greenPlusResults)
         {
             // Green timestamps have second precision. Elsewhere the files use milliseconds.
-            writer.WriteElementString("Timestamp", greenPlusResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss"));
+            writer.WriteElementString("Timestamp", greenPlusResults.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
 
             if (!string.IsNullOrWhiteSpace(greenPlusResults.Comment))
             {
@@ -2149,7 +2150,7 @@ namespace TelviLia
         private static void WriteHourlyData(XmlWriter writer, ISubGridResult capacityResult)
         {
             writer.WriteStartElement("Timestamp");
-            writer.WriteValue(capacityResult.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss"));
+            writer.WriteValue(capacityResult.TimeStamp.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
             writer.WriteStartElement("Comment");
             writer.WriteValue(capacityResult.Comment);
