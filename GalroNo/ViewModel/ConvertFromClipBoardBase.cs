@@ -138,9 +138,10 @@ namespace GalroNo.ViewModel
             throw new FormatException(Resources.ERR_IncorrectValueForState);
         }
 
-        // Like the regulator of a station, an unknown name gives null.
-        protected static IMaterialDiameter GetMaterial(IList<IMaterialDiameter> materials, string name)
-            => materials.FirstOrDefault(m => m.Name == name);
+        // A material name can exist in several diameters; of those, the one nearest the given
+        // diameter is taken. Like the regulator of a station, an unknown name gives null.
+        protected static IMaterialDiameter GetMaterial(IList<IMaterialDiameter> materials, string name, double diameter_m)
+            => materials.Where(m => m.Name == name).OrderBy(m => Math.Abs(m.Diameter_m - diameter_m)).FirstOrDefault();
 
         protected static IProfile GetFlowProfile(IList<IProfile> profiles, string name)
             => profiles.FirstOrDefault(p => p.Name == name);

@@ -53,8 +53,6 @@ namespace GalroNo.ViewModel
             // Assumes the active sub grid is a SubGrid, otherwise the cast throws. Every new
             // pipeline takes it as parent and draws its next index from it.
             SubGrid subGrid = (SubGrid)GlobalActiveSubGrid.ActiveSubGrid;
-            // A material name can exist in several diameters; of those, the one nearest the pasted
-            // diameter is taken. An unknown name gives null.
             double diameter_m = GetValueInUnits(UnitType.Diameter, columns[PIPELINE_DIAMETER], Resources.ERR_IncorrectValueForLength);
 
             Pipeline item = new()
@@ -62,7 +60,7 @@ namespace GalroNo.ViewModel
                 Parent = subGrid,
                 Code = RemoveQuoteFromField(columns[PIPELINE_CODE]),
                 Name = columns[PIPELINE_NAME],
-                Material = _materials.Where(m => m.Name == columns[PIPELINE_MATERIALNAME]).OrderBy(m => Math.Abs(m.Diameter_m - diameter_m)).FirstOrDefault(),
+                Material = GetMaterial(_materials, columns[PIPELINE_MATERIALNAME], diameter_m),
                 Length_m = GetValueInUnits(UnitType.Length, columns[PIPELINE_LENGTH], Resources.ERR_IncorrectValueForLength),
                 State = GetState(columns[PIPELINE_STATE]),
 
