@@ -61,10 +61,7 @@ namespace Tests.Calc
                 // Saving the loaded grid writes the same file.
                 Assert.Equal(saved, Save(loaded, Path.Combine(dir, "again.xml")));
                 // Also under a locale whose time separator is a point, the timestamps are written as XML.
-                var culture = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
-                try { Assert.Equal(saved, Save(loaded, Path.Combine(dir, "fi.xml"))); }
-                finally { Thread.CurrentThread.CurrentCulture = culture; }
+                ModelExportTests.UnderCulture("fi-FI", () => Assert.Equal(saved, Save(loaded, Path.Combine(dir, "fi.xml"))));
 
                 // A file out of the schema's order is refused, and Load then gives an empty grid.
                 File.WriteAllText(file, saved.Replace("<Settings>", "<Unknown />\n  <Settings>"));

@@ -121,11 +121,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// A profile consumer's maximum pressure saved where a comma is the decimal separator
-        /// reads back as set (it was written "150000,5", which the file cannot hold as a number).
+        /// A grid saved under the Finnish locale, where a comma is the decimal separator and a point
+        /// the time separator, opens again with a profile consumer's maximum pressure as set (it
+        /// was written "150000,5" and the timestamps "00.00.00", which the reader refuses).
         /// </summary>
         [Fact]
-        public void ProfileConsumerPmaxSavedUnderACommaLocaleReadsBack()
+        public void GridSavedUnderAFinnishLocaleOpensWithItsPmax()
         {
             SubGrid sg;
             var grid = ModelCalculationTests.SmallGrid(out sg);
@@ -135,43 +136,10 @@ namespace Tests
             sg.Add(pc, false);
 
             string xml;
-            Grid read;
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
-            try
-            {
-                read = ModelFileTests.SavedAndOpened(grid, out xml);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
-            Assert.Equal(150000.5, read.SubGrids.Single().ProfileConsumers.Single().Pmax.Pa);
-        }
-
-        /// <summary>
-        /// A grid saved where the time separator is a point, as in Finnish, opens again (its
-        /// timestamps were written "00.00.00", which the reader refuses).
-        /// </summary>
-        [Fact]
-        public void GridSavedUnderAFinnishLocaleOpens()
-        {
-            SubGrid sg;
-            var grid = ModelCalculationTests.SmallGrid(out sg);
-
-            string xml;
-            Grid read;
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
-            try
-            {
-                read = ModelFileTests.SavedAndOpened(grid, out xml);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            Grid read = null;
+            UnderCulture("fi-FI", () => read = ModelFileTests.SavedAndOpened(grid, out xml));
             Assert.Equal(new[] { "L1", "L2" }, read.SubGrids.Single().Pipelines.Select(p => p.Code).OrderBy(c => c));
+            Assert.Equal(150000.5, read.SubGrids.Single().ProfileConsumers.Single().Pmax.Pa);
         }
 
         /// <summary>
@@ -211,9 +179,7 @@ namespace Tests
             var errorResult = new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = -2.5 }, ErrorConditionData = new GreenPlus.ErrorCondition { Idx = 1 }, HourlyData = sg.GetCapacityResult() };
 
             var text = new StringWriter();
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
-            try
+            UnderCulture("nl-NL", () =>
             {
                 using (var writer = System.Xml.XmlWriter.Create(text))
                 {
@@ -221,12 +187,26 @@ namespace Tests
                     XMLExport.WriteGreenPlusErrorResult(writer, errorResult);
                     writer.WriteEndElement();
                 }
+            });
+            Assert.Equal(-2.5, System.Xml.XmlConvert.ToDouble(System.Xml.Linq.XElement.Parse(text.ToString()).Element("Temp").Value));
+        }
+
+        /// <summary>
+        /// Runs the action with the thread's culture set to the named one, and sets the culture
+        /// back after it.
+        /// </summary>
+        internal static void UnderCulture(string name, Action action)
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+            try
+            {
+                action();
             }
             finally
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
-            Assert.Equal(-2.5, System.Xml.XmlConvert.ToDouble(System.Xml.Linq.XElement.Parse(text.ToString()).Element("Temp").Value));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -153,18 +152,10 @@ namespace Tests
             sg.ErrorConditions.Add(error);
             sg.ValidCalculationResults = true;
             sg.greenPlusResults = new GreenPlus.Results { TimeStamp = new DateTime(2024, 1, 1) };
-            Func<CapacityResult> data = () => new CapacityResult
-            {
-                Parent = sg,
-                MainResults = new Dictionary<Pipeline, MainResult>(),
-                StationResults = new Dictionary<Station, StationResult>(),
-                NodeConsumerResults = new Dictionary<Consumer, NodeConsumerResult>(),
-                ProfileConsumerResults = new Dictionary<ProfileConsumer, ProfileConsumerResult>(),
-            };
             foreach (int t in new[] { -5, 0, 5 })
             {
-                sg.greenPlusResults.Hours.Add(new GreenPlus.HourlyResult { Temp = new Temperature { Celsius = t }, HourlyData = data() });
-                sg.greenPlusResults.ErrorConditionData.Add(new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = t }, ErrorConditionData = error, HourlyData = data() });
+                sg.greenPlusResults.Hours.Add(new GreenPlus.HourlyResult { Temp = new Temperature { Celsius = t }, HourlyData = sg.GetCapacityResult() });
+                sg.greenPlusResults.ErrorConditionData.Add(new GreenPlus.ErrorResult { Temp = new Temperature { Celsius = t }, ErrorConditionData = error, HourlyData = sg.GetCapacityResult() });
             }
             string file = Path.Combine(_dir, "green.xml");
             new XMLExport(file, grid, true);
