@@ -381,8 +381,8 @@ namespace ESRIExport
             string ConnectionToString(GeoPointD point)
             {
                 // Formats the connection point with three decimals and thousands separators in the
-                // current culture, for example "(155,000.000, 463,000.000)"; the text can exceed
-                // the 20-character field width.
+                // current culture, for example "(155,000.000, 463,000.000)"; the 40-character field
+                // holds two coordinates of up to eight integer digits.
                 return $"({point.X.ToString("#,0.000", CultureInfo.CurrentCulture)}, {point.Y.ToString("#,0.000", CultureInfo.CurrentCulture)})";
             }
 
@@ -401,7 +401,7 @@ namespace ESRIExport
                     StringField("QCalc_Unit", 10),
                     StringField("TimeStamp", 20),
                     StringField("PipeID", 20),
-                    StringField("Connection", 20),
+                    StringField("Connection", 40),
                     StringField("CDefName", 20),
                     BooleanField("Connected"),
                     DoubleField("p", 10, 5),

@@ -631,7 +631,7 @@ namespace DalvaNex.ImportExport
                 StringField("QCalc_Unit"),
                 StringField("TimeStamp", 20),
                 StringField("PipeID", 20),
-                StringField("Connection", 20),
+                StringField("Connection", 40),
                 StringField("CDefName", 20),
                 BooleanField("Connected"),
                 StringField("NearestF", 20),

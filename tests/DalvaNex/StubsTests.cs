@@ -39,6 +39,11 @@ namespace Tests
             grid.SubGrids.Add(subGrid);
             subGrid.Stations.Add(new Station(new GeoPointD(155000.0, 463000.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST1", Name = "Noord" });
             subGrid.Stations.Add(new Station(new GeoPointD(156000.0, 464500.0, Conversion.eCoordinateSystem.EPSG28992)) { Code = "ST2", Name = "Zuid" });
+            subGrid.Add(new LargeCustomerDefinition { name = "K1" }, false);
+            subGrid.Add(new ProfileConsumer(new GeoPointD(155900.0, 463000.4, Conversion.eCoordinateSystem.EPSG28992))
+            {
+                Code = "P1", Cdef = subGrid.largeCustomerDefinitions[0], Connection = new GeoPointD(155900.125, 463000.0, Conversion.eCoordinateSystem.EPSG28992)
+            }, false);
 
             DalvaNex.ImportExport.ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992());
 
@@ -47,6 +52,9 @@ namespace Tests
             Assert.Equal("POINT (156000 464500)", features[1].Geometry.AsText());
             Assert.Equal("ST2", features[1].Attributes["Code"]);
             Assert.Equal("Zuid", features[1].Attributes["Name"]);
+            // ordinary RD coordinates are longer than 20 characters
+            var customer = Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_3_profileconsumers.shp")).Single();
+            Assert.Equal("155900.125 : 463000.000 - EPSG28992", customer.Attributes["Connection"]);
             // no pipelines, no pipeline file
             Assert.False(File.Exists(Path.Combine(dir, "Utrecht_3_pipelines.shp")));
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using ESRIExport.Projections;
@@ -41,6 +42,11 @@ namespace Tests.ESRIExportLibrary
                     Coordinates = new List<GeoPointD> { a.ToCS(eCoordinateSystem.EPSG3857), b.ToCS(eCoordinateSystem.EPSG3857) }
                 });
                 grid.PostIts.Add(new PostIt { ShortText = "Check", FullText = "Valve to be replaced", Position = b });
+                sg.ProfileConsumers.Add(new ProfileConsumer
+                {
+                    Code = "P1", FlowProfile = new FlowProfile { Name = "G1" }, LargeCustomerDefinition = new LargeCustomerDefinition { Name = "K1" },
+                    Calc = new ProfileConsumerResult(sg), Position = a.ToCS(eCoordinateSystem.EPSG3857), Connection = a
+                });
             });
             try
             {
@@ -58,6 +64,10 @@ namespace Tests.ESRIExportLibrary
                 var note = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "irene_postits.shp")));
                 Assert.Equal(155120, note.Geometry.Coordinate.X, 6);
                 Assert.Equal("Valve to be replaced", note.Attributes["LongText"]);
+
+                // Ordinary RD coordinates with separators are longer than 20 characters.
+                var customer = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_profileconsumers.shp")));
+                Assert.Equal(string.Format(CultureInfo.CurrentCulture, "({0:#,0.000}, {1:#,0.000})", 155000.0, 463000.0), customer.Attributes["Connection"]);
             }
             finally
             {
