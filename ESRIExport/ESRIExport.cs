@@ -399,7 +399,7 @@ namespace ESRIExport
                     StringField("PEAK_Unit", 10),
                     DoubleField("QCalc", 10, 5),
                     StringField("QCalc_Unit", 10),
-                    StringField("TimeStamp", 20),
+                    StringField("TimeStamp", 30),
                     StringField("PipeID", 20),
                     StringField("Connection", 40),
                     StringField("CDefName", 20),

@@ -629,7 +629,7 @@ namespace DalvaNex.ImportExport
                 StringField("PEAK_Unit"),
                 DoubleField("QCalc"),
                 StringField("QCalc_Unit"),
-                StringField("TimeStamp", 20),
+                StringField("TimeStamp", 30),
                 StringField("PipeID", 20),
                 StringField("Connection", 40),
                 StringField("CDefName", 20),

@@ -42,19 +42,21 @@ namespace Tests
             subGrid.Add(new LargeCustomerDefinition { name = "K1" }, false);
             subGrid.Add(new ProfileConsumer(new GeoPointD(155900.0, 463000.4, Conversion.eCoordinateSystem.EPSG28992))
             {
-                Code = "P1", Cdef = subGrid.largeCustomerDefinitions[0], Connection = new GeoPointD(155900.125, 463000.0, Conversion.eCoordinateSystem.EPSG28992)
+                Code = "P1", Cdef = subGrid.largeCustomerDefinitions[0], Connection = new GeoPointD(155900.125, 463000.0, Conversion.eCoordinateSystem.EPSG28992),
+                timeStamp = new DateTime(2026, 12, 17, 15, 30, 0)
             }, false);
 
-            DalvaNex.ImportExport.ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992());
+            ModelExportTests.UnderCulture("en-US", () => DalvaNex.ImportExport.ESRIExport.Export(grid, dir, new ProjectionZalrimexEPSG28992()));
 
             var features = Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_3_stations.shp")).ToList();
             Assert.Equal(2, features.Count);
             Assert.Equal("POINT (156000 464500)", features[1].Geometry.AsText());
             Assert.Equal("ST2", features[1].Attributes["Code"]);
             Assert.Equal("Zuid", features[1].Attributes["Name"]);
-            // ordinary RD coordinates are longer than 20 characters
+            // ordinary RD coordinates, and an afternoon time, are longer than 20 characters
             var customer = Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_3_profileconsumers.shp")).Single();
             Assert.Equal("155900.125 : 463000.000 - EPSG28992", customer.Attributes["Connection"]);
+            Assert.Equal("12/17/2026 3:30:00 PM", customer.Attributes["TimeStamp"]);
             // no pipelines, no pipeline file
             Assert.False(File.Exists(Path.Combine(dir, "Utrecht_3_pipelines.shp")));
         }

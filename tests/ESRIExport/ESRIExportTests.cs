@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using ESRIExport.Projections;
@@ -34,7 +33,8 @@ namespace Tests.ESRIExportLibrary
             // Web mercator in the model; the export writes RD coordinates.
             var a = new GeoPointD(155000, 463000, eCoordinateSystem.EPSG28992);
             var b = new GeoPointD(155120, 463050, eCoordinateSystem.EPSG28992);
-            var dir = Export((grid, sg) =>
+            string dir = null;
+            Tests.ModelExportTests.UnderCulture("en-US", () => dir = Export((grid, sg) =>
             {
                 sg.Add(new Pipeline
                 {
@@ -45,9 +45,10 @@ namespace Tests.ESRIExportLibrary
                 sg.ProfileConsumers.Add(new ProfileConsumer
                 {
                     Code = "P1", FlowProfile = new FlowProfile { Name = "G1" }, LargeCustomerDefinition = new LargeCustomerDefinition { Name = "K1" },
-                    Calc = new ProfileConsumerResult(sg), Position = a.ToCS(eCoordinateSystem.EPSG3857), Connection = a
+                    Calc = new ProfileConsumerResult(sg), Position = a.ToCS(eCoordinateSystem.EPSG3857), Connection = a,
+                    Timestamp = new System.DateTime(2026, 12, 17, 15, 30, 0)
                 });
-            });
+            }));
             try
             {
                 Assert.StartsWith("PROJCS[\"RD_New\"", File.ReadAllText(Path.Combine(dir, "Utrecht_100mbar_pipelines.prj")));
@@ -65,9 +66,10 @@ namespace Tests.ESRIExportLibrary
                 Assert.Equal(155120, note.Geometry.Coordinate.X, 6);
                 Assert.Equal("Valve to be replaced", note.Attributes["LongText"]);
 
-                // Ordinary RD coordinates with separators are longer than 20 characters.
+                // Ordinary RD coordinates with separators, and an afternoon time, are longer than 20 characters.
                 var customer = Assert.Single(Shapefile.ReadAllFeatures(Path.Combine(dir, "Utrecht_100mbar_profileconsumers.shp")));
-                Assert.Equal(string.Format(CultureInfo.CurrentCulture, "({0:#,0.000}, {1:#,0.000})", 155000.0, 463000.0), customer.Attributes["Connection"]);
+                Assert.Equal("(155,000.000, 463,000.000)", customer.Attributes["Connection"]);
+                Assert.Equal("12/17/2026 3:30:00 PM", customer.Attributes["TimeStamp"]);
             }
             finally
             {
