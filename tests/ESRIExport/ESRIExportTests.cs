@@ -42,10 +42,10 @@ namespace Tests.ESRIExportLibrary
                     Coordinates = new List<GeoPointD> { a.ToCS(eCoordinateSystem.EPSG3857), b.ToCS(eCoordinateSystem.EPSG3857) }
                 });
                 grid.PostIts.Add(new PostIt { ShortText = "Check", FullText = "Valve to be replaced", Position = b });
-                sg.ProfileConsumers.Add(new ProfileConsumer
+                sg.Add(new ProfileConsumer
                 {
                     Code = "P1", FlowProfile = new FlowProfile { Name = "G1" }, LargeCustomerDefinition = new LargeCustomerDefinition { Name = "K1" },
-                    Calc = new ProfileConsumerResult(sg), Position = a.ToCS(eCoordinateSystem.EPSG3857), Connection = a,
+                    Position = a.ToCS(eCoordinateSystem.EPSG3857), Connection = a,
                     Timestamp = new System.DateTime(2026, 12, 17, 15, 30, 0)
                 });
             }));
